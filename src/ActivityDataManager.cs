@@ -806,7 +806,7 @@ public class ActivityShowData
             return Errcode.ERR_ACTIVITY_NOT_OPEN;
         }
 
-        if (mActivityPro.tCountryNeed != CountryEnum.COUNTRY_NULL)
+        if (mActivityPro.tCountryNeed != CountryTypeEnum.COUNTRY_TYPE_BASE)
         {
             int countryRemain = Singleton<UserDataManager>.Instance.troopDataManager.GetNotThisCountryNum(this.mActivityPro.tCountryNeed);
             // Entry is refused whenever GetNotThisCountryNum returns more than 0.

@@ -34,7 +34,7 @@ public class ActivityDevilShowData : ActivityShowData {
     
     public override Errcode IsCanEnter() {
         Errcode errcode = base.IsCanEnter();
-        if (errcode != Errcode.SUCCESS) {
+        if (errcode != Errcode.PROC_CLIENT_SUCCESS) {
             return errcode;
         }
 

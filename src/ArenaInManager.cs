@@ -327,7 +327,7 @@ public class ArenaInManager : MonoBehaviour
             // shown elsewhere, so the code is shown only once.
             bool isShowErr = true;
             Errcode enterErrcode = Singleton<SendPacket>.Instance.PLUNDER_ENTER(ref isShowErr);
-            if (enterErrcode != Errcode.SUCCESS)
+            if (enterErrcode != Errcode.PROC_CLIENT_SUCCESS)
             {
                 if (isShowErr)
                 {
@@ -345,7 +345,7 @@ public class ArenaInManager : MonoBehaviour
     {
         bool isShowErr = true;
         Errcode enterErrcode = Singleton<SendPacket>.Instance.PLUNDER_ENTER(ref isShowErr);
-        if (enterErrcode != Errcode.SUCCESS)
+        if (enterErrcode != Errcode.PROC_CLIENT_SUCCESS)
         {
             if (isShowErr)
             {

@@ -389,16 +389,16 @@ public partial class DownLoadDataManger:MonoBehaviour
                 int iNum = int.Parse(s2[colIndex++].Trim());
                 int tRate = int.Parse(s2[colIndex++].Trim());
                 RuleOneToOneReward tRuleOneToOneReward = new RuleOneToOneReward();
-                // Slots typed NONE_TABLE are empty and are skipped, so the list holds between 0
+                // Slots typed TABLE_TYPE_NONE are empty and are skipped, so the list holds between 0
                 // and 10 rewards. Each slot always takes four columns: type, id, count and rate.
-                if (iTableType == TableType.NONE_TABLE) continue;
+                if (iTableType == TableType.TABLE_TYPE_NONE) continue;
                 tRuleOneToOneReward.mRewardGoodPro = CreateRewardPro(iTableType, iGoodsId, iNum, true);
                 tRuleOneToOneReward.tRate = tRate;
                 if (tRuleOneToOneReward.mRewardGoodPro != null)//常规物品
                 {
                     tBasePro.mRuleOneToOneRewardList.Add(tRuleOneToOneReward);
                 }
-                else if (iTableType >= TableType.HERO)//表格物品
+                else if (iTableType >= TableType.TABLE_TYPE_HERO)//表格物品
                 {
                     RewardGoodsBasePro mTempRewardGoodsBasePro = new RewardGoodsBasePro(iTableType, iGoodsId, iNum);
                     tRuleOneToOneReward.mRewardGoodsBasePro = mTempRewardGoodsBasePro;
@@ -451,12 +451,45 @@ public partial class DownLoadDataManger:MonoBehaviour
     /// </summary>
     private int BakRewardGoodsBasePro(List<RewardGoodsBasePro> rewardGoodsBaseProList, TableType tableType, int goodsId, int num)
     {
-        if (tableType >= TableType.HERO)
+        if (tableType >= TableType.TABLE_TYPE_HERO)
         {
             rewardGoodsBaseProList.Add(new RewardGoodsBasePro(tableType, goodsId, num));
             return 1;
         }
         return 0;
+    }
+    /// <summary>
+    /// Runs once every table is loaded: builds the rewards that name table items (hero and later
+    /// types), which the rule loaders set aside because those tables might not be loaded yet.
+    /// </summary>
+    private void CheckData()
+    {
+        foreach (RuleRewardPro rulePro in mNeedCreateRewardProList)
+        {
+            foreach (RewardGoodsBasePro basePro in rulePro.mRewardGoodsBaseProList)
+            {
+                RewardGoodPro reward = CreateRewardPro(basePro.mTableType, basePro.mGoodsId, basePro.mNum);
+                if (reward != null)
+                {
+                    rulePro.mRewardGoodProList.Add(reward);
+                }
+            }
+        }
+        mNeedCreateRewardProList.Clear();
+        foreach (RuleOneToOnePro rulePro in mNeedCreateRuleOneToOneProList)
+        {
+            foreach (RuleOneToOneReward ruleReward in rulePro.mTempRuleOneToOneRewardList)
+            {
+                RewardGoodsBasePro basePro = ruleReward.mRewardGoodsBasePro;
+                ruleReward.mRewardGoodPro = CreateRewardPro(basePro.mTableType, basePro.mGoodsId, basePro.mNum);
+                if (ruleReward.mRewardGoodPro != null)
+                {
+                    rulePro.mRuleOneToOneRewardList.Add(ruleReward);
+                }
+            }
+            rulePro.mTempRuleOneToOneRewardList.Clear();
+        }
+        mNeedCreateRuleOneToOneProList.Clear();
     }
     private void LoadRuleRewardPro(string text)
     {

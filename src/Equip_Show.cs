@@ -29,7 +29,7 @@ public class Equip_Show : MonoBehaviour
         // The request returns an error code at once. Local state is refreshed only on success.
         Errcode errcode = Singleton<SendPacket>.Instance.TROOP_CHANGE_EQUIP(HeroShowManger.instance.seatData.tSeatId,
             equipData.mEquipPro.tType, equipData.tEquipId); //卸下装备/装备  布阵槽id，装备pro部位，装备唯一id
-        if (errcode != Errcode.SUCCESS)
+        if (errcode != Errcode.PROC_CLIENT_SUCCESS)
         {
             Singleton<PacketManager>.Instance.ShowErrCode(errcode);
             return;

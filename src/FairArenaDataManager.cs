@@ -209,7 +209,7 @@ public class FairArenaDataManager
             mSundayTypeNeedShow.tRandomRankMax + " " + mSundayTypeNeedShow.tRandomAddUser);
 	}
 
-    public void InitFairArenaTroopSeat(BinaryReader br, bool isSelf)   //自己　部队
+    public void InitFairArenaTroopSeat(BinaryReader br, bool isSelf = true)   //自己　部队
 	{
 		// Clearing first turns the shared change handler into a full replace for the chosen side.
 		if (isSelf) 
@@ -231,7 +231,7 @@ public class FairArenaDataManager
 		return 0;
 	}
 
-    public void ChangeFairArenaTroopSeat(BinaryReader br, bool isSelf)
+    public void ChangeFairArenaTroopSeat(BinaryReader br, bool isSelf = true)
 	{
 		//判断两个列表指向
 		List<FairArenaTroopSeat> curFairArenaTroopSeatList = mFairArenaTroopSeatList;

@@ -347,15 +347,15 @@ public class FightingManager : MonoBehaviour
                 {
                     //设置背景音乐
                     AudioManager.Instance.PlayMusic(2002);
-                    var gate = Singleton<UserDataManager>.Instance.downLoadDataManager.mEliteProList[GlobalModule.Instance.currentGate];
-                    if (gate.tBGUp != "0")
+                    var eliteGate = Singleton<UserDataManager>.Instance.downLoadDataManager.mEliteProList[GlobalModule.Instance.currentGate];
+                    if (eliteGate.tBGUp != "0")
                     {
-                        upTex = gate.tBGUp;
+                        upTex = eliteGate.tBGUp;
                     }
 
-                    if (gate.tBGDown != "0")
+                    if (eliteGate.tBGDown != "0")
                     {
-                        downTex = gate.tBGDown;
+                        downTex = eliteGate.tBGDown;
                     }
                 }
                 break;

@@ -69,7 +69,7 @@ public class FirstPayManager : MonoBehaviour
 		shan.SetActive(false);
 		payFirstEnum = Singleton<UserDataManager>.Instance.mPaymentDataManager.GetPayFirstStatus();
 		
-		if(payFirstEnum == PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_BUY)
+		if(payFirstEnum == PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_PAY)
 		{
 			BuyBtnImg.spriteName = "anniu04";
 			buyLab.text = LabelDescManager.GetStr("FirstPayManager_Init_qianwang");
@@ -145,7 +145,7 @@ public class FirstPayManager : MonoBehaviour
 			Singleton<SendPacket>.Instance.PAY_FIRST_GET_REWARD();
 			tips.SetActive(true);
 		}
-		else if(payFirstEnum == PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_BUY)
+		else if(payFirstEnum == PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_PAY)
 		{
 			// Expects a RechargePanel child under the pop view root to close.
 			PopViewManager.CreatePopPanel("Lobby/VipPanel");

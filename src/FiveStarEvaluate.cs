@@ -115,7 +115,7 @@ public class FiveStarEvaluate : MonoBehaviour
 			if (Singleton<UserDataManager>.Instance.mFiveStarRewardDataManager.GetCount () == 0) {
 				Singleton<SendPacket>.Instance.FIVE_STAR_REWARD ();
 			}
-		} else if (status == FiveStarRewardStatus.FiveStarRewardStatusIsEvaluate) {
+		} else if (status == FiveStarRewardStatus.FiveStarRewardStatusNotKick) {
 			Singleton<SendPacket>.Instance.FIVE_STAR_CLICK ();
 		}
 	}
@@ -149,7 +149,7 @@ public class FiveStarEvaluate : MonoBehaviour
 			btnText = LabelDescManager.GetStr ("FiveStarEvaluate_ChangeBtn_ylq");
 			goBtn.transform.localScale = Vector3.one;
 			tweenScale.enabled = false;
-		} else if (status == FiveStarRewardStatus.FiveStarRewardStatusIsEvaluate) {
+		} else if (status == FiveStarRewardStatus.FiveStarRewardStatusNotKick) {
 			btnText = LabelDescManager.GetStr ("FiveStarEvaluate_ChangeBtn_qwwxpj");
 			goBtn.transform.localScale = Vector3.one;
 			tweenScale.enabled = false;
@@ -169,7 +169,7 @@ public class FiveStarEvaluate : MonoBehaviour
 			if (Singleton<UserDataManager>.Instance.mFiveStarRewardDataManager.GetCount () == 0) {
 				fiveStarSign.SetActive (true);
 			}
-		} else if (status == FiveStarRewardStatus.FiveStarRewardStatusIsEvaluate) {
+		} else if (status == FiveStarRewardStatus.FiveStarRewardStatusNotKick) {
 			fiveStarSign.SetActive (true);
 		}
 

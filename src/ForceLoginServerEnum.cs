@@ -56,4 +56,7 @@ public enum ForceLoginServerEnum
 		/// 审核
 		/// </summary>
 	ForceLoginServerEnumPelviZoReview	 	= 15,		
+	ForceLoginServerEnumKyDnyOnline		= 16,
+	ForceLoginServerEnumKyDnyReview		= 17,
+	ForceLoginServerEnumSnsgzOnline		= 18,
 }

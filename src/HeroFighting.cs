@@ -133,7 +133,7 @@ public class HeroFighting : MonoBehaviour
             {
                 if (heroCamps == Camps.Self)
                 {
-                    AudioManager.Instance.PlayAudio((int)AudioClipEnum.UI_ENERGY_FULL);
+                    AudioManager.Instance.PlayAudio((int)AudioClipEnum.BATTLE_FURY_FULL);
                 }
 
                 if (rankerLeader != null)
@@ -472,13 +472,13 @@ public class HeroFighting : MonoBehaviour
             case RankerTypeEnum.RANKER_TYPE_BOWS:
                 // isCrit is only set later inside BeAttacked, so it is still false when the sound
                 // is picked here.
-                clipId = attackInfo.isCrit ? AudioClipEnum.ATK_1 : AudioClipEnum.BOW_ATK;
+                clipId = attackInfo.isCrit ? AudioClipEnum.GONG_GBAOJI : AudioClipEnum.GONG_G;
                 break;
             case RankerTypeEnum.RANKER_TYPE_GUN:
-                clipId = attackInfo.isCrit ? AudioClipEnum.CHUANG_ATK_1 : AudioClipEnum.CHUANG_ATAK;
+                clipId = attackInfo.isCrit ? AudioClipEnum.BU_GBAOJI : AudioClipEnum.BU_G;
                 break;
             case RankerTypeEnum.RANKER_TYPE_HORSE:
-                clipId = attackInfo.isCrit ? AudioClipEnum.DAO_ATK_1 : AudioClipEnum.DAO_ATK;
+                clipId = attackInfo.isCrit ? AudioClipEnum.QI_GBAOJI : AudioClipEnum.QI_G;
                 break;
         }
         AudioManager.Instance.AtkSound(clipId);

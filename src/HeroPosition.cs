@@ -60,9 +60,9 @@ public class HeroPosition : MonoBehaviour
 
     void FenjieThisHero(GameObject go)
     {
-        // Decomposing costly heroes (King colour or better, or star id 3 and up) asks for
+        // Decomposing costly heroes (gold colour or better, or star id 3 and up) asks for
         // confirmation first; the rest decompose right away.
-        if(heroData.heroPro.mHeroColorPro.tColorType >= HeroColorType.King
+        if(heroData.heroPro.mHeroColorPro.tColorType >= HeroColorTypeEnum.HERO_COLOR_GOLD
             ||(heroData.mOfficerStarPro != null && heroData.mOfficerStarPro.tId >= 3))
         {
             string heroName = heroData.heroPro.mHeroColorPro.tColorName;
@@ -203,16 +203,16 @@ public class HeroPosition : MonoBehaviour
             // seat. Nothing in this method turns it off on this path.
             var herolist = new List<HeroData>(Singleton<UserDataManager>.Instance.heroDataManager.heroDataList.Values);
             var trooplist = new List<HeroData>();
-            foreach (var item in Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList)
+            foreach (var seat in Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList)
             {
-                if (item.Value.mHeroData != null)
+                if (seat.Value.mHeroData != null)
                 {
-                    trooplist.Add(item.Value.mHeroData);
+                    trooplist.Add(seat.Value.mHeroData);
                 }
             }
-            foreach (var item in herolist)
+            foreach (var hero in herolist)
             {
-                if (!trooplist.Contains(item))
+                if (!trooplist.Contains(hero))
                 {
                     light.gameObject.SetActive(true);
                     break;

@@ -43,7 +43,7 @@ public class HeroTexManager : MonoBehaviour
 
     public void ShowHero(HeroFighting attacker, HeroFighting defender)
     {
-        if (attacker.heroCamps == HeroCamps.Self)
+        if (attacker.heroCamps == Camps.Self)
         {
             ShowAndHideFunc(selfHeroTexShow, attacker, false);
             ShowAndHideFunc(enemyHeroTexShow, defender, true);
@@ -56,7 +56,7 @@ public class HeroTexManager : MonoBehaviour
     }
     public void ShowHero(HeroFighting attacker, List<HeroFighting> defender)
     {
-        if (attacker.heroCamps == HeroCamps.Self)
+        if (attacker.heroCamps == Camps.Self)
         {
             ShowAndHideFunc(selfHeroTexShow, attacker, false);
             ShowAndHideFunc(enemyHeroTexShow, defender);
@@ -188,7 +188,7 @@ public class HeroTexManager : MonoBehaviour
         TweenPosition tp = null;
         GameObject targetTexture;
         //选择技能用的特效贴图和技能名
-        if (heroFighting.heroCamps == HeroCamps.Self)
+        if (heroFighting.heroCamps == Camps.Self)
         {
             targetTexture = selfSkillTexture;
             targetLabel = selfSkillName;

@@ -157,7 +157,7 @@ public class LobbyManager : MonoBehaviour
             // Only the guide paths reset the activity entry selection here.
             Singleton<UserDataManager>.Instance.mActivityDataManager.ResetEneterSelect();
         }
-        else if (Singleton<UserDataManager>.Instance.mGuideDataManager.mTriggerGuideEnum != TriggerGuideEnum.TRIGGER_GUIDE_TYPE_NONE)
+        else if (Singleton<UserDataManager>.Instance.mGuideDataManager.mTriggerGuideEnum != GuildeProIdEnum.GUIDE_PRO_ID_BASE)
         {
             CreateGuide();
 
@@ -202,7 +202,7 @@ public class LobbyManager : MonoBehaviour
         }
         else
         {
-            if (Singleton<UserDataManager>.Instance.mGuideDataManager.mTriggerGuideEnum != TriggerGuideEnum.TRIGGER_GUIDE_TYPE_NONE)//新手引导放在推送界面之后
+            if (Singleton<UserDataManager>.Instance.mGuideDataManager.mTriggerGuideEnum != GuildeProIdEnum.GUIDE_PRO_ID_BASE)//新手引导放在推送界面之后
             {
                 PopViewManager.CreateChildPopPanel("Lobby/NoviceLeadPop", PopViewManager.Instance.transform);
             }
@@ -398,7 +398,7 @@ public class LobbyManager : MonoBehaviour
             }
         }
         int taskReward = 0;
-        if (firstPayStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD && firstPayStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_NONE)
+        if (firstPayStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD && firstPayStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_PAY)
         {
             taskReward = 1;
         }

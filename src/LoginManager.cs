@@ -38,7 +38,7 @@ public class LoginManager : MonoBehaviour
 		
 		UIEventListener.Get(enterGameBtn).onClick = StartGame;
         UIEventListener.Get(Account).onClick = OnShowLoginPop;
-		if (GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum != PlatEnum.PlatEnumInternal)
+		if (GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum != PlatEnum.PlatEnumBase)
 			Account.gameObject.SetActive(false);
 	
 		if(GlobalModule.Instance.mPlatDataManager.isHG())

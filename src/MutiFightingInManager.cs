@@ -159,7 +159,7 @@ public class MutiFightingInManager : MonoBehaviour {
         // showTip is passed by ref, so the sender can clear it to keep the generic error display
         // from showing.
         Errcode error = Singleton<SendPacket>.Instance.PLUNDER_ENTER(ref showTip);
-        if (error != Errcode.SUCCEED)
+        if (error != Errcode.PROC_CLIENT_SUCCESS)
         {
             if (showTip)
             {
@@ -177,7 +177,7 @@ public class MutiFightingInManager : MonoBehaviour {
         //发包请求进入掠夺
         bool showTip = true;
         Errcode error = Singleton<SendPacket>.Instance.PLUNDER_ENTER(ref showTip);
-        if (error != Errcode.SUCCEED)
+        if (error != Errcode.PROC_CLIENT_SUCCESS)
         {
             if (showTip)
             {

@@ -161,7 +161,7 @@ public class MySlotEquip : DragFunction
         }
 
         Errcode mErrcode = Singleton<SendPacket>.Instance.TROOP_CHANGE_EQUIP(equipManagement.seatData.tSeatId,type, data.tEquipId);
-        if (mErrcode != Errcode.NONE)
+        if (mErrcode != Errcode.PROC_CLIENT_SUCCESS)
         {
             Singleton<PacketManager>.Instance.ShowErrCode(mErrcode);
             return false;
@@ -221,7 +221,7 @@ public class MySlotEquip : DragFunction
         // An equip id of 0 asks the server to unequip. The local state is cleared only after it
         // accepts.
         Errcode mErrcode = Singleton<SendPacket>.Instance.TROOP_CHANGE_EQUIP(equipManagement.seatData.tSeatId, type, 0);
-        if (mErrcode != Errcode.NONE)
+        if (mErrcode != Errcode.PROC_CLIENT_SUCCESS)
         {
             Singleton<PacketManager>.Instance.ShowErrCode(mErrcode);
             return;

@@ -89,7 +89,7 @@ public class PacketManager : Singleton<PacketManager>
         // A nonzero result code takes the error path below and returns early. The opcode switch
         // and the OnReceiveEvent notification at the end are never reached for a failed response.
         Errcode result = (Errcode)br.ReadInt32();
-        if (result != Errcode.ERR_NONE)
+        if (result != Errcode.PROC_CLIENT_SUCCESS)
         {
             GlobalModule.Instance.CloseLoading();
 

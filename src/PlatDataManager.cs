@@ -508,6 +508,12 @@ public class PlatDataManager
 		PelraNexConnect.PelranexLogin();
     }
 
+    public void LoginKaiYing()
+    {
+		Debuger.Log("LoginKaiYing");
+		KaiYingConnect.KaiyingLogin();
+    }
+
     public void LoginUC()
     {
         bool islogined = UCGameSdk.IsLogin();

@@ -128,7 +128,7 @@ public class PlotBtnScript : MonoBehaviour {
         // Any error other than NULL stops entry: the country requirement shows a tip, a devil that
         // needs a key opens the key pop-up, and anything else shows the error code.
         Errcode enumerate = mActivityShowData.IsCanEnter();
-        if (enumerate != Errcode.NULL) {
+        if (enumerate != Errcode.PROC_CLIENT_SUCCESS) {
             if(enumerate == Errcode.ERR_ACTIVITY_CAN_NOT_ENTER) {
                 // The activity's text takes the number of heroes not from the required country and
                 // that country's name.

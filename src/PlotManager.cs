@@ -236,7 +236,7 @@ public class PlotManager : MonoBehaviour
 		{
 			foreach (var ele in mPlotBtnScriptList)
 			{
-                if (ele.mActivityShowData.mActivityPro.tId == currentEnterActivity && ele.mActivityShowData.IsCanEnter() == ActivityEnterEnum.ActivityEnterEnumCanEnter)
+                if (ele.mActivityShowData.mActivityPro.tId == currentEnterActivity && ele.mActivityShowData.IsCanEnter() == Errcode.PROC_CLIENT_SUCCESS)
 				{
 					ele.EnterActivity();
 				}

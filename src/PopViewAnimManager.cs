@@ -45,7 +45,7 @@ public class PopViewAnimManager : MonoBehaviour
     /// <summary>
     /// A null messageRecever means no completion callback is added for the iTween cases.
     /// </summary>
-    public static void PlayIn(GameObject target, PopViewInOutAnim inAnim, float duration, GameObject messageRecever, string methodName)
+    public static void PlayIn(GameObject target, PopViewInOutAnim inAnim, float duration = 0.5f, GameObject messageRecever = null, string methodName = null)
     {
         // Position and scale are reset first because MoveFrom and ScaleFrom tween from the given
         // value back to the current one, so the panel always ends at the origin with unit scale.
@@ -111,7 +111,7 @@ public class PopViewAnimManager : MonoBehaviour
     /// Direction names describe travel, so an out-animation moves toward the opposite edge from the
     /// matching in-animation: DownToUp leaves through the top (upPos).
     /// </summary>
-    public static void PlayOut(GameObject target, PopViewInOutAnim outAnim, float duration, GameObject messageRecever, string methodName)
+    public static void PlayOut(GameObject target, PopViewInOutAnim outAnim, float duration = 0.5f, GameObject messageRecever = null, string methodName = null)
     {
         var hashParam = new System.Collections.Hashtable();
         hashParam.Add("time", duration);

@@ -377,7 +377,7 @@ public class RechargeManager : MonoBehaviour
         PayFirstStatusEnum payFirstStatus = Singleton<UserDataManager>.Instance.mPaymentDataManager.GetPayFirstStatus();
         // The first top-up badge counts as 1 only while the reward is neither claimed nor out of
         // reach. The same test drives firstLab below.
-        if (payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD && payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_CAN_NOT_GET_REWARD)
+        if (payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD && payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_PAY)
         {
             firstNum = 1;
         }
@@ -442,7 +442,7 @@ public class RechargeManager : MonoBehaviour
             accumLab.text = sumPay.ToString();
         }
 
-        if (payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD && payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_CAN_NOT_GET_REWARD)
+        if (payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD && payFirstStatus != PayFirstStatusEnum.PAY_FIRST_STATUS_NOT_PAY)
         {
             firstLab.text = "1";
             firstLab.transform.parent.gameObject.SetActive(true);

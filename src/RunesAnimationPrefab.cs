@@ -189,9 +189,9 @@ public class RunesAnimationPrefab : MonoBehaviour
     /// <returns></returns>
     public bool IsResolve()
     {
-        // INIT turns refinement off; otherwise an orb whose color type is at or below the chosen
+        // COMMON_COLOR_BASE turns refinement off; otherwise an orb whose color type is at or below the chosen
         // one is refined.
-        if (runesAnima.resolveValue != CommonColorTypeEnum.INIT && (CommonColorTypeEnum)runes.tCommonColorType <= runesAnima.resolveValue)
+        if (runesAnima.resolveValue != CommonColorTypeEnum.COMMON_COLOR_BASE && (CommonColorTypeEnum)runes.tCommonColorType <= runesAnima.resolveValue)
         {
             return true;
         }

@@ -198,7 +198,7 @@ public class RunesDataManager
     }
 	
 	//改变符文上阵数据
-    public void ChangeRunesTroopData(BinaryReader br, bool isSelf)
+    public void ChangeRunesTroopData(BinaryReader br, bool isSelf = true)
     {
         Dictionary<int, TroopSeatData> troopSeatDataList = null;
         List<RunesData> runesDataList = null;

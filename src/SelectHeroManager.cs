@@ -81,7 +81,7 @@ public class SelectHeroManager : MonoBehaviour {
     void NoUse(GameObject go) {
         // Hero id 0 clears the seat. The view is rebuilt even when the request fails.
         Errcode res = Singleton<SendPacket>.Instance.TROOP_HERO_CHANGE(ChangePosition.tSeatId, 0);
-        if(res != Errcode.OK) {
+        if(res != Errcode.PROC_CLIENT_SUCCESS) {
             Singleton<PacketManager>.Instance.ShowErrCode(res);
         }
         NotSelect();
@@ -124,7 +124,7 @@ public class SelectHeroManager : MonoBehaviour {
     //返回是否换人成功
     public bool ChangeTroop(int id) {
         Errcode res = Singleton<SendPacket>.Instance.TROOP_HERO_CHANGE(ChangePosition.tSeatId, id);
-        if(res != Errcode.OK) {
+        if(res != Errcode.PROC_CLIENT_SUCCESS) {
             Singleton<PacketManager>.Instance.ShowErrCode(res);
             return false;
         }

@@ -134,7 +134,7 @@ public class SendPacket:Singleton<SendPacket>
     {
         PlatVersionCode code = GlobalModule.Instance.mPlatDataManager.mPlatVersionCodeManager.GetPlatVersionCode();
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
-        if (platEnum == PlatEnum.PlatBase)
+        if (platEnum == PlatEnum.PlatEnumBase)
         {
             Debuger.Log("LOGIN accountName = " + aliasAccountName);
             SendPacketDataWaitOpCode((Int16)1, aliasAccountName, pwd, code.GetPlatVersionCodeForRuntime().tVersion);
@@ -153,7 +153,7 @@ public class SendPacket:Singleton<SendPacket>
     public void REGISTER_ACCOUNT(string accountName,string accountPwd)
     {
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
-        if (platEnum == PlatEnum.PlatBase)
+        if (platEnum == PlatEnum.PlatEnumBase)
         {
             SendPacketData((Int16)3, accountName, accountPwd);
         }
@@ -172,7 +172,7 @@ public class SendPacket:Singleton<SendPacket>
     {
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
         PlatVersionCode code = GlobalModule.Instance.mPlatDataManager.mPlatVersionCodeManager.GetPlatVersionCode();
-        if (platEnum == PlatEnum.PlatBase)
+        if (platEnum == PlatEnum.PlatEnumBase)
         {
             SendPacketData((Int16)17, aliasName, pwd, mail, (Int32)platEnum, (Int32)code.GetPlatVersionCodeForRuntime().mMyRuntimePlatform, code.GetPlatVersionCodeForRuntime().tVersion);
         }
@@ -191,7 +191,7 @@ public class SendPacket:Singleton<SendPacket>
         string oldAliasName = MyPlayerPrefs.GetAccountAlias();
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
         PlatVersionCode code = GlobalModule.Instance.mPlatDataManager.mPlatVersionCodeManager.GetPlatVersionCode();
-        if (platEnum == PlatEnum.PlatBase)
+        if (platEnum == PlatEnum.PlatEnumBase)
         {
             SendPacketData((Int16)18, oldAliasName, newAliasName, pwd, mail, (Int32)platEnum, (Int32)code.GetPlatVersionCodeForRuntime().mMyRuntimePlatform, code.GetPlatVersionCodeForRuntime().tVersion);
         }
@@ -210,7 +210,7 @@ public class SendPacket:Singleton<SendPacket>
         string pwd = "temp";
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
         PlatVersionCode code = GlobalModule.Instance.mPlatDataManager.mPlatVersionCodeManager.GetPlatVersionCode();
-        if (platEnum == PlatEnum.PlatBase)
+        if (platEnum == PlatEnum.PlatEnumBase)
         {
             SendPacketData((Int16)19, accountName, pwd, (Int32)platEnum, (Int32)code.GetPlatVersionCodeForRuntime().mMyRuntimePlatform, code.GetPlatVersionCodeForRuntime().tVersion);
         }
@@ -362,7 +362,7 @@ public class SendPacket:Singleton<SendPacket>
     public void LOGIN_SESSION()
     {
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
-        if (platEnum == PlatEnum.PlatBase)
+        if (platEnum == PlatEnum.PlatEnumBase)
         {
             Debug.LogError("LOGIN_SESSION platEnum is base get session");
             return;

@@ -32,7 +32,7 @@ public class StarGate : MonoBehaviour
         Times.text = string.Format(LabelDescManager.GetStr("StarGate_ChallengeCount"), times);
         sweepState = Singleton<UserDataManager>.Instance.mGateDataManager.IsGateCanSweep(item.tId);
         // When sweeping is locked, the count text is replaced by a not-open message.
-        if (sweepState != GateDataManager.GateSweepState.GateSweepState_Success)
+        if (sweepState != GateDataManager.GateSweepState.CanSweep)
         {
             Times.text = LabelDescManager.GetStr("StarGateSweepNotOpen");
         }
@@ -45,7 +45,7 @@ public class StarGate : MonoBehaviour
     
     void Click(GameObject go)
     {
-        if (sweepState != GateDataManager.GateSweepState.GateSweepState_Success)
+        if (sweepState != GateDataManager.GateSweepState.CanSweep)
         {
             GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("StarGateSweepNotOpenTips"));
             return;

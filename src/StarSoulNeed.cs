@@ -105,7 +105,7 @@ public class StarSoulNeed : MonoBehaviour
         bool judge = false;
         foreach (GatePro gate in itemPro.mGetGateProList)
         {
-            if (Singleton<UserDataManager>.Instance.mGateDataManager.IsGateCanSweep(gate.tId) == GateDataManager.GateSweepState.GateSweepState_Success)
+            if (Singleton<UserDataManager>.Instance.mGateDataManager.IsGateCanSweep(gate.tId) == GateDataManager.GateSweepState.CanSweep)
             {
                 judge = true;
                 break;

@@ -57,11 +57,13 @@ public enum PlatEnum
     PlatEnumPubGame = 16,       //PubGame 发行渠道，分android和ios
     PlatEnumHGIOS = 17,          //hg ios
     PlatEnumOppo = 18,          //Oppo
+    PlatEnumPelranex = 19,      //Pelranex
+    PlatEnumBJ = 20,            //BJ
     /// <summary>
     /// This is an upper bound, one past the last channel. Add new channels below it and raise it to
     /// match.
     /// </summary>
-    PlatEnumMax = 19,
+    PlatEnumMax = 22,
 };
 /// <summary>
 /// 平台枚举
@@ -89,10 +91,11 @@ public enum PlatTorreTorSubEnum
     PlatEnumPubGame = 16,        //PubGame
     PlatEnumHGIOS = 17,        //hg ios
     PlatEnumOppo = 18,             //Oppo
+    PlatTorreTorSubEnumQF = 21,    //QF
     /// <summary>
     /// This bound is kept equal to PlatEnum.PlatEnumMax. Raise both together.
     /// </summary>
-    PlatMax = 19,
+    PlatMax = 22,
 };
 
 /// <summary>

@@ -166,7 +166,7 @@ public class TeamBattleBoss : MonoBehaviour {
     //对boss进行攻击
     public void OnAttackBoss(GameObject btn)
     {
-        SeatBeatHistory selfSeat = Singleton<UserDataManager>.Instance.mTeamBattleDataManager.GetSelfTeamRoomSeat();
+        TeamRoomSeat selfSeat = Singleton<UserDataManager>.Instance.mTeamBattleDataManager.GetSelfTeamRoomSeat();
 
         // A player with tLife 0 cannot act and only gets a tip.
         if(selfSeat.tLife == 0)

@@ -14,9 +14,9 @@ public class TipsState : MonoBehaviour
 	{
 		if (intProId != 0) {
 			bool result = false;
-            // TABLE_INTPRO reads the IntPro table; any other table name falls back to the
+            // IntPro reads the IntPro table; any other table name falls back to the
             // IntBasePro table.
-            if (useTable == TableName.TABLE_INTPRO)
+            if (useTable == TableName.IntPro)
             {
 				result = Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue ((IntProEnum)intProId) == 1;
 			} else {

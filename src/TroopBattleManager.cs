@@ -546,7 +546,7 @@ public class TroopBattleManager {
     /// defend, hp and ranker equip ids, then ranker count. The reads must stay in this order to
     /// match the packet.
     /// </summary>
-    public void TroopSeatInit(BinaryReader br, bool selfOrEnemy, bool isNeedClear) {
+    public void TroopSeatInit(BinaryReader br, bool selfOrEnemy, bool isNeedClear = false) {
         Dictionary<int, TroopSeatData> dictionary;
         Dictionary<int, HeroData> dictionary2;
         if (selfOrEnemy) {

@@ -1,0 +1,21 @@
+/// <summary>
+/// Mail kind, column 1 of the mail table. Numbered from 1 in the order MailData.GetMsg switches
+/// over them.
+/// </summary>
+public enum MailTypeEnum
+{
+    MAIL_TYPE_ARENA_DEFEND_WIN = 1,
+    MAIL_TYPE_ARENA_DEFEND_LOSE = 2,
+    MAIL_TYPE_PLUNDER_DEFEND_WIN = 3,
+    MAIL_TYPE_PLUNDER_DEFEND_LOSE = 4,
+    MAIL_TYPE_LEAGUE_BOSS_WIN = 5,
+    MAIL_TYPE_LEAGUE_BOSS_FAIL = 6,
+    MAIL_TYPE_LEAGUE_WAR_WIN = 7,
+    MAIL_TYPE_LEAGUE_WAR_FAIL = 8,
+    MAIL_TYPE_LEAGUE_WAR_EQUAL = 9,
+    MAIL_TYPE_LEAGUE_WAR_ENEMY_DISMISS = 10,
+    MAIL_TYPE_LEAGUE_WAR_MISS_MATCH = 11,
+    MAIL_TYPE_LEAGUE_WAR_WEEK_REWARD = 12,
+    MAIL_TYPE_LEAGUE_LEADER_DELATE = 13,
+    MAIL_TYPE_SERVER_SEND = 14,
+}
