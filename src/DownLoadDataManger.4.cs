@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 using ICSharpCode.SharpZipLib.Zip;
 using LitJson;
 using UnityEngine;

@@ -1,0 +1,31 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+
+/// <summary>
+/// Encrypts the client's own files (the account history and the cached tables): AES-CBC with a
+/// fixed key, written as Base64 text. Decrypt reads only what Encrypt wrote.
+/// </summary>
+public static class Encry
+{
+    private static readonly byte[] sKey = SHA256.HashData(Encoding.UTF8.GetBytes("Encry.Key"));
+    private static readonly byte[] sIv = MD5.HashData(Encoding.UTF8.GetBytes("Encry.Iv"));
+
+    public static string Encrypt(string text)
+    {
+        using (Aes aes = Aes.Create())
+        {
+            aes.Key = sKey;
+            return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(text), sIv));
+        }
+    }
+
+    public static string Decrypt(string text)
+    {
+        using (Aes aes = Aes.Create())
+        {
+            aes.Key = sKey;
+            return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(text), sIv));
+        }
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kind of pooled object: GameObjPool keys its pools by the value each GameObjConfig is given in
+/// the scene. No kind is named in code.
+/// </summary>
+public enum GameObjType
+{
+}

@@ -1,0 +1,598 @@
+// Stand-in for the Unity player loop (not part of Unity's API): the frame loop with Unity's
+// messages, coroutines, deferred destroys, scene loads from the table <ResourcesPath>/views.txt,
+// placeholder filling and Instantiate. Also UnityEngine.Time, which reads the loop's clock.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// Host API of the engine stand-in: a start program or a test runs frames with it.
+    /// Table lines (views.txt): "scene Scene Root Comp[,Comp...] [Comp.field=path ...]" and
+    /// "view prefab/path Comp[,Comp...]".
+    /// </summary>
+    public static class Engine
+    {
+        const int MaxDepth = 4, ArrayFill = 9;
+        const BindingFlags Declared = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        static readonly List<GameObject> objects = new List<GameObject>();
+        static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
+        static readonly List<Coroutine> coroutines = new List<Coroutine>();
+        static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+        static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+        static readonly Dictionary<Type, FieldInfo[]> fillFields = new Dictionary<Type, FieldInfo[]>();
+        internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
+        static Dictionary<string, List<Row>> scenes;
+        static Dictionary<string, Row> views;
+        static string resourcesPath;
+        internal static double now;
+        internal static float delta;
+        internal static int frames;
+        static int tick;
+
+        /// <summary>Set by Application.Quit.</summary>
+        public static bool QuitRequested { get; internal set; }
+
+        /// <summary>Folder that Resources.Load reads and that holds views.txt.</summary>
+        public static string ResourcesPath
+        {
+            get { return resourcesPath ?? (resourcesPath = DefaultResourcesPath()); }
+            set { resourcesPath = value; scenes = null; views = null; assets.Clear(); }
+        }
+
+        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys, scene loads.</summary>
+        public static void Frame(float deltaSeconds = 1f / 30)
+        {
+            frames++;
+            delta = deltaSeconds;
+            now += deltaSeconds;
+            for (int pass = 0; pass < 10 && RunStarts(); pass++) { }
+            Message("FixedUpdate");
+            Message("Update");
+            RunCoroutines(false);
+            Message("LateUpdate");
+            RunCoroutines(true);
+            List<KeyValuePair<Object, double>> due = destroys.FindAll(d => d.Value <= now + 1e-6);
+            destroys.RemoveAll(d => d.Value <= now + 1e-6);
+            foreach (KeyValuePair<Object, double> d in due) DestroyNow(d.Key);
+            KeyValuePair<string, AsyncOperation>[] pending = loads.ToArray();
+            loads.Clear();
+            foreach (KeyValuePair<string, AsyncOperation> l in pending) { LoadScene(l.Key); l.Value.engDone = true; }
+            objects.RemoveAll(o => o.engDestroyed);
+            behaviours.RemoveAll(b => b.engDestroyed);
+        }
+
+        /// <summary>
+        /// Runs frames for this much game time. Each frame is followed by a 1 ms sleep, so that
+        /// replies of sockets and downloads can arrive while game time runs ahead of the clock.
+        /// </summary>
+        public static void Run(float seconds, float delta = 1f / 30)
+        {
+            double end = now + seconds;
+            while (now < end - 1e-6) { Frame(delta); Thread.Sleep(1); }
+        }
+
+        /// <summary>Runs 1/30 s frames (as Run) until done() is true (returns true) or maxSeconds of game time have passed (returns false).</summary>
+        public static bool RunUntil(Func<bool> done, float maxSeconds)
+        {
+            double end = now + maxSeconds;
+            while (!done())
+            {
+                if (now >= end - 1e-6) return false;
+                Frame();
+                Thread.Sleep(1);
+            }
+            return true;
+        }
+
+        /// <summary>Destroys every object, clears the scene, time, coroutines and caches, and reloads PlayerPrefs.</summary>
+        public static void Reset()
+        {
+            foreach (GameObject go in objects.ToArray()) if (!go.engDestroyed && go.transform.parent == null) DestroyNow(go);
+            objects.Clear();
+            behaviours.Clear();
+            coroutines.Clear();
+            destroys.Clear();
+            loads.Clear();
+            assets.Clear();
+            scenes = null;
+            views = null;
+            now = 0;
+            delta = 0;
+            frames = 0;
+            tick = 0;
+            QuitRequested = false;
+            Screen.width = 1280;
+            Screen.height = 720;
+            PlayerPrefs.EngReload();
+        }
+
+        /// <summary>Destroys the scene's roots (except DontDestroyOnLoad ones) and creates the named scene's roots from the table.</summary>
+        public static void LoadScene(string name)
+        {
+            ReadTable();
+            List<Row> rows;
+            if (!scenes.TryGetValue(name, out rows))
+            {
+                Debug.LogError("Scene '" + name + "' couldn't be loaded: views.txt has no scene line for it");
+                return;
+            }
+            foreach (GameObject go in objects.ToArray())
+                if (!go.engDestroyed && go.transform.parent == null && !go.engDontDestroy) DestroyNow(go);
+            foreach (Row row in rows) MakeLive(Build(row.name, row));
+        }
+
+        internal static AsyncOperation QueueLoad(string name)
+        {
+            AsyncOperation op = new AsyncOperation();
+            loads.Add(new KeyValuePair<string, AsyncOperation>(name, op));
+            return op;
+        }
+
+        internal static IEnumerable<GameObject> Objects()
+        {
+            for (int i = 0; i < objects.Count; i++) if (!objects[i].engDestroyed) yield return objects[i];
+        }
+
+        // ---- messages ----
+
+        static bool RunStarts()
+        {
+            bool any = false;
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+            {
+                if (mb.engStarted || mb.engDestroyed || !mb.engAwoken || !mb.engEnabled || !mb.engGo.activeInHierarchy) continue;
+                mb.engStarted = true;
+                any = true;
+                if (Call(mb, "Start") is IEnumerator routine) StartCoroutine(mb, routine, null);
+            }
+            return any;
+        }
+
+        static void Message(string message)
+        {
+            foreach (MonoBehaviour mb in behaviours.ToArray())
+                if (mb.engStarted && !mb.engDestroyed && mb.engEnabled && mb.engGo.activeInHierarchy) Call(mb, message);
+        }
+
+        static MethodInfo FindMethod(Type type, string name, int args)
+        {
+            (Type, string, int) key = (type, name, args);
+            MethodInfo found;
+            if (methods.TryGetValue(key, out found)) return found;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+                foreach (MethodInfo m in t.GetMethods(Declared))
+                    if (m.Name == name && !m.IsGenericMethodDefinition && m.GetParameters().Length == args) { found = m; break; }
+            methods[key] = found;
+            return found;
+        }
+
+        static object Invoke(MethodInfo m, object target, object[] args)
+        {
+            try { return m.Invoke(target, args); }
+            catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            catch (Exception e) { Debug.LogException(e); }
+            return null;
+        }
+
+        /// <summary>Calls a parameterless message if the behaviour has it; exceptions are printed, not thrown.</summary>
+        internal static object Call(MonoBehaviour mb, string message)
+        {
+            MethodInfo m = FindMethod(mb.GetType(), message, 0);
+            return m == null ? null : Invoke(m, mb, null);
+        }
+
+        internal static object CallNamed(MonoBehaviour mb, string name, object value)
+        {
+            bool found;
+            return CallNamed(mb, name, value, out found);
+        }
+
+        /// <summary>Calls the named method with no argument or with value, as SendMessage does.</summary>
+        internal static object CallNamed(MonoBehaviour mb, string name, object value, out bool found)
+        {
+            MethodInfo m0 = FindMethod(mb.GetType(), name, 0), m1 = FindMethod(mb.GetType(), name, 1);
+            MethodInfo m = value != null ? (m1 ?? m0) : (m0 ?? m1);
+            found = m != null;
+            return m == null ? null : Invoke(m, mb, m.GetParameters().Length == 1 ? new[] { value } : null);
+        }
+
+        internal static bool Send(MonoBehaviour mb, string name, object value)
+        {
+            bool found;
+            CallNamed(mb, name, value, out found);
+            return found;
+        }
+
+        // ---- activation ----
+
+        /// <summary>Puts a hierarchy into the scene: registers its behaviours, then runs Awake/OnEnable if it is active.</summary>
+        internal static void MakeLive(GameObject go)
+        {
+            Register(go);
+            if (go.activeInHierarchy) ActiveChanged(go, true);
+        }
+
+        static void Register(GameObject go)
+        {
+            go.engLive = true;
+            objects.Add(go);
+            foreach (Component c in go.engComponents) if (c is MonoBehaviour mb) behaviours.Add(mb);
+            foreach (Transform t in go.transform.engChildren) Register(t.gameObject);
+        }
+
+        internal static void AddLive(MonoBehaviour mb, bool active)
+        {
+            behaviours.Add(mb);
+            if (active) Activate(mb);
+        }
+
+        /// <summary>A live hierarchy became active (Awake, OnEnable) or inactive (OnDisable, coroutines stopped).</summary>
+        internal static void ActiveChanged(GameObject go, bool active)
+        {
+            foreach (Component c in go.engComponents.ToArray())
+                if (c is MonoBehaviour mb && !mb.engDestroyed)
+                {
+                    if (active) Activate(mb);
+                    else { Disable(mb); StopCoroutines(mb, null); }
+                }
+            foreach (Transform t in go.transform.engChildren.ToArray())
+                if (t.gameObject.engActive) ActiveChanged(t.gameObject, active);
+        }
+
+        static void Activate(MonoBehaviour mb)
+        {
+            if (mb.engDestroyed || !mb.engGo.activeInHierarchy) return;
+            if (!mb.engAwoken) { mb.engAwoken = true; Call(mb, "Awake"); }
+            if (mb.engEnabled && !mb.engDestroyed && mb.engGo.activeInHierarchy) Enable(mb);
+        }
+
+        internal static void Enable(MonoBehaviour mb)
+        {
+            if (mb.engEnableCalled) return;
+            mb.engEnableCalled = true;
+            Call(mb, "OnEnable");
+        }
+
+        internal static void Disable(MonoBehaviour mb)
+        {
+            if (!mb.engEnableCalled) return;
+            mb.engEnableCalled = false;
+            Call(mb, "OnDisable");
+        }
+
+        // ---- destroy ----
+
+        internal static void Destroy(Object obj, float t)
+        {
+            if (obj is null || obj.engDestroyed) return;
+            destroys.Add(new KeyValuePair<Object, double>(obj, now + t));
+        }
+
+        internal static void DestroyNow(Object obj)
+        {
+            if (obj is null || obj.engDestroyed) return;
+            if (obj is GameObject go)
+            {
+                if (go.engLive && go.activeInHierarchy) ActiveChanged(go, false);
+                Transform p = go.transform.parent;
+                if (p != null) p.engChildren.Remove(go.transform);
+                DestroyTree(go);
+            }
+            else if (obj is Transform) Debug.LogError("Destroying the transform component is not allowed.");
+            else if (obj is Component c)
+            {
+                if (c is MonoBehaviour mb) Finish(mb);
+                c.engGo.engComponents.Remove(c);
+                c.engDestroyed = true;
+            }
+            else obj.engDestroyed = true;
+        }
+
+        static void DestroyTree(GameObject go)
+        {
+            foreach (Component c in go.engComponents.ToArray())
+            {
+                if (c is MonoBehaviour mb) Finish(mb);
+                c.engDestroyed = true;
+            }
+            foreach (Transform t in go.transform.engChildren.ToArray()) DestroyTree(t.gameObject);
+            go.engDestroyed = true;
+        }
+
+        static void Finish(MonoBehaviour mb)
+        {
+            Disable(mb);
+            StopCoroutines(mb, null);
+            if (mb.engAwoken && mb.engGo.engLive) Call(mb, "OnDestroy");
+            mb.engDestroyed = true;
+        }
+
+        // ---- coroutines ----
+
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string name)
+        {
+            if (routine == null) { Debug.LogError("Coroutine '" + name + "' couldn't be started!"); return null; }
+            if (!mb.engGo.engLive || !mb.engGo.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+                return null;
+            }
+            Coroutine co = new Coroutine { owner = mb, routine = routine, methodName = name };
+            coroutines.Add(co);
+            Step(co);
+            return co;
+        }
+
+        internal static void StopCoroutines(MonoBehaviour mb, string name)
+        {
+            foreach (Coroutine co in coroutines)
+                if (ReferenceEquals(co.owner, mb) && (name == null || co.methodName == name)) co.done = true;
+        }
+
+        static void Step(Coroutine co)
+        {
+            if (co.done) return;
+            co.wait = null;
+            bool more;
+            try { more = co.routine.MoveNext(); }
+            catch (Exception e) { Debug.LogException(e); more = false; }
+            if (!more || co.done) { co.done = true; return; }
+            object y = co.routine.Current;
+            if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested, null);
+            if (y is WaitForSeconds w) co.resumeAt = now + w.seconds;
+            co.wait = y;
+            co.yieldFrame = frames;
+            co.yieldTick = tick;
+        }
+
+        static bool Ready(Coroutine co, bool endOfFrame)
+        {
+            object w = co.wait;
+            if (w is WaitForEndOfFrame) return endOfFrame && co.yieldTick < tick;
+            if (endOfFrame) return false;
+            if (w is Coroutine c) return c.done;
+            if (w is WWW www) return www.isDone;
+            if (w is AsyncOperation op) return op.isDone;
+            if (co.yieldFrame >= frames) return false;
+            return !(w is WaitForSeconds) || now >= co.resumeAt - 1e-6;
+        }
+
+        static void RunCoroutines(bool endOfFrame)
+        {
+            if (endOfFrame) tick++;
+            foreach (Coroutine co in coroutines.ToArray())
+            {
+                if (co.done) continue;
+                if (co.owner.engDestroyed || !co.owner.engGo.activeInHierarchy) co.done = true;
+                else if (Ready(co, endOfFrame)) Step(co);
+            }
+            coroutines.RemoveAll(c => c.done);
+        }
+
+        // ---- placeholders ----
+
+        internal static bool CanAdd(Type t)
+        {
+            return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t != typeof(Transform);
+        }
+
+        static bool Fillable(Type t) { return t == typeof(GameObject) || t == typeof(Transform) || CanAdd(t); }
+
+        static FieldInfo[] FillFields(Type type)
+        {
+            FieldInfo[] found;
+            if (fillFields.TryGetValue(type, out found)) return found;
+            List<FieldInfo> list = new List<FieldInfo>();
+            for (Type t = type; t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Declared))
+                {
+                    Type ft = f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1 ? f.FieldType.GetElementType() : f.FieldType;
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && Fillable(ft)) list.Add(f);
+                }
+            return fillFields[type] = list.ToArray();
+        }
+
+        /// <summary>Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays: 9).</summary>
+        internal static void Fill(Component c)
+        {
+            GameObject go = c.gameObject;
+            if (go.engDepth >= MaxDepth) return;
+            foreach (FieldInfo f in FillFields(c.GetType()))
+            {
+                if (f.GetValue(c) != null) continue;
+                if (f.FieldType.IsArray)
+                {
+                    Type et = f.FieldType.GetElementType();
+                    Array a = Array.CreateInstance(et, ArrayFill);
+                    for (int i = 0; i < ArrayFill; i++) a.SetValue(MakeChild(go, f.Name + "_" + i, et), i);
+                    f.SetValue(c, a);
+                }
+                else f.SetValue(c, MakeChild(go, f.Name, f.FieldType));
+            }
+        }
+
+        static Object MakeChild(GameObject parent, string name, Type type)
+        {
+            GameObject child = new GameObject(name, false) { engPlaceholder = true, engDepth = parent.engDepth + 1 };
+            Object result = type == typeof(GameObject) ? child : (Object)child.EngAdd(type);
+            child.transform.SetParent(parent.transform, false);
+            return result;
+        }
+
+        // ---- Instantiate ----
+
+        internal static Object Instantiate(Object original)
+        {
+            if (original is null) throw new ArgumentException("The Object you want to instantiate is null.");
+            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
+            if (src == null) return original.EngCopy();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+            GameObject clone = CloneTree(src, map);
+            foreach (KeyValuePair<Object, Object> pair in map)
+                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map);
+            clone.name = src.name + "(Clone)";
+            clone.transform.localPosition = src.transform.position;
+            clone.transform.localRotation = src.transform.rotation;
+            MakeLive(clone);
+            return map[original];
+        }
+
+        static GameObject CloneTree(GameObject g, Dictionary<Object, Object> map)
+        {
+            GameObject c = new GameObject(g.name, false) { engActive = g.engActive, tag = g.tag, layer = g.layer, engPlaceholder = g.engPlaceholder, engDepth = g.engDepth };
+            map[g] = c;
+            map[g.transform] = c.transform;
+            c.transform.localPosition = g.transform.localPosition;
+            c.transform.localRotation = g.transform.localRotation;
+            c.transform.localScale = g.transform.localScale;
+            foreach (Component comp in g.engComponents)
+            {
+                if (comp is Transform) continue;
+                Component nc = (Component)Activator.CreateInstance(comp.GetType(), true);
+                nc.engGo = c;
+                if (comp is Behaviour b) ((Behaviour)nc).engEnabled = b.engEnabled;
+                c.engComponents.Add(nc);
+                map[comp] = nc;
+            }
+            foreach (Transform child in g.transform.engChildren) CloneTree(child.gameObject, map).transform.SetParent(c.transform, false);
+            return c;
+        }
+
+        static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+        {
+            for (Type t = from.GetType(); t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Declared))
+                    if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(to, Remap(f.GetValue(from), map));
+        }
+
+        /// <summary>References into the cloned hierarchy point at the clones; arrays and lists are copied.</summary>
+        static object Remap(object v, Dictionary<Object, Object> map)
+        {
+            Object mapped;
+            if (v is Object o) return map.TryGetValue(o, out mapped) ? mapped : o;
+            if (v is Array a && a.Rank == 1)
+            {
+                Array b = (Array)a.Clone();
+                for (int i = 0; i < b.Length; i++) b.SetValue(Remap(a.GetValue(i), map), i);
+                return b;
+            }
+            if (v is IList list && v.GetType().IsGenericType && v.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                IList copy = (IList)Activator.CreateInstance(v.GetType());
+                foreach (object e in list) copy.Add(Remap(e, map));
+                return copy;
+            }
+            return v;
+        }
+
+        // ---- table ----
+
+        sealed class Row
+        {
+            public string name;
+            public string[] comps;
+            public readonly List<string[]> sets = new List<string[]>();
+        }
+
+        static string DefaultResourcesPath()
+        {
+            string env = Environment.GetEnvironmentVariable("GAME_RESOURCES");
+            if (!string.IsNullOrEmpty(env)) return Path.GetFullPath(env);
+            foreach (string start in new[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
+                for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+                {
+                    if (d.Name == "Resources") return d.FullName;
+                    if (Directory.Exists(Path.Combine(d.FullName, "Resources"))) return Path.Combine(d.FullName, "Resources");
+                }
+            return null;
+        }
+
+        static void ReadTable()
+        {
+            if (scenes != null) return;
+            scenes = new Dictionary<string, List<Row>>();
+            views = new Dictionary<string, Row>();
+            string file = ResourcesPath == null ? null : Path.Combine(ResourcesPath, "views.txt");
+            if (file == null || !File.Exists(file)) return;
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                if (f[0] == "scene" && f.Length >= 4)
+                {
+                    if (!scenes.ContainsKey(f[1])) scenes[f[1]] = new List<Row>();
+                    scenes[f[1]].Add(MakeRow(f[2], f, 3));
+                }
+                else if (f[0] == "view" && f.Length >= 3) views[f[1]] = MakeRow(f[1].Substring(f[1].LastIndexOf('/') + 1), f, 2);
+                else Debug.LogError("views.txt: cannot read line: " + raw);
+            }
+        }
+
+        static Row MakeRow(string name, string[] f, int comps)
+        {
+            Row row = new Row { name = name, comps = f[comps].Split(',') };
+            for (int i = comps + 1; i < f.Length; i++)
+            {
+                int eq = f[i].IndexOf('='), dot = eq < 0 ? -1 : f[i].LastIndexOf('.', eq);
+                if (dot < 0) { Debug.LogError("views.txt: expected Comp.field=path, got " + f[i]); continue; }
+                row.sets.Add(new[] { f[i].Substring(0, dot), f[i].Substring(dot + 1, eq - dot - 1), f[i].Substring(eq + 1) });
+            }
+            return row;
+        }
+
+        /// <summary>The prefab of a view line, or null when the table has none for the path.</summary>
+        internal static GameObject BuildView(string path)
+        {
+            ReadTable();
+            Row row;
+            return views.TryGetValue(path, out row) ? Build(row.name, row) : null;
+        }
+
+        static GameObject Build(string name, Row row)
+        {
+            GameObject go = new GameObject(name, false) { engPlaceholder = true };
+            foreach (string cn in row.comps)
+            {
+                Type t = FindType(cn);
+                if (t == null || !typeof(Component).IsAssignableFrom(t)) { Debug.LogError("views.txt: no component type " + cn); continue; }
+                Component c = go.EngAdd(t);
+                foreach (string[] s in row.sets)
+                {
+                    if (s[0] != cn) continue;
+                    FieldInfo f = null;
+                    for (Type b = t; b != null && f == null; b = b.BaseType) f = b.GetField(s[1], Declared);
+                    if (f == null) Debug.LogError("views.txt: " + cn + " has no field " + s[1]);
+                    else f.SetValue(c, Resources.Load(s[2], typeof(Object).IsAssignableFrom(f.FieldType) ? f.FieldType : typeof(Object)));
+                }
+            }
+            return go;
+        }
+
+        static Type FindType(string name)
+        {
+            foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);
+                if (t != null) return t;
+            }
+            return null;
+        }
+    }
+
+    /// <summary>Game time of the frame loop: advances by each frame's delta, not by the wall clock.</summary>
+    public static class Time
+    {
+        public static float time { get { return (float)Engine.now; } }
+        public static float deltaTime { get { return Engine.delta; } }
+        public static float realtimeSinceStartup { get { return (float)Engine.now; } }
+        public static int frameCount { get { return Engine.frames; } }
+    }
+}
