@@ -30,9 +30,23 @@ public static class GameServer
     static readonly Dictionary<short, List<byte[]>> sReplies = new Dictionary<short, List<byte[]>>();
     static string sTables = ".";
     static string sList;
-    static int sTcpPort;
+
+    /// <summary>The ports it listens on, once started.</summary>
+    public static int HttpPort, TcpPort;
+
+    /// <summary>Every request frame received (opcode and fields, without the length), in order.</summary>
+    public static readonly List<byte[]> Requests = new List<byte[]>();
 
     public static void Main(string[] args)
+    {
+        Start(args);
+        Console.WriteLine("http " + HttpPort);
+        Console.WriteLine("tcp " + TcpPort);
+        Thread.Sleep(Timeout.Infinite);
+    }
+
+    /// <summary>Reads the options and the reply script and starts listening; returns at once.</summary>
+    public static void Start(string[] args)
     {
         int httpPort = 0;
         int tcpPort = 0;
@@ -52,18 +66,19 @@ public static class GameServer
 
         TcpListener tcp = new TcpListener(IPAddress.Loopback, tcpPort);
         tcp.Start();
-        sTcpPort = ((IPEndPoint)tcp.LocalEndpoint).Port;
+        TcpPort = ((IPEndPoint)tcp.LocalEndpoint).Port;
         TcpListener http = new TcpListener(IPAddress.Loopback, httpPort);
         http.Start();
-        Console.WriteLine("http " + ((IPEndPoint)http.LocalEndpoint).Port);
-        Console.WriteLine("tcp " + sTcpPort);
+        HttpPort = ((IPEndPoint)http.LocalEndpoint).Port;
 
         new Thread(() => Accept(http, ServeHttp)) { IsBackground = true }.Start();
-        Accept(tcp, ServeGame);
+        new Thread(() => Accept(tcp, ServeGame)) { IsBackground = true }.Start();
     }
 
-    static void ReadScript(string path)
+    /// <summary>Replaces the replies with those of the script at this path.</summary>
+    public static void ReadScript(string path)
     {
+        sReplies.Clear();
         List<byte[]> frames = null;
         foreach (string raw in File.ReadAllLines(path))
         {
@@ -189,8 +204,13 @@ public static class GameServer
             {
                 return;
             }
-            short opcode = BitConverter.ToInt16(br.ReadBytes(len - 4), 0);
+            byte[] request = br.ReadBytes(len - 4);
+            short opcode = BitConverter.ToInt16(request, 0);
             Console.WriteLine("recv " + opcode);
+            lock (Requests)
+            {
+                Requests.Add(request);
+            }
             List<byte[]> frames;
             if (!sReplies.TryGetValue(opcode, out frames))
             {
@@ -218,7 +238,7 @@ public static class GameServer
         string status = "200 OK";
         if (path.EndsWith("/platSelfControl/GetLoginServer.php"))
         {
-            body = Encoding.UTF8.GetBytes("0|" + IPAddress.Loopback + "|" + sTcpPort);
+            body = Encoding.UTF8.GetBytes("0|" + IPAddress.Loopback + "|" + TcpPort);
         }
         else if (name.StartsWith("TableCombineBook") && name.EndsWith(".txt"))
         {

@@ -135,6 +135,12 @@ namespace UnityEngine
             return op;
         }
 
+        /// <summary>The scene's root objects, for a host that shows or searches the scene.</summary>
+        public static IEnumerable<GameObject> Roots()
+        {
+            foreach (GameObject go in Objects()) if (go.transform.parent == null) yield return go;
+        }
+
         internal static IEnumerable<GameObject> Objects()
         {
             for (int i = 0; i < objects.Count; i++) if (!objects[i].engDestroyed) yield return objects[i];

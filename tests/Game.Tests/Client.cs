@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the client as the start (Player/) does — the Ini scene, then frames — against the
+/// game-server stand-in in this process, with the shipped tables and the example reply script,
+/// and acts for the player: clicks, typing, frames.
+/// </summary>
+public static class Client
+{
+    public static readonly string Root = FindRoot();
+    static bool serverStarted;
+
+    static string FindRoot()
+    {
+        string dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "Game.csproj"))) dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    /// <summary>
+    /// A fresh client on a fresh device (no saved prefs), answered by the given reply script
+    /// (the example script when null), with the Ini scene loaded.
+    /// </summary>
+    public static void Boot(string script = null)
+    {
+        string userData = Path.Combine(Path.GetTempPath(), "game-tests-userdata");
+        if (Directory.Exists(userData)) Directory.Delete(userData, true);
+        Environment.SetEnvironmentVariable("GAME_USERDATA", userData);
+        Environment.SetEnvironmentVariable("GAME_PLATFORM", "Android");
+        string scriptFile = Path.Combine(Path.GetTempPath(), "game-tests-script.txt");
+        if (!serverStarted)
+        {
+            File.WriteAllText(scriptFile, "");
+            GameServer.Start(new[] { scriptFile, "--tables", Path.Combine(Root, "stubs/GameServer/tables"), "--list", Path.Combine(Root, "Resources/Table/tableName.txt") });
+            Environment.SetEnvironmentVariable("WWW_REDIRECT", "*=127.0.0.1:" + GameServer.HttpPort);
+            serverStarted = true;
+        }
+        string text = script ?? File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt"));
+        File.WriteAllText(scriptFile, text.Replace("18080", GameServer.HttpPort.ToString()).Replace("18081", GameServer.TcpPort.ToString()));
+        GameServer.ReadScript(scriptFile);
+
+        if (UnitySocket.clientSocket != null) UnitySocket.clientSocket.Close();
+        UnitySocket.clientSocket = null;
+        typeof(UnitySocket).GetField("recvBytesLen", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 0);
+        foreach (Type type in typeof(UserDataManager).Assembly.GetTypes().Where(t => t.IsClass && !t.IsGenericTypeDefinition && !t.IsAbstract))
+        {
+            FieldInfo instance = typeof(Singleton<>).MakeGenericType(type).GetField("sInstance", BindingFlags.Static | BindingFlags.NonPublic);
+            instance.SetValue(null, null);
+        }
+        Config.Instance = null;
+        Engine.ResourcesPath = Path.Combine(Root, "Resources");
+        Engine.Reset();
+        lock (GameServer.Requests) GameServer.Requests.Clear();
+        Engine.LoadScene("Ini");
+    }
+
+    /// <summary>Boots, logs in with account and password through the login popup and enters the Lobby.</summary>
+    public static void EnterLobby(string script = null)
+    {
+        Boot(script);
+        Until(() => GameObject.Find("UIRoot/LoginPop") != null, "the login popup");
+        Type("UIRoot/LoginPop/loginAccount", "player1");
+        Type("UIRoot/LoginPop/loginpwd", "secret");
+        Click("UIRoot/LoginPop/loginBtn");
+        Until(() => MyPlayerPrefs.IsStoreAccountAlias(), "the LOGIN reply");
+        Click("LoginManager/enterGameBtn");
+        Until(() => LobbyManager.Instance != null, "the Lobby");
+        Engine.Run(1);
+    }
+
+    public static void Until(Func<bool> done, string what, float seconds = 30)
+    {
+        Assert.True(Engine.RunUntil(done, seconds), "timed out waiting for " + what);
+    }
+
+    public static GameObject Find(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        Assert.True(go != null, "not found: " + path);
+        return go;
+    }
+
+    /// <summary>The NGUI click on the object, then a frame.</summary>
+    public static void Click(string path)
+    {
+        Find(path).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
+    }
+
+    public static void Type(string path, string text)
+    {
+        UIInput input = Find(path).GetComponent<UIInput>();
+        input.value = text;
+        input.Submit();
+        Engine.Frame();
+    }
+
+    /// <summary>The opcodes of the requests the server has received so far.</summary>
+    public static short[] Sent()
+    {
+        lock (GameServer.Requests) return GameServer.Requests.Select(r => BitConverter.ToInt16(r, 0)).ToArray();
+    }
+
+    /// <summary>Waits until the server has received a request with this opcode; returns its fields.</summary>
+    public static BinaryReader Request(Opcodes opcode)
+    {
+        byte[] found = null;
+        Until(() =>
+        {
+            lock (GameServer.Requests) found = GameServer.Requests.LastOrDefault(r => BitConverter.ToInt16(r, 0) == (short)opcode);
+            return found != null;
+        }, "request " + opcode);
+        BinaryReader br = new BinaryReader(new MemoryStream(found));
+        br.ReadInt16();
+        return br;
+    }
+}

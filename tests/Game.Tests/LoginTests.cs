@@ -1,0 +1,38 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>A. Account and login: the start, the login popup, entering the game.</summary>
+public class LoginTests
+{
+    /// <summary>A1 + A7: account and password, tables downloaded and loaded, then the Lobby with the player's data.</summary>
+    [Fact]
+    public void LogsInDownloadsTablesAndEntersTheLobby()
+    {
+        Client.EnterLobby();
+
+        BinaryReader login = Client.Request(Opcodes.LOGIN);
+        Assert.Equal("player1", Singleton<PacketManager>.Instance.GetString(login));
+        Assert.Equal("secret", Singleton<PacketManager>.Instance.GetString(login));
+        Assert.Contains((short)Opcodes.ENTER_GAME, Client.Sent());
+        Assert.Contains((short)123, Client.Sent()); // USER_ENTER_LOBBY_WITH_LANGUAGE
+        Assert.True(Singleton<UserDataManager>.Instance.downLoadDataManager.isFinishDownload);
+        Assert.Equal("Liubei", Singleton<UserDataManager>.Instance.mUserAttr.tNickName);
+        Assert.Equal(5000, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
+        Assert.Equal("player1", PlayerPrefs.GetString("AccountAlias"));
+    }
+
+    /// <summary>The login popup's own check: an empty password sends nothing and shows a tip.</summary>
+    [Fact]
+    public void EmptyPasswordIsRefusedByThePopup()
+    {
+        Client.Boot();
+        Client.Until(() => GameObject.Find("UIRoot/LoginPop") != null, "the login popup");
+        Client.Type("UIRoot/LoginPop/loginAccount", "player1");
+        Client.Click("UIRoot/LoginPop/loginBtn");
+        Engine.Run(1);
+
+        Assert.DoesNotContain((short)Opcodes.LOGIN, Client.Sent());
+        Assert.NotNull(GameObject.Find("UIRoot/WindowTips"));
+    }
+}
