@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -17,24 +18,24 @@ public static class Client
     public static readonly string Root = FindRoot();
     static bool serverStarted;
 
-    static string FindRoot()
+    /// <summary>The checkout this file sits in (tests/Game.Tests/Client.cs).</summary>
+    static string FindRoot([CallerFilePath] string file = "")
     {
-        string dir = AppContext.BaseDirectory;
-        while (!File.Exists(Path.Combine(dir, "Game.csproj"))) dir = Path.GetDirectoryName(dir);
-        return dir;
+        return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", ".."));
     }
 
     /// <summary>
-    /// A fresh client on a fresh device (no saved prefs), answered by the given reply script
-    /// (the example script when null), with the Ini scene loaded.
+    /// A fresh client on a fresh device (no saved prefs), answered by the example reply script
+    /// with the given script lines added after it (an "on N" entry there replaces the example's),
+    /// with the Ini scene loaded.
     /// </summary>
-    public static void Boot(string script = null)
+    public static void Boot(string extra = "")
     {
-        string userData = Path.Combine(Path.GetTempPath(), "game-tests-userdata");
+        string userData = Path.Combine(Path.GetTempPath(), "game-tests-userdata-" + Environment.ProcessId);
         if (Directory.Exists(userData)) Directory.Delete(userData, true);
         Environment.SetEnvironmentVariable("GAME_USERDATA", userData);
         Environment.SetEnvironmentVariable("GAME_PLATFORM", "Android");
-        string scriptFile = Path.Combine(Path.GetTempPath(), "game-tests-script.txt");
+        string scriptFile = Path.Combine(Path.GetTempPath(), "game-tests-script-" + Environment.ProcessId + ".txt");
         if (!serverStarted)
         {
             File.WriteAllText(scriptFile, "");
@@ -42,7 +43,7 @@ public static class Client
             Environment.SetEnvironmentVariable("WWW_REDIRECT", "*=127.0.0.1:" + GameServer.HttpPort);
             serverStarted = true;
         }
-        string text = script ?? File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt"));
+        string text = File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt")) + "\n" + extra;
         File.WriteAllText(scriptFile, text.Replace("18080", GameServer.HttpPort.ToString()).Replace("18081", GameServer.TcpPort.ToString()));
         GameServer.ReadScript(scriptFile);
 
@@ -62,9 +63,9 @@ public static class Client
     }
 
     /// <summary>Boots, logs in with account and password through the login popup and enters the Lobby.</summary>
-    public static void EnterLobby(string script = null)
+    public static void EnterLobby(string extra = "")
     {
-        Boot(script);
+        Boot(extra);
         Until(() => GameObject.Find("UIRoot/LoginPop") != null, "the login popup");
         Type("UIRoot/LoginPop/loginAccount", "player1");
         Type("UIRoot/LoginPop/loginpwd", "secret");
@@ -99,6 +100,14 @@ public static class Client
         UIInput input = Find(path).GetComponent<UIInput>();
         input.value = text;
         input.Submit();
+        Engine.Frame();
+    }
+
+    /// <summary>A frame from the server, written as a reply-script line, handled as the socket hands it over.</summary>
+    public static void Push(string line)
+    {
+        byte[] frame = GameServer.Frame(line.Replace("18080", GameServer.HttpPort.ToString()).Replace("18081", GameServer.TcpPort.ToString()));
+        Singleton<PacketManager>.Instance.OnRecive(new BinaryReader(new MemoryStream(frame)));
         Engine.Frame();
     }
 
