@@ -1,0 +1,8 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>D. Items and bag.</summary>
+public class ItemTests
+{
+}

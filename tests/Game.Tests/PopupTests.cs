@@ -1,0 +1,29 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>Popups as the screens open and close them through PopViewManager.</summary>
+public class PopupTests
+{
+    /// <summary>
+    /// Short of gold, the tip's button closes every open view and opens the VIP panel (GotoVip):
+    /// views opened by path and by PopViewEnum are closed alike, the tip itself closes too.
+    /// </summary>
+    [Fact]
+    public void ShortOfGoldTipClosesEveryViewAndOpensVip()
+    {
+        Client.EnterLobby();
+        GameObject byPath = PopViewManager.CreatePopPanel("Lobby/MallPanel");
+        GameObject byEnum = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_KitbagPop);
+        Engine.Run(0.5f);
+        Assert.Same(byEnum, Client.Find("UIRoot/KitbagPop"));
+
+        Assert.False(GlobalModule.Instance.IsGoldEnough(100000));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Engine.Run(0.5f);
+
+        Assert.True(byPath == null && byEnum == null);
+        Assert.Null(GameObject.Find("UIRoot/WindowTips"));
+        GameObject vip = Client.Find("UIRoot/VipPanel");
+        Assert.Equal(new[] { vip }, PopViewManager.allPopViewList);
+    }
+}
