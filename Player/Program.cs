@@ -111,6 +111,11 @@ static class Program
     static void Dump(Transform t, int depth, StringBuilder text)
     {
         if (!t.gameObject.activeSelf) return;
+        if (Engine.IsHolder(t.gameObject))
+        {
+            for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), depth, text);
+            return;
+        }
         text.Append(' ', depth * 2).Append(t.name);
         UILabel label = Existing<UILabel>(t);
         if (label != null) text.Append(" label=\"").Append(label.text).Append('"');

@@ -135,6 +135,9 @@ namespace UnityEngine
             return op;
         }
 
+        /// <summary>Whether the object is the holder of a wired field's placeholder (a host's dump passes through it).</summary>
+        public static bool IsHolder(GameObject go) { return go.engHolder; }
+
         /// <summary>The scene's root objects, for a host that shows or searches the scene.</summary>
         public static IEnumerable<GameObject> Roots()
         {
@@ -405,13 +408,51 @@ namespace UnityEngine
             return fillFields[type] = list.ToArray();
         }
 
-        /// <summary>Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays: 9).</summary>
+        /// <summary>
+        /// Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays: 9),
+        /// and each null element of an array the field initializer sized (as a prefab's serialized array would hold);
+        /// a field of a behaviour type that an enclosing object holds refers to that behaviour instead (Enclosing).
+        /// </summary>
         internal static void Fill(Component c)
         {
             GameObject go = c.gameObject;
             if (go.engDepth >= MaxDepth) return;
+            filling.Add(go);
+            try { FillFields(c, go); }
+            finally { filling.RemoveAt(filling.Count - 1); }
+        }
+
+        /// <summary>Objects whose fields are being filled, outermost first: a placeholder child gets its parent only once built.</summary>
+        static readonly List<GameObject> filling = new List<GameObject>();
+
+        /// <summary>
+        /// A behaviour of type t on an object enclosing go (go itself left out), as a prefab's reference back to
+        /// the behaviour that holds it; null if there is none.
+        /// </summary>
+        static Component Enclosing(GameObject go, Type t)
+        {
+            if (!typeof(MonoBehaviour).IsAssignableFrom(t)) return null;
+            for (GameObject g = go; ;)
+            {
+                int i = filling.LastIndexOf(g);
+                if (g.transform.parent != null) g = g.transform.parent.gameObject;
+                else if (i > 0) g = filling[i - 1];
+                else return null;
+                Component found = g.EngFind(t);
+                if (found != null) return found;
+            }
+        }
+
+        static void FillFields(Component c, GameObject go)
+        {
             foreach (FieldInfo f in FillFields(c.GetType()))
             {
+                if (f.GetValue(c) is Array sized && f.FieldType.IsArray)
+                {
+                    for (int i = 0; i < sized.Length; i++)
+                        if (sized.GetValue(i) == null) sized.SetValue(MakeChild(go, f.Name + "_" + i, f.FieldType.GetElementType()), i);
+                    continue;
+                }
                 if (f.GetValue(c) != null) continue;
                 if (f.FieldType.IsArray)
                 {
@@ -420,15 +461,22 @@ namespace UnityEngine
                     for (int i = 0; i < ArrayFill; i++) a.SetValue(MakeChild(go, f.Name + "_" + i, et), i);
                     f.SetValue(c, a);
                 }
-                else f.SetValue(c, MakeChild(go, f.Name, f.FieldType));
+                else f.SetValue(c, (object)Enclosing(go, f.FieldType) ?? MakeChild(go, f.Name, f.FieldType));
             }
         }
 
+        /// <summary>
+        /// The placeholder for a wired field sits in a holder of the same name, as a scene object sits
+        /// in its own group: code that hides "transform.parent" of a field's object (a badge around
+        /// its label) hides that holder, not the behaviour's own object. Paths pass through holders.
+        /// </summary>
         static Object MakeChild(GameObject parent, string name, Type type)
         {
+            GameObject holder = new GameObject(name, false) { engPlaceholder = true, engHolder = true, engDepth = parent.engDepth };
+            holder.transform.SetParent(parent.transform, false);
             GameObject child = new GameObject(name, false) { engPlaceholder = true, engDepth = parent.engDepth + 1 };
             Object result = type == typeof(GameObject) ? child : (Object)child.EngAdd(type);
-            child.transform.SetParent(parent.transform, false);
+            child.transform.SetParent(holder.transform, false);
             return result;
         }
 
@@ -452,7 +500,7 @@ namespace UnityEngine
 
         static GameObject CloneTree(GameObject g, Dictionary<Object, Object> map)
         {
-            GameObject c = new GameObject(g.name, false) { engActive = g.engActive, tag = g.tag, layer = g.layer, engPlaceholder = g.engPlaceholder, engDepth = g.engDepth };
+            GameObject c = new GameObject(g.name, false) { engActive = g.engActive, tag = g.tag, layer = g.layer, engPlaceholder = g.engPlaceholder, engHolder = g.engHolder, engDepth = g.engDepth };
             map[g] = c;
             map[g.transform] = c.transform;
             c.transform.localPosition = g.transform.localPosition;

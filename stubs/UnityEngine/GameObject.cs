@@ -10,7 +10,7 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> engComponents = new List<Component>();
-        internal bool engActive = true, engLive, engPlaceholder, engDontDestroy;
+        internal bool engActive = true, engLive, engPlaceholder, engDontDestroy, engHolder;
         internal int engDepth;
         readonly Transform mTransform;
 
@@ -54,7 +54,7 @@ namespace UnityEngine
             string first = rooted ? parts[1] : parts[0];
             foreach (GameObject go in Engine.Objects())
             {
-                if (go.name != first || (rooted && go.transform.parent != null) || !go.activeInHierarchy) continue;
+                if (go.name != first || go.engHolder || (rooted && go.transform.parent != null) || !go.activeInHierarchy) continue;
                 Transform t = go.transform;
                 for (int i = rooted ? 2 : 1; i < parts.Length && t != null; i++) t = t.EngChild(parts[i]);
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;

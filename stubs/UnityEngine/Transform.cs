@@ -47,7 +47,8 @@ namespace UnityEngine
 
         internal Transform EngChild(string name)
         {
-            foreach (Transform t in engChildren) if (t.gameObject.name == name) return t;
+            foreach (Transform t in engChildren)
+                if (t.gameObject.name == name) return t.gameObject.engHolder && t.engChildren.Count > 0 ? t.engChildren[0] : t;
             return null;
         }
 

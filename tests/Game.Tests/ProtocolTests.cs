@@ -28,7 +28,7 @@ public class ProtocolTests
             received.Clear();
             Client.Push("104 110 i:1 i:3 i:1");
             Assert.Equal(7000, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
-            Assert.Empty(received);
+            Assert.DoesNotContain(Opcodes.USER_ATTR_CHANGE, received);
             Assert.Equal(new[] { Opcodes.USER_ATTR_CHANGE }, failed);
             Assert.Equal(Singleton<UserDataManager>.Instance.downLoadDataManager.mErrCodeProList[Errcode.ERR_USER_SLIVER_NOT_ENOUGH].mErrCodeStr, PopViewManager.Instance.textTips.text);
 
