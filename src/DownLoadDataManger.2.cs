@@ -496,6 +496,7 @@ public partial class DownLoadDataManger : MonoBehaviour
                 }
             }
             heroPro.tRankerId = int.Parse(oneData[index++].Trim());
+            rankerProList.TryGetValue(heroPro.tRankerId, out heroPro.mRankerPro);
 
             heroPro.tLeader = int.Parse(oneData[index++].Trim());
             heroPro.tAtk = int.Parse(oneData[index++].Trim());
@@ -549,6 +550,10 @@ public partial class DownLoadDataManger : MonoBehaviour
 			if (mHeroNameProList.ContainsKey (heroPro.tHeroNameProId)) 
 			{
 				heroPro.mHeroNamePro = mHeroNameProList [heroPro.tHeroNameProId];
+				heroPro.mHeroNamePro.mHeroProList.Add(heroPro);
+				// The shard cost of this name for this colour summons this hero (ItemComposeHero).
+				HeroChipPro chipCost;
+				if (heroPro.mHeroNamePro.mChipCostList.TryGetValue(heroPro.tColorType, out chipCost)) chipCost.mHeroPro = heroPro;
 			} 
 			else 
 			{

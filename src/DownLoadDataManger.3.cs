@@ -490,6 +490,15 @@ public partial class DownLoadDataManger:MonoBehaviour
             rulePro.mTempRuleOneToOneRewardList.Clear();
         }
         mNeedCreateRuleOneToOneProList.Clear();
+        // An equipment's evolve/forge materials get their cards once every table is loaded.
+        foreach (EquipPro equipPro in mEquipProList.Values)
+        {
+            foreach (OfferPro offerPro in equipPro.mOfferProList)
+            {
+                RewardGoodPro reward = CreateRewardPro(offerPro.tTableType, offerPro.tGoodsId, offerPro.tNum);
+                offerPro.mCard = reward == null ? null : reward.mCard;
+            }
+        }
     }
     private void LoadRuleRewardPro(string text)
     {

@@ -167,6 +167,8 @@ public partial class DownLoadDataManger : MonoBehaviour
                     if (mHeroNameProList.ContainsKey(heroProId))
                     {
                         pro.mHeroNamePro = mHeroNameProList[heroProId];
+                        // The name's own shard (HeroNamePro.tChipProId, loaded before this table).
+                        if (pro.mHeroNamePro.tChipProId == pro.tId) pro.mHeroNamePro.mChipPro = pro;
                     }
                     else
                     {
@@ -506,8 +508,7 @@ public partial class DownLoadDataManger : MonoBehaviour
                 pro.tColorAdd = int.Parse(columnList[_index++].Trim());
                 // Three (table type, cost id, cost num) triples are always read so the following
                 // columns stay aligned. A triple is kept only when its table type lies strictly
-                // between TABLE_TYPE_NONE and TABLE_TYPE_NORMA_ITEM, so this filter depends on the
-                // numeric order of TableType.
+                // between TABLE_TYPE_NONE and TABLE_TYPE_MAX (a real table type).
                 for (int i = 0; i < 3; i++)
                 {
                     HeroTurnCost turnCost = new HeroTurnCost();
@@ -515,7 +516,7 @@ public partial class DownLoadDataManger : MonoBehaviour
                     turnCost.tTurnCostId = int.Parse(columnList[_index++].Trim());
                     turnCost.tTurnCostNum = int.Parse(columnList[_index++].Trim());
                     if (turnCost.tTurnTableType > TableType.TABLE_TYPE_NONE &&
-                        turnCost.tTurnTableType < TableType.TABLE_TYPE_NORMA_ITEM)
+                        turnCost.tTurnTableType < TableType.TABLE_TYPE_MAX)
                     {
                         pro.mHeroTurnCostList.Add(turnCost);
                     }

@@ -89,6 +89,13 @@ public partial class DownLoadDataManger : MonoBehaviour {
             gateProList[p.tId] = p;
 
         }
+        // The elite stages open with the lowest opening gate of the normal elites, loaded before this table.
+        mFirstEliteOpenGate = null;
+        foreach (ElitePro e in mEliteProList.Values) {
+            if (gateProList.ContainsKey(e.tOpenCondition) && (mFirstEliteOpenGate == null || e.tOpenCondition < mFirstEliteOpenGate.tId)) {
+                mFirstEliteOpenGate = gateProList[e.tOpenCondition];
+            }
+        }
         Debuger.Log("LoadGatePro Success");
 
     }
@@ -852,6 +859,7 @@ public partial class DownLoadDataManger : MonoBehaviour {
             for (int i = 0; i < 3; i++) {
                 p.mStarRewardArr[i].tNeedStar = int.Parse(strSplit[index++].Trim());
                 p.mStarRewardArr[i].tRuleId = int.Parse(strSplit[index++].Trim());
+                mRuleRewardProList.TryGetValue(p.mStarRewardArr[i].tRuleId, out p.mStarRewardArr[i].mRuleRewardPro);
             }
 
             p.tHeroProId = int.Parse(strSplit[index++].Trim());

@@ -1,6 +1,7 @@
 /// <summary>
 /// A daily goods exchange: pay the cost goods, get the rule reward, at most texchangeLimit times a
-/// day. No loader fills mGoodsExchangeProDic yet.
+/// day. Table columns (tab-separated): id, CostOfferPro id, RuleRewardPro id, exchange limit a day,
+/// is-need-show.
 /// </summary>
 public class GoodsExchangePro
 {

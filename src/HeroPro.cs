@@ -474,8 +474,7 @@ public class HeroPro : ICard
 	{
 		get
 		{
-			// Reads mRankerPro as it is. Only GetAdditionData loads it, so this throws while it is
-			// still null.
+			// Reads mRankerPro as LoadHeroPro set it from tRankerId.
 			return this.mRankerPro.tIcon;
 		}
 	}

@@ -250,11 +250,13 @@ public class PacketManager : Singleton<PacketManager>
                 break;
 
             case Opcodes.FLOOR_INIT:
+                FLOOR_INIT(br);
                 break;
             case Opcodes.FLOOR_BUILD_UP_LV:
                 FLOOR_BUILD_UP_LV(br);
                 break;
             case Opcodes.FLOOR_CD_INIT:
+                FLOOR_CD_INIT(br);
                 break;
             case Opcodes.FLOOR_FIHISH_UP_LV:
                 FLOOR_FIHISH_UP_LV(br);
@@ -288,6 +290,7 @@ public class PacketManager : Singleton<PacketManager>
                 WINE_REFRESH_HERO(br);
                 break;
             case Opcodes.WINE_INIT:
+                WINE_INIT(br);
                 break;
             case Opcodes.WINE_SELECT_HERO:
                 WINE_SELECT_HERO(br);

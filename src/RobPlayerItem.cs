@@ -129,7 +129,7 @@ public class RobPlayerItem : MonoBehaviour
             Singleton<UserDataManager>.Instance.troopDataManager.mWaitShowArenaShowData = mArenaShowData;
         }
 
-        // Cleared so a later ARENA_BUY_ATK_NUM reply does not start another fight.
+        // Cleared so a later CHIP_PLUNDER_BUY_ATK_NUM reply does not start another fight.
         isWaitingEnter = false;
     }
 
@@ -145,6 +145,7 @@ public class RobPlayerItem : MonoBehaviour
         }))
         {
             isWaitingEnter = true;
+            Singleton<SendPacket>.Instance.CHIP_PLUNDER_BUY_ATK_NUM();
         }
     }
   
@@ -164,7 +165,7 @@ public class RobPlayerItem : MonoBehaviour
     {
         switch (protocolID)
         {
-            case Opcodes.ARENA_BUY_ATK_NUM:
+            case Opcodes.CHIP_PLUNDER_BUY_ATK_NUM:
                 if (isWaitingEnter)
                 {
                     Fighting(gameObject);

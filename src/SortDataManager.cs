@@ -116,6 +116,10 @@ public class SortDataManager
         {
             return -1;
         }
+        else if (p1.mScore < p2.mScore)
+        {
+            return 1;
+        }
         else if (p1.mScore == p2.mScore)
         {
             if (p1.mBanneretPro.tId > p2.mBanneretPro.tId)

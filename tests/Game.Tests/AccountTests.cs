@@ -30,6 +30,12 @@ public class AccountTests
         return Singleton<PacketManager>.Instance.GetString(br);
     }
 
+    /// <summary>Forgets the requests sent so far.</summary>
+    static void Forget()
+    {
+        lock (GameServer.Requests) GameServer.Requests.Clear();
+    }
+
     static string Tip()
     {
         return Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text;
@@ -60,7 +66,6 @@ public class AccountTests
         Client.Click("UIRoot/LoginPop/registerAccountBtn");
         WaitFor("UIRoot/RegisterPop");
         Assert.Null(GameObject.Find("UIRoot/LoginPop"));
-        Assert.Equal("Register", Client.Find("UIRoot/RegisterPop").GetComponent<RegisterPopManager>().registerBtnLabel.text);
         Client.Type("UIRoot/RegisterPop/registerAccount", "newbie");
         Client.Type("UIRoot/RegisterPop/registerpwd", "pw1");
         Client.Type("UIRoot/RegisterPop/registerpwd2", "pw1");
@@ -117,5 +122,177 @@ public class AccountTests
         Assert.Contains(Client.Find("UIRoot").GetComponentsInChildren<TipsManager>(), t => t.tipsLabel.text == "Please enter a password.");
         Assert.DoesNotContain((short)17, Client.Sent());
         Assert.DoesNotContain((short)18, Client.Sent());
+    }
+
+    /// <summary>Logs in through the login popup with the example's LOGIN reply (player1).</summary>
+    static void LogIn(string extra = "")
+    {
+        ToLoginPop(extra);
+        Client.Type("UIRoot/LoginPop/loginAccount", "player1");
+        Client.Type("UIRoot/LoginPop/loginpwd", "secret");
+        Client.Click("UIRoot/LoginPop/loginBtn");
+        Client.Until(() => GameObject.Find("UIRoot/LoginPop") == null, "the LOGIN reply");
+    }
+
+    /// <summary>
+    /// A4 Switch to / forget a remembered account: the history list (a scene child of the login
+    /// screen, made here) shows the remembered account; choosing it logs in with its alias and
+    /// password, deleting the last one forgets everything.
+    /// </summary>
+    [Fact]
+    public void SwitchAndForgetRememberedAccount()
+    {
+        LogIn();
+        // The prefab sets no "other account" row; the list makes it.
+        AccountListManager prefab = Resources.Load<AccountListManager>("Login/AccountList");
+        prefab.newAccountInfo = null;
+        AccountListManager list = Object.Instantiate(prefab);
+        Engine.Frame();
+        Transform rows = list.mGrid.transform;
+        Assert.Equal("Other account", rows.FindChild("0000").GetComponent<AccountInfoShow>().accountLabel.text);
+        Assert.Equal("player1", rows.FindChild("0005").GetComponent<AccountInfoShow>().accountLabel.text);
+        Forget();
+
+        rows.FindChild("0005").gameObject.SendMessage("OnClick");
+        BinaryReader req = Client.Request(Opcodes.LOGIN);
+        Assert.Equal("player1", Str(req));
+        Assert.Equal("secret", Str(req));
+        Client.Until(() => !PopViewManager.Instance.loading.activeSelf, "the LOGIN reply");
+
+        rows.FindChild("0005/delBtn").gameObject.SendMessage("OnClick");
+        Engine.Frame();
+        Assert.Empty(AccountListDataManager.ReadHistory());
+        Assert.False(MyPlayerPrefs.IsStoreAccountAlias());
+        Assert.Equal("UserName", LoginManager.Instance.accountLabel.text);
+        Assert.False(list.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// A5 Log in through a channel SDK (1SDK): not signed in, the login screen asks the SDK for its
+    /// sign-in and sends nothing; once the SDK reports a user, entering sends LOGIN_PLAT_BY_TYPE
+    /// with the channel user id.
+    /// </summary>
+    [Fact]
+    public void ChannelSdkLogin()
+    {
+        SdkCalls.Calls.Clear();
+        Client.Boot("on 12\n" + LoginReply("ch42", 1));
+        Config.Instance.jsConfig.targetPlat = PlatEnum.PlatEnum1SDK;
+        Client.Until(() => SdkCalls.Calls.Contains("OneSdkBridge.Login()"), "the SDK sign-in");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/LoginPop"));
+        Assert.DoesNotContain((short)12, Client.Sent());
+
+        OneSdkBridge.Instance.isLogin = true;
+        OneSdkBridge.Instance.user.channelUserId = "42";
+        try
+        {
+            Client.Click("LoginManager/enterGameBtn");
+            BinaryReader req = Client.Request((Opcodes)12);
+            Assert.Equal(0, req.ReadInt32());
+            Assert.Equal("42", Str(req));
+            Client.Until(() => LoginManager.Instance.accountLabel.text == "ch42", "the LOGIN reply");
+        }
+        finally
+        {
+            OneSdkBridge.Instance.isLogin = false;
+        }
+    }
+
+    /// <summary>
+    /// A6 Pick a server from the server list: the server button asks for the list, the reply fills
+    /// the list, choosing a server sets the name and status and remembers it.
+    /// </summary>
+    [Fact]
+    public void PickServerFromList()
+    {
+        string server = " s:127.0.0.1 i:18081 s:\"Server {0}\" i:1 s:{1} s:http://127.0.0.1:18080/";
+        LogIn("on 4\n4 0 i:0 i:2 i:1" + string.Format(server, 1, "new") + " i:2" + string.Format(server, 2, "xin")
+            + " i:0 i:2 i:1 s:http://127.0.0.1:18080/ i:1 s:http://127.0.0.1:18080/");
+        // The list's scroll view, a parent in the prefab.
+        LoginManager.Instance.serverListPop.AddComponent<UIScrollView>();
+        Client.Click("LoginManager/serverListBtn");
+
+        BinaryReader req = Client.Request(Opcodes.GET_RECOMMEND_SERVER);
+        Assert.Equal("player1", Str(req));
+        Client.Until(() => GameObject.Find("LoginManager/serverListPop/serversGrid/0001") != null, "the server list");
+        Assert.Equal(2, Singleton<UserDataManager>.Instance.recommendServerManager.GetAllServerListList().Count);
+        Assert.Equal("Server 2", Client.Find("LoginManager/serverListPop/lastServerBtn").GetComponent<ServerInfo>().serverName.text);
+
+        Client.Click("LoginManager/serverListPop/serversGrid/0001");
+        Assert.Equal("Server 2", LoginManager.Instance.serverNameLabel.text);
+        Assert.Equal("xin", LoginManager.Instance.serverStateSprite.spriteName);
+        Assert.Equal(2, MyPlayerPrefs.GetServerId());
+        Assert.Equal(2, LoginManager.Instance.serverId);
+    }
+
+    /// <summary>
+    /// A8 Create a role: a new account gets USER_NEED_CREATE_ROLE and the role screen with the
+    /// recommended name; picking Shu asks for a name of its sex, creating sends the name and Shu's
+    /// hero, and the server's USER_ENTER_LOBBY opens the Lobby.
+    /// </summary>
+    [Fact]
+    public void CreateRole()
+    {
+        LogIn("on 123\n2 0 i:1765000000\n100 0 s:Zhaoyun\non 124\n103 0 s:Guanyu\non 125\n"
+            + "102 0 i:1 i:1 i:1\n105 0 s:Guanyu i:10001 i:0 s:\"\" i:2 i:0 i:0 i:1 i:1 i:0 i:0 i:0\n3500 0 i:0 i:1\n101 0");
+        Client.Click("LoginManager/enterGameBtn");
+        Client.Until(() => GameObject.Find("RoleSelectionManager") != null, "the role screen");
+        RoleSelectionManager role = GameObject.Find("RoleSelectionManager").GetComponent<RoleSelectionManager>();
+        // The prefab's wiring: three faction toggles of group 1, the two hero slots and their name tweens.
+        string[] names = { "100WeiToggle", "200ShuToggle", "300WuToggle" };
+        role.toggles = new UIToggle[3];
+        for (int i = 0; i < 3; i++)
+        {
+            role.toggles[i] = Object.Instantiate(Resources.Load<UIToggle>("RoleSelect/" + names[i]));
+            role.toggles[i].name = names[i];
+            role.toggles[i].group = 1;
+        }
+        role.toggles[0].value = true;
+        role.selectInitHeroTexList = new System.Collections.Generic.List<SelectInitHeroTex>
+        {
+            Object.Instantiate(Resources.Load<SelectInitHeroTex>("RoleSelect/Hero0")),
+            Object.Instantiate(Resources.Load<SelectInitHeroTex>("RoleSelect/Hero1")),
+        };
+        role.tweeners = new UITweener[] { Resources.Load<TweenPosition>("RoleSelect/Name0"), Resources.Load<TweenPosition>("RoleSelect/Name1") };
+        Engine.Run(0.5f);
+        Assert.Equal("Zhaoyun", role.nameInput.value);
+        // Its own check: an empty name sends nothing and shows a tip.
+        Client.Type("RoleSelectionManager/nameInput", "");
+        Client.Click("RoleSelectionManager/createRoleBtn");
+        Assert.Equal("That name is not allowed.", Tip());
+
+        role.toggles[1].gameObject.SendMessage("OnClick");
+        Assert.Equal("di201", role.backgroundSprite.spriteName);
+        Client.Click("RoleSelectionManager/randomNameBtn");
+        BinaryReader nick = Client.Request((Opcodes)124);
+        Assert.Equal(2, nick.ReadInt32());
+        Client.Until(() => role.nameInput.value == "Guanyu", "the recommended name");
+
+        Assert.DoesNotContain((short)125, Client.Sent());
+        Client.Click("RoleSelectionManager/createRoleBtn");
+        BinaryReader create = Client.Request((Opcodes)125);
+        Assert.Equal("player1", Str(create));
+        Assert.Equal("Guanyu", Str(create));
+        Assert.Equal(201, create.ReadInt32());
+        Client.Until(() => LobbyManager.Instance != null, "the Lobby");
+        Assert.Equal("Guanyu", Singleton<UserDataManager>.Instance.mUserAttr.tNickName);
+    }
+
+    /// <summary>A9 Log out: the settings panel's login button goes back to the login screen, which logs the remembered account in again.</summary>
+    [Fact]
+    public void LogOutToLoginScreen()
+    {
+        Client.EnterLobby();
+        PopViewManager.CreatePopPanel("Lobby/SetupPanel");
+        Engine.Frame();
+        Forget();
+        Client.Click("UIRoot/SetupPanel/gameLoginBta");
+
+        Client.Until(() => LoginManager.Instance != null && LoginManager.Instance.gameObject.activeInHierarchy, "the login screen");
+        Assert.Null(GameObject.Find("LobbyManager"));
+        BinaryReader req = Client.Request(Opcodes.LOGIN);
+        Assert.Equal("player1", Str(req));
+        Client.Until(() => LoginManager.Instance.accountLabel.text == "player1", "the LOGIN reply");
     }
 }

@@ -1,52 +1,421 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>G. Arena, PvP and rankings.</summary>
+/// <summary>G. Arena, PvP and rankings: arena, daily rank reward, lineups, plunder, shard robbing, leaderboards, fair arena.</summary>
 public class ArenaTests
 {
+    // Init packets: FEATURE_ENTER_INIT 4500 (feature, entered): arena, plunder and shard plunder
+    // entered; ILLUSTRACTIONS_INIT 3700: the hero names the player has (Zhao Yun); USER_ATTR_CHANGE
+    // 104: 5 arena, plunder and shard-plunder attempts.
+    const string Init = "4500 0 i:3 i:1 i:1 i:2 i:1 i:12 i:1\n3700 0 i:1 i:201\n104 0 i:3 i:32 i:5 i:34 i:5 i:37 i:5";
+
     // ARENA_ENTER 700: count, then per player: user id, in ranking list (0/1), nickname, role hero,
     // level, score, battle effect, banneret, ranking, reward silver, prestige, exploit, reward cd,
-    // hero count, then per hero: seat, hero, level, star.
-    const string ArenaEnter = "on 700\n700 0 i:2"
-        + " i:10001 i:0 s:Liubei i:201 i:10 i:100 i:1500 i:1 i:20 i:500 i:30 i:0 i:1765003600 i:0"
-        + " i:20002 i:0 s:Caocao i:101 i:12 i:200 i:2000 i:1 i:19 i:400 i:20 i:0 i:0 i:1 i:1 i:101 i:12 i:3\n";
+    // hero count, then per hero: seat, hero, level, star. The player (rank 20) and Caocao (rank 19).
+    static string ArenaEnter(int selfRewardCd)
+    {
+        return "on 700\n700 0 i:2"
+            + " i:10001 i:0 s:Liubei i:201 i:10 i:100 i:1500 i:1 i:20 i:500 i:30 i:0 i:" + selfRewardCd + " i:0"
+            + " i:20002 i:0 s:Caocao i:101 i:12 i:200 i:2000 i:1 i:19 i:400 i:20 i:0 i:0 i:1 i:1 i:101 i:12 i:3\n";
+    }
 
-    static PacketManager Packets { get { return Singleton<PacketManager>.Instance; } }
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
-    /// <summary>Opens the arena screen as its lobby button does and names its buttons as the prefab does.</summary>
-    static void OpenArenaIn()
+    /// <summary>
+    /// The Lobby, with the init packets above (and init) added to the example's reply to 123, and the
+    /// extra reply-script entries. The server answers an arena attempt recovery with nothing while the
+    /// attempts are full. The Lobby's arena-screen field (set at run time in the game) gets no live copy.
+    /// </summary>
+    static void EnterLobby(string extra, string init = "")
+    {
+        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
+        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
+        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + Init + "\n" + init + "\n101 0\non 709\n" + extra);
+        Object.DestroyImmediate(LobbyManager.Instance.arenaManager.gameObject);
+    }
+
+    /// <summary>Waits until the object is in the scene and has had its Start.</summary>
+    static void Shown(string path)
+    {
+        Client.Until(() => GameObject.Find(path) != null, path);
+        Engine.Frame();
+    }
+
+    /// <summary>Puts the widget in a box of its own, as the prefab does (the screen shows and hides the box).</summary>
+    static void Box(Component widget)
+    {
+        GameObject box = new GameObject(widget.name + "Box");
+        box.transform.SetParent(widget.transform.parent, false);
+        widget.transform.SetParent(box.transform, false);
+    }
+
+    static void Click(GameObject button)
+    {
+        button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
+    }
+
+    static string Text(string path)
+    {
+        return Client.Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>
+    /// Opens the arena screen as its lobby button does (the button is scene wiring), names the
+    /// challenge button as the prefab does, and opens the challenge list.
+    /// </summary>
+    static void OpenArena()
     {
         PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
         Engine.Frame();
-        Client.Find("UIRoot/ArenaInPanel/arenaBtn").name = "ChallengeBtn";
+        ArenaInManager.Instance.arenaBtn.name = "ChallengeBtn";
+        Click(ArenaInManager.Instance.arenaBtn);
+        Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop") != null, "the arena list");
+        Box(Client.Find("UIRoot/ArenaInPanel/ArenaPop/playerItem").GetComponent<ArenaPlayerItem>().timeCountLabel);
+        Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001") != null, "the arena rows");
+        Engine.Frame();
     }
 
     /// <summary>G1 Arena challenge: the rank list, a challenge, the battle confirm and the battle entry.</summary>
     [Fact]
     public void ChallengesAPlayerInTheArena()
     {
-        Client.EnterLobby(ArenaEnter + "on 701\n104 0 i:1 i:32 i:4\n701 0\n");
-        OpenArenaIn();
-        Client.Click("UIRoot/ArenaInPanel/ChallengeBtn");
-        Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001") != null, "the arena rows");
+        EnterLobby(ArenaEnter(1765003600) + "on 701\n104 0 i:1 i:32 i:4\n701 0\n");
+        OpenArena();
 
-        Assert.Equal("Caocao", Client.Find("UIRoot/ArenaInPanel/ArenaPop/grid/000/playerNameLabel").GetComponent<UILabel>().text);
-        Assert.Equal("20", Client.Find("UIRoot/ArenaInPanel/ArenaPop/currentRanklistLabel").GetComponent<UILabel>().text);
-        Assert.Equal(20, Singleton<UserDataManager>.Instance.mArenaDataManager.mSelfArenaRankId);
+        Assert.Equal("Caocao", Text("UIRoot/ArenaInPanel/ArenaPop/grid/000/playerNameLabel"));
+        Assert.Equal("Xiahou Dun", Text("UIRoot/ArenaInPanel/ArenaPop/grid/000/heroList_0/nameLabel"));
+        Assert.Equal("Liubei", Text("UIRoot/ArenaInPanel/ArenaPop/grid/001/playerNameLabel"));
+        Assert.Equal("20", Text("UIRoot/ArenaInPanel/ArenaPop/currentRanklistLabel"));
+        Assert.EndsWith("5/5", Text("UIRoot/ArenaInPanel/ArenaPop/challengeTimeLabel"));
+        Assert.Equal(20, Data.mArenaDataManager.mSelfArenaRankId);
 
         Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
         BinaryReader start = Client.Request(Opcodes.ARENA_START_BATTLE);
         Assert.Equal(20, start.ReadInt32());
         Assert.Equal(20002, start.ReadInt32());
         Assert.Equal(19, start.ReadInt32());
-        Client.Until(() => GameObject.Find("UIRoot/EnsureFightingPop") != null, "the battle confirm");
+        Shown("UIRoot/EnsureFightingPop");
+        Assert.Equal(4, Data.mUserAttr.GetAttr(AttrType.ATTR_ARENA_ATK_NUM));
 
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         BinaryReader enter = Client.Request(Opcodes.ARENA_ENTER_BATTLE);
         Assert.Equal(20, enter.ReadInt32());
         Assert.Equal(20002, enter.ReadInt32());
+        Assert.Equal(19, enter.ReadInt32());
         Client.Until(() => FightingManager.Instance != null, "the battle");
         Assert.Equal(FightingWith.Arena, GlobalModule.Instance.playerFightingWith);
+        Assert.Equal("Caocao", GlobalModule.Instance.fightingTargetUserNickName);
+    }
+
+    /// <summary>
+    /// G1 buying attempts: with none left a challenge offers to buy (10 gold); short of gold the buy
+    /// sends nothing and shows the gold tip; with gold it buys and the challenge goes on.
+    /// </summary>
+    [Fact]
+    public void BuysArenaAttemptsWhenNoneAreLeft()
+    {
+        EnterLobby(ArenaEnter(1765003600) + "on 704\n104 0 i:1 i:32 i:5\n704 0\n", "104 0 i:2 i:32 i:0 i:5 i:5");
+        OpenArena();
+
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
+        Assert.Equal("Spend 10 gold for more challenges?", Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Engine.Run(0.5f);
+        Assert.DoesNotContain((short)Opcodes.ARENA_BUY_ATK_NUM, Client.Sent());
+        Assert.Equal("You need 10 gold but have 5. Recharge now?", Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/closeBtn");
+        Engine.Run(0.5f);
+
+        Client.Push("104 0 i:1 i:5 i:200");
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.ARENA_BUY_ATK_NUM);
+        BinaryReader start = Client.Request(Opcodes.ARENA_START_BATTLE);
+        Assert.Equal(20, start.ReadInt32());
+        Assert.Equal(20002, start.ReadInt32());
+        Assert.Equal(5, Data.mUserAttr.GetAttr(AttrType.ATTR_ARENA_ATK_NUM));
+    }
+
+    /// <summary>G2 Claim the arena daily rank reward: the own row's reward button, the reward shown, the next countdown.</summary>
+    [Fact]
+    public void ClaimsTheArenaDailyRankReward()
+    {
+        EnterLobby(ArenaEnter(1764990000) + "on 705\n104 0 i:1 i:7 i:130\n705 0 i:1765086400\n");
+        OpenArena();
+
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/001/GetRewardBtn");
+        Client.Request(Opcodes.ARENA_GET_DAILY_REWARD);
+        Shown("UIRoot/ArenaInPanel/ArenaPop/arenaGetReward");
+
+        Assert.Equal("500", Text("UIRoot/ArenaInPanel/ArenaPop/arenaGetReward/silverLabel"));
+        Assert.Equal("30", Text("UIRoot/ArenaInPanel/ArenaPop/arenaGetReward/prestigeLabel"));
+        Assert.EndsWith("130", Text("UIRoot/ArenaInPanel/ArenaPop/currentPrestigeLabel"));
+        Assert.Equal(1765086400, Data.mArenaDataManager.selfArenaShowData.mRewardCd);
+        Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001/GetRewardBtn"));
+    }
+
+    /// <summary>G3 Inspect another player's lineup: a hero of an arena row asks for the player's troop and shows it read-only.</summary>
+    [Fact]
+    public void ShowsAnArenaPlayersLineup()
+    {
+        // BATTLE_ENEMY_HERO_LIST 902: count, then heroes (id, pro, lv, skill, ranker, leader, atk, hp,
+        // atk sort, 3 skill slots, star, star exp, power, 3 offer heroes, lent to);
+        // BATTLE_ENEMY_TROOP_SEAT_LIST 901: count, then (seat, hero, 4 equips, soldiers).
+        EnterLobby(ArenaEnter(1765003600) + "on 708\n"
+            + "902 0 i:1 i:7 i:101 i:12 i:2001 i:1 i:500 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:1200 i:0 i:0 i:0 i:0\n"
+            + "901 0 i:1 i:1 i:7 i:0 i:0 i:0 i:0 i:100\n708 0\n");
+        OpenArena();
+
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/heroList_0");
+        Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
+        Shown("UIRoot/ArenaInPanel/HeroPop");
+
+        Assert.Equal("Caocao's troop", Text("UIRoot/ArenaInPanel/HeroPop/playerNameLabel"));
+        Assert.Equal(7, Data.troopDataManager.mEnemyTroopSeatDataList[1].mHeroData.tHeroId);
+        Assert.Equal(12, Data.troopDataManager.mEnemyTroopSeatDataList[1].mHeroData.tLv);
+        Assert.False(Client.Find("UIRoot/ArenaInPanel/HeroPop/LevelUpBtn").GetComponent<UIButton>().isEnabled);
+    }
+
+    // SORT_INTO 2500: prestige rows (user, nickname, level, score, banneret), gate rows (user,
+    // nickname, level, gate), power rows (user, nickname, level, power), the VIP levels of the three
+    // lists, then hero-score rows (none).
+    const string SortInto = "on 2500\n2500 0"
+        + " i:2 i:10001 s:Liubei i:10 i:300 i:1 i:20002 s:Caocao i:12 i:500 i:2"
+        + " i:1 i:20002 s:Caocao i:12 i:1002"
+        + " i:2 i:20002 s:Caocao i:12 i:2000 i:10001 s:Liubei i:10 i:1500"
+        + " i:2 i:1 i:3 i:1 i:3 i:2 i:3 i:1 i:0\n";
+
+    static string RowText(Component grid, int row, string label)
+    {
+        return grid.transform.GetChild(row).Find(label).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>G6 View leaderboards: the lobby's rank button, the power list first, the prestige list on its tab.</summary>
+    [Fact]
+    public void ShowsTheLeaderboards()
+    {
+        EnterLobby(SortInto);
+        Client.Click("LobbyManager/RankBtn");
+        Client.Request(Opcodes.SORT_INTO);
+        Shown("UIRoot/RankingPanel");
+        Engine.Run(0.2f);
+        RankManager rank = RankManager.instance;
+
+        Assert.Equal(2, rank.zGrid.transform.childCount);
+        Assert.Equal("Caocao", RowText(rank.zGrid, 0, "nameLab"));
+        Assert.Equal("2000", RowText(rank.zGrid, 0, "attLab"));
+        Assert.Equal("2", RowText(rank.zGrid, 1, "numLab"));
+        Assert.Equal("2", rank.nameLab.text);
+
+        Client.Click("UIRoot/RankingPanel/toggle0");
+        Engine.Run(0.2f);
+        Assert.Equal("Caocao", RowText(rank.sGrid, 0, "nameLab"));
+        Assert.Equal("Marquis", RowText(rank.sGrid, 0, "postLab"));
+        Assert.Equal("V1", RowText(rank.sGrid, 0, "vipLab"));
+        Assert.Equal("Caocao", Data.mSortDataManager.mSortGateData[0].mNickName);
+    }
+
+    /// <summary>G3 Inspect another player's lineup from a leaderboard row: the guild troop request and the troop card.</summary>
+    [Fact]
+    public void ShowsALeaderboardPlayersLineup()
+    {
+        // BATTLE_ENEMY_INFO 905: head picture hero; then heroes and seats as above.
+        EnterLobby(SortInto + "on 4816\n905 0 i:101\n"
+            + "902 0 i:1 i:7 i:101 i:12 i:2001 i:1 i:500 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:1200 i:0 i:0 i:0 i:0\n"
+            + "901 0 i:1 i:1 i:7 i:0 i:0 i:0 i:0 i:100\n4816 0\n");
+        Client.Click("LobbyManager/RankBtn");
+        Shown("UIRoot/RankingPanel");
+        Engine.Run(0.2f);
+        RankManager rank = RankManager.instance;
+
+        Click(rank.zGrid.transform.GetChild(0).gameObject);
+        Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_USER_TROOP).ReadInt32());
+        Client.Until(() => rank.TroopScript.gird.transform.childCount > 0, "the troop card");
+
+        Assert.EndsWith("Caocao", rank.TroopScript.UserName.text);
+        Assert.Equal("Power:" + Data.troopDataManager.GetSumBattleEffect(false), rank.TroopScript.battleEffect.text);
+        Assert.Equal(1, rank.TroopScript.gird.transform.childCount);
+    }
+
+    /// <summary>G6 The trial tower ranking: the tower's rank button, the rows in rank order and the tip.</summary>
+    [Fact]
+    public void ShowsTheTowerRanking()
+    {
+        // PRACTICE_TOWER_RANK 7610: count, then (user, nickname, stars, 3 unused).
+        EnterLobby("on 7610\n7610 0 i:2 i:20002 s:Caocao i:45 i:0 i:0 i:0 i:10001 s:Liubei i:30 i:0 i:0 i:0\n");
+        PopViewManager.CreatePopPanel("Lobby/PracticeTowerPanel");
+        Engine.Frame();
+        Client.Click("UIRoot/PracticeTowerPanel/rankBtn");
+        Client.Request(Opcodes.PRACTICE_TOWER_RANK);
+        Shown("UIRoot/PracticeTowerPanel/RankOfTower");
+
+        Assert.Equal("Caocao", Text("UIRoot/PracticeTowerPanel/RankOfTower/grid/00001/nameLab"));
+        Assert.Equal("45", Text("UIRoot/PracticeTowerPanel/RankOfTower/grid/00001/starLab"));
+        Assert.Equal("2", Text("UIRoot/PracticeTowerPanel/RankOfTower/grid/00002/ListLab"));
+        Assert.Contains("50", Text("UIRoot/PracticeTowerPanel/RankOfTower/tipsLabel"));
+    }
+
+    /// <summary>Opens the arena screen (without a list) as its lobby button does.</summary>
+    static ArenaInManager OpenArenaIn()
+    {
+        PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
+        Engine.Frame();
+        return ArenaInManager.Instance;
+    }
+
+    /// <summary>G4 Plunder another player: the match with its loot, the battle, the result with the gains.</summary>
+    [Fact]
+    public void PlundersAPlayer()
+    {
+        // PLUNDER_REWARD_INFO 2301: nickname, level, score, banneret, silver to rob, silver reward,
+        // exploit to rob, exploit reward. PLUNDER_BATTLE_OVER 2305: win, silver, score, exploit.
+        EnterLobby("on 2300\n2301 0 s:Caocao i:12 i:500 i:2 i:300 i:200 i:40 i:30\n2300 0\n"
+            + "on 2305\n104 0 i:2 i:3 i:5500 i:34 i:4\n2305 0 i:1 i:500 i:15 i:70\n");
+        ArenaInManager arena = OpenArenaIn();
+        Assert.Equal("5/5", arena.plunderCountLabel.text);
+
+        Click(arena.PlunderBtn);
+        Client.Request(Opcodes.PLUNDER_ENTER);
+        Shown("UIRoot/ArenaInPanel/PlunderPop");
+        Client.Until(() => Text("UIRoot/ArenaInPanel/PlunderPop/enemyNameLabel") == "Caocao", "the match");
+        Assert.Equal("Marquis", Text("UIRoot/ArenaInPanel/PlunderPop/banneretLabel"));
+        Assert.Equal("300", Text("UIRoot/ArenaInPanel/PlunderPop/robSliverLabel"));
+        Assert.Equal("30", Text("UIRoot/ArenaInPanel/PlunderPop/rewardExploitLabel"));
+
+        Client.Click("UIRoot/ArenaInPanel/PlunderPop/fightBtn");
+        Client.Request(Opcodes.PLUNDER_BATTLE_START);
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+        BinaryReader over = Client.Request(Opcodes.PLUNDER_BATTLE_OVER);
+        Assert.Equal(1, over.ReadInt32());
+        Shown("UIRoot/WinOfLosePanel");
+        Engine.Run(3);
+
+        Assert.Equal(": + 500", Text("UIRoot/WinOfLosePanel/plunder/sliverLabel"));
+        Assert.Equal(": + 70", Text("UIRoot/WinOfLosePanel/plunder/exploitsLabel"));
+        Assert.Equal(5500, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
+    }
+
+    /// <summary>
+    /// G4 plunder rules: under war protection entering asks first; with no attempts left it offers
+    /// to buy them (sends nothing else); buying protection costs gold and restarts its countdown.
+    /// </summary>
+    [Fact]
+    public void PlunderAsksUnderProtectionAndSellsAttemptsAndProtection()
+    {
+        EnterLobby("on 2307\n104 0 i:1 i:30 i:1765007200\n2307 0\n", "104 0 i:2 i:30 i:1765003600 i:34 i:0");
+        ArenaInManager arena = OpenArenaIn();
+
+        Click(arena.PlunderBtn);
+        Assert.Equal(LabelDescManager.GetStr("PlunderInManager_ProtectTips"), Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("PlunderDataManager_IsCanRefreshEnemy_buytimes"), 10), Text("UIRoot/WindowTips/tipsLabel"));
+        Engine.Run(0.5f);
+        Assert.DoesNotContain((short)Opcodes.PLUNDER_ENTER, Client.Sent());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.PLUNDER_BUY_ATK_NUM);
+
+        Click(arena.buyProtectBtn);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.PLUNDER_BUY_WAR_CD);
+        Client.Until(() => arena.plunderProtectTimeLabel.text.EndsWith(TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765007200), "HH:mm:ss")), "the new protection time");
+    }
+
+    /// <summary>G5 Rob hero shards: a hero of the player's book, the players who hold its shards, the battle confirm and the battle.</summary>
+    [Fact]
+    public void RobsHeroShardsFromAPlayer()
+    {
+        // CHIP_PLUNDER_GET_LIST 7100: count, then per player: user, nickname, level, power, role hero,
+        // chance (2 medium), reward item, reward silver, 3 unused, hero count, then (seat, hero, level,
+        // star, 2 unused).
+        EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:1 i:1 i:101 i:12 i:3 i:0 i:0\n"
+            + "on 708\n708 0\non 7101\n7101 0\n");
+        ArenaInManager arena = OpenArenaIn();
+        arena.robBtn.name = "ChipPlunderBtn";
+        Click(arena.robBtn);
+        Shown("UIRoot/ArenaInPanel/RobPanel");
+
+        RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
+        RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");
+        Click(zhaoYun.gameObject);
+        Assert.Equal(201, Client.Request(Opcodes.CHIP_PLUNDER_GET_LIST).ReadInt32());
+        Shown("UIRoot/ArenaInPanel/RobingPanel(Clone)");
+        RobPlayerItem row = Client.Find("UIRoot/ArenaInPanel/RobingPanel(Clone)").GetComponentInChildren<RobPlayerItem>();
+        Assert.Equal("Caocao", row.playerNameLabel.text);
+        Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumMedium_robChanceLabel"), row.robChanceLabel.text);
+
+        Click(row.robBtn);
+        Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
+        Shown("UIRoot/EnsureFightingPop");
+        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
+        Assert.Equal(20002, Client.Request(Opcodes.CHIP_PLUNDER_START_BATTLE).ReadInt32());
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+        Assert.Equal(FightingWith.ChipPlunder, GlobalModule.Instance.playerFightingWith);
+    }
+
+    /// <summary>
+    /// G7 Fair arena: its screens are not in the client; what runs is the server's state packets
+    /// (open and view status, the day's data, the matched enemy), the battle troop built on "ready",
+    /// the battle (started here as the missing screen would) reporting its result, and the result packet.
+    /// </summary>
+    [Fact]
+    public void FightsAFairArenaBattle()
+    {
+        // NEW_FAIR_ARENA_PRE_INIT 8200: open status, view status (5 fight); FAIR_ARENA_USER_DATA_INIT
+        // 8101: trusteed, lives, lives bought, rank reward taken; NEW_FAIR_ARENA_USER_DATA_INIT 8205:
+        // enemy user, nickname; NEW_FAIR_ARENA_BATTLE_OVER 8209: win, score.
+        EnterLobby("on 8116\n8209 0 i:1 i:25\n8116 0\n");
+        Client.Push("8200 0 i:3 i:5");
+        Client.Push("8101 0 i:0 i:3 i:0 i:0");
+        Client.Push("8205 0 i:20002 s:Caocao");
+        Client.Push("8207 0");
+        FairArenaDataManager fair = Data.mFairArenaDataManager;
+        Assert.Equal(FairArenaViewStatusEnum.FairArenaViewStatusEnumFight, fair.mFairArenaViewStatusEnum);
+        Assert.Equal(3, fair.tLife);
+        Assert.Equal("Caocao", fair.tEnemyNIckName);
+
+        GlobalModule.Instance.playerFightingWith = FightingWith.FairArena;
+        GlobalModule.Instance.LoadLevel("Fighting");
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+        Assert.Equal(1, Client.Request(Opcodes.FAIR_ARENA_BATTLE_OVER).ReadInt32());
+        Client.Until(() => fair.mFairArenaBattleOverMsg.mIsWin, "the result");
+        Assert.Equal(25, fair.mFairArenaBattleOverMsg.mBattleRewardDataList[0].mRewardNum);
+    }
+
+    /// <summary>
+    /// G5 buying shard-plunder attempts: with none left, a hero of the book and a row's rob button
+    /// both offer to buy (10 gold) and send nothing else; the row's buy goes on to the fight.
+    /// </summary>
+    [Fact]
+    public void BuysShardPlunderAttemptsWhenNoneAreLeft()
+    {
+        EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:0\n"
+            + "on 7103\n104 0 i:1 i:37 i:5\n7103 0\non 708\n", "104 0 i:1 i:37 i:0");
+        ArenaInManager arena = OpenArenaIn();
+        arena.robBtn.name = "ChipPlunderBtn";
+        Click(arena.robBtn);
+        Shown("UIRoot/ArenaInPanel/RobPanel");
+        RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
+        RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");
+
+        Click(zhaoYun.gameObject);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("RobManager_BuyPlunderCountEnsure"), 10), Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.CHIP_PLUNDER_BUY_ATK_NUM);
+        Client.Until(() => Data.mUserAttr.GetAttr(AttrType.ATTR_CHIP_PLUNDER_NUM) == 5, "the attempts");
+        Assert.DoesNotContain((short)Opcodes.CHIP_PLUNDER_GET_LIST, Client.Sent());
+
+        Click(zhaoYun.gameObject);
+        Shown("UIRoot/ArenaInPanel/RobingPanel(Clone)");
+        Client.Push("104 0 i:1 i:37 i:0");
+        RobPlayerItem row = Client.Find("UIRoot/ArenaInPanel/RobingPanel(Clone)").GetComponentInChildren<RobPlayerItem>();
+        Click(row.robBtn);
+        Assert.DoesNotContain((short)Opcodes.ARENA_BATTLE_ENEMY, Client.Sent());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
+        Assert.Equal(2, Client.Sent().Count(o => o == (short)Opcodes.CHIP_PLUNDER_BUY_ATK_NUM));
     }
 }

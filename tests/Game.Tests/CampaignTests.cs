@@ -1,40 +1,371 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>E. Campaign and battle.</summary>
+/// <summary>E. Campaign and battle: gates and their battles, sweeps, chapter star chests, elite stages, stamina, battle controls, the result screen.</summary>
 public class CampaignTests
 {
-    [Fact]
-    public void Explore()
+    // Init packets: every gate and elite feature already entered (no "new" markers), gates 1001
+    // (won, three stars) and 1002 (reached) of chapter 5001, rankers 1-3, and Zhao Yun (hero 1,
+    // level 8, spearmen) in seat 1. Gate is (id, won, attacks, stars); the hero and seat layouts
+    // are those of HERO_INIT and TROOP_SEAT_INIT.
+    const string Features = "4500 0 i:5 i:6 i:1 i:7 i:1 i:8 i:1 i:9 i:1 i:10 i:1";
+    const string Gates = "400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0";
+    const string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
+        + "200 0 i:1 i:1 i:201 i:8 i:2001 i:1 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0\n"
+        + "300 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:100";
+    const string GateIn = "UIRoot/SelectLevelPop/GateInPanel/";
+    const string FightPop = "UIRoot/EnsureFightingPop/";
+
+    /// <summary>
+    /// The Lobby: the example's reply to 123 with the init packets above and init (frames sent
+    /// before USER_ENTER_LOBBY) added, plus extra reply-script entries.
+    /// </summary>
+    static void EnterLobby(string init = "", string extra = "")
     {
-        Client.EnterLobby();
-        Client.Push("4500 0 i:4 i:6 i:1 i:7 i:1 i:8 i:1 i:9 i:1");
-        Client.Push("400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0");
-        Client.Click("LobbyManager/gateSelectBtn");
-        Engine.Run(1);
-        string gateIn = "UIRoot/SelectLevelPop/GateInPanel/";
-        Client.Find(gateIn + "mainLineBtn").name = "MainLineBtn";
-        Client.Click(gateIn + "MainLineBtn");
-        Engine.Run(1);
-        System.Console.WriteLine(Dump(GameObject.Find("UIRoot").transform, ""));
-        Client.Click(gateIn + "GatePanel/chapterListManger/grid/5001");
-        Engine.Run(1);
-        System.Console.WriteLine(Dump(GameObject.Find("UIRoot").transform, ""));
-        Client.Click(gateIn + "GatePanel/levelListManager/grid/001");
-        Engine.Run(1);
-        System.Console.WriteLine(Dump(GameObject.Find("UIRoot").transform, ""));
-        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Engine.Run(5);
-        System.Console.WriteLine(string.Join(",", Client.Sent()));
-        System.Console.WriteLine(GlobalModule.Instance.currentScene);
+        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
+        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
+        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Gates, Troop, init, "101 0", extra));
     }
 
-    static string Dump(Transform t, string ind)
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
+
+    static string Tip { get { return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null; } }
+
+    static string Label(string path)
     {
-        string s = ind + t.name + (t.gameObject.activeSelf ? "" : " (off)") + "\n";
-        if (ind.Length > 14) return s;
-        foreach (Transform c in t) s += Dump(c, ind + "  ");
-        return s;
+        return Client.Find(path).GetComponent<UILabel>().text;
+    }
+
+    static void Click(Component c)
+    {
+        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
+    }
+
+    /// <summary>Gives a placeholder (and its holder) the name the prefab's object has.</summary>
+    static void Rename(string path, string name)
+    {
+        GameObject go = Client.Find(path);
+        go.name = name;
+        if (Engine.IsHolder(go.transform.parent.gameObject)) go.transform.parent.name = name;
+    }
+
+    /// <summary>
+    /// The campaign popup (lobby button), then the main line or the elite stages. GateInManager
+    /// routes the two buttons by the names they have in the prefab.
+    /// </summary>
+    static void OpenGateIn(string button)
+    {
+        Client.Click("LobbyManager/gateSelectBtn");
+        Rename(GateIn + "mainLineBtn", "MainLineBtn");
+        Rename(GateIn + "eliteBtn", "EliteBtn");
+        Client.Click(GateIn + button);
+    }
+
+    /// <summary>The main line, chapter 5001: its gate list.</summary>
+    static LevelListManager OpenChapter()
+    {
+        OpenGateIn("MainLineBtn");
+        Client.Click(GateIn + "GatePanel/chapterListManger/grid/5001");
+        return GateManager.Instance.levelListManager;
+    }
+
+    static GateBtn Gate(LevelListManager list, int gateId)
+    {
+        return list.grid.GetComponentsInChildren<GateBtn>().First(b => b.isNeededGate(gateId));
+    }
+
+    /// <summary>From the gate list to the battle of the gate (its fight popup, then fight).</summary>
+    static void FightGate(int gateId)
+    {
+        Click(Gate(OpenChapter(), gateId));
+        Client.Click(FightPop + "ensureFightingBtn");
+        SetUpBattle();
+    }
+
+    /// <summary>
+    /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
+    /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
+    /// pieces of the split portrait, below the placeholder depth).
+    /// </summary>
+    static void SetUpBattle()
+    {
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
+        {
+            RankerLeader leader = hero.GetComponent<RankerLeader>();
+            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
+            Transform soldiers = leader.transform.Find("prefabs/soldiers");
+            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
+            soldiers.parent.gameObject.SetActive(false);
+            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
+        }
+        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
+        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
+        {
+            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
+            split.texture = show.mutiTexManager.texturePrefab;
+            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
+        }
+    }
+
+    /// <summary>Runs the battle until it sends its result; returns the result's fields.</summary>
+    static BinaryReader BattleResult(Opcodes opcode)
+    {
+        Client.Until(() => Client.Sent().Contains((short)opcode), "the battle's result", 600);
+        return Client.Request(opcode);
+    }
+
+    static WinOrLoseManager ResultScreen()
+    {
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+        return Client.Find("UIRoot/WinOfLosePanel").GetComponent<WinOrLoseManager>();
+    }
+
+    // The reply to a won GATE_WIN for gate 1002: 100 silver (attribute 3), gate 1002 won with
+    // three stars, GATE_WIN (gate, won, highest gate before, won).
+    const string GateWon = "on 402\n402 0\non 401\n907 0 i:1 i:5 i:3 i:100\n405 0 i:1 i:1002 i:1 i:1 i:3\n401 0 i:1002 i:1 i:1002 i:0";
+
+    /// <summary>E1 Fight a campaign gate: gate list, fight popup, GATE_START_BATTLE, the battle, GATE_WIN, result screen.</summary>
+    [Fact]
+    public void E1_FightACampaignGate()
+    {
+        EnterLobby(extra: GateWon);
+        LevelListManager gates = OpenChapter();
+        Assert.Equal("Chapter 1: The Rebellion", gates.chapterLabel.text);
+        Assert.True(Gate(gates, 1001).passSprite.gameObject.activeSelf);
+        GateBtn gate = Gate(gates, 1002);
+        Assert.Equal("Mountain Pass", gate.titleLabel.text);
+        Assert.False(gate.passSprite.gameObject.activeSelf);
+
+        Click(gate);
+        Assert.Equal("Chapter 1: The Rebellion", Label(FightPop + "chapterLabel"));
+        Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
+        Assert.Equal("5", Label(FightPop + "muscleNumLabel"));
+        Client.Click(FightPop + "ensureFightingBtn");
+        Assert.Equal(1002, Client.Request(Opcodes.GATE_START_BATTLE).ReadInt32());
+
+        SetUpBattle();
+        Assert.Equal("Zhang Liao", FightingManager.Instance.enemyInfo.nameLabel.text);
+        BinaryReader result = BattleResult(Opcodes.GATE_WIN);
+        Assert.Equal(1002, result.ReadInt32());
+        Assert.Equal(1, result.ReadInt32());
+        int stars = result.ReadInt32();
+        WinOrLoseManager screen = ResultScreen();
+        Assert.Equal("shengli", screen.titleSprite.spriteName);
+        Assert.Equal("Mountain Pass", screen.gate.gateNameLabel.text);
+        Assert.Equal(stars, screen.gate.stars.Count(s => s.activeSelf));
+        Assert.Equal("x100", screen.rewardGoodList.grid.GetComponentInChildren<RewardItem>().numLabel.text);
+        Assert.Equal(1, Data.mGateDataManager.mGateDataDic[1002].tIsWin);
+        Assert.Equal(1002, Data.mGateDataManager.mGateData.tGateId);
+    }
+
+    /// <summary>The fight popup checks stamina: short of it, it offers to buy stamina and sends nothing.</summary>
+    [Fact]
+    public void FightWithoutStaminaOffersToBuyIt()
+    {
+        EnterLobby("104 0 i:1 i:11 i:3");
+        Click(Gate(OpenChapter(), 1002));
+        Client.Click(FightPop + "ensureFightingBtn");
+        Engine.Run(1);
+
+        Assert.DoesNotContain((short)Opcodes.GATE_START_BATTLE, Client.Sent());
+        Assert.Contains("[FF0000]10[-] gold for 60 stamina", Label("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.USER_MUSCLE_BUY);
+    }
+
+    /// <summary>E2 Sweep a cleared gate: the gate's sweep popup, GATE_SWEEP (gate, 1), the sweep results.</summary>
+    [Fact]
+    public void E2_SweepAClearedGate()
+    {
+        EnterLobby(extra: "on 403\n404 0 i:2 i:1 i:5 i:3 i:50 i:1 i:5 i:3 i:50\n104 0 i:1 i:11 i:55\n403 0");
+        LevelListManager gates = OpenChapter();
+        GateBtn gate = Gate(gates, 1001);
+        Assert.True(gate.sweepBtn.activeSelf);
+        Assert.False(Gate(gates, 1002).sweepBtn.activeSelf);
+
+        Click(gate.sweepBtn.transform);
+        Assert.Equal("Yellow Turbans", gates.sweepPop.gateLabel.text);
+        Assert.Equal("5", gates.sweepPop.sweep1CostLabel.text);
+        Click(gates.sweepPop.sweep1Btn.transform);
+        BinaryReader sweep = Client.Request(Opcodes.GATE_SWEEP);
+        Assert.Equal(1001, sweep.ReadInt32());
+        Assert.Equal(1, sweep.ReadInt32());
+
+        Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
+        Assert.Equal(2, Data.mRewardDataManager.mSweepRewardDataList.Count);
+        Assert.Equal(55, Data.mUserAttr.GetAttr(AttrType.ATTR_MUSCLE));
+    }
+
+    /// <summary>E3 Claim a chapter star chest: three stars open the first chest; GATE_STAR_REWARD (chapter, tier), then the chest is empty.</summary>
+    [Fact]
+    public void E3_ClaimAChapterStarChest()
+    {
+        EnterLobby(extra: "on 406\n407 0 i:1 i:5001 i:1 i:0 i:0\n907 0 i:1 i:5 i:3 i:300\n406 0");
+        LevelListManager gates = OpenChapter();
+        StarRewardManager chests = gates.starRewardManager;
+        Assert.Equal("3/9", chests.countLabel.text);
+        Assert.Equal("baoxiang_kai", chests.rewardBtnList[0].boxSprite.spriteName);
+        Assert.Equal("baoxiang_guan", chests.rewardBtnList[1].boxSprite.spriteName);
+
+        Click(chests.rewardBtnList[1]);
+        Assert.DoesNotContain((short)Opcodes.GATE_STAR_REWARD, Client.Sent());
+        Click(chests.rewardBtnList[0]);
+        BinaryReader claim = Client.Request(Opcodes.GATE_STAR_REWARD);
+        Assert.Equal(5001, claim.ReadInt32());
+        Assert.Equal(1, claim.ReadInt32());
+
+        Client.Until(() => chests.rewardBtnList[0].boxSprite.spriteName == "baoxiang_kong", "the claimed chest");
+        Assert.Equal(1, Data.mGateDataManager.mGateChapterRewardDic[5001].mGateChapterStarInfoArrr[0].tIsGetReward);
+        Assert.Equal("300", chests.starRewardShow.silverLabel.text);
+    }
+
+    // Elite stage 3001 (chapter 6001) opens with gate 1003; ELITE_INIT is (stage, attacks, gold
+    // attacks, in a gold attack, wins); attribute 33 is the elite attempts left.
+    const string EliteOpen = "405 0 i:1 i:1003 i:1 i:1 i:3\n104 0 i:1 i:33 i:3";
+
+    static GateBtn EliteStage()
+    {
+        OpenGateIn("EliteBtn");
+        return NewEliteManager.Instance.eliteListManager.grid.GetComponentsInChildren<GateBtn>().First(b => b.name == "3001");
+    }
+
+    /// <summary>E4 Elite stages: fight (ELITE_START_BATTLE, the battle, ELITE_BATTLE_OVER) and sweep (ELITE_SWEEP, the results).</summary>
+    [Fact]
+    public void E4_FightAndSweepAnEliteStage()
+    {
+        EnterLobby(EliteOpen + "\n2200 0 i:1 i:3001 i:1 i:0 i:0 i:1",
+            "on 2203\n2203 0\non 2204\n2201 0 i:1 i:3001 i:2 i:0 i:0 i:2\n2204 0 i:3001 i:1\n"
+            + "on 2207\n404 0 i:2 i:1 i:5 i:3 i:80 i:1 i:5 i:3 i:80\n2207 0");
+        GateBtn stage = EliteStage();
+        Assert.Equal("Elite: Tiger Gate", stage.titleLabel.text);
+        Assert.Equal("Attempts: 2  Gold attempts: 1", stage.countLabel.text);
+
+        Click(stage.sweepBtn.transform);
+        SweepPop sweep = NewEliteManager.Instance.sweepPanel;
+        Assert.False(sweep.sweep1Btn.activeSelf);
+        Click(sweep.sweep10Btn.transform);
+        Assert.Equal(3001, Client.Request(Opcodes.ELITE_SWEEP).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
+
+        Click(stage);
+        Assert.Equal("Elite: Tiger Gate", Label(FightPop + "gateLabel"));
+        Client.Click(FightPop + "ensureFightingBtn");
+        Assert.Equal(3001, Client.Request(Opcodes.ELITE_START_BATTLE).ReadInt32());
+        SetUpBattle();
+        BinaryReader result = BattleResult(Opcodes.ELITE_BATTLE_OVER);
+        Assert.Equal(3001, result.ReadInt32());
+        ResultScreen();
+        Assert.Equal(2, Data.mEliteDataManager.mEliteDataList[3001].tAtkNum);
+    }
+
+    /// <summary>
+    /// E4 buy attempts: with no elite attempts left, a stage offers to restore them; ELITE_BUY_ATK_NUM,
+    /// then its reply opens the stage's fight popup. Free attempts used up, a gold attempt is offered instead.
+    /// </summary>
+    [Fact]
+    public void EliteAttemptsAreBoughtWithGold()
+    {
+        EnterLobby("405 0 i:1 i:1003 i:1 i:1 i:3\n104 0 i:1 i:33 i:0\n2200 0 i:1 i:3001 i:0 i:0 i:0 i:0",
+            "on 2205\n104 0 i:2 i:33 i:3 i:5 i:180\n2205 0");
+        Click(EliteStage());
+        Assert.Equal("Spend 20 gold to restore all attempts?", Label("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.ELITE_BUY_ATK_NUM);
+        Client.Until(() => GameObject.Find("UIRoot/EnsureFightingPop") != null, "the fight popup");
+        Assert.Equal(3, Data.mUserAttr.GetAttr(AttrType.ATTR_ELITE_ATK_NUM));
+
+        Client.Push("2201 0 i:1 i:3001 i:3 i:0 i:0 i:1");
+        PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
+        NewEliteManager.Instance.eliteListManager.Refresh();
+        Click(NewEliteManager.Instance.eliteListManager.grid.GetComponentsInChildren<GateBtn>().First(b => b.name == "3001"));
+        Assert.Equal("Spend 20 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
+    }
+
+    /// <summary>E5 Buy stamina: the lobby's + button, the confirm tip, USER_MUSCLE_BUY, the new stamina; the 1 s timer asks USER_MUSCLE_RECOVER.</summary>
+    [Fact]
+    public void E5_BuyStamina()
+    {
+        EnterLobby(extra: "on 113\n104 0 i:3 i:11 i:120 i:12 i:1 i:5 i:190\n113 0\non 112\n112 0 i:1765000300");
+        Client.Request(Opcodes.USER_MUSCLE_RECOVER);
+        Client.Until(() => Data.mUserAttr.tMuscleCd == 1765000300, "the stamina timer");
+        Assert.Equal("60/69", LobbyManager.Instance.muscleLabel.text);
+
+        Client.Click("LobbyManager/addMuscleBtn");
+        Assert.Equal("Spend [FF0000]10[-] gold for 60 stamina?", Label("UIRoot/WindowTips/tipsLabel"));
+        BinaryReader track = Client.Request(Opcodes.BUY_ACTION_TRACT_CLICK);
+        Assert.Equal((int)StatShopBuyTypeEnum.StatShopBuyTypeEnumMuscle, track.ReadInt32());
+        Assert.Equal(1, track.ReadInt32());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.USER_MUSCLE_BUY);
+        Client.Until(() => LobbyManager.Instance.muscleLabel.text == "120/69", "the stamina label");
+        Assert.Equal(190, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+    }
+
+    /// <summary>Stamina needs gold: short of it, the + button offers the VIP screen and sends nothing.</summary>
+    [Fact]
+    public void StaminaWithoutGoldIsNotBought()
+    {
+        EnterLobby("104 0 i:1 i:5 i:5");
+        Client.Click("LobbyManager/addMuscleBtn");
+        Engine.Run(0.5f);
+
+        Assert.Equal("You need 10 gold but have 5. Recharge now?", Label("UIRoot/WindowTips/tipsLabel"));
+        Assert.DoesNotContain((short)Opcodes.BUY_ACTION_TRACT_CLICK, Client.Sent());
+    }
+
+    /// <summary>E6 Control a running battle: auto (BATTLE_CHANGE_AUTO), speed 2 (BATTLE_CHANGE_SPEED), skill effects (SET_OPEN_CHANGE), quit (a lost GATE_WIN).</summary>
+    [Fact]
+    public void E6_ControlARunningBattle()
+    {
+        EnterLobby(extra: "on 402\n402 0\non 401\n401 0 i:1002 i:0 i:1002 i:0");
+        FightGate(1002);
+        Engine.Run(2);
+        FightingManager battle = FightingManager.Instance;
+
+        Click(battle.autoFightingBtn);
+        Client.Request(Opcodes.BATTLE_CHANGE_AUTO);
+        Click(battle.speedUpInfoList[0]);
+        Assert.Equal("x2", battle.speedUpInfoList[1].speedLabel.text);
+        Click(battle.speedUpInfoList[1]);
+        Assert.Equal(2, Client.Request(Opcodes.BATTLE_CHANGE_SPEED).ReadInt32());
+        Assert.Equal("x2", battle.speedUpInfoList[0].speedLabel.text);
+        EventDelegate.Add(battle.openEffect.onChange, battle.ChangeEffectState);
+        Click(battle.openEffect);
+        Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, Client.Request(Opcodes.SET_OPEN_CHANGE).ReadInt32());
+        Assert.Equal("Skill effects: OFF", battle.effectStateLabel.text);
+
+        Click(battle.quitFightingBtn.transform);
+        Assert.Equal("Leave the battle? It counts as a loss.", Label("UIRoot/EnsureQuitPanel/tipsLabel"));
+        Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
+        BinaryReader result = BattleResult(Opcodes.GATE_WIN);
+        Assert.Equal(1002, result.ReadInt32());
+        Assert.Equal(0, result.ReadInt32());
+        Assert.Equal("shibai01", ResultScreen().titleSprite.spriteName);
+    }
+
+    /// <summary>E7 The result screen: fight the gate again (its fight popup), or back to the chapter's gate list in the Lobby. Sharing is off (no WeChat).</summary>
+    [Fact]
+    public void E7_LeaveOrRetryFromTheResultScreen()
+    {
+        EnterLobby(extra: GateWon);
+        FightGate(1002);
+        BattleResult(Opcodes.GATE_WIN);
+        WinOrLoseManager screen = ResultScreen();
+        Assert.False(screen.shareToFriendBtn.activeSelf);
+        Assert.True(screen.reFightingBtn.activeSelf);
+
+        Click(screen.reFightingBtn.transform);
+        Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
+        PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
+        Click(screen.backBtn.transform);
+        Client.Until(() => LobbyManager.Instance != null, "the Lobby");
+        Engine.Run(1);
+        Assert.Equal("Chapter 1: The Rebellion", Label("UIRoot/GateInPanel/GatePanel/levelListManager/chapterLabel"));
+        Assert.True(Gate(GateManager.Instance.levelListManager, 1002).passSprite.gameObject.activeSelf);
     }
 }

@@ -1,13 +1,399 @@
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>H. Guild / league.</summary>
+/// <summary>H. Guild / league: the lobby's guild button, the guild panel and the screens it opens.</summary>
 public class GuildTests
 {
-    [Fact]
-    public void Smoke()
+    // LEAGUE_INFO 4800: id, name, level, score, rank, leader, members, funds, notice, join rule, level limit.
+    const string League = "4800 0 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:\"Hold the pass\" i:2 i:5";
+    // A member entry: user id, nickname, level, head hero, league id, position (1001 leader, 3001 officer,
+    // 4001 member), battle effect, contribution, contribution total, last contribution time.
+    const string Me = "i:10001 s:Liubei i:10 i:201 i:7 i:1001 i:5000 i:300 i:900 i:1765000000";
+    // LEAGUE_SELF_INIT 4801: the player's entry, then today's war score.
+    const string Self = "4801 0 " + Me + " i:40";
+    // BOSS_INIT 5200: count, then (date action, start, end): boss battle (1) and war start (4), both later today.
+    const string Dates = "5200 0 i:2 i:1 i:1765003600 i:1765007200 i:4 i:1765010000 i:1765020000";
+    // The same with both under way.
+    const string OpenDates = "5200 0 i:2 i:1 i:1764990000 i:1765090000 i:4 i:1764990000 i:1765090000";
+    const string Joined = League + "\n" + Self + "\n" + Dates;
+
+    static PacketManager Packets { get { return Singleton<PacketManager>.Instance; } }
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
+    static LeagueDataManager Leagues { get { return Data.mLeagueDataManager; } }
+
+    static string Text(string path)
     {
-        Client.EnterLobby();
+        return Client.Find(path).GetComponent<UILabel>().text;
+    }
+
+    /// <summary>Clicks, then runs frames until the client has handled a server frame with this opcode.</summary>
+    static void ClickFor(Opcodes reply, string path)
+    {
+        bool handled = false;
+        System.Action<Opcodes> seen = o => handled |= o == reply;
+        PacketManager.OnReceiveEvent += seen;
+        Client.Click(path);
+        Client.Until(() => handled, "the " + reply + " reply");
+        PacketManager.OnReceiveEvent -= seen;
+        Engine.Frame();
+    }
+
+    /// <summary>The lobby's guild button (a PopJumpControl the lobby prefab holds), placed in the scene and clicked.</summary>
+    static void ClickGuildButton()
+    {
+        GameObject button = new GameObject("GuildBtn");
+        button.AddComponent<UIButton>();
+        button.AddComponent<PopJumpControl>().popViewName = PopViewEnum.Lobby_GuildIn;
+        Engine.Frame();
+        Client.Click("GuildBtn");
+        Engine.Run(1);
+    }
+
+    /// <summary>Enters the lobby as the leader of guild 7 (these frames pushed after the guild's) and opens the guild
+    /// panel from the lobby button.</summary>
+    static void OpenGuild(string extra = "", params string[] frames)
+    {
+        Client.EnterLobby(extra);
+        foreach (string line in Joined.Split('\n')) Client.Push(line);
+        foreach (string line in frames) Client.Push(line);
+        ClickGuildButton();
+        Client.Find("UIRoot/guildManager");
+    }
+
+    /// <summary>The two pages of a paged list, children of its panel as the prefab holds them (placeholders fill no
+    /// List fields).</summary>
+    static List<T> Pages<T>(Component panel) where T : Component
+    {
+        return new List<T> { panel.transform.Find("page0").gameObject.AddComponent<T>(), panel.transform.Find("page1").gameObject.AddComponent<T>() };
+    }
+
+    /// <summary>H1 Enter the guild, or create one: a player in no guild opens the create popup from the lobby button,
+    /// fills the form and pays in gold; the guild panel opens with the new guild.</summary>
+    [Fact]
+    public void CreatesAGuild()
+    {
+        Client.EnterLobby("on 4804\n" + Joined + "\n4804 0");
+        ClickGuildButton();
+        Client.Click("UIRoot/GuildCreatePanel/createGuildBtn");
+        GameObject rule = new GameObject("JoinRule");
+        rule.AddComponent<UIToggle>().group = 22;
+        rule.GetComponent<UIToggle>().value = true;
+        rule.AddComponent<ToggleId>().toggleId = 2;
+        string settings = "UIRoot/GuildCreatePanel/settingsPanel/";
+        Client.Type(settings + "guildNameInput", "Shu");
+        Client.Type(settings + "guildNewsInput", "Hold the pass");
+        Client.Type(settings + "lvInput", "5");
+        ClickFor(Opcodes.LEAGUE_CREATE, settings + "createByGoldBtn");
+
+        BinaryReader create = Client.Request(Opcodes.LEAGUE_CREATE);
+        Assert.Equal((int)LeagueCreateModeEnum.LeagueCreateModeEnumGold, create.ReadInt32());
+        Assert.Equal("Shu", Packets.GetString(create));
+        Assert.Equal("Hold the pass", Packets.GetString(create));
+        Assert.Equal(2, create.ReadInt32());
+        Assert.Equal(5, create.ReadInt32());
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel"));
+        Assert.Equal("Shu", Text("UIRoot/guildManager/mingcheng"));
+        Assert.Equal("Hold the pass", Text("UIRoot/guildManager/Announcement"));
+        Assert.Equal("2", Text("UIRoot/guildManager/gonghuidengji"));
+        Assert.Equal("12/25", Text("UIRoot/guildManager/chengyuanshu"));
+        Assert.Matches(@"^\d\d:\d\d:\d\d$", Text("UIRoot/guildManager/leagueBossTimeOutLabel"));
+        Assert.Equal(7, Leagues.GetSelfLeagueUser().tLeagueId);
+    }
+
+    /// <summary>H2 Find and apply to a guild: the join list, a guild's details, then the request; the guild takes
+    /// the player at once and its panel opens.</summary>
+    [Fact]
+    public void FindsAndJoinsAGuild()
+    {
+        // LEAGUE_GET_LIST 4806: total, page, count, leagues. LEAGUE_GET_OTHER_USER_INFO 4814: count, members.
+        // LEAGUE_REQ_ENTER 4807: 1 = joined.
+        Client.EnterLobby("on 4806\n4806 0 i:1 i:0 i:1 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:Hi i:1 i:5\n"
+            + "on 4814\n4814 0 i:1 i:20002 s:Guanyu i:30 i:202 i:7 i:1001 i:9000 i:0 i:0 i:0\n"
+            + "on 4807\n" + Joined + "\n4807 0 i:1");
+        ClickGuildButton();
+        GuildListPageControl list = GuildCreateManager.Instance.guildListManger;
+        list.guildLists = Pages<GuildListInit>(list);
+        ClickFor(Opcodes.LEAGUE_GET_LIST, "UIRoot/GuildCreatePanel/joinGuildBtn");
+
+        BinaryReader get = Client.Request(Opcodes.LEAGUE_GET_LIST);
+        Assert.Equal((int)LeagueListGetEnum.LeagueListGetEnumUseNearby, get.ReadInt32());
+        Assert.Equal(0, get.ReadInt32());
+        string row = "UIRoot/GuildCreatePanel/guildListManger/page0/000000";
+        Assert.Equal("Shu", Text(row + "/nameLabel"));
+        Assert.Equal("12/25", Text(row + "/memberCountLabel"));
+        ClickFor(Opcodes.LEAGUE_GET_OTHER_USER_INFO, row);
+        Assert.Equal(7, Client.Request(Opcodes.LEAGUE_GET_OTHER_USER_INFO).ReadInt32());
+        Assert.Equal("Shu", Text("UIRoot/GuildCreatePanel/guildListManger/guildInfoManager/guildNameLabel"));
+        Assert.Equal("Guanyu", Leagues.mOtherLeagueUserList[0].tNickName);
+        ClickFor(Opcodes.LEAGUE_REQ_ENTER, row + "/enterBtn");
+
+        Assert.Equal(7, Client.Request(Opcodes.LEAGUE_REQ_ENTER).ReadInt32());
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel"));
+        Assert.NotNull(GameObject.Find("UIRoot/guildManager"));
+        Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_EnterSuccess"), Text("UIRoot/textTips"));
+    }
+
+    /// <summary>H3 Manage members: approve an application, promote a member, kick him, then leave the guild.</summary>
+    [Fact]
+    public void ManagesMembers()
+    {
+        // LEAGUE_GET_USER_INFO 4805 / LEAGUE_USER_CHANGE 4811: count, member entries.
+        const string guanyu = "i:20002 s:Guanyu i:30 i:202 i:7 i:4001 i:9000 i:50 i:200 i:1765000000";
+        OpenGuild("on 4805\n4805 0 i:2 " + Me + " " + guanyu + "\n"
+            + "on 4819\n4803 0 i:0\n4811 0 i:1 i:30003 s:Zhangfei i:12 i:203 i:7 i:4001 i:800 i:0 i:0 i:0\n4819 0\n"
+            + "on 4817\n4811 0 i:1 " + guanyu.Replace("i:4001", "i:3001") + "\n4817 0");
+        GuildApplication applications = Resources.Load<GuildApplication>("PopView/Lobby/GuildApplication");
+        applications.lists = Pages<ApplicationListInit>(applications);
+        // LEAGUE_REQ_LIST 4803: count, then (user id, nickname, level, battle effect).
+        Client.Push("4803 0 i:1 i:30003 s:Zhangfei i:12 i:800");
+        Client.Find("UIRoot/guildManager").transform.Find("members").gameObject.AddComponent<GuildMember>();
+        Client.Until(() => GameObject.Find("UIRoot/guildManager/members/grid/prefab(Clone)") != null, "the member list");
+        Engine.Run(1);
+
+        Assert.Equal("1", Text("UIRoot/guildManager/members/requestCountLabel"));
+        Client.Click("UIRoot/guildManager/members/shenqing");
+        string application = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/page0/mGrid/prefab(Clone)";
+        Assert.Equal("Zhangfei", Text(application + "/name"));
+        Client.Click(application + "/toggle");
+        ClickFor(Opcodes.LEAGUE_AGREE_REQ, "UIRoot/guildManager/guildApplicationTrans/GuildApplication/tongyi");
+        BinaryReader agree = Client.Request(Opcodes.LEAGUE_AGREE_REQ);
+        Assert.Equal(new[] { 1, 1, 30003 }, new[] { agree.ReadInt32(), agree.ReadInt32(), agree.ReadInt32() });
+        Assert.Equal(3, Leagues.mLeagueUserList.Count);
+        Assert.Empty(Leagues.mLeagueReqList);
+
+        string row = "UIRoot/guildManager/members/grid/prefab(Clone)";
+        Assert.Equal("Guanyu", Text(row + "/mingchen"));
+        ClickFor(Opcodes.LEAGUE_USER_TROOP, row);
+        Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_USER_TROOP).ReadInt32());
+        Assert.NotNull(GameObject.Find("UIRoot/guildManager/Detail/shengzhi"));
+        Assert.Null(GameObject.Find("UIRoot/guildManager/Detail/jiangzhi"));
+        Client.Click("UIRoot/guildManager/Detail/shengzhi");
+        ClickFor(Opcodes.LEAGUE_POSITION_UP, "UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_POSITION_UP).ReadInt32());
+        Assert.Equal(3001, Leagues.mLeagueUserList.Find(o => o.tUserId == 20002).mLeaguePositionPro.tId);
+        Assert.NotNull(GameObject.Find("UIRoot/guildManager/Detail/jiangzhi"));
+        Client.Click("UIRoot/guildManager/Detail/qingli");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(20002, Client.Request((Opcodes)4815).ReadInt32()); // LEAGUE_KICK
+        Assert.Null(GameObject.Find("UIRoot/guildManager/Detail"));
+
+        Client.Click("UIRoot/guildManager/members/tuichu");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildMember_LeaderQuitTips"), "01"), Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request((Opcodes)4812); // LEAGUE_EXIT
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/guildManager"));
+    }
+
+    /// <summary>H4 Edit guild settings: the settings panel shows the guild's notice, join rule and level limit; the
+    /// edited ones are sent and the guild panel shows the new notice.</summary>
+    [Fact]
+    public void EditsTheSettings()
+    {
+        OpenGuild("on 4813\n" + League.Replace("Hold the pass", "Meet at dawn") + "\n4813 0");
+        Client.Click("UIRoot/guildManager/gonghuishezhi");
+        string settings = "UIRoot/guildManager/GuildSetting/";
+        Assert.Equal("Hold the pass", Client.Find(settings + "Annoucement").GetComponent<UIInput>().value);
+        Assert.True(Client.Find(settings + "toggles_1").GetComponent<UIToggle>().value);
+        Assert.Equal("5", Client.Find(settings + "lv").GetComponent<UIInput>().value);
+        Client.Type(settings + "Annoucement", "Meet at dawn");
+        Client.Type(settings + "lv", "8");
+        Client.Click(settings + "toggles_0");
+        ClickFor(Opcodes.LEAGUE_SET_CHANGE, settings + "btn");
+
+        BinaryReader set = Client.Request(Opcodes.LEAGUE_SET_CHANGE);
+        Assert.Equal("Meet at dawn", Packets.GetString(set));
+        Assert.Equal((int)LeagueEnterConditionEnum.LeagueEnterConditionEveryOne, set.ReadInt32());
+        Assert.Equal(8, set.ReadInt32());
+        Assert.Null(GameObject.Find("UIRoot/guildManager/GuildSetting"));
+        Assert.Equal("Meet at dawn", Text("UIRoot/guildManager/Announcement"));
+    }
+
+    /// <summary>H5 Donate to the guild: the default silver donation is sent; the contribution and funds shown grow.</summary>
+    [Fact]
+    public void Donates()
+    {
+        // USER_ATTR_CHANGE 104: count, (attribute, value): silver, league contribution, silver donated today.
+        OpenGuild("on 4820\n104 0 i:3 i:3 i:4000 i:21 i:100 i:44 i:1000\n" + League.Replace("i:1500", "i:1600") + "\n"
+            + "4811 0 i:1 " + Me.Replace("i:300 i:900", "i:400 i:1000") + "\n4820 0");
+        Client.Click("UIRoot/guildManager/juanxian");
+        string donations = "UIRoot/guildManager/donations/";
+        Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 150000), Text(donations + "YouCanDon"));
+        Assert.Equal("1000", Client.Find(donations + "SilverLabel").GetComponent<UIInput>().value);
+        ClickFor(Opcodes.LEAGUE_DONATE, donations + "SilverBtn");
+
+        BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
+        Assert.Equal((int)AttrType.ATTR_SILVER, donate.ReadInt32());
+        Assert.Equal(1000, donate.ReadInt32());
+        Assert.Equal(LabelDescManager.GetStr("Donations_chengGong"), Text("UIRoot/textTips"));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 149000), Text(donations + "YouCanDon"));
+        Assert.Equal("400", Text("UIRoot/guildManager/gongxian"));
+        Assert.Equal("1600", Text("UIRoot/guildManager/zijin"));
+        Engine.Run(3);
+        Assert.Equal("100", Text(donations + "myContribute"));
+    }
+
+    /// <summary>H6 Claim guild task rewards: the claimable task's row opens the claim window; confirming sends the
+    /// claim and the claimed row goes.</summary>
+    [Fact]
+    public void ClaimsAGuildTask()
+    {
+        // LEAGUE_TASK_INIT 5300 / _CHANGE 5301: count, (task id, progress, can claim, claimed).
+        OpenGuild("on 5302\n5301 0 i:1 i:1 i:1 i:1 i:1\n5302 0", "5300 0 i:1 i:1 i:1 i:1 i:0");
+        Assert.Equal("1", Text("UIRoot/guildManager/leagueTaskNumLabel"));
+        Resources.Load<MissionManager>("PopView/Lobby/MissionPanel").mEnum = MissionEnum.League;
+        PopViewManager.CreatePopPanel("Lobby/MissionPanel");
+        Engine.Run(1);
+        string row = "UIRoot/MissionPanel/gGrid/001";
+        Assert.Equal("Donation", Text(row + "/nameLab"));
+        Assert.Equal("Donate once.(1/1)", Text(row + "/explanLab"));
+        Client.Click(row);
+        Assert.Equal(LabelDescManager.GetStr("MissionManager_ShowTip_missionTip") + "Donation", Text("UIRoot/MissionPanel/missionTip/title"));
+        ClickFor(Opcodes.LEAGUE_TASK_GET_REWARD, "UIRoot/MissionPanel/missionTip/confirmBtn");
+
+        Assert.Equal(1, Client.Request(Opcodes.LEAGUE_TASK_GET_REWARD).ReadInt32());
+        Assert.Null(GameObject.Find(row));
+        Assert.Equal(0, Data.mLeagueTaskDataManager.GetDailyTaskWaitRewardNum());
+        Assert.Null(GameObject.Find("UIRoot/guildManager/leagueTaskNumLabel"));
+    }
+
+    /// <summary>Opens the boss panel from the guild panel (its two boss pictures as the prefab holds them).</summary>
+    static void OpenBoss()
+    {
+        GuildBossManager prefab = Resources.Load<GuildBossManager>("PopView/Lobby/GuildBossPanel");
+        prefab.heroTexList = Pages<HeroTexInit>(prefab);
+        Client.Click("UIRoot/guildManager/tiaozhanBoss");
+        Engine.Run(1);
+    }
+
+    /// <summary>H7 Guild boss, choose: before the battle opens the leader picks the boss; the panel shows it chosen.</summary>
+    [Fact]
+    public void ChoosesTheGuildBoss()
+    {
+        // BOSS_CHANGE 5201: boss id, then the HP left on the nine seats.
+        OpenGuild("on 5202\n5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n5202 0");
+        OpenBoss();
+        string boss = "UIRoot/GuildBossPanel/";
+        Assert.Null(GameObject.Find("UIRoot/guildManager"));
+        Assert.Equal("Warlord Lu Bu", Text(boss + "heroTexList_0/bossNameLabel"));
+        Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choose_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
+        Assert.False(Client.Find(boss + "startFightingBtn").GetComponent<UIButton>().isEnabled);
+        ClickFor(Opcodes.LEAGUE_BOSS_SET, boss + "unOpenInfo/openBossBtn");
+
+        Assert.Equal(1, Client.Request(Opcodes.LEAGUE_BOSS_SET).ReadInt32());
+        Assert.Equal(1, Leagues.mLeagueSelectBossData.mLeagueBossPro.tLeagueBossProId);
+        Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choosed_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
+        Assert.False(Client.Find(boss + "unOpenInfo/openBossBtn").GetComponent<UIButton>().isEnabled);
+    }
+
+    /// <summary>H7 Guild boss, fight: in the battle window with no attempts left the player buys one, then starts the
+    /// fight against the chosen boss; the battle loads.</summary>
+    [Fact]
+    public void FightsTheGuildBoss()
+    {
+        // LEAGUE_BOSS_ATK_HP_INIT 5205: count, (user id, nickname, damage). USER_ATTR_CHANGE 104: boss attempts (41).
+        OpenGuild("on 5206\n104 0 i:1 i:41 i:1\n5206 0\non 5203\n5204 0\n5203 0", OpenDates.Replace("i:4 i:1764990000", "i:4 i:1765010000"),
+            "5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0", "5205 0 i:1 i:10001 s:Liubei i:300");
+        OpenBoss();
+        string boss = "UIRoot/GuildBossPanel/";
+        Assert.Equal("1700/" + Leagues.mLeagueSelectBossData.mLeagueBossPro.GetTotalHp(), Text(boss + "bloodLabel"));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildBossFightingLog_SelfBattleValue"), 300), Text(boss + "log/selfResultLabel"));
+        Client.Click(boss + "startFightingBtn");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildBossManager_ChallengeCountNotEnough"), 10, 1), Text("UIRoot/WindowTips/tipsLabel"));
+        ClickFor(Opcodes.LEAGUE_BOSS_BUY_ATK, "UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildBossManager_SelfChallengeTime"), 1), Text(boss + "challengeCountLabel"));
+
+        Client.Click(boss + "startFightingBtn");
+        Assert.Equal("Warlord Lu Bu", Text("UIRoot/EnsureFightingPop/gateLabel"));
+        ClickFor(Opcodes.LEAGUE_BOSS_START_BATTLE, "UIRoot/EnsureFightingPop/ensureFightingBtn");
+        Assert.Equal(new[] { 900, 800, 0, 0, 0, 0, 0, 0, 0 }, Leagues.mBossStartHp);
+        Assert.Equal(FightingWith.LeagueBoss, GlobalModule.Instance.playerFightingWith);
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+    }
+
+    /// <summary>H8 Guild war: the war map pairs the two guilds' members; the player picks an enemy, sees the preview
+    /// and starts the fight; the battle loads.</summary>
+    [Fact]
+    public void AttacksInTheGuildWar()
+    {
+        // LEAGUE_WAR_INIT 5402: enter status (1 can enter), own guild and enemy guild (id, name, today's score).
+        // LEAGUE_WAR_USER_INIT 5403 / _ENEMY_INIT 5404: count, (user id, nickname, level, battle effect, lives).
+        OpenGuild("on 708\n708 0\non 5406\n5406 0", OpenDates, "5402 0 i:1 i:7 s:Shu i:40 i:8 s:Wei i:20",
+            "5403 0 i:1 " + "i:10001 s:Liubei i:10 i:5000 i:3", "5404 0 i:1 i:40004 s:Caocao i:12 i:6000 i:2",
+            "104 0 i:1 i:42 i:2");
+        Assert.Equal("Wei", Text("UIRoot/guildManager/enemyLeagueLabel"));
+        Client.Click("UIRoot/guildManager/gonghuizhan");
+        Engine.Run(1);
+        string enemy = "UIRoot/GuildWar/grid/000000/cityInfos_1/";
+        Assert.Equal("Wei", Text("UIRoot/GuildWar/enemyNameLabel"));
+        Assert.Equal("2", Text("UIRoot/GuildWar/enemyTotalLivesLabel"));
+        Assert.Equal("LV:12   Caocao", Text(enemy + "nameLabel"));
+        Assert.Equal("+10", Text(enemy + "scoreLabel"));
+        Client.Find(enemy + "cityBtn").SendMessage("OnSelect", true);
+        ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
+
+        Assert.Equal(40004, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
+        Assert.Equal("Caocao", Text("UIRoot/EnsureFightingPop/chapterLabel"));
+        ClickFor(Opcodes.LEAGUE_WAR_START_BATTLE, "UIRoot/EnsureFightingPop/ensureFightingBtn");
+        Assert.Equal(40004, Client.Request(Opcodes.LEAGUE_WAR_START_BATTLE).ReadInt32());
+        Assert.Equal(FightingWith.LeagueWar, GlobalModule.Instance.playerFightingWith);
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+    }
+
+    /// <summary>H9 Exchange hero shards: the player feeds enough shards for the chosen hero and exchanges them, then
+    /// refreshes the heroes on offer for gold.</summary>
+    [Fact]
+    public void ExchangesShards()
+    {
+        // CHIP_EXCHANGE_INIT 5100: count, secret shop ids. KIT_BAG_ITEM_INIT 801 / _CHANGE 804: count, (item, count,
+        // temporary). CHIP_EXCHANGE 5102: the contribution left.
+        OpenGuild("on 5102\n804 0 i:1 i:2201 i:3 i:0\n5102 0 i:290\non 5101\n5100 0 i:3 i:3 i:2 i:1\n5101 0",
+            "5100 0 i:3 i:1 i:2 i:3", "801 0 i:1 i:2201 i:8 i:0");
+        Client.Click("UIRoot/guildManager/suipianjitan");
+        Engine.Run(1);
+        string swap = "UIRoot/DebSwap/";
+        Assert.Equal("Zhao Yun", Text(swap + "grid/chipPrefab(Clone)/ChipName"));
+        Assert.Equal("0/8", Text(swap + "grid/chipPrefab(Clone)/Number"));
+        for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
+        Assert.Equal("5/5", Text(swap + "barLab"));
+        ClickFor(Opcodes.CHIP_EXCHANGE, swap + "exchangeBtn");
+
+        BinaryReader exchange = Client.Request(Opcodes.CHIP_EXCHANGE);
+        Assert.Equal(new[] { 2, 1, 2201, 5 }, new[] { exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32() });
+        Assert.Equal(290, Leagues.GetSelfLeagueUser().tContribute);
+        Assert.Equal(3, Data.mKitBagDataManager.mItemDataList[2201].GetNum());
+        Assert.Equal("0/3", Text(swap + "grid/chipPrefab(Clone)/Number"));
+
+        Client.Click(swap + "reFreshBtn");
+        ClickFor(Opcodes.CHIP_EXCHANGE_REFRESH, "UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.CHIP_EXCHANGE_REFRESH);
+        Assert.Equal(3, Data.mChipExchangeDataManager.mChipExchangeDataList[0].mSecretShopPro.tId);
+    }
+
+    /// <summary>H10 Buy runes in the guild rune shop: the shop lists the runes the guild sells; buying one sends it
+    /// and the rune shards shown drop.</summary>
+    [Fact]
+    public void BuysARune()
+    {
+        // USER_ATTR_CHANGE 104: rune shards (19). RUNES_DATA_CHANGE 4903: count, (rune id, rune, level, exp).
+        OpenGuild("on 4911\n104 0 i:1 i:19 i:20\n4903 0 i:1 i:501 i:801 i:1 i:0\n4911 0", "104 0 i:1 i:19 i:120");
+        Resources.Load<RuneGame>("PopView/Lobby/TigerRune").runeShop = null;
+        Client.Click("UIRoot/guildManager/hufuguan");
+        Engine.Run(1);
+        Client.Click("UIRoot/TigerRune/runeShopBtn");
+        string item = "UIRoot/TigerRune/RuneShop/runeGrid/shopPrefab(Clone)/";
+        Assert.Equal("Tiger Tally of Might", Text(item + "nameLabel"));
+        Assert.Equal("100", Text(item + "needChipLabel"));
+        Assert.Equal("120", Text("UIRoot/TigerRune/RuneShop/bgSprite/Sprite/chipNumLabel"));
+        ClickFor(Opcodes.RUNES_LEAGUE_BUY, item + "buyBtn");
+
+        Assert.Equal(801, Client.Request(Opcodes.RUNES_LEAGUE_BUY).ReadInt32());
+        Assert.Equal("20", Text("UIRoot/TigerRune/RuneShop/bgSprite/Sprite/chipNumLabel"));
+        Assert.Equal(LabelDescManager.GetStr("RuneGame_RunesBuy"), Text("UIRoot/textTips"));
+        Assert.Equal(801, Data.mRunesDataManager.mRunesDataList.Find(o => o.tRunesId == 501).mRunesPro.tRunesId);
     }
 }

@@ -1,28 +1,33 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>B. Heroes and formation: roster, formation, level, evolve, star, summon, decompose, skills, troops, handbook, fate, star souls.</summary>
+/// <summary>B. Heroes and formation: roster, formation, level, evolve, stars, summon, decompose, skills, troops, handbook, fate, star souls.</summary>
 public class HeroTests
 {
-    // Rankers 1-3; heroes (id, pro, lv, skill, ranker, leader, atk, hp, atk sort, 3 skill slots,
-    // star, star exp, power, 3 offer heroes, lent to): 1 Zhao Yun lv 10 seated, 2 Xiahou Dun lv 5,
-    // 3 Zhang Liao lv 3; seats (seat, hero, 4 equips, soldiers): 1 holds hero 1, 2 is empty.
+    // Init packets. Rankers 1-3 (id, atk/hp/defend levels). A hero is (id, pro, lv, skill, ranker,
+    // leader, atk, hp, atk sort, 3 skill slots, star, star exp, power, 3 offer heroes, lent to).
+    // Seats are (seat, hero, 4 equips, soldiers). Items are (item, count, temporary).
     const string Rankers = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1";
-    const string Heroes = "200 0 i:3"
-        + " i:1 i:201 i:10 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0"
-        + " i:2 i:101 i:5 i:2001 i:1 i:500 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:600 i:0 i:0 i:0 i:0"
-        + " i:3 i:102 i:3 i:2031 i:3 i:400 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:300 i:0 i:0 i:0 i:0";
+    const string Heroes = "200 0 i:3 " + ZhaoYun + " " + XiahouDun + " " + ZhangLiao;
+    const string ZhaoYun = "i:1 i:201 i:8 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0";
+    const string XiahouDun = "i:2 i:101 i:5 i:2001 i:1 i:500 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:600 i:0 i:0 i:0 i:0";
+    const string ZhangLiao = "i:3 i:102 i:3 i:2031 i:3 i:400 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:300 i:0 i:0 i:0 i:0";
     const string Seats = "300 0 i:2 i:1 i:1 i:0 i:0 i:0 i:0 i:100 i:2 i:0 i:0 i:0 i:0 i:0 i:0";
+    const string Items = "801 0 i:2 i:101 i:10 i:0 i:2201 i:45 i:0";
 
-    /// <summary>The lobby with the heroes above sent among the init packets, plus extra script entries.</summary>
+    /// <summary>
+    /// The Lobby, with the init packets above (and init, frames sent before USER_ENTER_LOBBY)
+    /// added to the example's reply to 123, plus extra reply-script entries.
+    /// </summary>
     static void EnterLobby(string init = "", string extra = "")
     {
         string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] lines = example.Substring(example.IndexOf("on 123")).Split('\n');
-        string entry = string.Join("\n", lines.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")));
-        Client.EnterLobby(entry + "\n" + Rankers + "\n" + Heroes + "\n" + Seats + "\n" + init + "\n101 0\n" + extra);
+        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
+        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, Seats, Items, init, "101 0", extra));
     }
 
     static void Click(Component c)
@@ -31,26 +36,524 @@ public class HeroTests
         Engine.Frame();
     }
 
-    static HeroDataManager Heroes_ { get { return Singleton<UserDataManager>.Instance.heroDataManager; } }
+    /// <summary>The component of a grid's i-th row (rows hold placeholder views of their own).</summary>
+    static T Row<T>(Component grid, int i = 0)
+    {
+        return grid.transform.GetChild(i).GetComponent<T>();
+    }
+
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
+
+    static SelectHeroManager OpenHeroHouse()
+    {
+        PopViewManager.CreatePopPanel("Lobby/SelectHeroPop");
+        Engine.Run(0.2f);
+        return SelectHeroManager.instance;
+    }
+
+    /// <summary>The hero house, then the detail screen of a hero (seated or in reserve).</summary>
+    static HeroShowManger OpenHero(int heroId)
+    {
+        SelectHeroManager select = OpenHeroHouse();
+        Click(select.dianJiangDic.ContainsKey(heroId) ? select.dianJiangDic[heroId] : select.wuJiangDic[heroId]);
+        Engine.Run(0.2f);
+        return Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
+    }
+
+    /// <summary>
+    /// A popup opened over the hero screen. Its reference field to the hero screen (set at run
+    /// time in the game) got a stand-in copy, whose Awake took HeroShowManger.instance: it is given
+    /// back to the open hero screen.
+    /// </summary>
+    static T Popup<T>(string name)
+    {
+        HeroShowManger.instance = Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
+        return Client.Find("UIRoot/" + name).GetComponent<T>();
+    }
+
+    static BinaryReader Request(Opcodes opcode, out int first)
+    {
+        BinaryReader r = Client.Request(opcode);
+        first = r.ReadInt32();
+        return r;
+    }
+
+    static string Tip { get { return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null; } }
 
     /// <summary>B1 View the hero roster and hero details.</summary>
     [Fact]
     public void B1_RosterAndHeroDetails()
     {
         EnterLobby();
-        PopViewManager.CreatePopPanel("Lobby/SelectHeroPop");
-        Engine.Run(0.5f);
+        SelectHeroManager select = OpenHeroHouse();
 
-        SelectHeroManager select = SelectHeroManager.instance;
-        Assert.Equal("Heroes: 3/" + Heroes_.GetHeroMaxNum(), select.HeroNumber.text);
+        Assert.Equal("Heroes: 3/" + Data.heroDataManager.GetHeroMaxNum(), select.HeroNumber.text);
         Assert.Equal(new[] { 1 }, select.dianJiangDic.Keys.ToArray());
-        Assert.Equal("10", select.dianJiangDic[1].heroLevel.text);
+        Assert.Equal(new[] { 2, 3 }, select.wuJiangDic.Keys.OrderBy(k => k).ToArray());
+        Assert.Equal("8", select.dianJiangDic[1].heroLevel.text);
         Assert.EndsWith("Zhao Yun", select.dianJiangDic[1].heroName.text);
 
-        Click(select.dianJiangDic[1]);
-        HeroShowManger show = Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
+        HeroShowManger show = OpenHero(1);
         Assert.EndsWith("Zhao Yun", show.heroName.text);
-        Assert.Equal("LV 10", show.heroLevel.text);
-        Assert.Equal("5/" + Heroes_.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
+        Assert.Equal("LV 8", show.heroLevel.text);
+        Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
+    }
+
+    /// <summary>B2 Set up the formation: deploy a hero on an empty seat, then swap two seats by dragging.</summary>
+    [Fact]
+    public void B2_DeployHeroAndSwapSeats()
+    {
+        EnterLobby(extra: "on 303\n303 0 i:2 i:1 i:2 i:0 i:0 i:0 i:0 i:0 i:2 i:1 i:0 i:0 i:0 i:0 i:100");
+        SelectHeroManager select = OpenHeroHouse();
+
+        Client.Click("UIRoot/SelectHeroPop/dianJiangTai/2");
+        Click(select.wuJiangDic[2].shangZhengBtn);
+        int seat;
+        Assert.Equal(2, Request(Opcodes.TROOP_HERO_CHANGE, out seat).ReadInt32());
+        Assert.Equal(2, seat);
+        Assert.Equal(2, Data.troopDataManager.mTroopSeatDataList[2].tHeroId);
+        Assert.Equal(new[] { 1, 2 }, select.dianJiangDic.Keys.OrderBy(k => k).ToArray());
+
+        Client.Click("UIRoot/SelectHeroPop/zhengXing");
+        Engine.Run(0.2f);
+        TrooperManager troop = Client.Find("UIRoot/SelectHeroPop/troopPosition/NineTroopPop(Clone)").GetComponent<TrooperManager>();
+        Assert.Equal("Zhao Yun", troop.position[0].heroName.text);
+        GameObject from = troop.position[0].gameObject, to = troop.position[1].gameObject;
+        from.GetComponent<TroopDropItem>(); // the prefab's seats carry the drag component
+        to.GetComponent<TroopDropItem>();
+        Engine.Frame();
+        from.SendMessage("OnDragStart");
+        UICamera.hoveredObject = to;
+        from.SendMessage("OnDragEnd");
+        UICamera.hoveredObject = null;
+        Engine.Run(0.5f);
+
+        int src;
+        Assert.Equal(2, Request(Opcodes.TROOP_SEAT_CHANGE, out src).ReadInt32());
+        Assert.Equal(1, src);
+        Assert.Equal("Xiahou Dun", troop.position[0].heroName.text);
+        Assert.Equal("Zhao Yun", troop.position[1].heroName.text);
+        Assert.Equal(2, Data.troopDataManager.mTroopSeatDataList[1].tHeroId);
+        Assert.Equal(1, Data.troopDataManager.mTroopSeatDataList[2].tHeroId);
+    }
+
+    /// <summary>
+    /// B2 rules: the last hero can't leave the troop, and a hero can't join it next to one of the
+    /// same name; both are refused locally with the ErrCodePro text, and nothing is sent.
+    /// </summary>
+    [Fact]
+    public void B2_FormationRefusals()
+    {
+        // Hero 4: a second Zhao Yun.
+        EnterLobby("201 0 i:1 " + ZhaoYun.Replace("i:1 i:201", "i:4 i:201"));
+        OpenHero(1);
+        Client.Click("UIRoot/HeroPop/ChangeBtn");
+        Client.Click("UIRoot/SelectHeroPop/NoUseBtn");
+        Assert.Equal("Troop hero empty.", Tip);
+        Assert.Equal(1, Data.troopDataManager.mTroopSeatDataList[1].tHeroId);
+
+        Client.Click("UIRoot/SelectHeroPop/dianJiangTai/2");
+        Click(SelectHeroManager.instance.wuJiangDic[4].shangZhengBtn);
+        Assert.Equal("A hero of the same name is already in the troop.", Tip);
+        Assert.Equal(0, Data.troopDataManager.mTroopSeatDataList[2].tHeroId);
+        Assert.DoesNotContain((short)Opcodes.TROOP_HERO_CHANGE, Client.Sent());
+    }
+
+    /// <summary>B3 Level up a hero: the exploit cost is paid, the labels follow the reply, the level-up effect plays.</summary>
+    [Fact]
+    public void B3_LevelUpHero()
+    {
+        EnterLobby(extra: "on 202\n201 0 i:1 " + ZhaoYun.Replace("i:201 i:8", "i:201 i:9") + "\n104 0 i:1 i:6 i:720\n202 0 i:1");
+        OpenHero(1);
+        Client.Click("UIRoot/HeroPop/LevelUpBtn");
+        HeroLevelUpManager levelUp = Popup<HeroLevelUpManager>("HeroLevelUp");
+        Assert.Contains("800", levelUp.store.text);
+        Assert.EndsWith("80", levelUp.need.text);
+
+        Click(levelUp.LevelUpBtn);
+        Engine.Run(1);
+
+        int hero;
+        Request(Opcodes.HERO_UP_LV, out hero);
+        Assert.Equal(1, hero);
+        Assert.Equal(9, Data.heroDataManager.heroDataList[1].tLv);
+        Assert.Equal(720, Data.mUserAttr.GetAttr(AttrType.ATTR_EXPLOLT));
+        Assert.Contains("720", levelUp.store.text);
+        Assert.EndsWith("90", levelUp.need.text);
+        Assert.Equal("LV 9", Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroLevel.text);
+        Assert.Equal("9", SelectHeroManager.instance.dianJiangDic[1].heroLevel.text);
+        Assert.NotNull(levelUp.trans.transform.FindChild("LevelUpPanel(Clone)"));
+    }
+
+    /// <summary>B3 rules: with too little exploit the level-up sends nothing and offers to buy it (GoldPointPanel).</summary>
+    [Fact]
+    public void B3_LevelUpShortOfExploit()
+    {
+        EnterLobby("104 0 i:1 i:6 i:50");
+        OpenHero(1);
+        Client.Click("UIRoot/HeroPop/LevelUpBtn");
+        Client.Click("UIRoot/HeroLevelUp/LevelUpBtn");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+
+        Assert.NotNull(GameObject.Find("UIRoot/GoldPointPanel"));
+        Assert.DoesNotContain((short)Opcodes.HERO_UP_LV, Client.Sent());
+    }
+
+    /// <summary>B4 Evolve a hero: items and silver are paid, the success popup shows the stats before and after.</summary>
+    [Fact]
+    public void B4_EvolveHero()
+    {
+        string lv60 = XiahouDun.Replace("i:101 i:5", "i:101 i:60");
+        EnterLobby("201 0 i:1 " + lv60,
+            "on 203\n201 0 i:1 " + lv60.Replace("i:101 i:60", "i:111 i:60") + "\n804 0 i:1 i:101 i:6 i:0\n104 0 i:1 i:3 i:1000\n203 0 i:2");
+        HeroPro before = Data.downLoadDataManager.heroProList[101], after = Data.downLoadDataManager.heroProList[111];
+        int star = Data.heroDataManager.heroDataList[2].MOfficerStarPro.tId;
+        OpenHero(2);
+        Client.Click("UIRoot/HeroPop/EvolutionBtn");
+        HeroEvolveManager evolve = Popup<HeroEvolveManager>("HeroEvolve");
+        Assert.EndsWith("4000", evolve.Cost.text);
+
+        Click(evolve.EvolveBtn);
+        Engine.Run(1);
+
+        int hero;
+        Assert.Equal(0, Request(Opcodes.HERO_TURN, out hero).ReadInt32());
+        Assert.Equal(2, hero);
+        Assert.Equal(111, Data.heroDataManager.heroDataList[2].tHeroProId);
+        Assert.Equal(6, Data.mKitBagDataManager.mItemDataList[101].tNum);
+        HeroEvolveSuccess success = Client.Find("UIRoot/HeroEvolveSuccess").GetComponent<HeroEvolveSuccess>();
+        Assert.Equal("Xiahou Dun", success.heroName.text);
+        Assert.Equal(before.GetAdditionData(60, star).atk.ToString(), success.tongshuaiBefore.text);
+        Assert.Equal(after.GetAdditionData(60, star).atk.ToString(), success.tongshuaiAfter.text);
+    }
+
+    /// <summary>B4 rules: a hero below its top level can't evolve: the ErrCodePro text, nothing sent.</summary>
+    [Fact]
+    public void B4_EvolveNeedsTopLevel()
+    {
+        EnterLobby();
+        OpenHero(2);
+        Client.Click("UIRoot/HeroPop/EvolutionBtn");
+        Client.Click("UIRoot/HeroEvolve/EvolveBtn");
+
+        Assert.Equal("The hero must reach the highest level first.", Tip);
+        Assert.DoesNotContain((short)Opcodes.HERO_TURN, Client.Sent());
+    }
+
+    /// <summary>B5a Promote a hero's star rank from its own shards.</summary>
+    [Fact]
+    public void B5a_PromoteStarRank()
+    {
+        EnterLobby(extra: "on 206\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:5 i:900", "i:2 i:0 i:900") + "\n804 0 i:1 i:2201 i:25 i:0\n206 0 i:1");
+        OpenHero(1);
+        Client.Click("UIRoot/HeroPop/PromotionBtn");
+        PromotionShow promotion = Client.Find("UIRoot/PromotionPop").GetComponent<PromotionShow>();
+        int need = Data.downLoadDataManager.mOfficerStarProList[2].tUplvNeedExp;
+        Assert.Equal("45/" + need, promotion.chipNumber.text);
+
+        Click(promotion.confirmBtn);
+        Engine.Run(1);
+
+        int hero;
+        Request(Opcodes.HERO_UP_STAR, out hero);
+        Assert.Equal(1, hero);
+        Assert.Equal(2, Data.heroDataManager.heroDataList[1].mOfficerStarPro.tId);
+        Assert.Equal("25/" + Data.downLoadDataManager.mOfficerStarProList[3].tUplvNeedExp, promotion.chipNumber.text);
+        Assert.Equal("Zhao Yun", Client.Find("UIRoot/GetHeroPop").GetComponent<GetHeroManager>().heroName.text);
+    }
+
+    /// <summary>B5b Raise a hero's stars by feeding shards (the lobby's star-up button).</summary>
+    [Fact]
+    public void B5b_StarUpByFeedingShards()
+    {
+        EnterLobby(extra: "on 209\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:5 i:900", "i:2 i:0 i:900") + "\n804 0 i:1 i:2201 i:30 i:0\n104 0 i:1 i:3 i:4000\n209 0");
+        Client.Click("LobbyManager/chipUpBtn");
+        Engine.Run(0.2f);
+        ChipUpManager chipUp = ChipUpManager.instance;
+        Click(chipUp.selectHeroBtn.transform);
+        Engine.Run(0.2f);
+        ChipSelectHero picker = chipUp.selectHeroPanel.GetComponent<ChipSelectHero>();
+        Click(picker.grid.transform.GetChild(0));
+        Assert.Equal("Zhao Yun", chipUp.heroName.text);
+
+        ChipUpPrefab shards = chipUp.grid.GetComponentsInChildren<ChipUpPrefab>().First();
+        Click(shards);
+        Engine.Run(1);
+        int added = chipUp.Experience / Data.downLoadDataManager.mHeroNameProList[201].tStarEatSelfExp;
+        Assert.Equal(added + "/45", shards.Number.text);
+        Click(chipUp.confirmBtn.transform);
+
+        int hero;
+        BinaryReader r = Request(Opcodes.HERO_UP_STAR_2, out hero);
+        Assert.Equal(1, hero);
+        Assert.Equal(1, r.ReadInt32());
+        Assert.Equal(2201, r.ReadInt32());
+        Assert.Equal(added, r.ReadInt32());
+        Engine.Run(1);
+        Assert.Equal(2, Data.heroDataManager.heroDataList[1].mOfficerStarPro.tId);
+        Assert.Equal(Color.white, chipUp.star[1].color);
+    }
+
+    /// <summary>B6 Summon a hero from shards: the bag's compose button, the colour picked, the new hero shown.</summary>
+    [Fact]
+    public void B6_SummonHeroFromShards()
+    {
+        EnterLobby(extra: "on 812\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:201 i:8", "i:4 i:201 i:1") + "\n804 0 i:1 i:2201 i:5 i:0\n812 0 i:4");
+        BagManager bag = PopViewManager.CreatePopPanel("Lobby/KitbagPop").GetComponent<BagManager>();
+        Engine.Run(0.2f);
+        Click(Row<BagSlot>(bag.Bag3.transform));
+        Click(bag.ComposeBtn.transform);
+        ItemComposeHero compose = Client.Find("UIRoot/NewHeroCompose").GetComponent<ItemComposeHero>();
+        Assert.Equal(1, compose.grid.transform.childCount);
+        HeroComposePosition zhaoYun = Row<HeroComposePosition>(compose.grid);
+        Assert.Equal("[00FF00]45[-]/40", zhaoYun.Num.text);
+
+        Click(zhaoYun.ComposeBtn.transform);
+        Engine.Run(1);
+
+        int item;
+        Assert.Equal((int)HeroColorTypeEnum.HERO_COLOR_BLUE, Request(Opcodes.KIT_BAG_CHIP_USE, out item).ReadInt32());
+        Assert.Equal(2201, item);
+        Assert.True(Data.heroDataManager.heroDataList.ContainsKey(4));
+        Assert.Equal(5, Data.mKitBagDataManager.mItemDataList[2201].tNum);
+        Assert.Equal("Zhao Yun", Client.Find("UIRoot/GetHeroPop").GetComponent<GetHeroManager>().heroName.text);
+        Assert.Null(GameObject.Find("UIRoot/NewHeroCompose"));
+    }
+
+    /// <summary>B7 Decompose a hero into shards from the hero house: the tip lists what comes back.</summary>
+    [Fact]
+    public void B7_DecomposeHero()
+    {
+        EnterLobby(extra: "on 205\n204 0 i:1 i:3\n804 0 i:1 i:2102 i:5 i:0\n205 0");
+        SelectHeroManager select = OpenHeroHouse();
+        Click(select.fenjieToggle);
+        Click(select.wuJiangDic[3].fenjieBtn.transform);
+        Assert.StartsWith("You got " + Data.downLoadDataManager.heroProList[102].GetSaleRewardChip(null) + " x [8B00FF]Zhang Liao Shard", Tip);
+        Engine.Run(1);
+
+        int hero;
+        Request(Opcodes.HERO_SEND, out hero);
+        Assert.Equal(3, hero);
+        Assert.False(Data.heroDataManager.heroDataList.ContainsKey(3));
+        Assert.Equal(5, Data.mKitBagDataManager.mItemDataList[2102].tNum);
+        Assert.Equal(new[] { 2 }, select.wuJiangDic.Keys.ToArray());
+    }
+
+    /// <summary>B7 rules: a hero whose skill is lent to another can't be sold: the tip, no sell popup, nothing sent.</summary>
+    [Fact]
+    public void B7_LentSkillHeroCantBeSold()
+    {
+        EnterLobby("201 0 i:1 " + ZhangLiao.Substring(0, ZhangLiao.Length - 3) + "i:1");
+        OpenHero(3);
+        Client.Click("UIRoot/HeroPop/sellBtn");
+
+        Assert.Equal("This skill cannot be removed.", Tip);
+        Assert.Null(GameObject.Find("UIRoot/SellHeroPop"));
+        Assert.DoesNotContain((short)Opcodes.HERO_SEND, Client.Sent());
+    }
+
+    /// <summary>B8 Change a hero's skills: a red hero outside the lineup gives its skill to a slot of a seated hero.</summary>
+    [Fact]
+    public void B8_ChangeSkill()
+    {
+        // Hero 5: a red Lu Bu (Whirlwind) in reserve.
+        string luBu = "i:5 i:1111 i:20 i:2002 i:3 i:760 i:1000 i:1000 i:120 i:0 i:0 i:0 i:0 i:0 i:1500 i:0 i:0 i:0 i:0";
+        EnterLobby("201 0 i:1 " + luBu, "on 1500\n201 0 i:2 " + ZhaoYun.Replace("i:900 i:0 i:0 i:0 i:0", "i:900 i:5 i:0 i:0 i:0")
+            + " " + luBu.Substring(0, luBu.Length - 3) + "i:1\n1500 0 i:2002");
+        OpenHero(1);
+        Client.Click("UIRoot/HeroPop/SkillBtn");
+        Engine.Frame();
+        Client.Click("UIRoot/HeroPop/SKillList/changeBtn");
+        Engine.Frame();
+        Click(Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroSkillChangeShow.slotBtns[0].transform);
+        NewHeroSkill_selectSkill givers = Popup<NewHeroSkill_selectSkill>("HeroPop/heroSkill_SelectSkill");
+        Assert.Equal(1, givers.grid.transform.childCount);
+        Assert.StartsWith("Lu Bu Lv20 Whirlwind", Row<UILabel>(givers.grid).text);
+        Click(Row<UILabel>(givers.grid));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Engine.Run(1);
+
+        int hero;
+        BinaryReader r = Request(Opcodes.SKILL_CHANGE, out hero);
+        Assert.Equal(1, hero);
+        Assert.Equal(1, r.ReadInt32());
+        Assert.Equal(5, r.ReadInt32());
+        HeroSkillData slot = Data.heroDataManager.heroDataList[1].mHeroSkillDataManager.mHeroSkillDataList[1];
+        Assert.Equal(2002, slot.mSkillPro.tId);
+        Assert.Equal(1, Data.heroDataManager.heroDataList[5].tInHeroId);
+        Assert.StartsWith("Whirlwind", Client.Find("UIRoot/HeroPop/SKillList").GetComponent<NewHeroSkillShow>().slotLabels[0].text);
+        Assert.False(givers.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// B9 Refill the troops before a battle. Blocked: nothing calls EnsurePopManager.EnsureAddRanker
+    /// or TroopBattleManager.EnsureAddRanker, so no screen sends RANKER_INC_HAND. What runs: the
+    /// server's refill replies update the rankers and the seats' soldier counts.
+    /// </summary>
+    [Fact]
+    public void B9_RefillRepliesUpdateRankersAndSeats()
+    {
+        EnterLobby();
+        Client.Push("1101 0 i:3 i:2");
+        Client.Push("1103 0 i:1 i:3 i:2 i:2 i:2");
+        Client.Push("303 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:600");
+
+        Assert.Equal(2, Data.mRankerDataManager.mRankeDataList[3].tAtkLv);
+        Assert.Equal(600, Data.troopDataManager.mTroopSeatDataList[1].tRankerNum);
+        Assert.Same(Data.heroDataManager.heroDataList[1], Data.troopDataManager.mTroopSeatDataList[1].mHeroData);
+    }
+
+    /// <summary>B10 Browse the hero handbook: the cards by country, a card opens the hero's details.</summary>
+    [Fact]
+    public void B10_BrowseHandbook()
+    {
+        EnterLobby("3700 0 i:1 i:201");
+        IllustrationManage book = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_Illustrations).GetComponent<IllustrationManage>();
+        book.heroList = new List<IllustrationHero>(); // a serialized list: the prefab holds an empty one
+        Engine.Run(0.2f);
+
+        Assert.Equal(new[] { "Zhao Yun", "Guan Yu" }, Enumerable.Range(0, 2).Select(i => Row<IllustrationHero>(book.shuGrid.transform, i).nameLabel.text));
+        Assert.Equal(1, Data.mIllustrationsDataManager.mIllustrationsDataDic[201].tIsOpen);
+        Assert.Equal(0, Data.mIllustrationsDataManager.mIllustrationsDataDic[202].tIsOpen);
+        Click(Row<IllustrationHero>(book.shuGrid.transform));
+        Engine.Frame();
+        heroInformation info = book.transform.parent.GetComponentsInChildren<heroInformation>().First(h => h.manager == book);
+        Assert.Equal("Zhao Yun", info.heroName.text);
+        Assert.False(book.gameObject.activeSelf);
+    }
+
+    // Affinity of Xiahou Dun (name 101): (name, lv, exp, claimed reward lv, dice rolled, streak,
+    // streak reward, shop left, shop bought); dice left 5 today; two Wine Jars (item 106).
+    const string Fate = "3700 0 i:1 i:101\n3702 0 i:1 i:101 i:1 i:150 i:0 i:0 i:0 i:0 i:5 i:0\n6100 0 i:5 i:0 i:0\n804 0 i:1 i:106 i:2 i:0";
+
+    /// <summary>
+    /// The affinity screen, with what its prefabs hold: the handbook part in affinity mode with its
+    /// (empty) list, the dice cover's animator on the cover, a buy count of 1 in the buy popup.
+    /// </summary>
+    static DestinyManager OpenDestiny()
+    {
+        DestinyManager prefab = Resources.Load<GameObject>("PopView/Lobby/Destiny").GetComponent<DestinyManager>();
+        prefab.illustrationManage.isDestiny = true;
+        prefab.illustrationManage.heroList = new List<IllustrationHero>();
+        prefab.destinyGamePart.shaizigaiAnima = prefab.destinyGamePart.shaizigaiTween.GetComponent<Animator>();
+        Resources.Load<GameObject>("PopView/Lobby/BuyEnsurePanel").GetComponent<BuyManager>().numInput.value = "1";
+        PopViewManager.CreatePopPanel(PopViewEnum.Lobby_Destiny);
+        Engine.Run(0.2f);
+        return DestinyManager.Instance;
+    }
+
+    /// <summary>B11 Raise hero affinity: a gift, then the dice game.</summary>
+    [Fact]
+    public void B11_AffinityGiftAndDice()
+    {
+        EnterLobby(Fate, "on 6104\n3702 0 i:1 i:101 i:1 i:250 i:0 i:0 i:0 i:0 i:5 i:0\n804 0 i:1 i:106 i:1 i:0\n6104 0 i:100\n"
+            + "on 6102\n3702 0 i:1 i:101 i:2 i:400 i:0 i:1 i:1 i:50 i:5 i:0\n6100 0 i:4 i:0 i:0\n6102 0 i:5 i:1");
+        DestinyManager destiny = OpenDestiny();
+        Assert.Equal("Xiahou Dun", destiny.heroName.text);
+        Assert.Equal("50/200", destiny.powerLabel.text);
+
+        DestinyGift wine = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 106);
+        Assert.Equal("2", wine.num.text);
+        Click(wine.buyBtn.transform);
+        Engine.Run(2);
+        int name;
+        BinaryReader r = Request(Opcodes.FATE_SEND, out name);
+        Assert.Equal(101, name);
+        Assert.Equal(106, r.ReadInt32());
+        Assert.Equal(1, r.ReadInt32());
+        Assert.Equal("1", wine.num.text);
+        Assert.Equal("150/200", destiny.powerLabel.text);
+
+        DestinyGamePart game = destiny.destinyGamePart;
+        game.shaizigaiTween.onFinished.Add(new EventDelegate(game.ShaizigaiDown)); // wired in the prefab
+        Click(destiny.gameBtn);
+        Click(game.startBtn.transform);
+        Engine.Run(2);
+        Click(game.bigBtn);
+        Engine.Run(5);
+        Assert.Equal(1, Request(Opcodes.FATE_DICE, out name).ReadInt32());
+        Assert.Equal(101, name);
+        Assert.Equal("siceNum05", game.sprite.spriteName);
+        Assert.True(Data.mIllustrationsDataManager.mFateDiceBackMsg.mIsWin);
+        Assert.Equal("2", destiny.levelLabel.text);
+        Assert.Equal("Rolls left: 4", game.gameNumLabel.text);
+    }
+
+    /// <summary>B11 rules: without a gift the row offers the shop, and with no dice left the roll is refused; nothing is sent.</summary>
+    [Fact]
+    public void B11_NoGiftOrNoDiceSendsNothing()
+    {
+        EnterLobby(Fate.Replace("6100 0 i:5", "6100 0 i:0"));
+        DestinyManager destiny = OpenDestiny();
+        DestinyGift jar = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 6);
+        Click(jar.buyBtn.transform);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.NotNull(destiny.transform.FindChild("BuyEnsurePanel"));
+
+        Click(destiny.gameBtn);
+        Click(destiny.destinyGamePart.startBtn.transform);
+        Assert.Equal("Choose big or small first.", Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text);
+        Assert.DoesNotContain((short)Opcodes.FATE_SEND, Client.Sent());
+        Assert.DoesNotContain((short)Opcodes.FATE_DICE, Client.Sent());
+    }
+
+    /// <summary>
+    /// The star-soul screen (the lobby's ranker building / star-soul button: scene wiring), with
+    /// what its prefabs hold: 12 soul seats numbered 1-12, two effect labels in the tips.
+    /// </summary>
+    static StarSoulManager OpenStarSouls()
+    {
+        StarSoulManager prefab = Resources.Load<GameObject>("PopView/Lobby/StarSoulPanel").GetComponent<StarSoulManager>();
+        prefab.position = prefab.position.Concat(Enumerable.Range(0, 3).Select(i => Object.Instantiate(prefab.position[0]))).ToArray();
+        for (int i = 0; i < prefab.position.Length; i++) prefab.position[i].id = i + 1;
+        prefab.tip.EffectLabel = prefab.tip.EffectLabel.Take(2).ToArray();
+        StarComposeSuccess success = Resources.Load<GameObject>("PopView/Lobby/StarComposeSuccess").GetComponent<StarComposeSuccess>();
+        success.effect = success.effect.Take(2).ToArray();
+        PopViewManager.CreatePopPanel("Lobby/StarSoulPanel");
+        Engine.Run(0.2f);
+        return StarSoulManager.instace;
+    }
+
+    /// <summary>B12 Compose star souls: a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
+    [Fact]
+    public void B12_ComposeStarSoul()
+    {
+        // Layer 1, seat 1 composed; one Star Scroll and one Polish Scroll (with the Soul Pills: the cost of a soul).
+        string souls = "3600 0 i:1 i:1 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0";
+        EnterLobby(souls + "\n804 0 i:2 i:3001 i:1 i:0 i:105 i:1 i:0",
+            "on 3601\n" + souls.Replace("i:1 i:1 i:0", "i:1 i:1 i:1") + "\n807 0 i:2 i:3001 i:105\n804 0 i:1 i:101 i:9 i:0\n3601 0");
+        StarSoulManager star = OpenStarSouls();
+        Assert.StartsWith("1/1", star.layLabel.text);
+        Assert.True(star.position[0].isOpen);
+        Assert.True(star.position[1].light.activeSelf);
+
+        Click(star.position[1]);
+        Assert.Equal("Star of Valor", star.tip.SoulName.text);
+        Click(star.tip.ComposeBtn.transform);
+        Engine.Run(1);
+
+        int seat;
+        Request(Opcodes.STAR_SOUL_COMPOSE, out seat);
+        Assert.Equal(2, seat);
+        Assert.Equal(1, Data.mStarSoulDataManager.mStarSoulData.mSoulIsCompose[1]);
+        Assert.True(star.position[1].isOpen);
+        Assert.False(star.tip.gameObject.activeSelf);
+        Assert.Equal("Star of Valor", Client.Find("UIRoot/StarComposeSuccess").GetComponent<StarComposeSuccess>().name.text);
+    }
+
+    /// <summary>B12 rules: before the opening gate is cleared the star-soul button only names that gate.</summary>
+    [Fact]
+    public void B12_StarSoulsLockedBeforeTheGate()
+    {
+        EnterLobby();
+        PopJumpControl button = new GameObject("StarSoulBtn").AddComponent<PopJumpControl>();
+        button.popViewName = PopViewEnum.Lobby_StarSoulPanel;
+        Engine.Frame();
+        Click(button);
+
+        GatePro gate = Data.downLoadDataManager.gateProList[Data.downLoadDataManager.GetIntProValue(IntProEnum.INT_STAR_SOUL_OPEN_GATE)];
+        Assert.Equal("Clear " + gate.tName + " of " + Data.downLoadDataManager.gateChapterProList[gate.tChapterId].tName + " to open star souls.", Tip);
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/StarSoulPanel"));
     }
 }

@@ -1,8 +1,485 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>L. Profile, settings, city, misc.</summary>
+/// <summary>L. Profile, settings, city, misc: profile, settings, bug report, buildings, tavern, tutorial, quit.</summary>
 public class ProfileTests
 {
+    // Init packets: rankers 1-3, heroes Zhao Yun (201) and Xiahou Dun (101; the example's head
+    // picture). A hero is (id, pro, lv, skill, ranker, leader, atk, hp, atk sort, 3 skill slots,
+    // star, star exp, power, 3 offer heroes, lent to).
+    const string Rankers = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1";
+    const string Heroes = "200 0 i:2 i:1 i:201 i:8 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0"
+        + " i:2 i:101 i:5 i:2001 i:1 i:500 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:600 i:0 i:0 i:0 i:0";
+
+    /// <summary>
+    /// Logs in and enters the game with the example's reply script, the init packets above and
+    /// these (sent before USER_ENTER_LOBBY) added to its reply to 123, and extra reply entries.
+    /// </summary>
+    static void LogInAndEnter(string init, string extra)
+    {
+        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
+        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
+        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
+        Client.Boot(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, init, "101 0", extra));
+        Client.Until(() => GameObject.Find("UIRoot/LoginPop") != null, "the login popup");
+        Client.Type("UIRoot/LoginPop/loginAccount", "player1");
+        Client.Type("UIRoot/LoginPop/loginpwd", "secret");
+        Client.Click("UIRoot/LoginPop/loginBtn");
+        Client.Until(() => MyPlayerPrefs.IsStoreAccountAlias(), "the LOGIN reply");
+        Client.Click("LoginManager/enterGameBtn");
+    }
+
+    /// <summary>LogInAndEnter, then the Lobby; setup runs when the Lobby scene is there, before its Start.</summary>
+    static void EnterLobby(string init = "", string extra = "", System.Action setup = null)
+    {
+        LogInAndEnter(init, extra);
+        Client.Until(() => LobbyManager.Instance != null, "the Lobby");
+        if (setup != null) setup();
+        Engine.Run(1);
+    }
+
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
+
+    static string Tip()
+    {
+        return Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text;
+    }
+
+    static string TextTip()
+    {
+        return PopViewManager.Instance.textTips.text;
+    }
+
+    /// <summary>
+    /// Opens the settings panel (a lobby menu button opens it through its PopJumpControl, scene
+    /// wiring) with its sub-panels closed and holding their scripts, as the prefab has them.
+    /// </summary>
+    static SetupManager OpenSetup()
+    {
+        GameObject go = PopViewManager.CreatePopPanel("Lobby/SetupPanel");
+        SetupManager setup = go.GetComponent<SetupManager>();
+        SubPanel<HeroPhotoManager>(setup.headPhotoPanel).managerObj = go;
+        SubPanel<SoundScript>(setup.soundPanel);
+        SubPanel<BugReportManager>(setup.bugReportPanel);
+        SubPanel<ReNameManager>(setup.reNamePanel);
+        Engine.Frame();
+        return setup;
+    }
+
+    static T SubPanel<T>(GameObject panel) where T : Component
+    {
+        panel.SetActive(false);
+        return panel.AddComponent<T>();
+    }
+
+    /// <summary>
+    /// L1 Profile: the settings panel shows the lord's stats; the avatar picker offers the owned
+    /// heroes but the current one, and choosing Zhao Yun sends his id and shows him.
+    /// </summary>
+    [Fact]
+    public void ProfileShowsStatsAndChangesAvatar()
+    {
+        EnterLobby();
+        SetupManager setup = OpenSetup();
+        Assert.Equal("Liubei", setup.nameLab.text);
+        Assert.Equal("ID:10001", setup.IDLab.text);
+        Assert.Equal("Stamina: 60/69", setup.muscleLab.text);
+        Assert.Equal("hero_101", setup.ImgReturn());
+
+        Client.Click("UIRoot/SetupPanel/replaceBtn");
+        Engine.Frame();
+        HeroPhotoScript[] cells = setup.headPhotoPanel.GetComponentsInChildren<HeroPhotoScript>();
+        Assert.Single(cells);
+        cells[0].gameObject.SendMessage("OnClick");
+
+        Assert.Equal(201, Client.Request((Opcodes)3000).ReadInt32());
+        Assert.Equal(201, Data.mUserAttr.GetAttr(AttrType.ATTR_HEAD_IMG_ID));
+        Assert.Equal("hero_201", setup.ImgReturn());
+        Assert.Equal("hero_101", cells[0].heroImg.spriteName);
+        Assert.False(setup.headPhotoPanel.activeSelf);
+    }
+
+    /// <summary>L1 Nickname: the first rename is free; the new name comes back and shows in the panel and the lobby.</summary>
+    [Fact]
+    public void RenameLord()
+    {
+        EnterLobby("", "on 3009\n105 0 s:Kongming i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:1\n3009 0");
+        SetupManager setup = OpenSetup();
+        Client.Click("UIRoot/SetupPanel/reNameBtn");
+        Assert.Equal("Changing the name costs 0 gold.", setup.reNamePanel.GetComponent<ReNameManager>().tipsLabel.text);
+        Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
+        Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
+
+        Assert.Equal("Kongming", Singleton<PacketManager>.Instance.GetString(Client.Request((Opcodes)3009)));
+        Client.Until(() => setup.nameLab.text == "Kongming", "the new name");
+        Assert.False(setup.reNamePanel.activeSelf);
+        Assert.Equal("Kongming", LobbyManager.Instance.nameLabel.text);
+        Assert.Equal(1, Data.mUserAttr.tNickNameChangeNum);
+    }
+
+    /// <summary>
+    /// The rename rules: after the first rename it costs 100 gold, so 50 gold is refused with the
+    /// recharge tip; a banned word is refused and cleared. Neither sends anything.
+    /// </summary>
+    [Fact]
+    public void RenameRefusesBannedWordsAndShortGold()
+    {
+        EnterLobby("105 0 s:Liubei i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:1\n104 0 i:1 i:5 i:50");
+        SetupManager setup = OpenSetup();
+        Client.Click("UIRoot/SetupPanel/reNameBtn");
+        Assert.Equal("Changing the name costs 100 gold.", setup.reNamePanel.GetComponent<ReNameManager>().tipsLabel.text);
+        Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
+        Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
+        Assert.Equal("You need 100 gold but have 50. Recharge now?", Tip());
+
+        PopViewManager.CloseSecondPop("WindowTips");
+        Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "admin");
+        Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
+        Engine.Frame();
+        Assert.Equal("The account may use only letters and digits.", Tip());
+        Assert.Equal("", setup.reNamePanel.GetComponent<ReNameManager>().nameInput.value);
+        Assert.DoesNotContain((short)3009, Client.Sent());
+    }
+
+    /// <summary>
+    /// L2 Settings: music, sound and voice are local switches (kept over a restart); the skill-effect
+    /// switch goes to the server.
+    /// </summary>
+    [Fact]
+    public void SoundAndEffectSettings()
+    {
+        EnterLobby();
+        SetupManager setup = OpenSetup();
+        Client.Click("UIRoot/SetupPanel/systemBtn");
+        Engine.Frame();
+        SoundScript sound = setup.soundPanel.GetComponent<SoundScript>();
+        Assert.Equal("Music:on", sound.musicLab.text);
+        Assert.Equal("Skill effects:on", sound.effectLab.text);
+
+        Client.Click("UIRoot/SetupPanel/soundPanel/musicBtn");
+        Client.Click("UIRoot/SetupPanel/soundPanel/soundBtn");
+        Client.Click("UIRoot/SetupPanel/soundPanel/speakBtn");
+        Assert.Equal("Music:off", sound.musicLab.text);
+        Assert.Equal("Sound:off", sound.soundLab.text);
+        Assert.Equal("Voice:off", sound.speakLab.text);
+        Assert.False(AudioManager.Instance.BackGroudMusicSwitch);
+        Assert.False(AudioManager.Instance.SoundSwitch);
+        Assert.False(AudioManager.Instance.HeroSpeakSwitch);
+        Assert.DoesNotContain((short)3008, Client.Sent());
+
+        Client.Click("UIRoot/SetupPanel/soundPanel/effectBtn");
+        BinaryReader req = Client.Request((Opcodes)3008);
+        Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, req.ReadInt32());
+        Assert.Equal(1, req.ReadInt32());
+        Assert.Equal("Skill effects:off", sound.effectLab.text);
+        Assert.Equal(1, Data.mUserAttr.GetAttr(AttrType.ATTR_IS_CLOSS_SKILL_EFFECT));
+
+        Client.Click("UIRoot/SetupPanel/soundPanel/grayBagd");
+        Assert.False(setup.soundPanel.activeSelf);
+    }
+
+    /// <summary>
+    /// L3 Bug report: an empty report is not sent and asks for a description; a written one goes
+    /// out with the device details, closes the panel and thanks the player.
+    /// </summary>
+    [Fact]
+    public void SendBugReport()
+    {
+        EnterLobby();
+        SetupManager setup = OpenSetup();
+        Client.Click("UIRoot/SetupPanel/bugReportBtn");
+        Engine.Frame();
+        Client.Click("UIRoot/SetupPanel/bugReportPanel/sendBtn");
+        Assert.Equal("Please describe the problem.", TextTip());
+        Assert.DoesNotContain((short)117, Client.Sent());
+
+        Client.Type("UIRoot/SetupPanel/bugReportPanel/userInput", "The map freezes.");
+        Client.Click("UIRoot/SetupPanel/bugReportPanel/sendBtn");
+        BinaryReader req = Client.Request((Opcodes)117);
+        Assert.Equal(UserDeviceInfo.deviceModel, Singleton<PacketManager>.Instance.GetString(req));
+        Assert.Equal(UserDeviceInfo.operatingSystem, Singleton<PacketManager>.Instance.GetString(req));
+        Assert.Equal(UserDeviceInfo.graphicsDeviceName, Singleton<PacketManager>.Instance.GetString(req));
+        Assert.Equal("The map freezes.", Singleton<PacketManager>.Instance.GetString(req));
+        Assert.False(setup.bugReportPanel.activeSelf);
+        Assert.Equal("Thank you, your report was sent.", TextTip());
+    }
+
+    // City, as FLOOR_CHANGE frames (src reads nothing of FLOOR_INIT): main city (floor 501),
+    // barracks (502, level 3), mine field (509) and an empty plot (510); a floor is (floor,
+    // building, level, output ready time, count). Two free builders, as FLOOR_CD_CHANGE frames
+    // (cooldown id, floor, end time).
+    const string Floors = "505 0 i:501 i:101 i:5 i:0 i:0\n505 0 i:502 i:102 i:3 i:0 i:0\n505 0 i:509 i:201 i:1 i:0 i:0\n"
+        + "505 0 i:510 i:0 i:1 i:0 i:0\n504 0 i:1 i:0 i:0\n504 0 i:2 i:0 i:0";
+    /// <summary>A server time a day after the example's.</summary>
+    const string Later = "1765090000";
+
+    /// <summary>
+    /// The city's buildings on these floors: scene children of GameSceneManager, each with its
+    /// action menu, whose two tween slots the prefab holds.
+    /// </summary>
+    static void Buildings(params int[] floors)
+    {
+        GameObject city = GameObject.Find("GameSceneManager");
+        foreach (int floor in floors)
+        {
+            Building prefab = Resources.Load<Building>("Lobby/Building" + floor);
+            prefab.floorID = floor;
+            TweenPosition tween = prefab.switchMenu.gameObject.AddComponent<TweenPosition>();
+            prefab.switchMenu.tweeners = new UITweener[] { tween, tween };
+            NGUITools.AddChild(city, prefab.gameObject).name = "Building" + floor;
+        }
+    }
+
+    static Building Building(int floor)
+    {
+        return Client.Find("GameSceneManager/Building" + floor).GetComponent<Building>();
+    }
+
+    /// <summary>Clicks the building, then its action button of this type.</summary>
+    static void Action(int floor, BuildingTipsType type)
+    {
+        Client.Click("GameSceneManager/Building" + floor);
+        BtnTips button = Building(floor).switchMenu.lobbyTipsManagers[0].grid.GetComponentsInChildren<BtnTips>().First(b => b.tipsType == type);
+        button.gameObject.SendMessage("OnClick");
+        Engine.Frame();
+    }
+
+    /// <summary>
+    /// L4 Collect building output: the barracks collect through FLOOR_BUILD_GAIN, the mine field
+    /// through FIELD_MINE_GAIN; each shows the gain over the building and the lobby's resources.
+    /// </summary>
+    [Fact]
+    public void CollectBuildingOutput()
+    {
+        EnterLobby(Floors, "on 511\n505 0 i:502 i:102 i:3 i:" + Later + " i:0\n104 0 i:1 i:4 i:3150\n511 0 i:502 i:150\n"
+            + "on 1200\n1201 0 i:509 i:80\n505 0 i:509 i:201 i:1 i:" + Later + " i:0\n104 0 i:1 i:3 i:5080\n1200 0", () => Buildings(502, 509));
+        Assert.Equal("Barracks Lv3", Building(502).nameLabel.text);
+        Action(502, BuildingTipsType.Collect);
+        Assert.Equal("Barracks(Lv3)", Building(502).switchMenu.lobbyTipsManagers[0].tipsName.text);
+        Assert.Equal(502, Client.Request((Opcodes)511).ReadInt32());
+        Client.Until(() => Building(502).gainLabel.text == "+150", "the barracks' gain");
+        Assert.Equal(3150, Data.mUserAttr.GetAttr(AttrType.ATTR_FORAGE));
+        Assert.False(Building(502).IsCanHarvest());
+
+        Action(509, BuildingTipsType.Collect);
+        Assert.Equal(509, Client.Request((Opcodes)1200).ReadInt32());
+        Client.Until(() => Building(509).gainLabel.text == "+80", "the mine's gain");
+        Assert.Equal(5080, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
+        Client.Until(() => LobbyManager.Instance.sliverInfo.currentNumLabel.text == "5080", "the lobby's silver");
+    }
+
+    /// <summary>
+    /// L5 Upgrade, speed up and build: upgrading the barracks costs 90 silver and takes a builder;
+    /// speeding it up for gold finishes it; an empty plot offers its building. Removing a building
+    /// and collecting the main city have no button in src: their replies still refresh the city.
+    /// </summary>
+    [Fact]
+    public void UpgradeSpeedUpAndBuild()
+    {
+        EnterLobby(Floors, "on 501\non 510\n505 0 i:502 i:102 i:4 i:0 i:0\n504 0 i:1 i:502 i:0\n104 0 i:1 i:5 i:199\n510 0 i:1\n"
+            + "on 506\n505 0 i:510 i:202 i:1 i:0 i:0\n506 0 i:510", () => Buildings(501, 502, 510));
+        Action(502, BuildingTipsType.Upgrade);
+        Engine.Frame();
+        Assert.Equal("90", Client.Find("UIRoot/EnsureUpgradePop").GetComponent<UpgradeOrBuildingPop>().costLabel.text);
+        Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
+        Assert.Equal(502, Client.Request((Opcodes)501).ReadInt32());
+        // The reply: the builder's cooldown (ending in an hour), the silver paid, the cooldown id.
+        Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 3600));
+        Client.Push("104 0 i:1 i:3 i:4910");
+        Client.Push("501 0 i:1");
+        Assert.NotNull(Building(502).floorCd);
+        Assert.Equal("1/2", LobbyManager.Instance.workerNumLabel.text);
+
+        Client.Click("GameSceneManager/Building502");
+        Action(502, BuildingTipsType.SpeedUp);
+        Engine.Frame();
+        Assert.Equal("61", Client.Find("UIRoot/EnsureSpeedUpPop").GetComponent<EnsureSpeedUpPop>().priceLabel.text);
+        Client.Click("UIRoot/EnsureSpeedUpPop/ensureBtn");
+        Assert.Equal(1, Client.Request((Opcodes)510).ReadInt32());
+        Client.Until(() => Building(502).nameLabel.text == "Barracks Lv4", "the finished upgrade");
+        Assert.Null(Building(502).floorCd);
+
+        Client.Click("GameSceneManager/Building510");
+        Engine.Frame();
+        Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
+        BinaryReader build = Client.Request((Opcodes)506);
+        Assert.Equal(510, build.ReadInt32());
+        Assert.Equal(202, build.ReadInt32());
+        Client.Until(() => Building(510).nameLabel.text == "Rice Field Lv1", "the new building");
+
+        Client.Push("505 0 i:510 i:0 i:1 i:0 i:0");
+        Client.Push("507 0 i:510");
+        Assert.Equal("", Building(510).nameLabel.text);
+        Client.Push("508 0 i:300 i:100");
+        Assert.Equal("+300 +100", Building(501).gainLabel.text);
+    }
+
+    /// <summary>
+    /// A building's upgrade cooldown counts down and, when it ends, asks the server to finish the
+    /// upgrade; the reply shows the new level.
+    /// </summary>
+    [Fact]
+    public void EndedCooldownFinishesTheUpgrade()
+    {
+        EnterLobby(Floors, "on 503\n505 0 i:502 i:102 i:4 i:0 i:0\n504 0 i:1 i:0 i:0\n503 0 i:502 i:1", () => Buildings(502));
+        Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 1));
+        Client.Push("501 0 i:1");
+        Assert.NotEqual("", Building(502).buildingCDTime);
+
+        Client.Until(() => Client.Sent().Contains((short)503), "the finish request", 300);
+        Assert.Equal(502, Client.Request((Opcodes)503).ReadInt32());
+        Client.Until(() => Building(502).nameLabel.text == "Barracks Lv4", "the new level");
+        Assert.True(Building(502).levelUpEffect.activeSelf);
+    }
+
+    /// <summary>
+    /// The upgrade's checks: with every builder busy it shows the cooldown error; with too little
+    /// silver it offers to buy silver. Neither sends the upgrade.
+    /// </summary>
+    [Fact]
+    public void UpgradeNeedsAFreeBuilderAndSilver()
+    {
+        EnterLobby(Floors, "", () => Buildings(502));
+        Client.Push("504 0 i:1 i:505 i:" + Later);
+        Client.Push("504 0 i:2 i:506 i:" + Later);
+        Action(502, BuildingTipsType.Upgrade);
+        Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
+        Assert.Equal("The floor cooldown is at its limit.", TextTip());
+
+        Client.Push("504 0 i:2 i:0 i:0");
+        Client.Push("104 0 i:1 i:3 i:50");
+        Action(502, BuildingTipsType.Upgrade);
+        Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
+        Assert.Equal("Not enough Silver. Get more silver?", Tip());
+        Assert.DoesNotContain((short)501, Client.Sent());
+    }
+
+    /// <summary>
+    /// L6 Tavern: no screen of src sends the tavern requests (the wine panel hosts the lucky-box
+    /// draws); the server's tavern packets still fill the tavern's seats (src reads nothing of
+    /// WINE_INIT; the refresh packet carries the seats).
+    /// </summary>
+    [Fact]
+    public void TavernPacketsFillTheSeats()
+    {
+        EnterLobby("600 0 i:2 i:1 i:201 i:0 i:0 i:1 i:2 i:102 i:0 i:0 i:1 i:" + Later);
+        WineDataManager wine = Data.mWineDataManager;
+        Assert.Equal(2, wine.mWineRefreshList.Count);
+        Assert.Equal(201, wine.mWineRefreshList[1].tHeroProId);
+        Assert.True(wine.GetWineCdDownDown() > 0);
+
+        Client.Push("602 0 i:2 i:1");
+        Client.Push("603 0 i:1");
+        Assert.Equal(1, wine.mWineRefreshList[2].tIsSelect);
+        Assert.Equal(1, wine.mWineRefreshList[1].tIsBuy);
+        Client.Push("604 0 i:1 i:3 i:202 i:0 i:0 i:1 i:0");
+        Assert.Equal(202, wine.mWineRefreshList[3].tHeroProId);
+        Assert.Single(wine.mWineRefreshList);
+    }
+
+    /// <summary>The lobby with guide 1002 (its one step points at the campaign button, tagged "Gate" in the prefab) still to do.</summary>
+    static void EnterLobbyWithGuide()
+    {
+        EnterLobby("3500 0 i:1002 i:0", "", () =>
+        {
+            LobbyManager.Instance.gateSelectBtn.tag = "Gate";
+            new GameObject("Camera").AddComponent<Camera>();
+        });
+    }
+
+    /// <summary>
+    /// L7 Follow the tutorial: the guide points a hand and its text at the campaign button; tapping
+    /// it finishes the guide (GUIDE_FINISH with its id) and hides the guide.
+    /// </summary>
+    [Fact]
+    public void FollowTheTutorial()
+    {
+        EnterLobbyWithGuide();
+        Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
+        NoviceLead lead = NoviceLead.instance;
+        Assert.Same(LobbyManager.Instance.gateSelectBtn.transform, lead.transform.parent);
+        Assert.Equal("Tap here to begin the campaign.", lead.laber2.text);
+
+        Client.Click("LobbyManager/gateSelectBtn");
+        Assert.Equal(1002, Client.Request((Opcodes)3501).ReadInt32());
+        Assert.Equal(GuildeProIdEnum.GUIDE_PRO_ID_BASE, Data.mGuideDataManager.mGuideData.mGuildeProIdEnum);
+        Assert.False(lead.gameObject.activeSelf);
+    }
+
+    /// <summary>
+    /// L7 The tutorial's first battle: a new lord (guide 1001) goes from the login straight into
+    /// the battle of gate 400001, built from the tables without asking the server.
+    /// </summary>
+    [Fact]
+    public void TutorialStartsWithTheLocalBattle()
+    {
+        LogInAndEnter("3500 0 i:1001 i:0", "");
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+
+        Assert.Equal(FightingWith.GuideFighting, GlobalModule.Instance.playerFightingWith);
+        Assert.Equal(400001, GlobalModule.Instance.currentGate);
+        Assert.Null(LobbyManager.Instance);
+        Assert.Equal(GuildeProIdEnum.GUIDE_PRO_ID_1001, Data.mGuideDataManager.mGuideData.mGuildeProIdEnum);
+        Assert.DoesNotContain((short)Opcodes.GATE_WIN, Client.Sent());
+    }
+
+    /// <summary>L7 Skip the tutorial: the skip button clears the guide (GUIDE_CLEAR) and removes it.</summary>
+    [Fact]
+    public void SkipTheTutorial()
+    {
+        EnterLobbyWithGuide();
+        Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
+        NoviceLead.instance.overBtn.SendMessage("OnClick");
+        Engine.Frame();
+
+        Client.Request((Opcodes)3502);
+        Assert.Null(NoviceLead.instance);
+        Assert.Equal(GuildeProIdEnum.GUIDE_PRO_ID_BASE, Data.mGuideDataManager.mGuideData.mGuildeProIdEnum);
+        Assert.DoesNotContain((short)3501, Client.Sent());
+    }
+
+    /// <summary>
+    /// L7 "New" markers: a lobby menu button of a feature not entered yet (activities) shows its
+    /// marker; the first entry reports it (FEATURE_ENTER_FINISH) and hides the marker, a second
+    /// entry reports nothing.
+    /// </summary>
+    [Fact]
+    public void FirstEntryClearsTheNewMarker()
+    {
+        EnterLobby("4500 0 i:1 i:3 i:0");
+        // The menu button as the prefab holds it: its view, and the marker beside its count badge.
+        PopJumpControl prefab = Resources.Load<PopJumpControl>("Lobby/ActivityBtn");
+        prefab.popViewName = PopViewEnum.Lobby_PlotPanel;
+        Resources.Load<GameObject>("Lobby/ActivityBtn/NewSprite").transform.SetParent(prefab.transform, false);
+        GameObject button = NGUITools.AddChild(LobbyManager.Instance.gameObject, prefab.gameObject);
+        button.name = "ActivityBtn";
+        Engine.Frame();
+        Assert.True(button.transform.FindChild("NewSprite").gameObject.activeSelf);
+
+        Client.Click("LobbyManager/ActivityBtn");
+        Assert.Equal(3, Client.Request((Opcodes)4502).ReadInt32());
+        Assert.Equal(1, Data.mFeatureEnterDataManager.mFeatureEnterDataDic[FeatureEnterProIdEnum.FeatureEnterProIdEnumActivity].tIsEnter);
+        Assert.False(button.transform.FindChild("NewSprite").gameObject.activeSelf);
+        Client.Click("LobbyManager/ActivityBtn");
+        Engine.Run(0.5f);
+        Assert.Single(Client.Sent(), o => o == 4502);
+    }
+
+    /// <summary>
+    /// L8 Quit: the Back key (which the engine stand-in never presses) asks for confirmation;
+    /// confirming quits the application.
+    /// </summary>
+    [Fact]
+    public void QuitTheGame()
+    {
+        EnterLobby();
+        GlobalModule.Instance.ShowQuit();
+        Engine.Frame();
+        Assert.Equal("Quit the game?", Tip());
+        Assert.False(Engine.QuitRequested);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.True(Engine.QuitRequested);
+    }
 }

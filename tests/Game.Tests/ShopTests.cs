@@ -11,12 +11,12 @@ public class ShopTests
     [Fact]
     public void I1_BuysInTheMall()
     {
-        Client.EnterLobby("on 1001\n1002 0 i:1 i:1 i:1\n104 0 i:1 i:5 i:180\n1001 0 i:1\n");
+        Client.EnterLobby("on 1001\n1002 0 i:1 i:1 i:2\n104 0 i:1 i:5 i:160\n1001 0 i:1\n");
         Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
-        Commodity tile = Client.Find("UIRoot/MallPanel/propsGrid").GetComponentsInChildren<Commodity>().First(c => c.mShopShowData.mShopPro.tId == 1);
+        Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         ClickOn(tile.buyBtn);
         Client.Click("UIRoot/BuyEnsurePanel/AddBtn");
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
@@ -24,12 +24,339 @@ public class ShopTests
         BinaryReader buy = Client.Request(Opcodes.SHOP_BUY);
         Assert.Equal(1, buy.ReadInt32());
         Assert.Equal(2, buy.ReadInt32());
-        Client.Until(() => PopViewManager.Instance.textTips.gameObject.activeSelf, "the bought tip");
-        Assert.Equal(LabelDescManager.GetStr("NewHonorManager_OnReceive_ShowTextTips"), PopViewManager.Instance.textTips.text);
+        Client.Until(() => TextTip() == LabelDescManager.GetStr("NewHonorManager_OnReceive_ShowTextTips"), "the bought tip");
         Assert.Null(GameObject.Find("UIRoot/BuyEnsurePanel"));
-        Assert.Equal(1, Singleton<UserDataManager>.Instance.mShopDataManager.mShopDataList[1].tNum);
-        Assert.Equal(180, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
-        Assert.Equal(tile.mShopShowData.GetLimitStr(), tile.limit.text);
+        Assert.Equal(2, Singleton<UserDataManager>.Instance.mShopDataManager.mShopDataList[1].tNum);
+        Assert.Equal(160, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("ShopDataManager_GetLimitStr_buytimes2"), 2, 10), tile.limit.text);
+    }
+
+    /// <summary>
+    /// The mall's cost checks: gold short of the price sends nothing and offers the VIP panel;
+    /// silver short of the price sends nothing and offers the silver exchange (GoldPointPanel).
+    /// </summary>
+    [Fact]
+    public void MallRefusesABuyThePlayerCannotPay()
+    {
+        Client.EnterLobby();
+        Client.Push("104 0 i:2 i:5 i:10 i:3 i:500");
+        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
+        Client.Click("LobbyManager/troopSettingsBtn");
+        Client.Click("UIRoot/MallPanel/PropsBtn");
+        Engine.Run(0.5f);
+        Commodity[] tiles = Tiles<Commodity>("UIRoot/MallPanel/propsGrid");
+
+        ClickOn(tiles.First(c => c.mShopShowData.mShopPro.tId == 2).buyBtn);
+        Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsGoldEnough_ShowTips_lab"), 30, 10), WindowTip());
+        Client.Click("UIRoot/WindowTips/closeBtn");
+        Client.Click("UIRoot/BuyEnsurePanel/GrayBagd");
+
+        ClickOn(tiles.First(c => c.mShopShowData.mShopPro.tId == 3).buyBtn);
+        Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
+        Assert.NotNull(GameObject.Find("UIRoot/BuyEnsurePanel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(LabelDescManager.GetStr("GoldPointManager_Init_dianjin1"), Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>().nameLabel.text);
+        Engine.Run(1);
+        Assert.DoesNotContain((short)Opcodes.SHOP_BUY, Client.Sent());
+    }
+
+    /// <summary>
+    /// I2 Quick-buy a missing material: the chest wheel needs a key the player lacks; the tip's
+    /// confirm sends SHOP_QUICK_BUY 1003, and its reply re-runs the spin, which then sends ITEM_BOX_OPEN.
+    /// </summary>
+    [Fact]
+    public void I2_QuickBuysAMissingKeyAndRetries()
+    {
+        Client.EnterLobby("on 1003\n804 0 i:1 i:102 i:1 i:0\n104 0 i:1 i:5 i:140\n1003 0 i:4\n");
+        Client.Click("LobbyManager/LuckyBox");
+        ChestBtnScript chest = Tiles<ChestBtnScript>("UIRoot/LuckyBoxPanel/chestGrid").Single();
+        ClickOn(chest.enterBtn);
+        Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
+
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsRequestEnough_quickBuyPro_formatStr"), "Bronze Key", 60, 1), WindowTip());
+        Assert.DoesNotContain((short)Opcodes.ITEM_BOX_OPEN, Client.Sent());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+
+        BinaryReader quick = Client.Request(Opcodes.SHOP_QUICK_BUY);
+        Assert.Equal(4, quick.ReadInt32());
+        Assert.Equal(1, quick.ReadInt32());
+        Assert.Equal(1, Client.Request(Opcodes.ITEM_BOX_OPEN).ReadInt32());
+        Assert.Equal(102, Singleton<UserDataManager>.Instance.mShopDataManager.mShopQuickBuyMsg.mQuickBuyPro.tGoodsId);
+        Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList[102].tNum);
+    }
+
+    /// <summary>I3 Secret shop: enter (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
+    [Fact]
+    public void I3_BrowsesBuysAndRefreshesTheSecretShop()
+    {
+        Client.EnterLobby("on 3400\n3401 0 i:2 i:1 i:0 i:2 i:0\n3400 0 i:2 i:0\n"
+            + "on 3404\n104 0 i:1 i:3 i:3000\n3404 0 i:1\n"
+            + "on 3403\n3401 0 i:1 i:3 i:0\n104 0 i:1 i:5 i:180\n3403 0\n");
+        PopViewManager.CreatePopPanel("Lobby/StorePanel");
+        Client.Request(Opcodes.SECRET_SHOP_ENTER);
+        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 2, "the goods grid");
+        Engine.Frame();
+        Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/StorePanel/timeLab").GetComponent<UILabel>().text);
+
+        StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").First(g => g.priceLab.text == "2000");
+        ClickOn(soul.gameObject);
+        GameObject buyTips = Client.Find("UIRoot/StorePanel/buyTips");
+        Client.Click("UIRoot/StorePanel/buyTips/buyBtn");
+        Assert.Equal(1, Client.Request(Opcodes.SECRET_SHOP_BUY).ReadInt32());
+        Client.Until(() => soul.tips.activeSelf, "the bought mark");
+        Assert.Equal(1, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList[1].tBuyNum);
+        Assert.False(buyTips.activeSelf);
+
+        Client.Click("UIRoot/StorePanel/refreshBtn");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshNeed"), "20"), WindowTip());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.SECRET_SHOP_REFRESH_HAND);
+        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 1, "the rebuilt grid");
+        Assert.Equal(new[] { 3 }, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList.Keys.ToArray());
+    }
+
+    /// <summary>I4 Spend prestige in the arena's prestige shop: a good's button, the quantity dialog, PRESTIGE_SHOP_BUY 3802.</summary>
+    [Fact]
+    public void I4_BuysWithPrestige()
+    {
+        Client.EnterLobby("on 3802\n3801 0 i:1 i:1 i:1\n104 0 i:1 i:7 i:150\n3802 0 i:1\n");
+        Client.Push("104 0 i:1 i:7 i:250");
+        Prefab<ArenaInManager>("Lobby/ArenaInPanel").shopBtn.name = "ShopBtn";
+        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
+        PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
+        Engine.Frame();
+        Client.Click("UIRoot/ArenaInPanel/shopBtn");
+        Assert.Equal("250", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
+        HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
+        ClickOn(good.gameObject);
+        Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
+
+        BinaryReader buy = Client.Request(Opcodes.PRESTIGE_SHOP_BUY);
+        Assert.Equal(1, buy.ReadInt32());
+        Assert.Equal(1, buy.ReadInt32());
+        Client.Until(() => good.mCostPrestige.text == "100(1/5)", "the good's count");
+        Assert.Equal("150", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
+    }
+
+    /// <summary>
+    /// I4 Spend the other side currencies: the wine bar's score shop (a hero for score,
+    /// SCORE_BOX_EXCHANGE 5600) and the trial tower's shop (PRACTICE_TOWER_SHOP_BUY 7613).
+    /// </summary>
+    [Fact]
+    public void I4_ExchangesScoreAndBuysWithTrialPoints()
+    {
+        Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\non 7613\n104 0 i:1 i:14 i:50\n7613 0\n");
+        Client.Push("104 0 i:2 i:18 i:120 i:14 i:100");
+        PopViewManager.CreatePopPanel("Lobby/WinePanel");
+        Engine.Frame();
+        Client.Click("UIRoot/WinePanel/scorBoxBtn");
+        Client.Click("UIRoot/BoxIntPanel/countryBtn_1");
+        BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
+        BoxIntScript hero = Tiles<BoxIntScript>("UIRoot/BoxIntPanel/grids_1").Single();
+        Assert.Equal("Guan Yu", hero.nameLab.text);
+        ClickOn(hero.gameObject);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/ShowPanel") != null, "the hero shown");
+        Assert.Equal(LabelDescManager.GetStr("BoxIntPanel_Background_TitleSprite_ScoreLab") + "20", scoreShop.scoreLab.text);
+
+        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
+        PracticeStoreManager trialShop = PopViewManager.CreatePopPanel("Lobby/PracticeStore").GetComponent<PracticeStoreManager>();
+        Engine.Run(0.2f);
+        ClickOn(Tiles<StoreGoodsScript>("UIRoot/PracticeStore/grid").Single().gameObject);
+        Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
+        BinaryReader buy = Client.Request(Opcodes.PRACTICE_TOWER_SHOP_BUY);
+        Assert.Equal(1, buy.ReadInt32());
+        Assert.Equal(1, buy.ReadInt32());
+        Client.Until(() => TextTip() == LabelDescManager.GetStr("RuneGame_RunesBuy"), "the bought tip");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("PracticeTowerStore_HaveScore"), 50), trialShop.scoreLab.text);
+    }
+
+    /// <summary>I5 Buy silver with gold: the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
+    [Fact]
+    public void I5_ExchangesGoldForSilver()
+    {
+        Client.EnterLobby("on 4202\n4201 0 i:1 i:3 i:1\n104 0 i:2 i:5 i:190 i:3 i:6000\n4202 0\n");
+        Client.Push("4200 0 i:0");
+        GoldPointManager panel = PopViewManager.CreateSecondPopPanel("Lobby/GoldPointPanel").GetComponent<GoldPointManager>();
+        panel.Init(AttrType.ATTR_SILVER);
+        Engine.Frame();
+        Assert.Equal("10", panel.needGold.text);
+        Client.Click("UIRoot/GoldPointPanel/useBtn");
+        Assert.Equal("x10", panel.ensureGoldPoint.costCountLabel.text);
+        Client.Click("UIRoot/GoldPointPanel/ensureGoldPoint/ensureBtn");
+
+        BinaryReader buy = Client.Request(Opcodes.GOLD_EXCHANGE_BUY);
+        Assert.Equal(3, buy.ReadInt32());
+        Assert.Equal(1, buy.ReadInt32());
+        Client.Until(() => Tiles<GoldPointHistoryElem>("UIRoot/GoldPointPanel/historyGrid").Length == 1, "the history row");
+        Assert.Equal("10", Tiles<GoldPointHistoryElem>("UIRoot/GoldPointPanel/historyGrid")[0].usedGoldNumLabel.text);
+        Assert.Equal(1, Singleton<UserDataManager>.Instance.mGoldExchangeDataManager.mGoldExchangeDataDic[3].tBuyNum);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GoldPointManager_InfoChange_canUsedTimeLabel"), 2, 3), panel.canUsedTimeLabel.text);
+    }
+
+    /// <summary>
+    /// I6 Daily deals in the recharge panel: the discount pack (DAILY_GOODS_DISCOUNT_BUY 7200) and a
+    /// daily goods exchange (FORGING_STONE_GOODS_EXCHANGE 7300), each with its count refreshed.
+    /// </summary>
+    [Fact]
+    public void I6_BuysTheDailyDealAndExchangesGoods()
+    {
+        Client.EnterLobby("on 7200\n7201 0 i:1 i:1\n104 0 i:1 i:5 i:150\n7200 0\non 7300\n7302 0 i:1 i:1\n7300 0\n");
+        Client.Push("7201 0 i:0 i:1");
+        Client.Push("7301 0 i:0");
+        Client.Push("104 0 i:1 i:8 i:1");
+        RechargeManager prefab = Prefab<RechargeManager>("Lobby/RechargePanel");
+        prefab.meiObj.AddComponent<DailyDiscountManager>();
+        prefab.exObj.AddComponent<GoodsExchangeManager>();
+        OpenRecharge();
+
+        Client.Click("UIRoot/RechargePanel/mrToggle");
+        DailyDiscountManager deal = Client.Find("UIRoot/RechargePanel/meiObj").GetComponent<DailyDiscountManager>();
+        Assert.Equal("0/1", deal.buyNumlab.text);
+        Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.DAILY_GOODS_DISCOUNT_BUY);
+        Client.Until(() => deal.buyNumlab.text == "1/1", "the bought count");
+        Assert.Equal(LabelDescManager.GetStr("DailyDiscount_ShowTip_BuySuccess"), TextTip());
+
+        Client.Click("UIRoot/RechargePanel/exToggle");
+        GoodsExchangeList row = Tiles<GoodsExchangeList>("UIRoot/RechargePanel/exObj/exGrid")[0];
+        string attempts = LabelDescManager.GetStr("RobManager_InitGrid_robChance");
+        Assert.Equal(attempts + "3/3", row.buyNumLab.text);
+        ClickOn(row.exchangeBtn);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.Equal(1, Client.Request(Opcodes.FORGING_STONE_GOODS_EXCHANGE).ReadInt32());
+        Client.Until(() => row.buyNumLab.text == attempts + "2/3", "the exchange count");
+    }
+
+    /// <summary>The deal's rules: VIP 0 and a used-up daily count are refused with their tips and send nothing.</summary>
+    [Fact]
+    public void DailyDiscountRefusesLowVipAndUsedUpCount()
+    {
+        Client.EnterLobby();
+        Client.Push("7201 0 i:0 i:1");
+        Prefab<RechargeManager>("Lobby/RechargePanel").meiObj.AddComponent<DailyDiscountManager>();
+        OpenRecharge();
+        Client.Click("UIRoot/RechargePanel/mrToggle");
+        Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
+        Assert.Equal(LabelDescManager.GetStr("DailyDiscount_ShowTip_VipNotConform"), TextTip());
+
+        Client.Push("104 0 i:1 i:8 i:1");
+        Client.Push("7201 0 i:1 i:1");
+        Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
+        Assert.Equal(LabelDescManager.GetStr("DailyDiscount_ShowTip_BuyTimesNotEnough"), TextTip());
+        Assert.Null(GameObject.Find("UIRoot/WindowTips"));
+        Engine.Run(1);
+        Assert.DoesNotContain((short)Opcodes.DAILY_GOODS_DISCOUNT_BUY, Client.Sent());
+    }
+
+    /// <summary>I7 Draw from a lucky box: the wine bar's free single draw (LUCKY_BOX_GET_REWARD_ONE 4302), the result panel, the badge.</summary>
+    [Fact]
+    public void I7_DrawsFromALuckyBox()
+    {
+        Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n");
+        Client.Push("4300 0 i:0");
+        // The lobby's wineManager stays empty until the wine bar opens a screen, and the screen's
+        // box entries hand the draw to the screen's own WineManager.
+        UnityEngine.Object.DestroyImmediate(LobbyManager.Instance.wineManager.gameObject);
+        WineManager prefab = Prefab<WineManager>("Lobby/WinePanel");
+        prefab.mWineManager.gameObject.SetActive(false);
+        prefab.mWineManager = prefab;
+        PopViewManager.CreatePopPanel("Lobby/WinePanel");
+        Engine.Frame();
+        GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
+        Assert.Equal("0", bronze.onePriceLabel.text);
+        ClickOn(bronze.oneBtn);
+
+        Assert.Equal(1, Client.Request(Opcodes.LUCKY_BOX_GET_REWARD_ONE).ReadInt32());
+        ChostScript result = Client.Find("UIRoot/WinePanel/chostScript").GetComponent<ChostScript>();
+        Client.Until(() => result.AgainLab.text == LabelDescManager.GetStr("ChostScript_GetOne"), "the result panel");
+        Assert.Equal(103, Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mRewardGoodProList.Single().mCard.GetId());
+        Assert.Equal("10000", Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mLuckyBoxDataDic[1].GetPriceOneStr());
+        Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
+    }
+
+    /// <summary>
+    /// I8 Recharge: a pay row of the VIP panel asks for an order (PAY_GET_ORDER_ID 2003); an order
+    /// that passes the integrity check sends nothing more; the credit arriving later (PAY_BUY) shows its tip.
+    /// </summary>
+    [Fact]
+    public void I8_RechargeAsksForAnOrderAndShowsTheCredit()
+    {
+        Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500116") + "\n");
+        Client.Click("LobbyManager/payAndVipPanel");
+        GemManager row = Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
+        ClickOn(row.gameObject);
+
+        Assert.Equal(1, Client.Request(Opcodes.PAY_GET_ORDER_ID).ReadInt32());
+        Client.Until(() => Singleton<UserDataManager>.Instance.mPaymentDataManager.mPayGetOrderIdMsg.mOrderId == 5001, "the order");
+        Engine.Run(1);
+        Assert.DoesNotContain((short)119, Client.Sent());
+
+        Client.Push("104 0 i:2 i:5 i:260 i:9 i:60");
+        Client.Push("2000 0 i:1");
+        Assert.Equal(LabelDescManager.GetStr("PacketManager_PAY_BUY_payok"), WindowTip());
+        Assert.Equal(PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_PAY_NOT_REWARD, Singleton<UserDataManager>.Instance.mPaymentDataManager.GetPayFirstStatus());
+    }
+
+    /// <summary>An order whose checksum does not match is reported as USER_INVALID 119.</summary>
+    [Fact]
+    public void TamperedOrderIsReportedInvalid()
+    {
+        Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500117") + "\n");
+        Client.Click("LobbyManager/payAndVipPanel");
+        ClickOn(Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1).gameObject);
+        Client.Request((Opcodes)119);
+    }
+
+    /// <summary>I9 Buy a month card: the recharge panel's month card tab, the confirm, PAY_BUY_MONSCARD 2007, MONTH_CARD_INIT.</summary>
+    [Fact]
+    public void I9_BuysAMonthCard()
+    {
+        Client.EnterLobby("on 2007\n104 0 i:1 i:5 i:175\n4100 0 i:1767591000 i:0\n2007 0\n");
+        OpenRecharge();
+        Client.Click("UIRoot/RechargePanel/mToggle");
+        MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
+        Assert.Equal(LabelDescManager.GetStr("MonthScript_BuyMounthCard"), card.buyBtnLab.text);
+        Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+
+        Client.Request(Opcodes.PAY_BUY_MONSCARD);
+        Client.Until(() => card.buyBtnLab.text == LabelDescManager.GetStr("MonthScript_GetReward"), "the claim button");
+        Assert.Equal(MonthCardStatusEnum.MonthCardStatusEnumCanGetReward, Singleton<UserDataManager>.Instance.mMonthCardDataManager.GetMonthCardStatusEnum());
+        Assert.Equal(string.Format(LabelDescManager.GetStr("MonthScript_Validity"), 30), card.timeLabel.text);
+        Assert.DoesNotContain(SdkCalls.Calls, c => c.Contains("Pay"));
+    }
+
+    /// <summary>I10 Claim the first-recharge reward (PAY_FIRST_GET_REWARD 2005) once the player has paid.</summary>
+    [Fact]
+    public void I10_ClaimsTheFirstRechargeReward()
+    {
+        Client.EnterLobby("on 2005\n2005 0\n");
+        Client.Push("104 0 i:1 i:9 i:60");
+        Prefab<RechargeManager>("Lobby/RechargePanel").firstPay.AddComponent<FirstPayManager>();
+        RechargeManager recharge = OpenRecharge();
+        Client.Click("UIRoot/RechargePanel/fToggle");
+        FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
+        Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
+        Assert.Equal("1", recharge.firstLab.text);
+        Client.Click("UIRoot/RechargePanel/firstPay/buyBtn");
+
+        Client.Request(Opcodes.PAY_FIRST_GET_REWARD);
+        Assert.NotNull(GameObject.Find("UIRoot/ShowPanel"));
+        Client.Until(() => first.buyLab.text == LabelDescManager.GetStr("FirstPayManager_Init_yiqu"), "the claimed button");
+        Assert.False(first.buyBtn.GetComponent<UIButton>().isEnabled);
+        Assert.Equal(PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD, Singleton<UserDataManager>.Instance.mPaymentDataManager.GetPayFirstStatus());
+    }
+
+    /// <summary>The recharge panel, as a lobby menu button opens it.</summary>
+    static RechargeManager OpenRecharge()
+    {
+        RechargeManager panel = PopViewManager.CreatePopPanel("Lobby/RechargePanel").GetComponent<RechargeManager>();
+        Engine.Frame();
+        return panel;
     }
 
     /// <summary>The view's prefab, as a test sets a value the real prefab holds.</summary>
@@ -38,9 +365,25 @@ public class ShopTests
         return Resources.Load<GameObject>("PopView/" + view).GetComponent<T>();
     }
 
+    /// <summary>The rows of a list under this path (active ones).</summary>
+    static T[] Tiles<T>(string path)
+    {
+        return Client.Find(path).GetComponentsInChildren<T>();
+    }
+
     static void ClickOn(GameObject go)
     {
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Engine.Frame();
+    }
+
+    static string TextTip()
+    {
+        return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
+    }
+
+    static string WindowTip()
+    {
+        return Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text;
     }
 }

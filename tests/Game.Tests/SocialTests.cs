@@ -1,8 +1,230 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J. Social: mail, chat, mentor and apprentice.</summary>
+/// <summary>J. Social: mail, GM mail replies, chat, mentor and apprentice.</summary>
 public class SocialTests
 {
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
+
+    /// <summary>The Lobby, with init frames added to the example's reply to 123, and extra reply-script entries.</summary>
+    static void EnterLobby(string init, string extra = "")
+    {
+        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
+        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
+        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + init + "\n101 0\n" + extra);
+    }
+
+    static void Click(GameObject button)
+    {
+        button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
+    }
+
+    static MailInfo mailInfo;
+
+    /// <summary>
+    /// Opens the mail box from the lobby button, and shows one mail as a row of it with the shared
+    /// detail view, as the box's list does in the game (the list code is not in the client).
+    /// </summary>
+    static MailBtnAScript OpenMail(SystemMail mail)
+    {
+        Click(LobbyManager.Instance.openMailBox);
+        Engine.Frame();
+        MailBoxManager box = Client.Find("UIRoot/MailBoxPanel").GetComponent<MailBoxManager>();
+        mailInfo = box.transform.Find("CenterObj").GetComponent<MailInfo>();
+        MailBtnAScript row = box.transform.Find("Grid/Row").GetComponent<MailBtnAScript>();
+        row.Init(box, mail, mailInfo.gameObject);
+        Engine.Frame();
+        return row;
+    }
+
+    /// <summary>J1 Read mail and take its attachments: the lobby badge, opening a mail, its detail, the claim.</summary>
+    [Fact]
+    public void ReadsAMailAndTakesItsAttachments()
+    {
+        // SYSTEM_MAIL_INIT 1600: count, then (mail, opened, rule reward, value). The claim answers
+        // SYSTEM_MAIL_GET_REWARD 1602 (mail) after the attribute change (gold +100).
+        EnterLobby("1600 0 i:1 i:1 i:0 i:0 i:0", "on 1602\n104 0 i:1 i:5 i:300\n1602 0 i:1\n");
+        Assert.Equal("1", LobbyManager.Instance.mailNumLab.text);
+
+        MailBtnAScript row = OpenMail(Data.mSystemMailManager.mSystemMailList[1]);
+        Assert.Equal("Welcome", row.mailLab[0].text);
+        Click(row.gameObject);
+        Assert.Equal(1, Client.Request((Opcodes)PacketDefine.Packet_SYSTEM_MAIL_OPEN).ReadInt32());
+        Assert.Equal("Welcome, my lord!", mailInfo.contentLab.text.Trim());
+        Assert.Equal("Court", mailInfo.fromLab.text);
+        Assert.Equal(2, mailInfo.scrollView.GetComponentsInChildren<MailReward>().Length);
+        Assert.Equal("", LobbyManager.Instance.mailNumLab.text);
+        Assert.Equal(1, Data.mSystemMailManager.mSystemMailList[1].tIsOpen);
+
+        Click(mailInfo.receiveBtn);
+        Assert.Equal(1, Client.Request(Opcodes.SYSTEM_MAIL_GET_REWARD).ReadInt32());
+        Client.Until(() => Data.mSystemMailManager.mSystemMailList.Count == 0, "the claim");
+        Assert.Equal(300, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+    }
+
+    /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail gone when the server takes it.</summary>
+    [Fact]
+    public void RepliesToAGmMail()
+    {
+        // SYSTEM_MAIL_GM_INIT 1604: count, then (time, mail, text, opened); the reply is answered by
+        // SYSTEM_MAIL_GM_REMOVE 1612 (time).
+        EnterLobby("1604 0 i:1 i:1764990000 i:102 s:\"Did the lost gold come back?\" i:0", "on 1607\n1612 0 i:1764990000\n1607 0\n");
+        MailBtnAScript row = OpenMail(Data.mSystemMailManager.mGmSystemMailList[0]);
+        Click(row.gameObject);
+        Assert.Equal(1764990000, Client.Request((Opcodes)PacketDefine.Packet_SYSTEM_GM_OPEN).ReadInt32());
+        Assert.Equal("Did the lost gold come back?", mailInfo.contentLab.text);
+        Assert.Equal(LabelDescManager.GetStr("MainInfoResponse"), mailInfo.receiveLab.text);
+
+        Click(mailInfo.receiveBtn);
+        Assert.True(mailInfo.playerInputPanel.activeSelf);
+        mailInfo.playerInput.value = "Yes, thank you.";
+        Click(mailInfo.confirmBtn);
+        BinaryReader reply = Client.Request(Opcodes.SYSTEM_MAIL_GM_RESPONSE);
+        Assert.Equal(1764990000, reply.ReadInt32());
+        Assert.Equal("Yes, thank you.", Singleton<PacketManager>.Instance.GetString(reply));
+        Client.Until(() => !mailInfo.playerInputPanel.activeSelf, "the reply's answer");
+        Assert.Empty(Data.mSystemMailManager.mGmSystemMailList);
+    }
+
+    /// <summary>
+    /// J2 rules: an empty reply is refused with a tip and sends nothing; a customer-service mail
+    /// without goods is answered through its own request.
+    /// </summary>
+    [Fact]
+    public void RefusesAnEmptyReplyAndAnswersACustomerServiceMail()
+    {
+        // SYSTEM_MAIL_GM_REWARD 1613: count, then (time, opened, title, text, reward count, rewards).
+        EnterLobby("1613 0 i:1 i:1764980000 i:0 s:Refund s:\"Tell us your order number.\" i:0");
+        Click(OpenMail(Data.mSystemMailManager.mGmRewardList[0]).gameObject);
+        Click(mailInfo.receiveBtn);
+        Click(mailInfo.confirmBtn);
+        Engine.Run(0.5f);
+        Assert.DoesNotContain((short)1611, Client.Sent());
+        Assert.Equal(LabelDescManager.GetStr("MailInfo_UserInput_Invalid"), PopViewManager.Instance.textTips.text);
+
+        mailInfo.playerInput.value = "Order 42";
+        Click(mailInfo.confirmBtn);
+        BinaryReader reply = Client.Request(Opcodes.SYSTEM_MAIL_CUSTOM_RESPONSE);
+        Assert.Equal(1764980000, reply.ReadInt32());
+        Assert.Equal("Order 42", Singleton<PacketManager>.Instance.GetString(reply));
+    }
+
+    /// <summary>
+    /// A chat message as the server writes it: id, channel, kind (2 player), country, user, name,
+    /// text, notice type, 5 notice values, 2 notice texts.
+    /// </summary>
+    static string ChatMsg(int id, ChannelTypeEnum channel, string name, string text)
+    {
+        return "i:" + id + " i:" + (int)channel + " i:2 i:1 i:20002 s:" + name + " s:\"" + text + "\" i:0 i:0 i:0 i:0 i:0 i:0 s:\"\" s:\"\"";
+    }
+
+    /// <summary>Opens the chat window; its channel tabs hold their channels as the prefab does (world, country, guild).</summary>
+    static ChatManager OpenChatWindow()
+    {
+        ChatManager chat = PopViewManager.CreatePopPanel("Lobby/ChatWindowPanel").GetComponent<ChatManager>();
+        chat.channelToggle[0].GetComponent<ChannelToggle>().mChannelType = ChannelTypeEnum.CHANNEL_TYPE_WORLD;
+        chat.channelToggle[1].GetComponent<ChannelToggle>().mChannelType = ChannelTypeEnum.CHANNEL_TYPE_COUNTRY;
+        chat.channelToggle[2].GetComponent<ChannelToggle>().mChannelType = ChannelTypeEnum.CHANNEL_TYPE_LEAGUE;
+        Engine.Frame();
+        return chat;
+    }
+
+    /// <summary>
+    /// J3 Read chat: the messages of the login (CHAT_ENTER 1700) in the lobby's mini chat, a new
+    /// message counted while the chat is folded, the window's world and country tabs.
+    /// </summary>
+    [Fact]
+    public void ReadsChat()
+    {
+        EnterLobby("1700 0 i:2 " + ChatMsg(1, ChannelTypeEnum.CHANNEL_TYPE_WORLD, "Caocao", "Hello all") + " " + ChatMsg(2, ChannelTypeEnum.CHANNEL_TYPE_COUNTRY, "Zhangfei", "Shu rises"));
+        LobbyManager lobby = LobbyManager.Instance;
+        Assert.Contains("Hello all", lobby.chatMiniLab.text);
+        Assert.Contains("Shu rises", lobby.chatMiniLab.text);
+
+        Click(lobby.openChatMini);
+        Client.Push("1701 0 " + ChatMsg(3, ChannelTypeEnum.CHANNEL_TYPE_WORLD, "Sunquan", "Anyone here?"));
+        Assert.Equal("1", lobby.chatNumLab.text);
+        Assert.Contains("Anyone here?", lobby.chatMiniLab.text);
+        Assert.DoesNotContain("Hello all", lobby.chatMiniLab.text.Split('\n').Last());
+
+        ChatManager chat = OpenChatWindow();
+        Click(chat.channelToggle[0]);
+        string world = chat.mChatInput.chatLabel.text;
+        Assert.Equal(3, world.Split('\n').Length);
+        Assert.Contains("Caocao", world);
+        Click(chat.channelToggle[1]);
+        Assert.Contains("Shu rises", chat.mChatInput.chatLabel.text);
+        Assert.DoesNotContain("Hello all", chat.mChatInput.chatLabel.text);
+
+        Client.Push("1701 0 " + ChatMsg(4, ChannelTypeEnum.CHANNEL_TYPE_COUNTRY, "Guanyu", "For Shu!"));
+        Assert.EndsWith("For Shu!", chat.mChatInput.chatLabel.text);
+    }
+
+    /// <summary>J4 Send a chat message: typed in the chat window on the channel picked in its list, sent, and the input emptied.</summary>
+    [Fact]
+    public void SendsAChatMessage()
+    {
+        EnterLobby("");
+        ChatManager chat = OpenChatWindow();
+        chat.ClickPopView();
+        chat.mUIPopupList.value = ChatManager.countryChannelName;
+        chat.ClickPopView();
+        Assert.Equal(ChannelTypeEnum.CHANNEL_TYPE_COUNTRY, chat.mChannelTypeEnum);
+
+        Client.Type("UIRoot/ChatWindowPanel/mChatInput/input", "Meet at the gate");
+        BinaryReader say = Client.Request((Opcodes)1702);
+        Assert.Equal((int)ChannelTypeEnum.CHANNEL_TYPE_COUNTRY, say.ReadInt32());
+        Assert.Equal("Meet at the gate", Singleton<PacketManager>.Instance.GetString(say));
+        Assert.Equal("", chat.mChatInput.input.value);
+    }
+
+    /// <summary>
+    /// J5 Mentor and apprentice: the settings' friend button opens the panel; an apprentice row with
+    /// its reward box claimed; a mentor looked up by id and confirmed; an apprentice let go.
+    /// </summary>
+    [Fact]
+    public void TakesAMentorAndRewardsFromAnApprentice()
+    {
+        // SET_STUDENT_INIT 3001: count, then (user, nickname, level, last rewarded level, head hero);
+        // SET_STUDENT_CHANGE 3002 the same; SET_GET_TEACHER_NAME 3003: nickname.
+        EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
+            "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
+            + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0\n");
+        PopViewManager.CreatePopPanel("Lobby/SetupPanel");
+        Engine.Frame();
+        Client.Click("UIRoot/SetupPanel/friendBtn");
+        InviteManager invite = Client.Find("UIRoot/InvitePanel").GetComponent<InviteManager>();
+        InputScript mentor = invite.masterPanel.GetComponent<InputScript>();
+        EventDelegate.Add(mentor.inPutBtn.onSubmit, mentor.OnSubmit);
+        Engine.Frame();
+
+        StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
+        Assert.Equal("Zhaoyun", row.heroName.text);
+        Assert.Equal("20", row.heroLv.text);
+        Assert.Equal("50", invite.money[0].text);
+        Assert.True(row.box[0].activeSelf);
+        Click(row.box[0]);
+        Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
+        Client.Until(() => Data.mSetDataManager.mStudentDataList[30003].tGetRewardLv == 10, "the reward");
+        Assert.Equal(250, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+        Assert.False(row.box[0].activeSelf);
+
+        Click(invite.coachBtn);
+        Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "20002");
+        Assert.Equal(20002, Client.Request(Opcodes.SET_GET_TEACHER_NAME).ReadInt32());
+        Client.Until(() => mentor.masterNameLab.text == "Caocao", "the mentor's name");
+        Click(mentor.defineBtn);
+        Assert.Equal(20002, Client.Request(Opcodes.SET_TEACHER_CONFIRM).ReadInt32());
+        Client.Until(() => mentor.inPutBtn.value == "20002", "the mentor");
+        Assert.False(mentor.defineBtn.GetComponent<UIButton>().isEnabled);
+
+        Click(row.breakBtn);
+        Assert.Equal(30003, Client.Request(Opcodes.SET_STUDENT_DELETE).ReadInt32());
+        Assert.Empty(Data.mSetDataManager.mStudentDataList);
+        Assert.False(row.gameObject.activeSelf);
+    }
 }
