@@ -480,6 +480,7 @@ public partial class DownLoadDataManger : MonoBehaviour
             heroPro.tName = oneData[index++].Trim();
             heroPro.tImgName = oneData[index++].Trim();
             heroPro.tCountryID = (CountryTypeEnum)(int.Parse(oneData[index++]));
+            mCountryProList.TryGetValue(heroPro.tCountryID, out heroPro.mCountryPro);
             heroPro.tCountryName = oneData[index++].Trim();
             heroPro.tSkillId = int.Parse(oneData[index++]);
             if (heroPro.tSkillId > 0)

@@ -116,6 +116,28 @@ public class LevelListManager : MonoBehaviour
         }
     }
 
+    void OnEnable()
+    {
+        PacketManager.OnReceiveEvent += OnReceive;
+    }
+
+    void OnDisable()
+    {
+        PacketManager.OnReceiveEvent -= OnReceive;
+    }
+
+    /// <summary>
+    /// A gate sweep sent from this list's sweep popup shows its results (elite sweeps are shown by
+    /// GateInManager).
+    /// </summary>
+    void OnReceive(Opcodes protocolID)
+    {
+        if (protocolID == Opcodes.GATE_SWEEP && !isElite)
+        {
+            PopViewManager.CreatePopPanel("Lobby/SweepResultPanel");
+        }
+    }
+
     public void Show()
     {
         gameObject.SetActive(true);

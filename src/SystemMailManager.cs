@@ -432,6 +432,10 @@ public class SystemMailManager
         {
             return -1;
         }
+        if (s1.mSystemMailPro.tId < s2.mSystemMailPro.tId)
+        {
+            return 1;
+        }
         return 0;
     }
 
@@ -443,6 +447,10 @@ public class SystemMailManager
         if (s1.tTime > s2.tTime)
         {
             return -1;
+        }
+        if (s1.tTime < s2.tTime)
+        {
+            return 1;
         }
         return 0;
     }

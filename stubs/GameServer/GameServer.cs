@@ -196,37 +196,99 @@ public static class GameServer
         }
     }
 
+    static readonly List<Socket> sGameSockets = new List<Socket>();
+    static int sHandling;
+
+    /// <summary>
+    /// True while a request has arrived that is not answered yet, so that a host running the
+    /// client in the same process can let the replies arrive before its next frame.
+    /// </summary>
+    public static bool Busy()
+    {
+        lock (sGameSockets)
+        {
+            foreach (Socket socket in sGameSockets)
+            {
+                if (socket.Connected && socket.Available > 0)
+                {
+                    return true;
+                }
+            }
+        }
+        return Volatile.Read(ref sHandling) > 0;
+    }
+
     static void ServeGame(NetworkStream stream)
+    {
+        lock (sGameSockets)
+        {
+            sGameSockets.Add(stream.Socket);
+        }
+        try
+        {
+            ServeFrames(stream);
+        }
+        finally
+        {
+            lock (sGameSockets)
+            {
+                sGameSockets.Remove(stream.Socket);
+            }
+        }
+    }
+
+    static void ServeFrames(NetworkStream stream)
     {
         BinaryReader br = new BinaryReader(stream);
         while (true)
         {
-            int len;
+            // Waits for a request without reading it, then counts it as being handled before
+            // reading it, so Busy never misses one.
+            stream.Socket.Poll(-1, SelectMode.SelectRead);
+            Interlocked.Increment(ref sHandling);
             try
             {
-                len = br.ReadInt32();
+                if (!ServeFrame(stream, br))
+                {
+                    return;
+                }
             }
-            catch (EndOfStreamException)
+            finally
             {
-                return;
-            }
-            byte[] request = br.ReadBytes(len - 4);
-            short opcode = BitConverter.ToInt16(request, 0);
-            Console.WriteLine("recv " + opcode);
-            lock (Requests)
-            {
-                Requests.Add(request);
-            }
-            List<byte[]> frames;
-            if (!sReplies.TryGetValue(opcode, out frames))
-            {
-                frames = new List<byte[]> { Frame(new List<string> { opcode.ToString(), "0" }) };
-            }
-            foreach (byte[] frame in frames)
-            {
-                stream.Write(frame, 0, frame.Length);
+                Interlocked.Decrement(ref sHandling);
             }
         }
+    }
+
+    /// <summary>Reads one request and writes its replies; false once the client has gone.</summary>
+    static bool ServeFrame(NetworkStream stream, BinaryReader br)
+    {
+        int len;
+        try
+        {
+            len = br.ReadInt32();
+        }
+        catch (EndOfStreamException)
+        {
+            return false;
+        }
+        byte[] request = br.ReadBytes(len - 4);
+        short opcode = BitConverter.ToInt16(request, 0);
+        Console.WriteLine("recv " + opcode);
+        lock (Requests)
+        {
+            Requests.Add(request);
+        }
+        List<byte[]> frames;
+        if (!sReplies.TryGetValue(opcode, out frames))
+        {
+            frames = new List<byte[]> { Frame(new List<string> { opcode.ToString(), "0" }) };
+        }
+        foreach (byte[] frame in frames)
+        {
+            stream.Write(frame, 0, frame.Length);
+        }
+        return true;
     }
 
     static void ServeHttp(NetworkStream stream)

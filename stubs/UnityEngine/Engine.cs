@@ -47,8 +47,20 @@ namespace UnityEngine
         }
 
         /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys, scene loads.</summary>
+        /// <summary>
+        /// Set by a host that runs a server in the same process: while it returns true (a request is
+        /// not answered yet), the next frame waits for it, up to two seconds, as a device would get
+        /// the reply between two frames.
+        /// </summary>
+        public static Func<bool> Busy;
+
         public static void Frame(float deltaSeconds = 1f / 30)
         {
+            if (Busy != null)
+            {
+                System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew();
+                while (Busy() && waited.ElapsedMilliseconds < 2000) Thread.Sleep(1);
+            }
             frames++;
             delta = deltaSeconds;
             now += deltaSeconds;

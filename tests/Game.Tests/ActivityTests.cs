@@ -3,48 +3,459 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>F. Activities.</summary>
+/// <summary>F. Activities and PvE modes: advance trial, demon boss, treasure hunt, trial tower, team raid lobby and room, team raid board.</summary>
 public class ActivityTests
 {
-    const string LobbyInit = "on 123\n2 0 i:1765000000\n102 0 i:8 i:1 i:10 i:3 i:5000 i:4 i:3000 i:5 i:200 i:6 i:800 i:11 i:60 i:23 i:101 i:25 i:1\n"
-        + "105 0 s:Liubei i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:0\n107 0 i:1 i:0\n3500 0 i:0 i:1\n";
+    // Init packets: every feature entered except the activity screen (3) and the team raid (11),
+    // rankers 1-3 and a full troop of five heroes (HERO_INIT, TROOP_SEAT_INIT layouts).
+    const string Features = "4500 0 i:3 i:3 i:0 i:6 i:1 i:11 i:0";
+    static readonly string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
+        + "200 0 i:5 " + Hero + Hero.Replace("i:1 i:201", "i:2 i:101") + Hero.Replace("i:1 i:201", "i:3 i:102")
+        + Hero.Replace("i:1 i:201", "i:4 i:202") + Hero.Replace("i:1 i:201", "i:5 i:301") + "\n"
+        + "300 0 i:5 i:1 i:1 i:0 i:0 i:0 i:0 i:100 i:2 i:2 i:0 i:0 i:0 i:0 i:100 i:3 i:3 i:0 i:0 i:0 i:0 i:100"
+        + " i:4 i:4 i:0 i:0 i:0 i:0 i:100 i:5 i:5 i:0 i:0 i:0 i:0 i:100";
+    const string Hero = "i:1 i:201 i:8 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0 ";
 
+    /// <summary>
+    /// The Lobby: the example's reply to 123 with the init packets above and init (frames sent
+    /// before USER_ENTER_LOBBY) added, plus extra reply-script entries.
+    /// </summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        Client.EnterLobby(LobbyInit + init + "\n101 0\n" + extra);
+        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
+        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
+        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Troop, init, "101 0", extra));
     }
 
-    [Fact]
-    public void ExploreF1()
+    static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
+
+    static string Tip { get { return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null; } }
+
+    static string Label(string path)
     {
-        EnterLobby("4500 0 i:1 i:3 i:0\n4400 0 i:1 i:1\n2700 0 i:1 i:1 i:1 i:1");
-        Client.Click("LobbyManager/PlotBtn");
-        Engine.Run(1);
-        PlotBtnScript advance = Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<PlotBtnScript>().First(b => b.mActivityShowData.mActivityPro.tId == 1);
-        Click(advance.enterBtn);
-        Engine.Run(1);
-        System.Console.WriteLine(Dump(GameObject.Find("UIRoot/PlotPanel/AdvancePanel").transform, ""));
-        PlotBtn2Script stage = Client.Find("UIRoot/PlotPanel/AdvancePanel").GetComponentsInChildren<PlotBtn2Script>().First();
-        System.Console.WriteLine("STAGE " + stage.nameLab.text + " | " + stage.timeLab.text);
-        Click(stage.enterBtn);
-        Engine.Run(1);
-        System.Console.WriteLine(Dump(GameObject.Find("UIRoot/EnsureFightingPop").transform, ""));
-        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Engine.Run(2);
-        System.Console.WriteLine(string.Join(",", Client.Sent()) + " " + GlobalModule.Instance.currentScene);
+        return Client.Find(path).GetComponent<UILabel>().text;
     }
 
-    static void Click(GameObject go)
+    static void Click(Component c)
     {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Engine.Frame();
     }
 
-    static string Dump(Transform t, string ind)
+    /// <summary>The activity list (the lobby's activity button), then the button of one activity.</summary>
+    static void OpenActivity(int activityId)
     {
-        string s = ind + t.name + (t.gameObject.activeSelf ? "" : " (off)") + (Engine.IsHolder(t.gameObject) ? " [h]" : "") + "\n";
-        if (ind.Length > 16) return s;
-        foreach (Transform c in t) s += Dump(c, ind + "  ");
-        return s;
+        Client.Click("LobbyManager/PlotBtn");
+        PlotBtnScript button = Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<PlotBtnScript>().First(b => b.mActivityShowData.mActivityPro.tId == activityId);
+        Click(button.enterBtn.transform);
+    }
+
+    /// <summary>
+    /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
+    /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
+    /// pieces of the split portrait, below the placeholder depth); then the battle starts.
+    /// </summary>
+    static void SetUpBattle()
+    {
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
+        {
+            RankerLeader leader = hero.GetComponent<RankerLeader>();
+            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
+            Transform soldiers = leader.transform.Find("prefabs/soldiers");
+            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
+            soldiers.parent.gameObject.SetActive(false);
+            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
+        }
+        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
+        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
+        {
+            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
+            split.texture = show.mutiTexManager.texturePrefab;
+            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
+        }
+        Engine.Frame();
+    }
+
+    /// <summary>Runs the battle until it sends its result; returns the result's fields.</summary>
+    static BinaryReader BattleResult(Opcodes opcode)
+    {
+        Client.Until(() => Client.Sent().Contains((short)opcode), "the battle's result", 600);
+        return Client.Request(opcode);
+    }
+
+    /// <summary>F1 Advance trial: the lobby's activity button (first entry noted), the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
+    [Fact]
+    public void F1_AdvanceActivity()
+    {
+        // Activity 1 (advance 1) is open; stage 1 of advance 1 was fought once.
+        EnterLobby("4400 0 i:1 i:1\n2700 0 i:1 i:1 i:1 i:1",
+            "on 2702\n2702 0\non 2703\n907 0 i:1 i:5 i:3 i:200\n2701 0 i:1 i:1 i:1 i:2\n2703 0 i:1 i:1 i:1");
+        // The lobby's activity menu button is scene wiring: a PopJumpControl opening the activity list.
+        PopJumpControl menuButton = new GameObject("PlotBtn").AddComponent<PopJumpControl>();
+        menuButton.popViewName = PopViewEnum.Lobby_PlotPanel;
+        Engine.Frame();
+        Click(menuButton);
+        Assert.Equal(3, Client.Request((Opcodes)4502).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel") != null, "the activity list");
+        Engine.Frame();
+
+        PlotBtnScript advance = Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<PlotBtnScript>().First(b => b.mActivityShowData.mActivityPro.tId == 1);
+        Assert.Equal("Advance Trial", advance.nameLab.text);
+        Click(advance.enterBtn.transform);
+        PlotBtn2Script stage = Client.Find("UIRoot/PlotPanel/AdvancePanel").GetComponentsInChildren<PlotBtn2Script>().Single();
+        Assert.Equal("Advance: Hulao", stage.nameLab.text);
+        Assert.EndsWith("2/3", stage.timeLab.text);
+
+        Click(stage.enterBtn.transform);
+        Assert.Equal("Advance Trial", Label("UIRoot/EnsureFightingPop/chapterLabel"));
+        Assert.Equal("Advance: Hulao", Label("UIRoot/EnsureFightingPop/gateLabel"));
+        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
+        BinaryReader start = Client.Request(Opcodes.ADVANCE_START_BATTLE);
+        Assert.Equal(1, start.ReadInt32());
+        Assert.Equal(1, start.ReadInt32());
+
+        SetUpBattle();
+        BinaryReader over = BattleResult((Opcodes)2703);
+        Assert.Equal(1, over.ReadInt32());
+        Assert.Equal(1, over.ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+        Assert.Equal(2, Data.mActivityDataManager.mActivityAdvanceDataList.Single().tAtkNum);
+    }
+
+    /// <summary>F2 Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen, DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
+    [Fact]
+    public void F2_DemonBoss()
+    {
+        // Activity 2 (devil 1) is open; two demon keys (item 414) in the bag. DEVIL_CHANGE is
+        // (devil, level, attack cd, won, nine hero HPs).
+        EnterLobby("4400 0 i:1 i:2\n801 0 i:1 i:414 i:2 i:0",
+            "on 2804\n2801 0 i:1 i:1 i:1 i:1765003600 i:0 i:800 i:500 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n2804 0\non 2802\n2802 0");
+        OpenActivity(2);
+        Assert.Equal("Demon keys: 2", Label("UIRoot/EnterDemonPanel/keyCountLabel"));
+        Client.Click("UIRoot/EnterDemonPanel/enterFightingBtn");
+        Assert.Equal(1, Client.Request(Opcodes.DEVIL_ENTER).ReadInt32());
+
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/DemonPanel") != null, "the demon screen");
+        Engine.Frame();
+        DemonManager demon = Client.Find("UIRoot/PlotPanel/DemonPanel").GetComponent<DemonManager>();
+        Assert.EndsWith("1300/1300", demon.HPLab.text);
+        Assert.Equal("LV:1", demon.LVLab.text);
+        Assert.Null(GameObject.Find("UIRoot/EnterDemonPanel"));
+        Click(demon.startGame.transform);
+        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
+        BinaryReader start = Client.Request(Opcodes.DEVIL_START_BATTLE);
+        Assert.Equal(1, start.ReadInt32());
+        Assert.Equal(1, start.ReadInt32());
+
+        SetUpBattle();
+        BinaryReader over = BattleResult(Opcodes.DEVIL_BATTLE_OVER);
+        Assert.Equal(1, over.ReadInt32());
+    }
+
+    /// <summary>The demon gate needs a key: without one the pop-up says so and sends nothing.</summary>
+    [Fact]
+    public void DemonGateWithoutAKeyIsRefused()
+    {
+        EnterLobby("4400 0 i:1 i:2");
+        OpenActivity(2);
+        Assert.Equal("Demon keys: 0", Label("UIRoot/EnterDemonPanel/keyCountLabel"));
+        Client.Click("UIRoot/EnterDemonPanel/enterFightingBtn");
+        Engine.Run(0.5f);
+
+        Assert.Equal("You need a demon key.", Tip);
+        Assert.DoesNotContain((short)Opcodes.DEVIL_ENTER, Client.Sent());
+    }
+
+    // Treasure 1 in TREASURE_INIT/CHANGE (2900/2901): count, treasure, then the state (silver tier,
+    // searches, deaths, reward taken, silver, open, event, three event values), two strings.
+    // The hunt asks USER_SEARCH_NUM_RECOVER each second while no search is coming back; the reply is the next one's time.
+    const string SearchTimer = "on 122\n122 0 i:1765003600";
+
+    static string Treasure(int opcode, string state)
+    {
+        return opcode + " 0 i:1 i:1 " + state + " s:\"\" s:\"\"";
+    }
+
+    /// <summary>
+    /// The hunt's search / fight / collect button (the label's parent). When it plays the search
+    /// intro, the intro's end runs GoShow (an animation event of the prefab).
+    /// </summary>
+    static void Press(DetailTreasure detail)
+    {
+        Engine.Frame();
+        Click(detail.fightingOrSearchLabel.transform.parent);
+        if (detail.backGroundTweenS.gameObject.activeSelf) detail.GoShow();
+    }
+
+    /// <summary>F3 Treasure hunt: pick the silver tier (TREASURE_SELECT_SLIVER), search (TREASURE_SEARCH) and meet a monster, fight it (TREASURE_START_BATTLE, the battle, TREASURE_BATTLE_OVER).</summary>
+    [Fact]
+    public void F3_TreasureHunt()
+    {
+        // Activity 3 (treasure 1) is open, no tier picked yet, 3 searches (attribute 31). The search
+        // meets a monster (event 2) guarding the treasure: elite 3201.
+        EnterLobby("4400 0 i:1 i:3\n" + Treasure(2900, "i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0") + "\n104 0 i:1 i:31 i:3",
+            "on 2904\n" + Treasure(2901, "i:1 i:0 i:0 i:0 i:0 i:1 i:0 i:0 i:0 i:0") + "\n2904 0\n"
+            + "on 2905\n2906 0 i:0\n" + Treasure(2901, "i:1 i:1 i:0 i:0 i:0 i:1 i:2 i:3201 i:0 i:0") + "\n104 0 i:1 i:31 i:2\n2905 0\n"
+            + "on 2907\n2907 0\n" + SearchTimer);
+        OpenActivity(3);
+        TreasureManager treasure = Client.Find("UIRoot/PlotPanel/TreasurePanel").GetComponent<TreasureManager>();
+        TreasureElement tier = treasure.treasureGrid.GetComponentInChildren<TreasureElement>();
+        Assert.Equal("1000 silver", tier.needMoneyLabel.text);
+        Click(tier.searchBtn.transform);
+        Assert.Equal(1, Client.Request(Opcodes.TREASURE_SELECT_SLIVER).ReadInt32());
+
+        DetailTreasure detail = treasure.detailTreasure;
+        Client.Until(() => detail.gameObject.activeInHierarchy && detail.fightingOrSearchLabel.text == "Search", "the hunt");
+        Press(detail);
+        Assert.Equal(1, Client.Request(Opcodes.TREASURE_SEARCH).ReadInt32());
+        Client.Until(() => detail.fightingOrSearchLabel.text == "Fight", "the monster");
+        Assert.Equal("A monster blocks the way.", detail.descriptionLabel.text);
+        Assert.Equal("2", detail.countLabel.text);
+
+        Press(detail);
+        Assert.Equal(1, Client.Request(Opcodes.TREASURE_START_BATTLE).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/EnsureFightingPop") != null, "the fight popup");
+        Engine.Frame();
+        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
+
+        SetUpBattle();
+        Assert.Equal(1, BattleResult(Opcodes.TREASURE_BATTLE_OVER).ReadInt32());
+    }
+
+    /// <summary>
+    /// F3, the rest of the hunt: with no searches left a search offers to buy more
+    /// (TREASURE_BUY_SEARCH_NUM); a search that finds silver and ends the hunt (ten searches)
+    /// turns the button to collect, and the reward is collected (TREASURE_GET_REWARD).
+    /// </summary>
+    [Fact]
+    public void TreasureSearchesAreBoughtAndTheRewardCollected()
+    {
+        EnterLobby("4400 0 i:1 i:3\n" + Treasure(2900, "i:1 i:9 i:0 i:0 i:250 i:1 i:0 i:0 i:0 i:0") + "\n104 0 i:1 i:31 i:0",
+            "on 2910\n104 0 i:2 i:31 i:5 i:5 i:150\n2910 0\n"
+            + "on 2905\n2906 0 i:1 i:1 i:150\n" + Treasure(2901, "i:1 i:10 i:0 i:0 i:400 i:1 i:0 i:0 i:0 i:0") + "\n104 0 i:1 i:31 i:4\n2905 0\n"
+            + "on 2909\n2909 0\n" + SearchTimer);
+        OpenActivity(3);
+        DetailTreasure detail = Client.Find("UIRoot/PlotPanel/TreasurePanel").GetComponent<TreasureManager>().detailTreasure;
+        Client.Until(() => detail.fightingOrSearchLabel.text == "Search", "the hunt");
+        Press(detail);
+        Assert.Equal("No searches left. Spend 50 gold for 5 more?", Label("UIRoot/WindowTips/tipsLabel"));
+        Assert.DoesNotContain((short)Opcodes.TREASURE_SEARCH, Client.Sent());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request((Opcodes)2910);
+        Client.Until(() => Data.mUserAttr.GetAttr(AttrType.ATTR_SEARCH_NUM) == 5, "the searches bought");
+
+        Press(detail);
+        Client.Request(Opcodes.TREASURE_SEARCH);
+        Client.Until(() => detail.fightingOrSearchLabel.text == "Collect", "the end of the hunt");
+        Assert.Equal("Silver+150", detail.boxShow.transform.parent.GetComponentsInChildren<UILabel>().Last().text);
+        Press(detail);
+        Assert.Equal("400", detail.getReward.moneyLabel.text);
+        Engine.Frame();
+        Click(detail.getReward.confirmBtn.transform);
+        Assert.Equal(1, Client.Request(Opcodes.TREASURE_GET_REWARD).ReadInt32());
+    }
+
+    /// <summary>
+    /// F4 Trial tower: first entry (PRACTICE_TOWER_ENTER, then the tower opens for the full troop),
+    /// the floors, a floor's difficulty, PRACTICE_TOWER_START_BATTLE, the battle, PRACTICE_TOWER_BATTLE_OVER.
+    /// </summary>
+    [Fact]
+    public void F4_TrialTower()
+    {
+        // PRACTICE_TOWER_USER_INFO: best stars, free resets, stars now, layer, gate, status
+        // (5 not entered, 1 climbing), layer reward, resets bought.
+        EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:5 i:0 i:0",
+            "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7608 0");
+        // The tower has three floors a layer, each in three difficulties (the prefabs hold three of each).
+        PracticeTowerManager prefab = Resources.Load<GameObject>("PopView/Lobby/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
+        prefab.practiceGateInfoList = prefab.practiceGateInfoList.Take(3).ToArray();
+        PracticeTowerGateSeletInit select = Resources.Load<GameObject>("PopView/Lobby/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>();
+        select.practiceGateInfoList = select.practiceGateInfoList.Take(3).ToArray();
+
+        OpenActivity(4);
+        Client.Request(Opcodes.PRACTICE_TOWER_ENTER);
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel") != null, "the tower");
+        Engine.Frame();
+        PracticeTowerManager tower = Client.Find("UIRoot/PlotPanel/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
+        Assert.Equal("Defeat all enemies.", tower.conditionsLabel.text);
+        Assert.Equal("Floor 2", tower.practiceGateInfoList[1].gateLabel.text);
+        Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
+
+        Click(tower.practiceGateInfoList[0]);
+        Assert.Equal("Floor 1", Label("UIRoot/SelectPracticeLevelPanel/levelShowLabel"));
+        Click(Client.Find("UIRoot/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>().practiceGateInfoList[2]);
+        Assert.Equal("Tower Guard", GlobalModule.Instance.fightingTargetUserNickName);
+        Engine.Frame();
+        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
+        Assert.Equal(5, Client.Request(Opcodes.PRACTICE_TOWER_START_BATTLE).ReadInt32());
+
+        SetUpBattle();
+        Assert.Equal(1, BattleResult(Opcodes.PRACTICE_TOWER_BATTLE_OVER).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+    }
+
+    /// <summary>The tower opens only for a full troop (five heroes): with fewer it says so.</summary>
+    [Fact]
+    public void TrialTowerNeedsAFullTroop()
+    {
+        EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n300 0 i:4 i:1 i:1 i:0 i:0 i:0 i:0 i:100 i:2 i:2 i:0 i:0 i:0 i:0 i:100"
+            + " i:3 i:3 i:0 i:0 i:0 i:0 i:100 i:4 i:4 i:0 i:0 i:0 i:0 i:100");
+        OpenActivity(4);
+        Engine.Run(0.5f);
+
+        Assert.Equal("Your troop is not full.", Tip);
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel"));
+    }
+
+    // Team raid: TEAM_BATTLE_ENTER_LOBBY / ROOM_LOBBY_CHANGE rooms are (room, players, stage,
+    // password needed, leader); ROOM_SEAT_INIT seats are (seat, status 1 empty / 2 not ready /
+    // 3 ready, then for a player: user, nickname, power, leader, guild, guild name, level,
+    // picture hero, left, map status, life); SELF_ROOM is (room, password).
+    const string RaidLobby = "5500 0 i:1 i:3 i:2 i:1 i:0 s:Caocao";
+    const string MyRoom = "5501 0 i:1 i:7 i:1 i:1 i:0 s:Liubei\n5508 0 i:7 s:\"\"\n"
+        + "5504 0 i:4 i:1 i:2 i:10001 s:Liubei i:900 i:1 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3"
+        + " i:2 i:2 i:20002 s:Caocao i:800 i:0 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
+
+    /// <summary>
+    /// F5 Team raid lobby and room: the raid entry (first entry noted), TEAM_BATTLE_ENTER_LOBBY, the
+    /// rooms and stages, buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room
+    /// (TEAM_BATTLE_CREATE_ROOM), its seats; the leader locks it (TEAM_BATTLE_SET_PWD), kicks a
+    /// member (TEAM_BATTLE_KICK) and starts with fewer than three ready after a confirm
+    /// (TEAM_BATTLE_ENTER_BOOS, the board opens).
+    /// </summary>
+    [Fact]
+    public void F5_TeamRaidLobbyAndRoom()
+    {
+        EnterLobby("", "on 5500\n" + RaidLobby + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
+        // The raid entry is opened by a lobby menu button (scene wiring).
+        PopViewManager.CreatePopPanel("Lobby/MutiFightingInPanel");
+        Engine.Frame();
+        Client.Click("UIRoot/MutiFightingInPanel/MutiEliteBtn");
+        Assert.Equal(11, Client.Request((Opcodes)4502).ReadInt32());
+        Client.Request(Opcodes.TEAM_BATTLE_ENTER_LOBBY);
+        Client.Until(() => GameObject.Find("UIRoot/TeamBattle") != null, "the raid lobby");
+        Engine.Frame();
+        Assert.Null(GameObject.Find("UIRoot/MutiFightingInPanel"));
+
+        TeamBattle raid = Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+        MultiPlayerLobby lobby = raid.multiPlayerLobby;
+        MultiPlayerRoomPlefab room = lobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
+        Assert.Equal("Caocao", room.roomNameLabel.text);
+        Assert.Equal("Players: 2/3", room.playerNumLabel.text);
+        Assert.Equal("Rewards of Bandit Camp", lobby.gateRewardTittle.text);
+        Click(lobby.addChallengeNum.transform);
+        Assert.Equal("Spend 10 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request((Opcodes)5514);
+
+        Click(lobby.creatRoomBtn.transform);
+        Assert.Equal("Bandit Camp", lobby.creatRoomPanel.name2.text);
+        Engine.Frame();
+        Click(lobby.creatRoomPanel.creatBtn.transform);
+        BinaryReader create = Client.Request(Opcodes.TEAM_BATTLE_CREATE_ROOM);
+        Assert.Equal(1, create.ReadInt32());
+        Assert.Equal("", Singleton<PacketManager>.Instance.GetString(create));
+        Client.Until(() => !lobby.gameObject.activeInHierarchy, "the room");
+        Engine.Frame();
+        MultiPlayerRoom myRoom = raid.multiPlayerRoom;
+        Assert.Equal("Bandit Camp(Lv 10)", myRoom.gateNameLabel.text);
+        Assert.Equal("Liubei", myRoom.playerPrefabList[0].nickNameLabel.text);
+        Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
+        Assert.True(myRoom.isLeader);
+        Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
+        Click(myRoom.playerPrefabList[1].button.transform);
+        Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
+        // The password typed into the room's password field.
+        myRoom.passWordLabel.text = "tiger";
+        Click(myRoom.lockToggle.transform);
+        Assert.Equal("tiger", Singleton<PacketManager>.Instance.GetString(Client.Request(Opcodes.TEAM_BATTLE_SET_PWD)));
+
+        Click(myRoom.enterGateBtn.transform);
+        Assert.Equal("Start the team battle?", Label("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.TEAM_BATTLE_ENTER_BOOS);
+        Client.Until(() => GameObject.Find("UIRoot/TeamBattleGame") != null, "the raid board");
+        Assert.Null(GameObject.Find("UIRoot/TeamBattle"));
+    }
+
+    /// <summary>
+    /// F5 as a member: a locked room asks for its password on joining (TEAM_BATTLE_JOIN with it),
+    /// then the member readies (TEAM_BATTLE_CHANGE_READY_STATUS) and leaves (TEAM_BATTLE_EXIT, back
+    /// to the lobby).
+    /// </summary>
+    [Fact]
+    public void TeamRaidRoomJoinReadyAndLeave()
+    {
+        // Room 3 is locked; joining it makes the player the member of seat 2.
+        string joined = "5508 0 i:3 s:pw\n5504 0 i:4 i:1 i:2 i:20002 s:Caocao i:900 i:1 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3"
+            + " i:2 i:2 i:10001 s:Liubei i:900 i:0 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
+        EnterLobby("", "on 5500\n5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao\non 5506\n" + joined + "\n5506 0\non 5509\n5509 0");
+        PopViewManager.CreatePopPanel("Lobby/TeamBattle");
+        Client.Push("5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao");
+        Engine.Frame();
+        TeamBattle raid = Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+        MultiPlayerRoomPlefab room = raid.multiPlayerLobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
+        Assert.True(room.lockSprite.activeSelf);
+
+        Click(room);
+        Assert.DoesNotContain((short)Opcodes.TEAM_BATTLE_JOIN, Client.Sent());
+        MultiPlayerRoomPassWord password = raid.multiPlayerLobby.enterRoomPassWord;
+        Engine.Frame();
+        password.inputPassWord.value = "pw";
+        Click(password.btn.transform);
+        BinaryReader join = Client.Request(Opcodes.TEAM_BATTLE_JOIN);
+        Assert.Equal(3, join.ReadInt32());
+        Assert.Equal("pw", Singleton<PacketManager>.Instance.GetString(join));
+        Client.Until(() => !raid.multiPlayerLobby.gameObject.activeInHierarchy, "the room");
+        Engine.Frame();
+        MultiPlayerRoom myRoom = raid.multiPlayerRoom;
+        Assert.False(myRoom.isLeader);
+        Assert.Equal("Ready", myRoom.playerPrefabList[1].buttonLabel.text);
+
+        Click(myRoom.playerPrefabList[1].button.transform);
+        Client.Request(Opcodes.TEAM_BATTLE_CHANGE_READY_STATUS);
+        Click(myRoom.leaveBtn.transform);
+        Client.Request(Opcodes.TEAM_BATTLE_EXIT);
+        Client.Until(() => raid.multiPlayerLobby.gameObject.activeInHierarchy, "the lobby");
+    }
+
+    /// <summary>
+    /// F6 Team raid board. Its router (the missing TeamBattleGame, kept here without reply routing)
+    /// opens the event panels as the server's board events arrive; the test opens them as it would:
+    /// a question (TEAM_BATTLE_ANSWER with the 1-based pick, then the result tip) and a chest
+    /// (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only).
+    /// </summary>
+    [Fact]
+    public void F6_TeamRaidBoardEvents()
+    {
+        EnterLobby("", "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
+        PopViewManager.CreatePopPanel("Lobby/TeamBattleGame");
+        Engine.Frame();
+        TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;
+
+        Client.Push("5519 0 s:\"Who rode the Red Hare?\" s:\"Lu Bu\" s:\"Guan Yu\" s:\"Zhang Fei\"");
+        board.ShowDatiPart();
+        Engine.Frame();
+        TeamBattleAnswer quiz = board.datiPart;
+        Assert.Equal("Who rode the Red Hare?", quiz.topicLabel.text);
+        Assert.Equal("Guan Yu", quiz.answerLabel2.text);
+        // The answer buttons call their picks (UIButton.onClick, wired in the prefab).
+        EventDelegate.Add(quiz.answer3.onClick, quiz.SelectAnswer3);
+        Click(quiz.answer3);
+        Assert.Equal(3, Client.Request(Opcodes.TEAM_BATTLE_ANSWER).ReadInt32());
+        Client.Until(() => Singleton<UserDataManager>.Instance.mTeamBattleDataManager.mRightAnswerId == 2, "the answer");
+        quiz.AnswerReward();
+        Assert.Equal("Wrong answer.", Tip);
+
+        board.ShowBoxPart();
+        Engine.Frame();
+        TeamBattleBox chests = board.boxPart;
+        Assert.Equal(4, chests.boxList.Count);
+        Click(chests.boxList[1]);
+        Client.Request((Opcodes)5532);
+        Click(chests.boxList[2]);
+        Assert.Single(Client.Sent().Where(o => o == 5532));
     }
 }

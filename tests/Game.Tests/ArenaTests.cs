@@ -44,14 +44,6 @@ public class ArenaTests
         Engine.Frame();
     }
 
-    /// <summary>Puts the widget in a box of its own, as the prefab does (the screen shows and hides the box).</summary>
-    static void Box(Component widget)
-    {
-        GameObject box = new GameObject(widget.name + "Box");
-        box.transform.SetParent(widget.transform.parent, false);
-        widget.transform.SetParent(box.transform, false);
-    }
-
     static void Click(GameObject button)
     {
         button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -63,18 +55,20 @@ public class ArenaTests
         return Client.Find(path).GetComponent<UILabel>().text;
     }
 
-    /// <summary>
-    /// Opens the arena screen as its lobby button does (the button is scene wiring), names the
-    /// challenge button as the prefab does, and opens the challenge list.
-    /// </summary>
-    static void OpenArena()
+    /// <summary>Opens the arena screen as its lobby button does (the button is scene wiring).</summary>
+    static ArenaInManager OpenArenaIn()
     {
         PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
         Engine.Frame();
-        ArenaInManager.Instance.arenaBtn.name = "ChallengeBtn";
-        Click(ArenaInManager.Instance.arenaBtn);
-        Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop") != null, "the arena list");
-        Box(Client.Find("UIRoot/ArenaInPanel/ArenaPop/playerItem").GetComponent<ArenaPlayerItem>().timeCountLabel);
+        return ArenaInManager.Instance;
+    }
+
+    /// <summary>The arena screen's challenge list (its button named as in the prefab, which the screen matches by name).</summary>
+    static void OpenArena()
+    {
+        ArenaInManager arena = OpenArenaIn();
+        arena.arenaBtn.name = "ChallengeBtn";
+        Click(arena.arenaBtn);
         Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001") != null, "the arena rows");
         Engine.Frame();
     }
@@ -259,14 +253,6 @@ public class ArenaTests
         Assert.Contains("50", Text("UIRoot/PracticeTowerPanel/RankOfTower/tipsLabel"));
     }
 
-    /// <summary>Opens the arena screen (without a list) as its lobby button does.</summary>
-    static ArenaInManager OpenArenaIn()
-    {
-        PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
-        Engine.Frame();
-        return ArenaInManager.Instance;
-    }
-
     /// <summary>G4 Plunder another player: the match with its loot, the battle, the result with the gains.</summary>
     [Fact]
     public void PlundersAPlayer()
@@ -417,5 +403,38 @@ public class ArenaTests
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
         Assert.Equal(2, Client.Sent().Count(o => o == (short)Opcodes.CHIP_PLUNDER_BUY_ATK_NUM));
+    }
+
+    /// <summary>
+    /// G5 Rob medal fragments: a fragment of the medal screen asks for the players who hold it
+    /// (KIT_BAG_MAGIC_CHIP_PLUNDER_LIST) and lists them; robbing one asks for the player's troop.
+    /// Nothing in the client opens the battle confirm after that (EnsurePopManager.InitMagicPlunderFighting
+    /// has no caller), so the job ends there.
+    /// </summary>
+    [Fact]
+    public void ListsThePlayersHoldingAMedalFragment()
+    {
+        // KIT_BAG_MAGIC_CHIP_PLUNDER_LIST 821: count, then per player: user, nickname, level, power,
+        // role hero, chance, fragment, reward, full, repeated hero, hero count, then (seat, hero,
+        // level, star, dead, hp change).
+        EnterLobby("on 821\n821 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:3 i:501 i:0 i:0 i:0 i:1 i:1 i:101 i:12 i:3 i:0 i:0\n"
+            + "on 708\n708 0\n", "104 0 i:1 i:39 i:3");
+        MagicManager medals = PopViewManager.CreatePopPanel("Lobby/MagicPanel").GetComponent<MagicManager>();
+        Engine.Run(0.2f);
+        Assert.Equal("Tiger Medal", medals.curNameLabel.text);
+
+        Click(medals.chipItems[0].gameObject);
+        BinaryReader list = Client.Request(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_LIST);
+        Assert.Equal(601, list.ReadInt32());
+        Assert.Equal(501, list.ReadInt32());
+        Client.Until(() => medals.robingScript.gameObject.activeSelf, "the players");
+        Engine.Frame();
+        RobPlayerItem row = medals.robingScript.grid.GetComponentInChildren<RobPlayerItem>();
+        Assert.Equal("Caocao", row.playerNameLabel.text);
+        Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumHigh_robChanceLabel"), row.robChanceLabel.text);
+
+        Click(row.robBtn);
+        Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
+        Assert.Equal("Caocao", Data.troopDataManager.mWaitShowArenaShowData.tNickName);
     }
 }

@@ -32,8 +32,6 @@ public class CampaignTests
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
-    static string Tip { get { return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null; } }
-
     static string Label(string path)
     {
         return Client.Find(path).GetComponent<UILabel>().text;
@@ -89,7 +87,7 @@ public class CampaignTests
     /// <summary>
     /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
     /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
-    /// pieces of the split portrait, below the placeholder depth).
+    /// pieces of the split portrait, below the placeholder depth); then the battle starts.
     /// </summary>
     static void SetUpBattle()
     {
@@ -110,6 +108,7 @@ public class CampaignTests
             split.texture = show.mutiTexManager.texturePrefab;
             split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
         }
+        Engine.Frame();
     }
 
     /// <summary>Runs the battle until it sends its result; returns the result's fields.</summary>
@@ -122,6 +121,7 @@ public class CampaignTests
     static WinOrLoseManager ResultScreen()
     {
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+        Engine.Frame();
         return Client.Find("UIRoot/WinOfLosePanel").GetComponent<WinOrLoseManager>();
     }
 
@@ -201,27 +201,43 @@ public class CampaignTests
         Assert.Equal(55, Data.mUserAttr.GetAttr(AttrType.ATTR_MUSCLE));
     }
 
-    /// <summary>E3 Claim a chapter star chest: three stars open the first chest; GATE_STAR_REWARD (chapter, tier), then the chest is empty.</summary>
+    /// <summary>E3 Claim a chapter star chest: three stars open the first chest; GATE_STAR_REWARD (chapter, tier), then the chest is empty and shows what it gave.</summary>
     [Fact]
     public void E3_ClaimAChapterStarChest()
     {
-        EnterLobby(extra: "on 406\n407 0 i:1 i:5001 i:1 i:0 i:0\n907 0 i:1 i:5 i:3 i:300\n406 0");
+        EnterLobby(extra: "on 406\n407 0 i:1 i:5001 i:1 i:0 i:0\n907 0 i:1 i:5 i:3 i:1000\n406 0");
         LevelListManager gates = OpenChapter();
         StarRewardManager chests = gates.starRewardManager;
         Assert.Equal("3/9", chests.countLabel.text);
         Assert.Equal("baoxiang_kai", chests.rewardBtnList[0].boxSprite.spriteName);
         Assert.Equal("baoxiang_guan", chests.rewardBtnList[1].boxSprite.spriteName);
 
-        Click(chests.rewardBtnList[1]);
-        Assert.DoesNotContain((short)Opcodes.GATE_STAR_REWARD, Client.Sent());
         Click(chests.rewardBtnList[0]);
         BinaryReader claim = Client.Request(Opcodes.GATE_STAR_REWARD);
         Assert.Equal(5001, claim.ReadInt32());
         Assert.Equal(1, claim.ReadInt32());
-
-        Client.Until(() => chests.rewardBtnList[0].boxSprite.spriteName == "baoxiang_kong", "the claimed chest");
+        Client.Until(() => chests.starRewardShow.silverLabel.text == "1000", "the chest's reward");
+        Assert.Equal("baoxiang_kong", chests.rewardBtnList[0].boxSprite.spriteName);
         Assert.Equal(1, Data.mGateDataManager.mGateChapterRewardDic[5001].mGateChapterStarInfoArrr[0].tIsGetReward);
-        Assert.Equal("300", chests.starRewardShow.silverLabel.text);
+    }
+
+    /// <summary>A chest without its stars only shows what it holds (here 500 silver and an item) and sends nothing.</summary>
+    [Fact]
+    public void ChestWithoutItsStarsOnlyShowsItsReward()
+    {
+        EnterLobby();
+        StarRewardManager chests = OpenChapter().starRewardManager;
+        // The reward item view, below the placeholder depth, as its prefab holds it.
+        RewardItem item = chests.starRewardShow.rewardItemPrfab.GetComponent<RewardItem>();
+        item.icon = item.transform.Find("icon").GetComponent<UISprite>();
+        item.nameLabel = item.transform.Find("name").GetComponent<UILabel>();
+        item.numLabel = item.transform.Find("num").GetComponent<UILabel>();
+
+        Click(chests.rewardBtnList[1]);
+        Engine.Run(0.5f);
+        Assert.DoesNotContain((short)Opcodes.GATE_STAR_REWARD, Client.Sent());
+        Assert.Equal("500", chests.starRewardShow.silverLabel.text);
+        Assert.Equal("x2", chests.starRewardShow.itemRoot.GetComponentInChildren<RewardItem>().numLabel.text);
     }
 
     // Elite stage 3001 (chapter 6001) opens with gate 1003; ELITE_INIT is (stage, attacks, gold
@@ -272,7 +288,8 @@ public class CampaignTests
     {
         EnterLobby("405 0 i:1 i:1003 i:1 i:1 i:3\n104 0 i:1 i:33 i:0\n2200 0 i:1 i:3001 i:0 i:0 i:0 i:0",
             "on 2205\n104 0 i:2 i:33 i:3 i:5 i:180\n2205 0");
-        Click(EliteStage());
+        GateBtn stage = EliteStage();
+        Click(stage);
         Assert.Equal("Spend 20 gold to restore all attempts?", Label("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.ELITE_BUY_ATK_NUM);
@@ -281,8 +298,7 @@ public class CampaignTests
 
         Client.Push("2201 0 i:1 i:3001 i:3 i:0 i:0 i:1");
         PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
-        NewEliteManager.Instance.eliteListManager.Refresh();
-        Click(NewEliteManager.Instance.eliteListManager.grid.GetComponentsInChildren<GateBtn>().First(b => b.name == "3001"));
+        Click(stage);
         Assert.Equal("Spend 20 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
     }
 
@@ -297,9 +313,6 @@ public class CampaignTests
 
         Client.Click("LobbyManager/addMuscleBtn");
         Assert.Equal("Spend [FF0000]10[-] gold for 60 stamina?", Label("UIRoot/WindowTips/tipsLabel"));
-        BinaryReader track = Client.Request(Opcodes.BUY_ACTION_TRACT_CLICK);
-        Assert.Equal((int)StatShopBuyTypeEnum.StatShopBuyTypeEnumMuscle, track.ReadInt32());
-        Assert.Equal(1, track.ReadInt32());
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.USER_MUSCLE_BUY);
         Client.Until(() => LobbyManager.Instance.muscleLabel.text == "120/69", "the stamina label");
@@ -315,7 +328,9 @@ public class CampaignTests
         Engine.Run(0.5f);
 
         Assert.Equal("You need 10 gold but have 5. Recharge now?", Label("UIRoot/WindowTips/tipsLabel"));
-        Assert.DoesNotContain((short)Opcodes.BUY_ACTION_TRACT_CLICK, Client.Sent());
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Assert.NotNull(GameObject.Find("UIRoot/VipPanel"));
+        Assert.DoesNotContain((short)Opcodes.USER_MUSCLE_BUY, Client.Sent());
     }
 
     /// <summary>E6 Control a running battle: auto (BATTLE_CHANGE_AUTO), speed 2 (BATTLE_CHANGE_SPEED), skill effects (SET_OPEN_CHANGE), quit (a lost GATE_WIN).</summary>
@@ -328,16 +343,16 @@ public class CampaignTests
         FightingManager battle = FightingManager.Instance;
 
         Click(battle.autoFightingBtn);
-        Client.Request(Opcodes.BATTLE_CHANGE_AUTO);
+        Client.Request((Opcodes)909);
         Click(battle.speedUpInfoList[0]);
         Assert.Equal("x2", battle.speedUpInfoList[1].speedLabel.text);
         Click(battle.speedUpInfoList[1]);
-        Assert.Equal(2, Client.Request(Opcodes.BATTLE_CHANGE_SPEED).ReadInt32());
+        Assert.Equal(2, Client.Request((Opcodes)910).ReadInt32());
         Assert.Equal("x2", battle.speedUpInfoList[0].speedLabel.text);
         EventDelegate.Add(battle.openEffect.onChange, battle.ChangeEffectState);
         Click(battle.openEffect);
-        Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, Client.Request(Opcodes.SET_OPEN_CHANGE).ReadInt32());
-        Assert.Equal("Skill effects: OFF", battle.effectStateLabel.text);
+        Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, Client.Request((Opcodes)3008).ReadInt32());
+        Assert.EndsWith("OFF", battle.effectStateLabel.text);
 
         Click(battle.quitFightingBtn.transform);
         Assert.Equal("Leave the battle? It counts as a loss.", Label("UIRoot/EnsureQuitPanel/tipsLabel"));

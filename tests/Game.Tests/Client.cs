@@ -41,6 +41,7 @@ public static class Client
             File.WriteAllText(scriptFile, "");
             GameServer.Start(new[] { scriptFile, "--tables", Path.Combine(Root, "stubs/GameServer/tables"), "--list", Path.Combine(Root, "Resources/Table/tableName.txt") });
             Environment.SetEnvironmentVariable("WWW_REDIRECT", "*=127.0.0.1:" + GameServer.HttpPort);
+            Engine.Busy = GameServer.Busy;
             serverStarted = true;
         }
         string text = File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt")) + "\n" + extra;

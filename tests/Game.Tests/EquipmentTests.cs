@@ -9,6 +9,9 @@ public class EquipmentTests
     // 3 skills, star id, star exp, battle effect, 3 skill-offer heroes, in-hero id.
     const string Hero = "200 0 i:1 i:9001 i:101 i:10 i:2001 i:1 i:100 i:500 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0";
 
+    /// <summary>KIT_BAG_MAGIC_WEAR_INIT 820: seat 1 wears no medals (attack, defense: pro id, id, lv, exp, worn).</summary>
+    const string NoMedals = "820 0 i:1 i:1 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0";
+
     /// <summary>KIT_BAG_EQUIP_CHANGE 805 / INIT 803 line: pro id, equip id, lv, temp, 4 gem ids.</summary>
     static string Equip(int opcode, int proId, int id, int lv, int gem1 = 0)
     {
@@ -31,12 +34,48 @@ public class EquipmentTests
         // hero view field empty until a seat is clicked.
         SelectHeroManager house = PopViewManager.CreatePopPanel("Lobby/SelectHeroPop").GetComponent<SelectHeroManager>();
         Object.Destroy(house.heroShowManager.gameObject);
+        // The hero view's prefab gives its gear and medal slots their types, in enum order.
+        HeroShowManger prefab = ((GameObject)Resources.Load("PopView/Lobby/HeroPop", typeof(GameObject))).GetComponent<HeroShowManger>();
+        for (int i = 0; i < 4; i++) prefab.slot[i].type = (EquipType)(i + 1);
+        for (int i = 0; i < 2; i++) prefab.mSlotMagic[i].type = (MagicType)(i + 1);
         Engine.Frame();
         Client.Click("UIRoot/SelectHeroPop/dianJiangTai/1");
-        HeroShowManger hero = Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
-        // The slots' types are scene-wired, in EquipType order.
-        for (int i = 0; i < 4; i++) hero.slot[i].type = (EquipType)(i + 1);
-        return hero;
+        return Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
+    }
+
+    /// <summary>
+    /// Enters the Lobby with a hero on seat 1 and the player's own guild member entry
+    /// (LEAGUE_USER_CHANGE: 500 contribution), lets the server send these frames, and opens the
+    /// rune screen (from the guild screen); its prefab has no rune bag until the bag button makes one.
+    /// </summary>
+    static RuneGame OpenRunes(string extra, params string[] frames)
+    {
+        Client.EnterLobby(extra);
+        Client.Push(Hero);
+        Client.Push(Seat(0));
+        Client.Push("4811 0 i:1 i:10001 s:Liubei i:10 i:101 i:1 i:4001 i:1000 i:500 i:500 i:0");
+        foreach (string frame in frames) Client.Push(frame);
+        RuneGame runes = PopViewManager.CreatePopPanel("Lobby/TigerRune").GetComponent<RuneGame>();
+        Object.Destroy(runes.runeHero.gameObject);
+        runes.runeHero = null;
+        Engine.Frame();
+        return runes;
+    }
+
+    /// <summary>An effect panel's prefab holds a fly-in and a scale tween on each of its slots.</summary>
+    static void AddSlotTweens(Component[] slots)
+    {
+        foreach (Component slot in slots)
+        {
+            slot.gameObject.AddComponent<TweenPosition>();
+            slot.gameObject.AddComponent<TweenScale>();
+        }
+    }
+
+    static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
     }
 
     /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot.</summary>
@@ -76,6 +115,42 @@ public class EquipmentTests
 
         Assert.Equal(2, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tLv);
         Assert.Contains("2", Client.Find("UIRoot/EquipLevelUp/levelUpPart/equipLevel").GetComponent<UILabel>().text);
+    }
+
+    /// <summary>
+    /// What the bag cannot pay for is refused before anything is sent: a level-up short of silver
+    /// offers the silver quick-buy, a socket without its gem says so.
+    /// </summary>
+    [Fact]
+    public void GearActionsTheBagCannotPayForSendNothing()
+    {
+        OpenSeatHero("", Equip(803, 301, 5001, 1), Seat(5001), "104 0 i:1 i:3 i:50");
+
+        Client.Click("UIRoot/HeroPop/slot_0");
+        Client.Click("UIRoot/EquipLevelUp/levelUpPart/ConfirmBtn");
+        Assert.NotNull(GameObject.Find("UIRoot/WindowTips"));
+        Client.Click("UIRoot/WindowTips/closeBtn");
+        Engine.Frame();
+        Client.Click("UIRoot/EquipLevelUp/gemPart/GemPosition_0/lvBtn");
+        Assert.Equal(LabelDescManager.GetStr("Gem_Position_ShowTip_ShowTips"), Client.Find("UIRoot/WindowTips/tipsLabel").GetComponent<UILabel>().text);
+        Engine.Run(0.5f);
+
+        Assert.DoesNotContain((short)Opcodes.EQUIP_UP_LV, Client.Sent());
+        Assert.DoesNotContain((short)Opcodes.EQUIP_ADD_GEM, Client.Sent());
+    }
+
+    /// <summary>An error result to a level-up shows its ErrCodePro text and leaves the gear as it was.</summary>
+    [Fact]
+    public void ARefusedLevelUpShowsTheServersReason()
+    {
+        HeroShowManger hero = OpenSeatHero("on 1400\n1400 1401\n", Equip(803, 301, 5001, 1), Seat(5001));
+
+        Client.Click("UIRoot/HeroPop/slot_0");
+        Client.Click("UIRoot/EquipLevelUp/levelUpPart/ConfirmBtn");
+        Client.Until(() => PopViewManager.Instance.textTips.text == "The equip is at its limit.", "the error text");
+
+        Assert.Equal("LV1", hero.slot[0].levelText.text);
+        Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tLv);
     }
 
     /// <summary>C3 Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills.</summary>
@@ -138,51 +213,6 @@ public class EquipmentTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList[1002].mNum);
     }
 
-    /// <summary>C7 Tiger runes: a draw brings the Tiger Tally of Might into the rune bag, where it is levelled up with rune experience.</summary>
-    [Fact]
-    public void DrawsARuneAndLevelsItUp()
-    {
-        Client.EnterLobby("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
-            + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n");
-        // Own guild member entry (LEAGUE_USER_CHANGE): 500 contribution; rune experience 500.
-        Client.Push("4811 0 i:1 i:10001 s:Liubei i:10 i:101 i:1 i:4001 i:1000 i:500 i:500 i:0");
-        Client.Push("104 0 i:1 i:20 i:500");
-        // The rune screen is opened from the guild screen.
-        PopViewManager.CreatePopPanel("Lobby/TigerRune");
-        Engine.Frame();
-        Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
-        Client.Request(Opcodes.RUNES_EXCHANGE);
-        Client.Until(() => Singleton<UserDataManager>.Instance.mRunesDataManager.mRunesDataList.Count == 1, "the drawn rune");
-        Assert.Equal(3, Singleton<UserDataManager>.Instance.mRunesDataManager.mRewardRunesBaseProList.Count);
-
-        Client.Click("UIRoot/TigerRune/runeBagBtn");
-        RuneHero bag = Client.Find("UIRoot/TigerRune/RuneBag").GetComponent<RuneHero>();
-        Engine.Frame();
-        Assert.Equal("1 / ", bag.runesNumLabel.text.Substring(0, 4));
-        Click(bag.runesGrid.transform.GetChild(0).gameObject);
-        Assert.Equal("Tiger Tally of Might LV1", bag.runesIntroduce.nameLabel.text);
-        Click(bag.runesIntroduce.levelUpBtn);
-
-        Assert.Equal(7001, Client.Request(Opcodes.RUNES_UP_LV).ReadInt32());
-        Client.Until(() => bag.runesIntroduce.nameLabel.text == "Tiger Tally of Might LV2", "the rune at level 2");
-    }
-
-    /// <summary>An effect panel's prefab holds a fly-in and a scale tween on each of its slots.</summary>
-    static void AddSlotTweens(Component[] slots)
-    {
-        foreach (Component slot in slots)
-        {
-            slot.gameObject.AddComponent<TweenPosition>();
-            slot.gameObject.AddComponent<TweenScale>();
-        }
-    }
-
-    static void Click(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
-    }
-
     /// <summary>C6 Forge a relic weapon: the god-weapon list's forge button, then the forge button, turns the Tiger Sword and five Forge Stones into Dragon Blade.</summary>
     [Fact]
     public void ForgesARelicWeapon()
@@ -226,5 +256,105 @@ public class EquipmentTests
         UILabel name = Client.Find("UIRoot/GodWeaponBreakPanel/mWeaponNameLab").GetComponent<UILabel>();
         Client.Until(() => name.text.Replace("\n", "") == "Dragon Blade II", "the advanced relic's name");
         Assert.Equal(312, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5002].tEquipProId);
+    }
+
+    /// <summary>C7 Tiger runes: a draw brings the Tiger Tally of Might into the rune bag, where it is levelled up with rune experience.</summary>
+    [Fact]
+    public void DrawsARuneAndLevelsItUp()
+    {
+        // The player has 500 rune experience (attribute 20).
+        OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
+            + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n", "104 0 i:1 i:20 i:500");
+        Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
+        Client.Request(Opcodes.RUNES_EXCHANGE);
+        Client.Until(() => Singleton<UserDataManager>.Instance.mRunesDataManager.mRunesDataList.Count == 1, "the drawn rune");
+        Assert.Equal(3, Singleton<UserDataManager>.Instance.mRunesDataManager.mRewardRunesBaseProList.Count);
+
+        Client.Click("UIRoot/TigerRune/runeBagBtn");
+        RuneHero bag = Client.Find("UIRoot/TigerRune/RuneBag").GetComponent<RuneHero>();
+        Engine.Frame();
+        Assert.Equal("1 / ", bag.runesNumLabel.text.Substring(0, 4));
+        Click(bag.runesGrid.transform.GetChild(0).gameObject);
+        Assert.Equal("Tiger Tally of Might LV1", bag.runesIntroduce.nameLabel.text);
+        Click(bag.runesIntroduce.levelUpBtn);
+
+        Assert.Equal(7001, Client.Request(Opcodes.RUNES_UP_LV).ReadInt32());
+        Client.Until(() => bag.runesIntroduce.nameLabel.text == "Tiger Tally of Might LV2", "the rune at level 2");
+    }
+
+    /// <summary>Levelling a rune with no rune experience is refused with a tip, and nothing is sent.</summary>
+    [Fact]
+    public void LevellingARuneWithoutExperienceIsRefused()
+    {
+        RuneGame runes = OpenRunes("", "4902 0 i:1 i:7001 i:801 i:1 i:0");
+        Client.Click("UIRoot/TigerRune/runeBagBtn");
+        Engine.Frame();
+        Click(runes.runeHero.runesGrid.transform.GetChild(0).gameObject);
+        Click(runes.runeHero.runesIntroduce.levelUpBtn);
+        Engine.Run(0.5f);
+
+        Assert.Equal(LabelDescManager.GetStr("RuneGame_OnLevelUpBtn"), PopViewManager.Instance.textTips.text);
+        Assert.DoesNotContain((short)Opcodes.RUNES_UP_LV, Client.Sent());
+    }
+
+    /// <summary>C8 Medals: wear the Tiger Medal from the bag on the hero's attack slot, then take it off in its detail popup.</summary>
+    [Fact]
+    public void WearsAndRemovesAMedal()
+    {
+        HeroShowManger hero = OpenSeatHero("on 826\n820 0 i:1 i:1 i:601 i:6001 i:1 i:0 i:1 i:0 i:0 i:0 i:0 i:0\n815 0 i:1 i:601 i:6001 i:1 i:0 i:1\n826 0\n",
+            Seat(0), NoMedals, "814 0 i:1 i:601 i:6001 i:1 i:0 i:0");
+
+        Client.Click("UIRoot/HeroPop/mSlotMagic_0");
+        Engine.Run(0.2f);
+        BagSlotMagic medal = hero.Bag.transform.GetChild(0).GetComponent<BagSlotMagic>();
+        Assert.Equal("Tiger Medal", medal.mMagicNameLab.text);
+        Click(medal.mWearBtn);
+        BinaryReader wear = Client.Request(Opcodes.KIT_BAG_MAGIC_WEAR);
+        Assert.Equal(new[] { 1, 1, 6001 }, new[] { wear.ReadInt32(), wear.ReadInt32(), wear.ReadInt32() });
+        Client.Until(() => hero.mSlotMagic[0].levelText.text == "LV1", "the medal on the attack slot");
+
+        Client.Click("UIRoot/HeroPop/mSlotMagic_0");
+        Client.Click("UIRoot/MagicGoodsPanel/mUnloadBtn");
+        BinaryReader unwear = Client.Request(Opcodes.KIT_BAG_MAGIC_UNWEAR);
+        Assert.Equal(new[] { 1, 1, 6001 }, new[] { unwear.ReadInt32(), unwear.ReadInt32(), unwear.ReadInt32() });
+    }
+
+    /// <summary>C8 Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag.</summary>
+    [Fact]
+    public void StrengthensTheWornMedal()
+    {
+        OpenSeatHero("on 825\n819 0 i:1 i:6002\n815 0 i:1 i:601 i:6001 i:2 i:0 i:1\n825 0\n",
+            Seat(0), "820 0 i:1 i:1 i:601 i:6001 i:1 i:0 i:1 i:0 i:0 i:0 i:0 i:0", "814 0 i:2 i:601 i:6001 i:1 i:0 i:1 i:601 i:6002 i:1 i:0 i:0");
+
+        Client.Click("UIRoot/HeroPop/mSlotMagic_0");
+        Client.Click("UIRoot/MagicGoodsPanel/mSthengthenBtn");
+        MagicBag bag = Client.Find("UIRoot/MagicStrengthenPanel").GetComponent<MagicBag>();
+        Assert.False(bag.mMagicItemDic.ContainsKey(6001));
+        Click(bag.mMagicItemDic[6002].mBtnSelect);
+        Client.Click("UIRoot/MagicStrengthenPanel/ensureBtn");
+
+        BinaryReader req = Client.Request(Opcodes.KIT_BAG_MAGIC_UPGRADE);
+        Assert.Equal(new[] { 6001, 6002, 0, 0, 0, 0 }, new[] { req.ReadInt32(), req.ReadInt32(), req.ReadInt32(), req.ReadInt32(), req.ReadInt32(), req.ReadInt32() });
+        UILabel level = bag.GetComponent<MagicSthengthen>().levelLabel;
+        Client.Until(() => level.text == "LV:2", "the strengthened medal's level");
+        Assert.False(Singleton<UserDataManager>.Instance.mMagicDataManager.mMagicDataList.ContainsKey(6002));
+    }
+
+    /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its two shards.</summary>
+    [Fact]
+    public void ComposesAMedalFromItsShards()
+    {
+        Client.EnterLobby("on 822\n818 0 i:2 i:501 i:1 i:502 i:1\n815 0 i:1 i:601 i:6003 i:1 i:0 i:0\n822 0\n");
+        Client.Push("816 0 i:2 i:501 i:1 i:502 i:1");
+        // The medal screen is a scene-wired lobby button (PopJumpControl).
+        MagicManager screen = PopViewManager.CreatePopPanel("Lobby/MagicPanel").GetComponent<MagicManager>();
+        Engine.Frame();
+        Assert.Equal("Tiger Medal", screen.curNameLabel.text);
+        Client.Click("UIRoot/MagicPanel/composeBtn");
+
+        Assert.Equal(601, Client.Request(Opcodes.KIT_BAG_COMPOSE_MAGIC).ReadInt32());
+        Client.Until(() => Singleton<UserDataManager>.Instance.mMagicDataManager.mMagicDataList.ContainsKey(6003), "the composed medal");
+        Client.Until(() => !screen.magicEffect.gameObject.activeSelf, "the fusion effect to end");
+        Assert.False(screen.composeBtn.activeSelf);
     }
 }

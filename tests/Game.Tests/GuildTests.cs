@@ -381,7 +381,10 @@ public class GuildTests
     {
         // USER_ATTR_CHANGE 104: rune shards (19). RUNES_DATA_CHANGE 4903: count, (rune id, rune, level, exp).
         OpenGuild("on 4911\n104 0 i:1 i:19 i:20\n4903 0 i:1 i:501 i:801 i:1 i:0\n4911 0", "104 0 i:1 i:19 i:120");
-        Resources.Load<RuneGame>("PopView/Lobby/TigerRune").runeShop = null;
+        // The screen makes its shop and its bag when first shown: the prefab holds neither.
+        RuneGame prefab = Resources.Load<RuneGame>("PopView/Lobby/TigerRune");
+        prefab.runeShop = null;
+        prefab.runeHero = null;
         Client.Click("UIRoot/guildManager/hufuguan");
         Engine.Run(1);
         Client.Click("UIRoot/TigerRune/runeShopBtn");

@@ -5,4 +5,105 @@ using Xunit;
 /// <summary>D. Items and bag.</summary>
 public class ItemTests
 {
+    /// <summary>
+    /// Enters the Lobby with five Silver Pouches (item 104) in the bag, opens the bag and selects
+    /// the pouch's slot.
+    /// </summary>
+    static BagManager OpenBagOnPouches(string extra)
+    {
+        Client.EnterLobby(extra);
+        Client.Push("801 0 i:1 i:104 i:5 i:0");
+        // The bag is opened by a scene-wired city building (BtnTips).
+        BagManager bag = PopViewManager.CreatePopPanel("Lobby/KitbagPop").GetComponent<BagManager>();
+        Engine.Frame();
+        Click(bag.Bag1.transform.GetChild(0).gameObject);
+        return bag;
+    }
+
+    static string TextTip()
+    {
+        return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
+    }
+
+    /// <summary>D1 Use an item: a Silver Pouch from the bag turns into 1000 silver.</summary>
+    [Fact]
+    public void UsesASilverPouch()
+    {
+        BagManager bag = OpenBagOnPouches("on 811\n804 0 i:1 i:104 i:4 i:0\n104 0 i:1 i:3 i:6000\n811 0\n");
+
+        Client.Click("UIRoot/KitbagPop/UseBtn");
+        BinaryReader req = Client.Request(Opcodes.KIT_BAG_ITEM_USE);
+        Assert.Equal((int)TableType.TABLE_TYPE_NORMA_ITEM, req.ReadInt32());
+        Assert.Equal(104, req.ReadInt32());
+        Assert.Equal(1, req.ReadInt32());
+        Client.Until(() => TextTip() == "Use to gain 1000 silver.\n", "the use tip");
+
+        Assert.Equal("4", bag.Bag1.transform.GetChild(0).GetComponent<BagSlot>().numberText.text);
+        Assert.Equal(6000, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
+    }
+
+    /// <summary>D2 Sell items: all five pouches, through the sell popup's max button.</summary>
+    [Fact]
+    public void SellsAllPouches()
+    {
+        BagManager bag = OpenBagOnPouches("on 809\n807 0 i:1 i:104\n104 0 i:1 i:3 i:5025\n809 0\n");
+
+        Client.Click("UIRoot/KitbagPop/SellBtn");
+        Client.Click("UIRoot/SellPop/MaxBtn");
+        Assert.Equal("25", Client.Find("UIRoot/SellPop/money").GetComponent<UILabel>().text);
+        Client.Click("UIRoot/SellPop/confirmBtn");
+
+        BinaryReader req = Client.Request(Opcodes.KIT_BAG_SEND);
+        Assert.Equal((int)TableType.TABLE_TYPE_NORMA_ITEM, req.ReadInt32());
+        Assert.Equal(104, req.ReadInt32());
+        Assert.Equal(5, req.ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/SellPop") == null, "the sell popup to close");
+        Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList.ContainsKey(104));
+        Assert.Equal(0, bag.Bag1.transform.childCount);
+    }
+
+    /// <summary>The sell popup refuses an amount of nothing: a tip, and no request.</summary>
+    [Fact]
+    public void SellingNothingIsRefused()
+    {
+        OpenBagOnPouches("");
+
+        Client.Click("UIRoot/KitbagPop/SellBtn");
+        Client.Click("UIRoot/SellPop/DifBtn");
+        Client.Click("UIRoot/SellPop/confirmBtn");
+        Engine.Run(0.5f);
+
+        Assert.DoesNotContain((short)Opcodes.KIT_BAG_SEND, Client.Sent());
+        Assert.NotNull(TextTip());
+        Assert.Equal("0/5", Client.Find("UIRoot/SellPop/NumText").GetComponent<UILabel>().text);
+    }
+
+    /// <summary>D3 Open a chest on the lucky wheel: a Bronze Key opens the Bronze Chest and the wheel stops on the server's reward.</summary>
+    [Fact]
+    public void OpensAChestOnTheLuckyWheel()
+    {
+        Client.EnterLobby("on 1800\n807 0 i:1 i:102\n1800 0 i:1 i:3\n");
+        Client.Push("801 0 i:1 i:102 i:1 i:0");
+        // The wheel's prefab lays its reward slots out in a row.
+        LuckGame wheel = ((GameObject)Resources.Load("PopView/Lobby/LuckyBoxPanel", typeof(GameObject))).GetComponent<LuckyBoxManager>().mLuckGame;
+        for (int i = 0; i < wheel.spriteList.Length; i++) wheel.spriteList[i].transform.localPosition = new Vector3(100 * i, 0, 0);
+        Client.Click("LobbyManager/LuckyBox");
+        Engine.Frame();
+        Client.Click("UIRoot/LuckyBoxPanel/chestGrid/chestPrefab(Clone)/enterBtn");
+        wheel = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>().mLuckGame;
+        Assert.Equal("Bronze Chest", wheel.chestName.text);
+        Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
+
+        Assert.Equal(1, Client.Request(Opcodes.ITEM_BOX_OPEN).ReadInt32());
+        Client.Until(() => wheel.hasGetItemLab.text != "", "the wheel to stop");
+        Assert.Equal(new Vector3(200, 0, 0), wheel.box.transform.localPosition);
+        Assert.StartsWith(Singleton<UserDataManager>.Instance.downLoadDataManager.mItemBoxProList[1].mItemBoxRewardPro[2].mRewardGoodPro.mCard.GetName() + "X", wheel.hasGetItemLab.text);
+        Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList.ContainsKey(102));
+    }
+
+    static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
+    }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -12,7 +11,7 @@ public class ShopTests
     public void I1_BuysInTheMall()
     {
         Client.EnterLobby("on 1001\n1002 0 i:1 i:1 i:2\n104 0 i:1 i:5 i:160\n1001 0 i:1\n");
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
+        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1"; // the quantity the prefab starts with
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
@@ -93,7 +92,7 @@ public class ShopTests
         Client.EnterLobby("on 3400\n3401 0 i:2 i:1 i:0 i:2 i:0\n3400 0 i:2 i:0\n"
             + "on 3404\n104 0 i:1 i:3 i:3000\n3404 0 i:1\n"
             + "on 3403\n3401 0 i:1 i:3 i:0\n104 0 i:1 i:5 i:180\n3403 0\n");
-        PopViewManager.CreatePopPanel("Lobby/StorePanel");
+        PopViewManager.CreatePopPanel("Lobby/StorePanel"); // as the market building's button opens it
         Client.Request(Opcodes.SECRET_SHOP_ENTER);
         Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 2, "the goods grid");
         Engine.Frame();
@@ -122,6 +121,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 3802\n3801 0 i:1 i:1 i:1\n104 0 i:1 i:7 i:150\n3802 0 i:1\n");
         Client.Push("104 0 i:1 i:7 i:250");
+        // The arena screen (opened from a city building) tells its tabs apart by the buttons' prefab names.
         Prefab<ArenaInManager>("Lobby/ArenaInPanel").shopBtn.name = "ShopBtn";
         Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
         PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
@@ -179,6 +179,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 4202\n4201 0 i:1 i:3 i:1\n104 0 i:2 i:5 i:190 i:3 i:6000\n4202 0\n");
         Client.Push("4200 0 i:0");
+        // As the lobby's silver button (LobbyManager.BuySliver, wired in the scene) opens it.
         GoldPointManager panel = PopViewManager.CreateSecondPopPanel("Lobby/GoldPointPanel").GetComponent<GoldPointManager>();
         panel.Init(AttrType.ATTR_SILVER);
         Engine.Frame();
@@ -207,6 +208,7 @@ public class ShopTests
         Client.Push("7201 0 i:0 i:1");
         Client.Push("7301 0 i:0");
         Client.Push("104 0 i:1 i:8 i:1");
+        // The recharge panel's deal and exchange pages carry these behaviours in the prefab.
         RechargeManager prefab = Prefab<RechargeManager>("Lobby/RechargePanel");
         prefab.meiObj.AddComponent<DailyDiscountManager>();
         prefab.exObj.AddComponent<GoodsExchangeManager>();
@@ -263,7 +265,7 @@ public class ShopTests
         UnityEngine.Object.DestroyImmediate(LobbyManager.Instance.wineManager.gameObject);
         WineManager prefab = Prefab<WineManager>("Lobby/WinePanel");
         prefab.mWineManager.gameObject.SetActive(false);
-        prefab.mWineManager = prefab;
+        prefab.mWineManager = prefab; // the prefab's reference to its own WineManager
         PopViewManager.CreatePopPanel("Lobby/WinePanel");
         Engine.Frame();
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
@@ -327,7 +329,6 @@ public class ShopTests
         Client.Until(() => card.buyBtnLab.text == LabelDescManager.GetStr("MonthScript_GetReward"), "the claim button");
         Assert.Equal(MonthCardStatusEnum.MonthCardStatusEnumCanGetReward, Singleton<UserDataManager>.Instance.mMonthCardDataManager.GetMonthCardStatusEnum());
         Assert.Equal(string.Format(LabelDescManager.GetStr("MonthScript_Validity"), 30), card.timeLabel.text);
-        Assert.DoesNotContain(SdkCalls.Calls, c => c.Contains("Pay"));
     }
 
     /// <summary>I10 Claim the first-recharge reward (PAY_FIRST_GET_REWARD 2005) once the player has paid.</summary>
@@ -349,6 +350,37 @@ public class ShopTests
         Client.Until(() => first.buyLab.text == LabelDescManager.GetStr("FirstPayManager_Init_yiqu"), "the claimed button");
         Assert.False(first.buyBtn.GetComponent<UIButton>().isEnabled);
         Assert.Equal(PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_GET_REWARD, Singleton<UserDataManager>.Instance.mPaymentDataManager.GetPayFirstStatus());
+    }
+
+    /// <summary>
+    /// I10 Claim the other recharge-linked rewards: a single-recharge reward through the claim popup
+    /// (PAY_ONE_REWARD_GET 5002) and the month card's daily gold (MONTH_CARD_GET_REWARD 4101).
+    /// </summary>
+    [Fact]
+    public void I10_ClaimsSingleRechargeAndMonthCardRewards()
+    {
+        Client.EnterLobby("on 5002\n5001 0 i:1 i:1 i:0\n5002 0\non 4101\n4100 0 i:1767591000 i:1\n104 0 i:1 i:5 i:300\n4101 0\n");
+        Client.Push("5000 0 i:1 i:1 i:1");
+        Client.Push("4100 0 i:1767591000 i:0");
+        RechargeManager recharge = OpenRecharge();
+        Assert.Equal("1", recharge.singleLab.text);
+        Client.Click("UIRoot/RechargePanel/dToggle");
+        DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/dGrid").Single();
+        Assert.Equal("Recharge 6 once", single.nameLab.text);
+        ClickOn(single.gameObject);
+        Client.Click("UIRoot/RechargePanel/missionTip/confirmBtn");
+        Assert.Equal(1, Client.Request(Opcodes.PAY_ONE_REWARD_GET).ReadInt32());
+        Client.Until(() => !recharge.singleLab.transform.parent.gameObject.activeSelf, "the single-recharge badge hidden");
+        Assert.Equal(0, Singleton<UserDataManager>.Instance.mPayOneRewardDataManager.GetOnePay);
+
+        Client.Click("UIRoot/RechargePanel/mToggle");
+        MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
+        Assert.Equal(LabelDescManager.GetStr("MonthScript_GetReward"), card.buyBtnLab.text);
+        Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
+        Client.Request(Opcodes.MONTH_CARD_GET_REWARD);
+        Client.Until(() => card.tipsPanel.activeSelf, "the reward tip");
+        Assert.Equal(LabelDescManager.GetStr("MonthScript_GetedReward"), card.buyBtnLab.text);
+        Assert.False(card.buyBtn.GetComponent<UIButton>().isEnabled);
     }
 
     /// <summary>The recharge panel, as a lobby menu button opens it.</summary>

@@ -26,15 +26,22 @@ public class SocialTests
     static MailInfo mailInfo;
 
     /// <summary>
-    /// Opens the mail box from the lobby button, and shows one mail as a row of it with the shared
-    /// detail view, as the box's list does in the game (the list code is not in the client).
+    /// Opens the mail box from the lobby button, with the shared detail view of its mails (the
+    /// box's list code is not in the client; a test shows a mail as a row the way the list does).
     /// </summary>
-    static MailBtnAScript OpenMail(SystemMail mail)
+    static MailBoxManager OpenMailBox()
     {
         Click(LobbyManager.Instance.openMailBox);
         Engine.Frame();
         MailBoxManager box = Client.Find("UIRoot/MailBoxPanel").GetComponent<MailBoxManager>();
         mailInfo = box.transform.Find("CenterObj").GetComponent<MailInfo>();
+        return box;
+    }
+
+    /// <summary>The mail box with one system or GM mail as its row.</summary>
+    static MailBtnAScript OpenMail(SystemMail mail)
+    {
+        MailBoxManager box = OpenMailBox();
         MailBtnAScript row = box.transform.Find("Grid/Row").GetComponent<MailBtnAScript>();
         row.Init(box, mail, mailInfo.gameObject);
         Engine.Frame();
@@ -64,6 +71,27 @@ public class SocialTests
         Assert.Equal(1, Client.Request(Opcodes.SYSTEM_MAIL_GET_REWARD).ReadInt32());
         Client.Until(() => Data.mSystemMailManager.mSystemMailList.Count == 0, "the claim");
         Assert.Equal(300, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+    }
+
+    /// <summary>J1 An arena defence mail: counted on the lobby badge, its row and its detail (no claim).</summary>
+    [Fact]
+    public void ReadsAnArenaDefenceMail()
+    {
+        // MAIL_INIT 3300: count, then (mail, mail kind, sender, sender name, time, opened, 5 values
+        // (ranks before and after), 2 texts).
+        EnterLobby("3300 0 i:1 i:7 i:2 i:20002 s:Caocao i:1764990000 i:0 i:19 i:20 i:0 i:0 i:0 s:\"\" s:\"\"");
+        Assert.Equal("1", LobbyManager.Instance.mailNumLab.text);
+        MailBoxManager box = OpenMailBox();
+        MailBtnBScript row = box.transform.Find("Grid/Row").GetComponent<MailBtnBScript>();
+        row.Init(box, Data.mMailDataManager.mMailDataList[0], mailInfo.gameObject);
+        Engine.Frame();
+        Assert.Equal("Caocao defeated you in the arena.", row.mailLab[0].text.Trim());
+        Assert.Equal("shibai", row.reward.spriteName);
+
+        Click(row.gameObject);
+        Assert.Equal("Caocao defeated you in the arena.", mailInfo.contentLab.text.Trim());
+        Assert.Equal("Arena Defense", mailInfo.titleLab.text);
+        Assert.False(mailInfo.receiveBtn.activeSelf);
     }
 
     /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail gone when the server takes it.</summary>

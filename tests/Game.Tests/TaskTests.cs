@@ -27,6 +27,27 @@ public class TaskTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mSignInDataManager.mSignInGetRewardMsg.mSignInPro.tId);
     }
 
+    /// <summary>K1 VIP sign-in: the sign-in panel's VIP tab, today's VIP slot, SIGN_IN_GET_REWARD_VIP 2101.</summary>
+    [Fact]
+    public void K1_SignsInForTheVipDay()
+    {
+        Client.EnterLobby("on 2101\n2102 0 i:2\n104 0 i:1 i:5 i:400\n2101 0\n");
+        Client.Push("104 0 i:1 i:8 i:1");
+        Client.Push("2102 0 i:1");
+        Client.Click("LobbyManager/registerBtn");
+        Engine.Run(0.5f);
+        RegisterManager panel = Client.Find("UIRoot/RegisterPanel").GetComponent<RegisterManager>();
+        Assert.Equal("1", panel.VipSignNum.text);
+        Client.Click("UIRoot/RegisterPanel/vipRegistBtn");
+        RewardBtnScript today = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => b.RotationSprite.activeSelf);
+        ClickOn(today.gameObject);
+
+        Client.Request(Opcodes.SIGN_IN_GET_REWARD_VIP);
+        Client.Until(() => today.DoneSprite.activeSelf, "today's VIP slot marked done");
+        Assert.False(panel.VipSignNum.transform.parent.gameObject.activeSelf);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("RegisterManager_AlreadyRegister"), 1), panel.continuousLab.text);
+    }
+
     /// <summary>Only today's slot claims: a later day's slot sends nothing.</summary>
     [Fact]
     public void SignInIgnoresADayNotYetReached()
@@ -83,6 +104,7 @@ public class TaskTests
         Client.EnterLobby("on 3902\n3901 0 i:1 i:1 i:1 i:1764999000\n3902 0\non 4001\n4000 0 i:1 i:1\n4001 0\n");
         Client.Push("3900 0 i:2 i:1 i:0 i:1764999000 i:2 i:0 i:1900000000");
         Client.Push("4000 0 i:1 i:0");
+        // The panel's mode, as its prefab holds it; a lobby menu button opens it.
         Prefab<MissionManager>("Lobby/OnLineRewardPanel").mEnum = MissionEnum.OnlineReward;
         MissionManager panel = PopViewManager.CreatePopPanel("Lobby/OnLineRewardPanel").GetComponent<MissionManager>();
         Engine.Run(0.5f);
