@@ -404,10 +404,7 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t != typeof(Transform);
         }
 
-        static bool Fillable(Type t) { return t == typeof(GameObject) || t == typeof(Transform) || CanAdd(t) || IsList(t); }
-
-        /// <summary>A serialized List&lt;T&gt; field, which Unity's deserialization leaves empty, never null.</summary>
-        static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+        static bool Fillable(Type t) { return t == typeof(GameObject) || t == typeof(Transform) || CanAdd(t); }
 
         static FieldInfo[] FillFields(Type type)
         {
@@ -424,7 +421,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays: 9; lists: empty),
+        /// Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays: 9),
         /// and each null element of an array the field initializer sized (as a prefab's serialized array would hold);
         /// a field of a behaviour type that an enclosing object holds refers to that behaviour instead (Enclosing).
         /// </summary>
@@ -469,8 +466,7 @@ namespace UnityEngine
                     continue;
                 }
                 if (f.GetValue(c) != null) continue;
-                if (IsList(f.FieldType)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
-                else if (f.FieldType.IsArray)
+                if (f.FieldType.IsArray)
                 {
                     Type et = f.FieldType.GetElementType();
                     Array a = Array.CreateInstance(et, ArrayFill);

@@ -40,15 +40,22 @@ public class GuildTests
         Engine.Frame();
     }
 
-    /// <summary>The lobby's guild button (a PopJumpControl the lobby prefab holds), placed in the scene and clicked.</summary>
-    static void ClickGuildButton()
+    /// <summary>The lobby's guild button (a PopJumpControl the lobby prefab holds), placed in the scene.</summary>
+    static void AddGuildButton()
     {
         GameObject button = new GameObject("GuildBtn");
         button.AddComponent<UIButton>();
         button.AddComponent<PopJumpControl>().popViewName = PopViewEnum.Lobby_GuildIn;
         Engine.Frame();
+    }
+
+    /// <summary>A player in no guild: the guild button opens the create popup.</summary>
+    static void OpenCreate()
+    {
+        AddGuildButton();
         Client.Click("GuildBtn");
-        Engine.Run(1);
+        Client.Until(() => GameObject.Find("UIRoot/GuildCreatePanel") != null, "the create popup");
+        Engine.Frame();
     }
 
     /// <summary>Enters the lobby as the leader of guild 7 (these frames pushed after the guild's) and opens the guild
@@ -58,8 +65,10 @@ public class GuildTests
         Client.EnterLobby(extra);
         foreach (string line in Joined.Split('\n')) Client.Push(line);
         foreach (string line in frames) Client.Push(line);
-        ClickGuildButton();
-        Client.Find("UIRoot/guildManager");
+        AddGuildButton();
+        ClickFor(Opcodes.LEAGUE_ENTER, "GuildBtn");
+        Client.Until(() => GameObject.Find("UIRoot/guildManager") != null, "the guild panel");
+        Engine.Frame();
     }
 
     /// <summary>The two pages of a paged list, children of its panel as the prefab holds them (placeholders fill no
@@ -75,7 +84,7 @@ public class GuildTests
     public void CreatesAGuild()
     {
         Client.EnterLobby("on 4804\n" + Joined + "\n4804 0");
-        ClickGuildButton();
+        OpenCreate();
         Client.Click("UIRoot/GuildCreatePanel/createGuildBtn");
         GameObject rule = new GameObject("JoinRule");
         rule.AddComponent<UIToggle>().group = 22;
@@ -113,7 +122,7 @@ public class GuildTests
         Client.EnterLobby("on 4806\n4806 0 i:1 i:0 i:1 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:Hi i:1 i:5\n"
             + "on 4814\n4814 0 i:1 i:20002 s:Guanyu i:30 i:202 i:7 i:1001 i:9000 i:0 i:0 i:0\n"
             + "on 4807\n" + Joined + "\n4807 0 i:1");
-        ClickGuildButton();
+        OpenCreate();
         GuildListPageControl list = GuildCreateManager.Instance.guildListManger;
         list.guildLists = Pages<GuildListInit>(list);
         ClickFor(Opcodes.LEAGUE_GET_LIST, "UIRoot/GuildCreatePanel/joinGuildBtn");

@@ -168,6 +168,13 @@ public class ProfileTests
         Assert.False(AudioManager.Instance.SoundSwitch);
         Assert.False(AudioManager.Instance.HeroSpeakSwitch);
         Assert.DoesNotContain((short)3008, Client.Sent());
+        Engine.Reset(); // the game closes; its PlayerPrefs stay on the device
+        Assert.False(AudioManager.Instance.BackGroudMusicSwitch || AudioManager.Instance.SoundSwitch || AudioManager.Instance.HeroSpeakSwitch);
+        EnterLobby();
+        setup = OpenSetup();
+        Client.Click("UIRoot/SetupPanel/systemBtn");
+        Engine.Frame();
+        sound = setup.soundPanel.GetComponent<SoundScript>();
 
         Client.Click("UIRoot/SetupPanel/soundPanel/effectBtn");
         BinaryReader req = Client.Request((Opcodes)3008);

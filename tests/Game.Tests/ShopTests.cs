@@ -373,13 +373,14 @@ public class ShopTests
         Client.Until(() => !recharge.singleLab.transform.parent.gameObject.activeSelf, "the single-recharge badge hidden");
         Assert.Equal(0, Singleton<UserDataManager>.Instance.mPayOneRewardDataManager.GetOnePay);
 
+        Prefab<MonthScript>("Lobby/MonthCard").tipsPanel.SetActive(false); // hidden in the prefab
         Client.Click("UIRoot/RechargePanel/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_GetReward"), card.buyBtnLab.text);
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Request(Opcodes.MONTH_CARD_GET_REWARD);
-        Client.Until(() => card.tipsPanel.activeSelf, "the reward tip");
-        Assert.Equal(LabelDescManager.GetStr("MonthScript_GetedReward"), card.buyBtnLab.text);
+        Client.Until(() => card.buyBtnLab.text == LabelDescManager.GetStr("MonthScript_GetedReward"), "the claimed button");
+        Assert.True(card.tipsPanel.activeSelf);
         Assert.False(card.buyBtn.GetComponent<UIButton>().isEnabled);
     }
 
