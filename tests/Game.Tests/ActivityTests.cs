@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -54,7 +55,7 @@ public class ActivityTests
     /// <summary>
     /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
     /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
-    /// pieces of the split portrait, below the placeholder depth); then the battle starts.
+    /// pieces of the split portrait, below the placeholder depth, and its list); then the battle starts.
     /// </summary>
     static void SetUpBattle()
     {
@@ -65,7 +66,7 @@ public class ActivityTests
             leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
             Transform soldiers = leader.transform.Find("prefabs/soldiers");
             for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
-            soldiers.parent.gameObject.SetActive(false);
+            soldiers.parent.gameObject.SetActive(false); // a prefab is no live object
             leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
         }
         HeroTexManager portraits = FightingManager.Instance.heroTexManager;
@@ -74,6 +75,7 @@ public class ActivityTests
             HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
             split.texture = show.mutiTexManager.texturePrefab;
             split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
+            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
         }
         Engine.Frame();
     }
@@ -296,6 +298,29 @@ public class ActivityTests
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
+    /// <summary>F4 reset: after a lost climb the tower shows its end and offers the day's free reset (PRACTICE_TOWER_REFRESH), then climbs again.</summary>
+    [Fact]
+    public void TrialTowerIsResetAfterALostClimb()
+    {
+        // Status 2: the climb was lost on floor 2; one free reset left.
+        EnterLobby("7604 0 i:0 i:1 i:1 i:1 i:2 i:2 i:0 i:0",
+            "on 7609\n7604 0 i:1 i:0 i:0 i:1 i:1 i:1 i:0 i:0\n7609 0");
+        PracticeTowerManager prefab = Resources.Load<GameObject>("PopView/Lobby/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
+        prefab.practiceGateInfoList = prefab.practiceGateInfoList.Take(3).ToArray();
+        OpenActivity(4);
+        Engine.Frame();
+        PracticeTowerManager tower = Client.Find("UIRoot/PlotPanel/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
+        Assert.True(tower.overTips.gameObject.activeSelf);
+        Assert.Equal("Reset", tower.resetOrSweepLabel.text);
+
+        Click(tower.reSetOrSweepBtn.transform);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.PRACTICE_TOWER_REFRESH);
+        Client.Until(() => !tower.overTips.gameObject.activeSelf, "the tower climbed again");
+        Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
+        Assert.Equal(0, Data.mPracticeDataManager.tRefreshNum);
+    }
+
     /// <summary>The tower opens only for a full troop (five heroes): with fewer it says so.</summary>
     [Fact]
     public void TrialTowerNeedsAFullTroop()
@@ -318,6 +343,12 @@ public class ActivityTests
         + "5504 0 i:4 i:1 i:2 i:10001 s:Liubei i:900 i:1 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3"
         + " i:2 i:2 i:20002 s:Caocao i:800 i:0 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
 
+    /// <summary>The raid room's seat cards, a list its prefab holds (empty: cards are made on first use).</summary>
+    static void RoomPrefab()
+    {
+        Resources.Load<GameObject>("PopView/Lobby/TeamBattle").GetComponent<TeamBattle>().multiPlayerRoom.playerPrefabList = new List<MultiPlayerHeroPlafab>();
+    }
+
     /// <summary>
     /// F5 Team raid lobby and room: the raid entry (first entry noted), TEAM_BATTLE_ENTER_LOBBY, the
     /// rooms and stages, buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room
@@ -329,6 +360,7 @@ public class ActivityTests
     public void F5_TeamRaidLobbyAndRoom()
     {
         EnterLobby("", "on 5500\n" + RaidLobby + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
+        RoomPrefab();
         // The raid entry is opened by a lobby menu button (scene wiring).
         PopViewManager.CreatePopPanel("Lobby/MutiFightingInPanel");
         Engine.Frame();
@@ -392,6 +424,7 @@ public class ActivityTests
         string joined = "5508 0 i:3 s:pw\n5504 0 i:4 i:1 i:2 i:20002 s:Caocao i:900 i:1 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3"
             + " i:2 i:2 i:10001 s:Liubei i:900 i:0 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
         EnterLobby("", "on 5500\n5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao\non 5506\n" + joined + "\n5506 0\non 5509\n5509 0");
+        RoomPrefab();
         PopViewManager.CreatePopPanel("Lobby/TeamBattle");
         Client.Push("5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao");
         Engine.Frame();
@@ -431,6 +464,8 @@ public class ActivityTests
     public void F6_TeamRaidBoardEvents()
     {
         EnterLobby("", "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
+        // The chest panel's chests, a list its prefab holds (empty: the chests are made on opening).
+        Resources.Load<GameObject>("PopView/Lobby/TeamBattleGame").GetComponent<TeamBattleGame>().teamBattleEvent.boxPart.boxList = new List<TeamBattleBoxPrefab>();
         PopViewManager.CreatePopPanel("Lobby/TeamBattleGame");
         Engine.Frame();
         TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -87,7 +88,7 @@ public class CampaignTests
     /// <summary>
     /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
     /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
-    /// pieces of the split portrait, below the placeholder depth); then the battle starts.
+    /// pieces of the split portrait, below the placeholder depth, and its list); then the battle starts.
     /// </summary>
     static void SetUpBattle()
     {
@@ -98,7 +99,7 @@ public class CampaignTests
             leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
             Transform soldiers = leader.transform.Find("prefabs/soldiers");
             for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
-            soldiers.parent.gameObject.SetActive(false);
+            soldiers.parent.gameObject.SetActive(false); // a prefab is no live object
             leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
         }
         HeroTexManager portraits = FightingManager.Instance.heroTexManager;
@@ -107,6 +108,7 @@ public class CampaignTests
             HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
             split.texture = show.mutiTexManager.texturePrefab;
             split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
+            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
         }
         Engine.Frame();
     }
@@ -240,9 +242,9 @@ public class CampaignTests
         Assert.Equal("x2", chests.starRewardShow.itemRoot.GetComponentInChildren<RewardItem>().numLabel.text);
     }
 
-    // Elite stage 3001 (chapter 6001) opens with gate 1003; ELITE_INIT is (stage, attacks, gold
-    // attacks, in a gold attack, wins); attribute 33 is the elite attempts left.
-    const string EliteOpen = "405 0 i:1 i:1003 i:1 i:1 i:3\n104 0 i:1 i:33 i:3";
+    // Elite stage 3001 (chapter 6001) opens with gate 1003, here won (GATE_CHANGE); ELITE_INIT is
+    // (stage, attacks, gold attacks, in a gold attack, wins); attribute 33 is the elite attempts left.
+    const string EliteOpen = "405 0 i:1 i:1003 i:1 i:1 i:3";
 
     static GateBtn EliteStage()
     {
@@ -254,7 +256,7 @@ public class CampaignTests
     [Fact]
     public void E4_FightAndSweepAnEliteStage()
     {
-        EnterLobby(EliteOpen + "\n2200 0 i:1 i:3001 i:1 i:0 i:0 i:1",
+        EnterLobby(EliteOpen + "\n104 0 i:1 i:33 i:3\n2200 0 i:1 i:3001 i:1 i:0 i:0 i:1",
             "on 2203\n2203 0\non 2204\n2201 0 i:1 i:3001 i:2 i:0 i:0 i:2\n2204 0 i:3001 i:1\n"
             + "on 2207\n404 0 i:2 i:1 i:5 i:3 i:80 i:1 i:5 i:3 i:80\n2207 0");
         GateBtn stage = EliteStage();
@@ -286,7 +288,7 @@ public class CampaignTests
     [Fact]
     public void EliteAttemptsAreBoughtWithGold()
     {
-        EnterLobby("405 0 i:1 i:1003 i:1 i:1 i:3\n104 0 i:1 i:33 i:0\n2200 0 i:1 i:3001 i:0 i:0 i:0 i:0",
+        EnterLobby(EliteOpen + "\n104 0 i:1 i:33 i:0\n2200 0 i:1 i:3001 i:0 i:0 i:0 i:0",
             "on 2205\n104 0 i:2 i:33 i:3 i:5 i:180\n2205 0");
         GateBtn stage = EliteStage();
         Click(stage);

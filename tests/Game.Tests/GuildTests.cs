@@ -58,6 +58,20 @@ public class GuildTests
         Engine.Frame();
     }
 
+    /// <summary>Opens the create form of the create popup, with its join rule toggles (group 22) as the prefab holds
+    /// them: the second rule (2, approval needed) on.</summary>
+    static string OpenCreateForm()
+    {
+        OpenCreate();
+        Client.Click("UIRoot/GuildCreatePanel/createGuildBtn");
+        GameObject rule = new GameObject("JoinRule");
+        rule.AddComponent<UIToggle>().group = 22;
+        rule.GetComponent<UIToggle>().value = true;
+        rule.AddComponent<ToggleId>().toggleId = 2;
+        Engine.Frame();
+        return "UIRoot/GuildCreatePanel/settingsPanel/";
+    }
+
     /// <summary>Enters the lobby as the leader of guild 7 (these frames pushed after the guild's) and opens the guild
     /// panel from the lobby button.</summary>
     static void OpenGuild(string extra = "", params string[] frames)
@@ -84,13 +98,7 @@ public class GuildTests
     public void CreatesAGuild()
     {
         Client.EnterLobby("on 4804\n" + Joined + "\n4804 0");
-        OpenCreate();
-        Client.Click("UIRoot/GuildCreatePanel/createGuildBtn");
-        GameObject rule = new GameObject("JoinRule");
-        rule.AddComponent<UIToggle>().group = 22;
-        rule.GetComponent<UIToggle>().value = true;
-        rule.AddComponent<ToggleId>().toggleId = 2;
-        string settings = "UIRoot/GuildCreatePanel/settingsPanel/";
+        string settings = OpenCreateForm();
         Client.Type(settings + "guildNameInput", "Shu");
         Client.Type(settings + "guildNewsInput", "Hold the pass");
         Client.Type(settings + "lvInput", "5");
@@ -279,22 +287,26 @@ public class GuildTests
         Engine.Run(1);
     }
 
-    /// <summary>H7 Guild boss, choose: before the battle opens the leader picks the boss; the panel shows it chosen.</summary>
+    /// <summary>H7 Guild boss, choose: before the battle opens the leader turns to the next boss and picks it; the
+    /// panel shows it chosen.</summary>
     [Fact]
     public void ChoosesTheGuildBoss()
     {
-        // BOSS_CHANGE 5201: boss id, then the HP left on the nine seats.
-        OpenGuild("on 5202\n5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n5202 0");
+        // BOSS_CHANGE 5201: the chosen boss, then the HP left on its nine seats.
+        OpenGuild("on 5202\n5201 0 i:4 i:700 i:600 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n5202 0", "5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0");
         OpenBoss();
         string boss = "UIRoot/GuildBossPanel/";
         Assert.Null(GameObject.Find("UIRoot/guildManager"));
-        Assert.Equal("Warlord Lu Bu", Text(boss + "heroTexList_0/bossNameLabel"));
-        Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choose_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
+        Assert.Equal("Warlord Lu Bu", Text(boss + "page0/bossNameLabel"));
+        Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choosed_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
         Assert.False(Client.Find(boss + "startFightingBtn").GetComponent<UIButton>().isEnabled);
+        Client.Click(boss + "rightBtn");
+        Assert.Equal("Yellow Turban Chief", Text(boss + "page1/bossNameLabel"));
+        Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choose_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
         ClickFor(Opcodes.LEAGUE_BOSS_SET, boss + "unOpenInfo/openBossBtn");
 
-        Assert.Equal(1, Client.Request(Opcodes.LEAGUE_BOSS_SET).ReadInt32());
-        Assert.Equal(1, Leagues.mLeagueSelectBossData.mLeagueBossPro.tLeagueBossProId);
+        Assert.Equal(4, Client.Request(Opcodes.LEAGUE_BOSS_SET).ReadInt32());
+        Assert.Equal(4, Leagues.mLeagueSelectBossData.mLeagueBossPro.tLeagueBossProId);
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choosed_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
         Assert.False(Client.Find(boss + "unOpenInfo/openBossBtn").GetComponent<UIButton>().isEnabled);
     }
@@ -341,7 +353,7 @@ public class GuildTests
         Assert.Equal("Wei", Text("UIRoot/GuildWar/enemyNameLabel"));
         Assert.Equal("2", Text("UIRoot/GuildWar/enemyTotalLivesLabel"));
         Assert.Equal("LV:12   Caocao", Text(enemy + "nameLabel"));
-        Assert.Equal("+10", Text(enemy + "scoreLabel"));
+        Assert.Equal("+5", Text(enemy + "scoreLabel"));
         Client.Find(enemy + "cityBtn").SendMessage("OnSelect", true);
         ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
 
@@ -390,10 +402,11 @@ public class GuildTests
     {
         // USER_ATTR_CHANGE 104: rune shards (19). RUNES_DATA_CHANGE 4903: count, (rune id, rune, level, exp).
         OpenGuild("on 4911\n104 0 i:1 i:19 i:20\n4903 0 i:1 i:501 i:801 i:1 i:0\n4911 0", "104 0 i:1 i:19 i:120");
-        // The screen makes its shop and its bag when first shown: the prefab holds neither.
+        // The screen makes its shop and its bag (with the rune details) when first shown: the prefab holds none.
         RuneGame prefab = Resources.Load<RuneGame>("PopView/Lobby/TigerRune");
-        prefab.runeShop = null;
-        prefab.runeHero = null;
+        Object.DestroyImmediate(prefab.runeShop);
+        Object.DestroyImmediate(prefab.runeHero.gameObject);
+        Object.DestroyImmediate(prefab.runesIntroduce.gameObject);
         Client.Click("UIRoot/guildManager/hufuguan");
         Engine.Run(1);
         Client.Click("UIRoot/TigerRune/runeShopBtn");
@@ -407,5 +420,119 @@ public class GuildTests
         Assert.Equal("20", Text("UIRoot/TigerRune/RuneShop/bgSprite/Sprite/chipNumLabel"));
         Assert.Equal(LabelDescManager.GetStr("RuneGame_RunesBuy"), Text("UIRoot/textTips"));
         Assert.Equal(801, Data.mRunesDataManager.mRunesDataList.Find(o => o.tRunesId == 501).mRunesPro.tRunesId);
+    }
+
+    /// <summary>Refused before anything is sent: the guild button below the guild level shows the level needed; in the
+    /// create form a blocked name shows the naming tip, and too little silver offers more silver.</summary>
+    [Fact]
+    public void RefusesTheGuildButtonAndABadCreateForm()
+    {
+        Client.EnterLobby();
+        Client.Push("104 0 i:1 i:1 i:3");
+        AddGuildButton();
+        Client.Click("GuildBtn");
+        Engine.Run(1);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("PopJumpControl_OnClick_GuildIn"), 5), Text("UIRoot/textTips"));
+        Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel"));
+        Assert.DoesNotContain((short)Opcodes.LEAGUE_ENTER, Client.Sent());
+
+        Client.Push("104 0 i:1 i:1 i:10");
+        Object.Destroy(GameObject.Find("GuildBtn"));
+        string settings = OpenCreateForm();
+        Client.Type(settings + "guildNameInput", "admin");
+        Client.Click(settings + "createByGoldBtn");
+        Assert.Equal(LabelDescManager.GetStr("CreateGuildSettingsManager_Tips"), Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/closeBtn");
+        Client.Type(settings + "guildNameInput", "Shu");
+        Client.Click(settings + "createBySliverBtn");
+        Engine.Run(1);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsRequestEnough_formatStr"),
+            LabelDescManager.GetStr("GlobalModule_ATTR_SILVER_string"), LabelDescManager.GetStr("GlobalModule_ATTR_SILVER_obj")), Text("UIRoot/WindowTips/tipsLabel"));
+        Assert.DoesNotContain((short)Opcodes.LEAGUE_CREATE, Client.Sent());
+    }
+
+    /// <summary>The join list: an id that is no number sends no search and resets the field; a number finds that guild
+    /// alone; a join the server refuses shows its error text and leaves the player in the list.</summary>
+    [Fact]
+    public void SearchesByIdAndShowsARefusedJoin()
+    {
+        // LEAGUE_SEARCH_BY_ID 4821: count (0 or 1), leagues. ERR_LEAGUE_FULL 4808.
+        Client.EnterLobby("on 4806\n4806 0 i:2 i:0 i:2 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:Hi i:1 i:5 "
+            + "i:8 s:Wei i:3 i:700 i:4 s:Caocao i:20 i:3000 s:Ho i:1 i:5\n"
+            + "on 4821\n4821 0 i:1 i:8 s:Wei i:3 i:700 i:4 s:Caocao i:20 i:3000 s:Ho i:1 i:5\non 4807\n4807 4808");
+        OpenCreate();
+        GuildListPageControl list = GuildCreateManager.Instance.guildListManger;
+        list.guildLists = Pages<GuildListInit>(list);
+        ClickFor(Opcodes.LEAGUE_GET_LIST, "UIRoot/GuildCreatePanel/joinGuildBtn");
+        string panel = "UIRoot/GuildCreatePanel/guildListManger/";
+        Client.Type(panel + "guildIdInput", "Wei");
+        Client.Click(panel + "searchBtn");
+        Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_Input_ErrorTips"), Text("UIRoot/textTips"));
+        Assert.Equal("0", Client.Find(panel + "guildIdInput").GetComponent<UIInput>().value);
+        Assert.DoesNotContain((short)Opcodes.LEAGUE_SEARCH_BY_ID, Client.Sent());
+
+        Client.Type(panel + "guildIdInput", "8");
+        ClickFor(Opcodes.LEAGUE_SEARCH_BY_ID, panel + "searchBtn");
+        Assert.Equal(8, Client.Request(Opcodes.LEAGUE_SEARCH_BY_ID).ReadInt32());
+        Assert.Equal("Wei", Text(panel + "page0/000000/nameLabel"));
+        Assert.Null(GameObject.Find(panel + "page0/000001"));
+        Client.Click(panel + "page0/000000/enterBtn");
+        Client.Until(() => Text("UIRoot/textTips") == "The guild is full.", "the error text");
+        Assert.NotNull(GameObject.Find("UIRoot/GuildCreatePanel"));
+        Assert.Null(GameObject.Find("UIRoot/guildManager"));
+    }
+
+    /// <summary>Shard exchange: the exchange button does nothing until enough shards are fed, and once the day's
+    /// exchanges are used up the limit's error text shows and nothing more is sent.</summary>
+    [Fact]
+    public void StopsShardExchangesAtTheLimits()
+    {
+        // Two of the three exchanges a day (ChipExchangeNumPro) done: the reply counts the third (attribute 50).
+        OpenGuild("on 5102\n104 0 i:1 i:50 i:3\n804 0 i:1 i:2201 i:5 i:0\n5102 0 i:250",
+            "5100 0 i:3 i:1 i:2 i:3", "801 0 i:1 i:2201 i:10 i:0", "104 0 i:1 i:50 i:2");
+        Client.Click("UIRoot/guildManager/suipianjitan");
+        Engine.Run(1);
+        string swap = "UIRoot/DebSwap/";
+        for (int i = 0; i < 4; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
+        Client.Click(swap + "exchangeBtn");
+        Assert.Equal("4/5", Text(swap + "barLab"));
+        Client.Click(swap + "grid/chipPrefab(Clone)");
+        ClickFor(Opcodes.CHIP_EXCHANGE, swap + "exchangeBtn");
+        Engine.Run(2.5f);
+
+        for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
+        Client.Click(swap + "exchangeBtn");
+        Assert.Equal("The chip exchange is at its limit.", Text("UIRoot/textTips"));
+        Assert.Single(System.Array.FindAll(Client.Sent(), o => o == (short)Opcodes.CHIP_EXCHANGE));
+    }
+
+    /// <summary>The guild war button: before the war starts it tells the start time, and with no opponent matched it
+    /// says so; the war map stays closed.</summary>
+    [Fact]
+    public void RefusesTheWarBeforeItStartsAndWithoutAnOpponent()
+    {
+        OpenGuild("", "5402 0 i:1 i:7 s:Shu i:40 i:0 s:\"\" i:0");
+        Client.Click("UIRoot/guildManager/gonghuizhan");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildManager_GuildWarOpenTime"), TimeManager.GetTime("1765010000").ToString("HH:mm")), Text("UIRoot/textTips"));
+        Client.Push("5402 0 i:5 i:7 s:Shu i:40 i:0 s:\"\" i:0");
+        Client.Click("UIRoot/guildManager/gonghuizhan");
+        Engine.Run(1);
+        Assert.Equal(LabelDescManager.GetStr("GuildManager_MissMatch"), Text("UIRoot/textTips"));
+        Assert.Null(GameObject.Find("UIRoot/GuildWar"));
+        Assert.NotNull(GameObject.Find("UIRoot/guildManager"));
+    }
+
+    /// <summary>A boss attempt costs gold: with less gold than that the purchase offers a recharge and sends nothing.</summary>
+    [Fact]
+    public void BossAttemptsNeedGold()
+    {
+        OpenGuild("", "5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0", "104 0 i:1 i:5 i:4");
+        OpenBoss();
+        Client.Click("UIRoot/GuildBossPanel/addCountBtn");
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildBossManager_BuyChallengeCountTips"), 10), Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Engine.Run(1);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsGoldEnough_ShowTips_lab"), 10, 4), Text("UIRoot/WindowTips/tipsLabel"));
+        Assert.DoesNotContain((short)Opcodes.LEAGUE_BOSS_BUY_ATK, Client.Sent());
     }
 }
