@@ -52,41 +52,6 @@ public class ActivityTests
         Click(button.enterBtn.transform);
     }
 
-    /// <summary>
-    /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
-    /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
-    /// pieces of the split portrait, below the placeholder depth, and its list); then the battle starts.
-    /// </summary>
-    static void SetUpBattle()
-    {
-        Client.Until(() => FightingManager.Instance != null, "the battle");
-        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
-        {
-            RankerLeader leader = hero.GetComponent<RankerLeader>();
-            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
-            Transform soldiers = leader.transform.Find("prefabs/soldiers");
-            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
-            soldiers.parent.gameObject.SetActive(false); // a prefab is no live object
-            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
-        }
-        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
-        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
-        {
-            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
-            split.texture = show.mutiTexManager.texturePrefab;
-            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
-            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
-        }
-        Engine.Frame();
-    }
-
-    /// <summary>Runs the battle until it sends its result; returns the result's fields.</summary>
-    static BinaryReader BattleResult(Opcodes opcode)
-    {
-        Client.Until(() => Client.Sent().Contains((short)opcode), "the battle's result", 600);
-        return Client.Request(opcode);
-    }
-
     /// <summary>F1 Advance trial: the lobby's activity button (first entry noted), the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
     [Fact]
     public void F1_AdvanceActivity()
@@ -118,8 +83,8 @@ public class ActivityTests
         Assert.Equal(1, start.ReadInt32());
         Assert.Equal(1, start.ReadInt32());
 
-        SetUpBattle();
-        BinaryReader over = BattleResult((Opcodes)2703);
+        Client.SetUpBattle();
+        BinaryReader over = Client.BattleResult((Opcodes)2703);
         Assert.Equal(1, over.ReadInt32());
         Assert.Equal(1, over.ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
@@ -151,8 +116,8 @@ public class ActivityTests
         Assert.Equal(1, start.ReadInt32());
         Assert.Equal(1, start.ReadInt32());
 
-        SetUpBattle();
-        BinaryReader over = BattleResult(Opcodes.DEVIL_BATTLE_OVER);
+        Client.SetUpBattle();
+        BinaryReader over = Client.BattleResult(Opcodes.DEVIL_BATTLE_OVER);
         Assert.Equal(1, over.ReadInt32());
     }
 
@@ -222,8 +187,8 @@ public class ActivityTests
         Engine.Frame();
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
 
-        SetUpBattle();
-        Assert.Equal(1, BattleResult(Opcodes.TREASURE_BATTLE_OVER).ReadInt32());
+        Client.SetUpBattle();
+        Assert.Equal(1, Client.BattleResult(Opcodes.TREASURE_BATTLE_OVER).ReadInt32());
     }
 
     /// <summary>
@@ -293,8 +258,8 @@ public class ActivityTests
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         Assert.Equal(5, Client.Request(Opcodes.PRACTICE_TOWER_START_BATTLE).ReadInt32());
 
-        SetUpBattle();
-        Assert.Equal(1, BattleResult(Opcodes.PRACTICE_TOWER_BATTLE_OVER).ReadInt32());
+        Client.SetUpBattle();
+        Assert.Equal(1, Client.BattleResult(Opcodes.PRACTICE_TOWER_BATTLE_OVER).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 

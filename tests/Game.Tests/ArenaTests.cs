@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Client;
 
 /// <summary>G. Arena, PvP and rankings: arena, daily rank reward, lineups, plunder, shard robbing, leaderboards, fair arena.</summary>
 public class ArenaTests
@@ -41,12 +42,6 @@ public class ArenaTests
     static void Shown(string path)
     {
         Client.Until(() => GameObject.Find(path) != null, path);
-        Engine.Frame();
-    }
-
-    static void Click(GameObject button)
-    {
-        button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
         Engine.Frame();
     }
 

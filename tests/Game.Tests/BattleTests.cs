@@ -53,32 +53,14 @@ public class BattleTests
 
     /// <summary>
     /// The gate's fight popup, fight (GATE_START_BATTLE), the battle scene. Before its first frame,
-    /// what its prefabs hold and placeholders can't (as CampaignTests.SetUpBattle); then the battle starts.
+    /// what its prefabs hold and placeholders can't (Client.SetUpBattle); then the battle starts.
     /// </summary>
     static FightingManager FightGate(int gateId)
     {
         PopViewManager.CreatePopPanel("Lobby/EnsureFightingPop").GetComponent<EnsurePopManager>().Init(gateId);
         Engine.Frame();
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Client.Until(() => FightingManager.Instance != null, "the battle");
-        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
-        {
-            RankerLeader leader = hero.GetComponent<RankerLeader>();
-            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
-            Transform soldiers = leader.transform.Find("prefabs/soldiers");
-            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
-            soldiers.parent.gameObject.SetActive(false);
-            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
-        }
-        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
-        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
-        {
-            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
-            split.texture = show.mutiTexManager.texturePrefab;
-            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
-            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
-        }
-        Engine.Frame();
+        Client.SetUpBattle();
         return FightingManager.Instance;
     }
 

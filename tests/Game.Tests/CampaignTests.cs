@@ -82,42 +82,7 @@ public class CampaignTests
     {
         Click(Gate(OpenChapter(), gateId));
         Client.Click(FightPop + "ensureFightingBtn");
-        SetUpBattle();
-    }
-
-    /// <summary>
-    /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
-    /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
-    /// pieces of the split portrait, below the placeholder depth, and its list); then the battle starts.
-    /// </summary>
-    static void SetUpBattle()
-    {
-        Client.Until(() => FightingManager.Instance != null, "the battle");
-        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
-        {
-            RankerLeader leader = hero.GetComponent<RankerLeader>();
-            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
-            Transform soldiers = leader.transform.Find("prefabs/soldiers");
-            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
-            soldiers.parent.gameObject.SetActive(false); // a prefab is no live object
-            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
-        }
-        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
-        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
-        {
-            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
-            split.texture = show.mutiTexManager.texturePrefab;
-            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
-            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
-        }
-        Engine.Frame();
-    }
-
-    /// <summary>Runs the battle until it sends its result; returns the result's fields.</summary>
-    static BinaryReader BattleResult(Opcodes opcode)
-    {
-        Client.Until(() => Client.Sent().Contains((short)opcode), "the battle's result", 600);
-        return Client.Request(opcode);
+        Client.SetUpBattle();
     }
 
     static WinOrLoseManager ResultScreen()
@@ -150,9 +115,9 @@ public class CampaignTests
         Client.Click(FightPop + "ensureFightingBtn");
         Assert.Equal(1002, Client.Request(Opcodes.GATE_START_BATTLE).ReadInt32());
 
-        SetUpBattle();
+        Client.SetUpBattle();
         Assert.Equal("Zhang Liao", FightingManager.Instance.enemyInfo.nameLabel.text);
-        BinaryReader result = BattleResult(Opcodes.GATE_WIN);
+        BinaryReader result = Client.BattleResult(Opcodes.GATE_WIN);
         Assert.Equal(1002, result.ReadInt32());
         Assert.Equal(1, result.ReadInt32());
         int stars = result.ReadInt32();
@@ -274,8 +239,8 @@ public class CampaignTests
         Assert.Equal("Elite: Tiger Gate", Label(FightPop + "gateLabel"));
         Client.Click(FightPop + "ensureFightingBtn");
         Assert.Equal(3001, Client.Request(Opcodes.ELITE_START_BATTLE).ReadInt32());
-        SetUpBattle();
-        BinaryReader result = BattleResult(Opcodes.ELITE_BATTLE_OVER);
+        Client.SetUpBattle();
+        BinaryReader result = Client.BattleResult(Opcodes.ELITE_BATTLE_OVER);
         Assert.Equal(3001, result.ReadInt32());
         ResultScreen();
         Assert.Equal(2, Data.mEliteDataManager.mEliteDataList[3001].tAtkNum);
@@ -359,7 +324,7 @@ public class CampaignTests
         Click(battle.quitFightingBtn.transform);
         Assert.Equal("Leave the battle? It counts as a loss.", Label("UIRoot/EnsureQuitPanel/tipsLabel"));
         Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
-        BinaryReader result = BattleResult(Opcodes.GATE_WIN);
+        BinaryReader result = Client.BattleResult(Opcodes.GATE_WIN);
         Assert.Equal(1002, result.ReadInt32());
         Assert.Equal(0, result.ReadInt32());
         Assert.Equal("shibai01", ResultScreen().titleSprite.spriteName);
@@ -371,7 +336,7 @@ public class CampaignTests
     {
         EnterLobby(extra: GateWon);
         FightGate(1002);
-        BattleResult(Opcodes.GATE_WIN);
+        Client.BattleResult(Opcodes.GATE_WIN);
         WinOrLoseManager screen = ResultScreen();
         Assert.False(screen.shareToFriendBtn.activeSelf);
         Assert.True(screen.reFightingBtn.activeSelf);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -130,5 +131,64 @@ public static class Client
         BinaryReader br = new BinaryReader(new MemoryStream(found));
         br.ReadInt16();
         return br;
+    }
+
+    /// <summary>
+    /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
+    /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
+    /// pieces of the split portrait, below the placeholder depth, and its list); then the battle starts.
+    /// </summary>
+    public static void SetUpBattle()
+    {
+        Client.Until(() => FightingManager.Instance != null, "the battle");
+        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
+        {
+            RankerLeader leader = hero.GetComponent<RankerLeader>();
+            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
+            Transform soldiers = leader.transform.Find("prefabs/soldiers");
+            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
+            soldiers.parent.gameObject.SetActive(false); // a prefab is no live object
+            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
+        }
+        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
+        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
+        {
+            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
+            split.texture = show.mutiTexManager.texturePrefab;
+            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
+            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
+        }
+        Engine.Frame();
+    }
+
+    /// <summary>Runs the battle until it sends its result; returns the result's fields.</summary>
+    public static BinaryReader BattleResult(Opcodes opcode)
+    {
+        Client.Until(() => Client.Sent().Contains((short)opcode), "the battle's result", 600);
+        return Client.Request(opcode);
+    }
+
+    /// <summary>The NGUI click on this object, then a frame.</summary>
+    public static void Click(GameObject go)
+    {
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Engine.Frame();
+    }
+
+    /// <summary>The view's prefab, as a test sets a value the real prefab holds.</summary>
+    public static T Prefab<T>(string view)
+    {
+        return Resources.Load<GameObject>("PopView/" + view).GetComponent<T>();
+    }
+
+    /// <summary>The rows of a list under this path (active ones).</summary>
+    public static T[] Tiles<T>(string path)
+    {
+        return Client.Find(path).GetComponentsInChildren<T>();
+    }
+
+    public static string TextTip()
+    {
+        return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
     }
 }

@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Client;
 
 /// <summary>C. Equipment, gems, runes, medals, relics.</summary>
 public class EquipmentTests
@@ -70,12 +71,6 @@ public class EquipmentTests
             slot.gameObject.AddComponent<TweenPosition>();
             slot.gameObject.AddComponent<TweenScale>();
         }
-    }
-
-    static void Click(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
     }
 
     /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot.</summary>

@@ -154,38 +154,58 @@ public class GuildTests
         Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_EnterSuccess"), Text("UIRoot/textTips"));
     }
 
-    /// <summary>H3 Manage members: approve an application, promote a member, kick him, then leave the guild.</summary>
-    [Fact]
-    public void ManagesMembers()
+    const string Guanyu = "i:20002 s:Guanyu i:30 i:202 i:7 i:4001 i:9000 i:50 i:200 i:1765000000";
+
+    /// <summary>Opens the guild panel and its member tab (a GuildMember on the panel, as the prefab holds it), which
+    /// asks for the members: the player and Guanyu. LEAGUE_GET_USER_INFO 4805: count, member entries.</summary>
+    static void OpenMembers(string extra, params string[] frames)
     {
-        // LEAGUE_GET_USER_INFO 4805 / LEAGUE_USER_CHANGE 4811: count, member entries.
-        const string guanyu = "i:20002 s:Guanyu i:30 i:202 i:7 i:4001 i:9000 i:50 i:200 i:1765000000";
-        OpenGuild("on 4805\n4805 0 i:2 " + Me + " " + guanyu + "\n"
-            + "on 4819\n4803 0 i:0\n4811 0 i:1 i:30003 s:Zhangfei i:12 i:203 i:7 i:4001 i:800 i:0 i:0 i:0\n4819 0\n"
-            + "on 4817\n4811 0 i:1 " + guanyu.Replace("i:4001", "i:3001") + "\n4817 0");
-        GuildApplication applications = Resources.Load<GuildApplication>("PopView/Lobby/GuildApplication");
-        applications.lists = Pages<ApplicationListInit>(applications);
-        // LEAGUE_REQ_LIST 4803: count, then (user id, nickname, level, battle effect).
-        Client.Push("4803 0 i:1 i:30003 s:Zhangfei i:12 i:800");
+        OpenGuild("on 4805\n4805 0 i:2 " + Me + " " + Guanyu + "\n" + extra, frames);
         Client.Find("UIRoot/guildManager").transform.Find("members").gameObject.AddComponent<GuildMember>();
         Client.Until(() => GameObject.Find("UIRoot/guildManager/members/grid/prefab(Clone)") != null, "the member list");
         Engine.Run(1);
+    }
 
+    /// <summary>H3 Manage members, applications: the request count shows on the tab; agreeing with nobody ticked only
+    /// tells to tick someone; the ticked player is taken in.</summary>
+    [Fact]
+    public void ApprovesAnApplication()
+    {
+        // LEAGUE_REQ_LIST 4803: count, then (user id, nickname, level, battle effect). LEAGUE_USER_CHANGE 4811: count,
+        // member entries.
+        OpenMembers("on 4819\n4803 0 i:0\n4811 0 i:1 i:30003 s:Zhangfei i:12 i:203 i:7 i:4001 i:800 i:0 i:0 i:0\n4819 0",
+            "4803 0 i:1 i:30003 s:Zhangfei i:12 i:800");
+        GuildApplication prefab = Resources.Load<GuildApplication>("PopView/Lobby/GuildApplication");
+        prefab.lists = Pages<ApplicationListInit>(prefab);
         Assert.Equal("1", Text("UIRoot/guildManager/members/requestCountLabel"));
         Client.Click("UIRoot/guildManager/members/shenqing");
-        string application = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/page0/mGrid/prefab(Clone)";
-        Assert.Equal("Zhangfei", Text(application + "/name"));
-        Client.Click(application + "/toggle");
-        ClickFor(Opcodes.LEAGUE_AGREE_REQ, "UIRoot/guildManager/guildApplicationTrans/GuildApplication/tongyi");
+        string applications = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/";
+        Assert.Equal("Zhangfei", Text(applications + "page0/mGrid/prefab(Clone)/name"));
+        Client.Click(applications + "tongyi");
+        Assert.Equal(LabelDescManager.GetStr("GuildApplication_AgreeRequestListNoSelectUser"), Text("UIRoot/textTips"));
+        Assert.DoesNotContain((short)Opcodes.LEAGUE_AGREE_REQ, Client.Sent());
+        Client.Click(applications + "page0/mGrid/prefab(Clone)/toggle");
+        ClickFor(Opcodes.LEAGUE_AGREE_REQ, applications + "tongyi");
+
         BinaryReader agree = Client.Request(Opcodes.LEAGUE_AGREE_REQ);
         Assert.Equal(new[] { 1, 1, 30003 }, new[] { agree.ReadInt32(), agree.ReadInt32(), agree.ReadInt32() });
+        Engine.Run(1);
+        Assert.Null(GameObject.Find(applications));
         Assert.Equal(3, Leagues.mLeagueUserList.Count);
         Assert.Empty(Leagues.mLeagueReqList);
+        Assert.Null(GameObject.Find("UIRoot/guildManager/members/requestCountLabel"));
+    }
 
+    /// <summary>H3 Manage members: the leader opens a member's details, promotes him, kicks him, then leaves the guild.</summary>
+    [Fact]
+    public void PromotesKicksAndLeaves()
+    {
+        OpenMembers("on 4817\n4811 0 i:1 " + Guanyu.Replace("i:4001", "i:3001") + "\n4817 0");
         string row = "UIRoot/guildManager/members/grid/prefab(Clone)";
         Assert.Equal("Guanyu", Text(row + "/mingchen"));
         ClickFor(Opcodes.LEAGUE_USER_TROOP, row);
         Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_USER_TROOP).ReadInt32());
+        Assert.Equal(LabelDescManager.GetStr("guildManager_Application_nicheng") + " Guanyu", Text("UIRoot/guildManager/Detail/UserName"));
         Assert.NotNull(GameObject.Find("UIRoot/guildManager/Detail/shengzhi"));
         Assert.Null(GameObject.Find("UIRoot/guildManager/Detail/jiangzhi"));
         Client.Click("UIRoot/guildManager/Detail/shengzhi");

@@ -1,6 +1,7 @@
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Client;
 
 /// <summary>D. Items and bag.</summary>
 public class ItemTests
@@ -18,11 +19,6 @@ public class ItemTests
         Engine.Frame();
         Click(bag.Bag1.transform.GetChild(0).gameObject);
         return bag;
-    }
-
-    static string TextTip()
-    {
-        return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
     }
 
     /// <summary>D1 Use an item: a Silver Pouch from the bag turns into 1000 silver.</summary>
@@ -101,9 +97,4 @@ public class ItemTests
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList.ContainsKey(102));
     }
 
-    static void Click(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
-    }
 }

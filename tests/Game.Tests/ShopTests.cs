@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Client;
 
 /// <summary>I. Shops and payment.</summary>
 public class ShopTests
@@ -16,7 +17,7 @@ public class ShopTests
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
         Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
-        ClickOn(tile.buyBtn);
+        Click(tile.buyBtn);
         Client.Click("UIRoot/BuyEnsurePanel/AddBtn");
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
 
@@ -45,13 +46,13 @@ public class ShopTests
         Engine.Run(0.5f);
         Commodity[] tiles = Tiles<Commodity>("UIRoot/MallPanel/propsGrid");
 
-        ClickOn(tiles.First(c => c.mShopShowData.mShopPro.tId == 2).buyBtn);
+        Click(tiles.First(c => c.mShopShowData.mShopPro.tId == 2).buyBtn);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
         Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsGoldEnough_ShowTips_lab"), 30, 10), WindowTip());
         Client.Click("UIRoot/WindowTips/closeBtn");
         Client.Click("UIRoot/BuyEnsurePanel/GrayBagd");
 
-        ClickOn(tiles.First(c => c.mShopShowData.mShopPro.tId == 3).buyBtn);
+        Click(tiles.First(c => c.mShopShowData.mShopPro.tId == 3).buyBtn);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
         Assert.NotNull(GameObject.Find("UIRoot/BuyEnsurePanel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
@@ -70,7 +71,7 @@ public class ShopTests
         Client.EnterLobby("on 1003\n804 0 i:1 i:102 i:1 i:0\n104 0 i:1 i:5 i:140\n1003 0 i:4\n");
         Client.Click("LobbyManager/LuckyBox");
         ChestBtnScript chest = Tiles<ChestBtnScript>("UIRoot/LuckyBoxPanel/chestGrid").Single();
-        ClickOn(chest.enterBtn);
+        Click(chest.enterBtn);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 
         Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsRequestEnough_quickBuyPro_formatStr"), "Bronze Key", 60, 1), WindowTip());
@@ -99,7 +100,7 @@ public class ShopTests
         Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/StorePanel/timeLab").GetComponent<UILabel>().text);
 
         StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").First(g => g.priceLab.text == "2000");
-        ClickOn(soul.gameObject);
+        Click(soul.gameObject);
         GameObject buyTips = Client.Find("UIRoot/StorePanel/buyTips");
         Client.Click("UIRoot/StorePanel/buyTips/buyBtn");
         Assert.Equal(1, Client.Request(Opcodes.SECRET_SHOP_BUY).ReadInt32());
@@ -129,7 +130,7 @@ public class ShopTests
         Client.Click("UIRoot/ArenaInPanel/shopBtn");
         Assert.Equal("250", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
-        ClickOn(good.gameObject);
+        Click(good.gameObject);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
 
         BinaryReader buy = Client.Request(Opcodes.PRESTIGE_SHOP_BUY);
@@ -155,7 +156,7 @@ public class ShopTests
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
         BoxIntScript hero = Tiles<BoxIntScript>("UIRoot/BoxIntPanel/grids_1").Single();
         Assert.Equal("Guan Yu", hero.nameLab.text);
-        ClickOn(hero.gameObject);
+        Click(hero.gameObject);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/ShowPanel") != null, "the hero shown");
@@ -164,7 +165,7 @@ public class ShopTests
         Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
         PracticeStoreManager trialShop = PopViewManager.CreatePopPanel("Lobby/PracticeStore").GetComponent<PracticeStoreManager>();
         Engine.Run(0.2f);
-        ClickOn(Tiles<StoreGoodsScript>("UIRoot/PracticeStore/grid").Single().gameObject);
+        Click(Tiles<StoreGoodsScript>("UIRoot/PracticeStore/grid").Single().gameObject);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
         BinaryReader buy = Client.Request(Opcodes.PRACTICE_TOWER_SHOP_BUY);
         Assert.Equal(1, buy.ReadInt32());
@@ -227,7 +228,7 @@ public class ShopTests
         GoodsExchangeList row = Tiles<GoodsExchangeList>("UIRoot/RechargePanel/exObj/exGrid")[0];
         string attempts = LabelDescManager.GetStr("RobManager_InitGrid_robChance");
         Assert.Equal(attempts + "3/3", row.buyNumLab.text);
-        ClickOn(row.exchangeBtn);
+        Click(row.exchangeBtn);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(1, Client.Request(Opcodes.FORGING_STONE_GOODS_EXCHANGE).ReadInt32());
         Client.Until(() => row.buyNumLab.text == attempts + "2/3", "the exchange count");
@@ -270,7 +271,7 @@ public class ShopTests
         Engine.Frame();
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
         Assert.Equal("0", bronze.onePriceLabel.text);
-        ClickOn(bronze.oneBtn);
+        Click(bronze.oneBtn);
 
         Assert.Equal(1, Client.Request(Opcodes.LUCKY_BOX_GET_REWARD_ONE).ReadInt32());
         ChostScript result = Client.Find("UIRoot/WinePanel/chostScript").GetComponent<ChostScript>();
@@ -290,7 +291,7 @@ public class ShopTests
         Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500116") + "\n");
         Client.Click("LobbyManager/payAndVipPanel");
         GemManager row = Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
-        ClickOn(row.gameObject);
+        Click(row.gameObject);
 
         Assert.Equal(1, Client.Request(Opcodes.PAY_GET_ORDER_ID).ReadInt32());
         Client.Until(() => Singleton<UserDataManager>.Instance.mPaymentDataManager.mPayGetOrderIdMsg.mOrderId == 5001, "the order");
@@ -309,7 +310,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500117") + "\n");
         Client.Click("LobbyManager/payAndVipPanel");
-        ClickOn(Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1).gameObject);
+        Click(Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1).gameObject);
         Client.Request((Opcodes)119);
     }
 
@@ -367,7 +368,7 @@ public class ShopTests
         Client.Click("UIRoot/RechargePanel/dToggle");
         DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/dGrid").Single();
         Assert.Equal("Recharge 6 once", single.nameLab.text);
-        ClickOn(single.gameObject);
+        Click(single.gameObject);
         Client.Click("UIRoot/RechargePanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.PAY_ONE_REWARD_GET).ReadInt32());
         Client.Until(() => !recharge.singleLab.transform.parent.gameObject.activeSelf, "the single-recharge badge hidden");
@@ -390,29 +391,6 @@ public class ShopTests
         RechargeManager panel = PopViewManager.CreatePopPanel("Lobby/RechargePanel").GetComponent<RechargeManager>();
         Engine.Frame();
         return panel;
-    }
-
-    /// <summary>The view's prefab, as a test sets a value the real prefab holds.</summary>
-    static T Prefab<T>(string view)
-    {
-        return Resources.Load<GameObject>("PopView/" + view).GetComponent<T>();
-    }
-
-    /// <summary>The rows of a list under this path (active ones).</summary>
-    static T[] Tiles<T>(string path)
-    {
-        return Client.Find(path).GetComponentsInChildren<T>();
-    }
-
-    static void ClickOn(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
-    }
-
-    static string TextTip()
-    {
-        return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
     }
 
     static string WindowTip()

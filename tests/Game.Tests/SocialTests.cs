@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Client;
 
 /// <summary>J. Social: mail, GM mail replies, chat, mentor and apprentice.</summary>
 public class SocialTests
@@ -15,12 +16,6 @@ public class SocialTests
         string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
         entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
         Client.EnterLobby(string.Join("\n", entry) + "\n" + init + "\n101 0\n" + extra);
-    }
-
-    static void Click(GameObject button)
-    {
-        button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
     }
 
     static MailInfo mailInfo;

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Client;
 
 /// <summary>K. Daily tasks and rewards.</summary>
 public class TaskTests
@@ -17,7 +18,7 @@ public class TaskTests
         Assert.Equal("1", panel.SignNum.text);
         RewardBtnScript today = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => b.RotationSprite.activeSelf);
         Assert.Equal("x1000", today.NumLab.text);
-        ClickOn(today.gameObject);
+        Click(today.gameObject);
 
         Client.Request(Opcodes.SIGN_IN_GET_REWARD);
         Client.Until(() => today.DoneSprite.activeSelf, "today's slot marked done");
@@ -40,7 +41,7 @@ public class TaskTests
         Assert.Equal("1", panel.VipSignNum.text);
         Client.Click("UIRoot/RegisterPanel/vipRegistBtn");
         RewardBtnScript today = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => b.RotationSprite.activeSelf);
-        ClickOn(today.gameObject);
+        Click(today.gameObject);
 
         Client.Request(Opcodes.SIGN_IN_GET_REWARD_VIP);
         Client.Until(() => today.DoneSprite.activeSelf, "today's VIP slot marked done");
@@ -56,7 +57,7 @@ public class TaskTests
         Client.Click("LobbyManager/registerBtn");
         Engine.Run(0.5f);
         RewardBtnScript later = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => !b.RotationSprite.activeSelf && !b.DoneSprite.activeSelf);
-        ClickOn(later.gameObject);
+        Click(later.gameObject);
         Engine.Run(1);
         Assert.DoesNotContain((short)Opcodes.SIGN_IN_GET_REWARD, Client.Sent());
     }
@@ -79,14 +80,14 @@ public class TaskTests
 
         DailyBtnScript main = Tiles<DailyBtnScript>("UIRoot/MissionPanel/mGrid").Single();
         Assert.Equal("Rising Lord", main.nameLab.text);
-        ClickOn(main.gameObject);
+        Click(main.gameObject);
         Assert.True(panel.missionTip.gameObject.activeSelf);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.TASK_MAIN_GET_REWARD).ReadInt32());
         Client.Until(() => !main.gameObject.activeSelf, "the claimed row hidden");
 
         DailyBtnScript daily = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 1);
-        ClickOn(daily.gameObject);
+        Click(daily.gameObject);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.TASK_DAILY_GET_REWARD).ReadInt32());
         Client.Until(() => daily == null, "the claimed daily row removed");
@@ -113,14 +114,14 @@ public class TaskTests
 
         DailyBtnScript online = Tiles<DailyBtnScript>("UIRoot/OnLineRewardPanel/mGrid").First(d => d.onlineRewardData.tOnlineRewardProId == 1);
         Assert.Equal("1000 silver", online.nameLab.text);
-        ClickOn(online.gameObject);
+        Click(online.gameObject);
         Client.Click("UIRoot/OnLineRewardPanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.ONLINE_REWARD_GET).ReadInt32());
         Client.Until(() => online == null, "the claimed online row removed");
         Assert.Equal(0, Singleton<UserDataManager>.Instance.mOnlineRewardDataManager.GetRewardNum());
 
         DailyBtnScript newcomer = Tiles<DailyBtnScript>("UIRoot/OnLineRewardPanel/dGrid").First(d => d.newRewardPro.tId == 1);
-        ClickOn(newcomer.gameObject);
+        Click(newcomer.gameObject);
         Client.Click("UIRoot/OnLineRewardPanel/missionTip/confirmBtn");
         Client.Request(Opcodes.NEW_REWARD_GET);
         Client.Until(() => newcomer == null, "the claimed newcomer row removed");
@@ -217,26 +218,4 @@ public class TaskTests
         Engine.Frame();
     }
 
-    /// <summary>The view's prefab, as a test sets a value the real prefab holds.</summary>
-    static T Prefab<T>(string view)
-    {
-        return Resources.Load<GameObject>("PopView/" + view).GetComponent<T>();
-    }
-
-    /// <summary>The rows of a list under this path (active ones).</summary>
-    static T[] Tiles<T>(string path)
-    {
-        return Client.Find(path).GetComponentsInChildren<T>();
-    }
-
-    static void ClickOn(GameObject go)
-    {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
-    }
-
-    static string TextTip()
-    {
-        return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
-    }
 }
