@@ -190,7 +190,7 @@ public class GuildTests
         BinaryReader agree = Client.Request(Opcodes.LEAGUE_AGREE_REQ);
         Assert.Equal(new[] { 1, 1, 30003 }, new[] { agree.ReadInt32(), agree.ReadInt32(), agree.ReadInt32() });
         Engine.Run(1);
-        Assert.Null(GameObject.Find(applications));
+        Assert.Null(GameObject.Find(applications.TrimEnd('/')));
         Assert.Equal(3, Leagues.mLeagueUserList.Count);
         Assert.Empty(Leagues.mLeagueReqList);
         Assert.Null(GameObject.Find("UIRoot/guildManager/members/requestCountLabel"));
@@ -282,6 +282,7 @@ public class GuildTests
         // LEAGUE_TASK_INIT 5300 / _CHANGE 5301: count, (task id, progress, can claim, claimed).
         OpenGuild("on 5302\n5301 0 i:1 i:1 i:1 i:1 i:1\n5302 0", "5300 0 i:1 i:1 i:1 i:1 i:0");
         Assert.Equal("1", Text("UIRoot/guildManager/leagueTaskNumLabel"));
+        // The guild prefab's task button (scene wiring) opens the task panel in league mode.
         Resources.Load<MissionManager>("PopView/Lobby/MissionPanel").mEnum = MissionEnum.League;
         PopViewManager.CreatePopPanel("Lobby/MissionPanel");
         Engine.Run(1);
@@ -297,6 +298,12 @@ public class GuildTests
         Assert.Equal(0, Data.mLeagueTaskDataManager.GetDailyTaskWaitRewardNum());
         Assert.Null(GameObject.Find("UIRoot/guildManager/leagueTaskNumLabel"));
     }
+
+    // The player's troop: ranker 1 (RANKER_INIT 1100), Zhao Yun (HERO_INIT 200: hero 1, level 8, spearmen) alone in
+    // seat 1 (TROOP_SEAT_INIT 300).
+    static readonly string[] Troop = { "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1",
+        "200 0 i:1 i:1 i:201 i:8 i:2001 i:1 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0",
+        "300 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:100" };
 
     /// <summary>Opens the boss panel from the guild panel (its two boss pictures as the prefab holds them).</summary>
     static void OpenBoss()
@@ -338,7 +345,7 @@ public class GuildTests
     {
         // LEAGUE_BOSS_ATK_HP_INIT 5205: count, (user id, nickname, damage). USER_ATTR_CHANGE 104: boss attempts (41).
         OpenGuild("on 5206\n104 0 i:1 i:41 i:1\n5206 0\non 5203\n5204 0\n5203 0", OpenDates.Replace("i:4 i:1764990000", "i:4 i:1765010000"),
-            "5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0", "5205 0 i:1 i:10001 s:Liubei i:300");
+            "5201 0 i:1 i:900 i:800 i:0 i:0 i:0 i:0 i:0 i:0 i:0", "5205 0 i:1 i:10001 s:Liubei i:300", Troop[0], Troop[1], Troop[2]);
         OpenBoss();
         string boss = "UIRoot/GuildBossPanel/";
         Assert.Equal("1700/" + Leagues.mLeagueSelectBossData.mLeagueBossPro.GetTotalHp(), Text(boss + "bloodLabel"));
@@ -353,7 +360,12 @@ public class GuildTests
         ClickFor(Opcodes.LEAGUE_BOSS_START_BATTLE, "UIRoot/EnsureFightingPop/ensureFightingBtn");
         Assert.Equal(new[] { 900, 800, 0, 0, 0, 0, 0, 0, 0 }, Leagues.mBossStartHp);
         Assert.Equal(FightingWith.LeagueBoss, GlobalModule.Instance.playerFightingWith);
-        Client.Until(() => FightingManager.Instance != null, "the battle");
+        Client.SetUpBattle();
+        BinaryReader over = Client.BattleResult(Opcodes.LEAGUE_BOSS_BATTLE_OVER);
+        // The damage dealt to each seat: its HP at the start less what is left.
+        HeroFighting[] enemies = FightingManager.Instance.enemyHero;
+        for (int i = 0; i < 9; i++) Assert.Equal(Leagues.mBossStartHp[i] - (enemies[i].alive ? enemies[i].HeroHp : 0), over.ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
     /// <summary>H8 Guild war: the war map pairs the two guilds' members; the player picks an enemy, sees the preview
@@ -363,9 +375,12 @@ public class GuildTests
     {
         // LEAGUE_WAR_INIT 5402: enter status (1 can enter), own guild and enemy guild (id, name, today's score).
         // LEAGUE_WAR_USER_INIT 5403 / _ENEMY_INIT 5404: count, (user id, nickname, level, battle effect, lives).
-        OpenGuild("on 708\n708 0\non 5406\n5406 0", OpenDates, "5402 0 i:1 i:7 s:Shu i:40 i:8 s:Wei i:20",
+        // The preview (ARENA_BATTLE_ENEMY 708) sends the enemy's lineup: BATTLE_ENEMY_HERO_LIST 902 (count, heroes as
+        // HERO_INIT's) and BATTLE_ENEMY_TROOP_SEAT_LIST 901 (count, seats as TROOP_SEAT_INIT's).
+        OpenGuild("on 708\n902 0 i:1 i:7 i:101 i:6 i:2001 i:1 i:300 i:600 i:600 i:100 i:0 i:0 i:0 i:0 i:0 i:700 i:0 i:0 i:0 i:0\n"
+            + "901 0 i:1 i:1 i:7 i:0 i:0 i:0 i:0 i:100\n708 0\non 5406\n5406 0", OpenDates, "5402 0 i:1 i:7 s:Shu i:40 i:8 s:Wei i:20",
             "5403 0 i:1 " + "i:10001 s:Liubei i:10 i:5000 i:3", "5404 0 i:1 i:40004 s:Caocao i:12 i:6000 i:2",
-            "104 0 i:1 i:42 i:2");
+            "104 0 i:1 i:42 i:2", Troop[0], Troop[1], Troop[2]);
         Assert.Equal("Wei", Text("UIRoot/guildManager/enemyLeagueLabel"));
         Client.Click("UIRoot/guildManager/gonghuizhan");
         Engine.Run(1);
@@ -382,7 +397,11 @@ public class GuildTests
         ClickFor(Opcodes.LEAGUE_WAR_START_BATTLE, "UIRoot/EnsureFightingPop/ensureFightingBtn");
         Assert.Equal(40004, Client.Request(Opcodes.LEAGUE_WAR_START_BATTLE).ReadInt32());
         Assert.Equal(FightingWith.LeagueWar, GlobalModule.Instance.playerFightingWith);
-        Client.Until(() => FightingManager.Instance != null, "the battle");
+        Client.SetUpBattle();
+        BinaryReader over = Client.BattleResult(Opcodes.LEAGUE_WAR_BATTLE_OVER);
+        System.Console.WriteLine("DBG " + over.ReadInt32() + " " + FightingManager.Instance.IsWin);
+        foreach (HeroFighting h in FightingManager.Instance.enemyHero) System.Console.WriteLine("DBG h " + h.name + " " + h.HeroHp + " " + h.alive);
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
     /// <summary>H9 Exchange hero shards: the player feeds enough shards for the chosen hero and exchanges them, then
