@@ -151,7 +151,7 @@ public class GuildTests
         Engine.Run(1);
         Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel"));
         Assert.NotNull(GameObject.Find("UIRoot/guildManager"));
-        Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_EnterSuccess"), Text("UIRoot/textTips"));
+        Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_EnterSuccess"), Client.TextTip());
     }
 
     const string Guanyu = "i:20002 s:Guanyu i:30 i:202 i:7 i:4001 i:9000 i:50 i:200 i:1765000000";
@@ -175,14 +175,14 @@ public class GuildTests
         // member entries.
         OpenMembers("on 4819\n4803 0 i:0\n4811 0 i:1 i:30003 s:Zhangfei i:12 i:203 i:7 i:4001 i:800 i:0 i:0 i:0\n4819 0",
             "4803 0 i:1 i:30003 s:Zhangfei i:12 i:800");
-        GuildApplication prefab = Resources.Load<GuildApplication>("PopView/Lobby/GuildApplication");
+        GuildApplication prefab = Client.Prefab<GuildApplication>("Lobby/GuildApplication");
         prefab.lists = Pages<ApplicationListInit>(prefab);
         Assert.Equal("1", Text("UIRoot/guildManager/members/requestCountLabel"));
         Client.Click("UIRoot/guildManager/members/shenqing");
         string applications = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/";
         Assert.Equal("Zhangfei", Text(applications + "page0/mGrid/prefab(Clone)/name"));
         Client.Click(applications + "tongyi");
-        Assert.Equal(LabelDescManager.GetStr("GuildApplication_AgreeRequestListNoSelectUser"), Text("UIRoot/textTips"));
+        Assert.Equal(LabelDescManager.GetStr("GuildApplication_AgreeRequestListNoSelectUser"), Client.TextTip());
         Assert.DoesNotContain((short)Opcodes.LEAGUE_AGREE_REQ, Client.Sent());
         Client.Click(applications + "page0/mGrid/prefab(Clone)/toggle");
         ClickFor(Opcodes.LEAGUE_AGREE_REQ, applications + "tongyi");
@@ -266,7 +266,7 @@ public class GuildTests
         BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
         Assert.Equal((int)AttrType.ATTR_SILVER, donate.ReadInt32());
         Assert.Equal(1000, donate.ReadInt32());
-        Assert.Equal(LabelDescManager.GetStr("Donations_chengGong"), Text("UIRoot/textTips"));
+        Assert.Equal(LabelDescManager.GetStr("Donations_chengGong"), Client.TextTip());
         Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 149000), Text(donations + "YouCanDon"));
         Assert.Equal("400", Text("UIRoot/guildManager/gongxian"));
         Assert.Equal("1600", Text("UIRoot/guildManager/zijin"));
@@ -283,7 +283,7 @@ public class GuildTests
         OpenGuild("on 5302\n5301 0 i:1 i:1 i:1 i:1 i:1\n5302 0", "5300 0 i:1 i:1 i:1 i:1 i:0");
         Assert.Equal("1", Text("UIRoot/guildManager/leagueTaskNumLabel"));
         // The guild prefab's task button (scene wiring) opens the task panel in league mode.
-        Resources.Load<MissionManager>("PopView/Lobby/MissionPanel").mEnum = MissionEnum.League;
+        Client.Prefab<MissionManager>("Lobby/MissionPanel").mEnum = MissionEnum.League;
         PopViewManager.CreatePopPanel("Lobby/MissionPanel");
         Engine.Run(1);
         string row = "UIRoot/MissionPanel/gGrid/001";
@@ -308,7 +308,7 @@ public class GuildTests
     /// <summary>Opens the boss panel from the guild panel (its two boss pictures as the prefab holds them).</summary>
     static void OpenBoss()
     {
-        GuildBossManager prefab = Resources.Load<GuildBossManager>("PopView/Lobby/GuildBossPanel");
+        GuildBossManager prefab = Client.Prefab<GuildBossManager>("Lobby/GuildBossPanel");
         prefab.heroTexList = Pages<HeroTexInit>(prefab);
         Client.Click("UIRoot/guildManager/tiaozhanBoss");
         Engine.Run(1);
@@ -339,7 +339,7 @@ public class GuildTests
     }
 
     /// <summary>H7 Guild boss, fight: in the battle window with no attempts left the player buys one, then starts the
-    /// fight against the chosen boss; the battle loads.</summary>
+    /// fight against the chosen boss; the battle reports the damage dealt to each seat.</summary>
     [Fact]
     public void FightsTheGuildBoss()
     {
@@ -369,7 +369,7 @@ public class GuildTests
     }
 
     /// <summary>H8 Guild war: the war map pairs the two guilds' members; the player picks an enemy, sees the preview
-    /// and starts the fight; the battle loads.</summary>
+    /// and starts the fight; the battle reports its outcome.</summary>
     [Fact]
     public void AttacksInTheGuildWar()
     {
@@ -399,8 +399,7 @@ public class GuildTests
         Assert.Equal(FightingWith.LeagueWar, GlobalModule.Instance.playerFightingWith);
         Client.SetUpBattle();
         BinaryReader over = Client.BattleResult(Opcodes.LEAGUE_WAR_BATTLE_OVER);
-        System.Console.WriteLine("DBG " + over.ReadInt32() + " " + FightingManager.Instance.IsWin);
-        foreach (HeroFighting h in FightingManager.Instance.enemyHero) System.Console.WriteLine("DBG h " + h.name + " " + h.HeroHp + " " + h.alive);
+        Assert.Equal(FightingManager.Instance.IsWin ? 1 : 0, over.ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
@@ -442,7 +441,7 @@ public class GuildTests
         // USER_ATTR_CHANGE 104: rune shards (19). RUNES_DATA_CHANGE 4903: count, (rune id, rune, level, exp).
         OpenGuild("on 4911\n104 0 i:1 i:19 i:20\n4903 0 i:1 i:501 i:801 i:1 i:0\n4911 0", "104 0 i:1 i:19 i:120");
         // The screen makes its shop and its bag (with the rune details) when first shown: the prefab holds none.
-        RuneGame prefab = Resources.Load<RuneGame>("PopView/Lobby/TigerRune");
+        RuneGame prefab = Client.Prefab<RuneGame>("Lobby/TigerRune");
         Object.DestroyImmediate(prefab.runeShop);
         Object.DestroyImmediate(prefab.runeHero.gameObject);
         Object.DestroyImmediate(prefab.runesIntroduce.gameObject);
@@ -457,7 +456,7 @@ public class GuildTests
 
         Assert.Equal(801, Client.Request(Opcodes.RUNES_LEAGUE_BUY).ReadInt32());
         Assert.Equal("20", Text("UIRoot/TigerRune/RuneShop/bgSprite/Sprite/chipNumLabel"));
-        Assert.Equal(LabelDescManager.GetStr("RuneGame_RunesBuy"), Text("UIRoot/textTips"));
+        Assert.Equal(LabelDescManager.GetStr("RuneGame_RunesBuy"), Client.TextTip());
         Assert.Equal(801, Data.mRunesDataManager.mRunesDataList.Find(o => o.tRunesId == 501).mRunesPro.tRunesId);
     }
 
@@ -471,7 +470,7 @@ public class GuildTests
         AddGuildButton();
         Client.Click("GuildBtn");
         Engine.Run(1);
-        Assert.Equal(string.Format(LabelDescManager.GetStr("PopJumpControl_OnClick_GuildIn"), 5), Text("UIRoot/textTips"));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("PopJumpControl_OnClick_GuildIn"), 5), Client.TextTip());
         Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel"));
         Assert.DoesNotContain((short)Opcodes.LEAGUE_ENTER, Client.Sent());
 
@@ -506,7 +505,7 @@ public class GuildTests
         string panel = "UIRoot/GuildCreatePanel/guildListManger/";
         Client.Type(panel + "guildIdInput", "Wei");
         Client.Click(panel + "searchBtn");
-        Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_Input_ErrorTips"), Text("UIRoot/textTips"));
+        Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_Input_ErrorTips"), Client.TextTip());
         Assert.Equal("0", Client.Find(panel + "guildIdInput").GetComponent<UIInput>().value);
         Assert.DoesNotContain((short)Opcodes.LEAGUE_SEARCH_BY_ID, Client.Sent());
 
@@ -516,7 +515,7 @@ public class GuildTests
         Assert.Equal("Wei", Text(panel + "page0/000000/nameLabel"));
         Assert.Null(GameObject.Find(panel + "page0/000001"));
         Client.Click(panel + "page0/000000/enterBtn");
-        Client.Until(() => Text("UIRoot/textTips") == "The guild is full.", "the error text");
+        Client.Until(() => Client.TextTip() == "The guild is full.", "the error text");
         Assert.NotNull(GameObject.Find("UIRoot/GuildCreatePanel"));
         Assert.Null(GameObject.Find("UIRoot/guildManager"));
     }
@@ -541,7 +540,7 @@ public class GuildTests
 
         for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
         Client.Click(swap + "exchangeBtn");
-        Assert.Equal("The chip exchange is at its limit.", Text("UIRoot/textTips"));
+        Assert.Equal("The chip exchange is at its limit.", Client.TextTip());
         Assert.Single(System.Array.FindAll(Client.Sent(), o => o == (short)Opcodes.CHIP_EXCHANGE));
     }
 
@@ -552,11 +551,11 @@ public class GuildTests
     {
         OpenGuild("", "5402 0 i:1 i:7 s:Shu i:40 i:0 s:\"\" i:0");
         Client.Click("UIRoot/guildManager/gonghuizhan");
-        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildManager_GuildWarOpenTime"), TimeManager.GetTime("1765010000").ToString("HH:mm")), Text("UIRoot/textTips"));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildManager_GuildWarOpenTime"), TimeManager.GetTime("1765010000").ToString("HH:mm")), Client.TextTip());
         Client.Push("5402 0 i:5 i:7 s:Shu i:40 i:0 s:\"\" i:0");
         Client.Click("UIRoot/guildManager/gonghuizhan");
         Engine.Run(1);
-        Assert.Equal(LabelDescManager.GetStr("GuildManager_MissMatch"), Text("UIRoot/textTips"));
+        Assert.Equal(LabelDescManager.GetStr("GuildManager_MissMatch"), Client.TextTip());
         Assert.Null(GameObject.Find("UIRoot/GuildWar"));
         Assert.NotNull(GameObject.Find("UIRoot/guildManager"));
     }
