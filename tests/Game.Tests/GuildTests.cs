@@ -379,7 +379,7 @@ public class GuildTests
         // HERO_INIT's) and BATTLE_ENEMY_TROOP_SEAT_LIST 901 (count, seats as TROOP_SEAT_INIT's).
         OpenGuild("on 708\n902 0 i:1 i:7 i:101 i:6 i:2001 i:1 i:300 i:600 i:600 i:100 i:0 i:0 i:0 i:0 i:0 i:700 i:0 i:0 i:0 i:0\n"
             + "901 0 i:1 i:1 i:7 i:0 i:0 i:0 i:0 i:100\n708 0\non 5406\n5406 0", OpenDates, "5402 0 i:1 i:7 s:Shu i:40 i:8 s:Wei i:20",
-            "5403 0 i:1 " + "i:10001 s:Liubei i:10 i:5000 i:3", "5404 0 i:1 i:40004 s:Caocao i:12 i:6000 i:2",
+            "5403 0 i:1 i:10001 s:Liubei i:10 i:5000 i:3", "5404 0 i:1 i:40004 s:Caocao i:12 i:6000 i:2",
             "104 0 i:1 i:42 i:2", Troop[0], Troop[1], Troop[2]);
         Assert.Equal("Wei", Text("UIRoot/guildManager/enemyLeagueLabel"));
         Client.Click("UIRoot/guildManager/gonghuizhan");
