@@ -2,9 +2,12 @@
 // no more: it creates the first scene (Ini) from the scene table and runs the frame loop at about
 // 30 frames a second until Application.Quit or the end of standard input. It stands in for the
 // touch screen and the display by reading one command a line:
-//   click <path>          the NGUI click on the object at that path ("UIRoot/LoginPop/LoginBtn")
-//   type <path> <text>    sets the UIInput's value, then submits it
+//   click <path>          the NGUI click on the object at that path ("UIRoot/LoginPop/LoginBtn");
+//                         "name[n]" in a path is the n-th (from 0) of same-named siblings, as dump prints them
+//   type <path> <text>    sets the UIInput's value, then submits it (on a UIPopupList: chooses the item)
 //   toggle <path>         clicks a UIToggle
+//   drag <from> <to>      presses the first object, drags it onto the second and drops it there
+//   key <KeyCode>         the key goes down for one frame (Escape: a device's Back key)
 //   dump [path]           prints the active objects under the path (or the whole scene) with
 //                         their labels' texts, sprite names and toggle/input values
 //   wait <seconds>        lets the game run that long before the next command
@@ -56,27 +59,40 @@ static class Program
             case "click":
             case "toggle":
                 GameObject target = Find(arg);
-                if (target != null) target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                if (target != null) UICamera.Click(target);
+                break;
+            case "drag":
+                string[] ends = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                GameObject from = ends.Length == 2 ? Find(ends[0]) : null, to = from == null ? null : Find(ends[1]);
+                if (to != null) UICamera.Drag(from, to);
+                break;
+            case "key":
+                KeyCode key;
+                if (Enum.TryParse(arg, out key)) Input.Press(key);
+                else Console.WriteLine("unknown key: " + arg);
                 break;
             case "type":
                 int space = arg.IndexOf(' ');
                 GameObject field = Find(space < 0 ? arg : arg.Substring(0, space));
-                UIInput input = field == null ? null : field.GetComponent<UIInput>();
-                if (field != null && input == null) Console.WriteLine("no UIInput on " + arg);
+                UIInput input = field == null ? null : Existing<UIInput>(field.transform);
+                UIPopupList list = field == null ? null : Existing<UIPopupList>(field.transform);
+                string typed = space < 0 ? string.Empty : arg.Substring(space + 1);
+                if (list != null) list.value = typed;
+                if (field != null && input == null && list == null) Console.WriteLine("no UIInput on " + arg);
                 if (input == null) break;
-                input.value = space < 0 ? string.Empty : arg.Substring(space + 1);
+                input.value = typed;
                 input.Submit();
                 break;
             case "dump":
                 StringBuilder text = new StringBuilder();
                 if (arg.Length == 0)
                 {
-                    foreach (GameObject root in Engine.Roots()) Dump(root.transform, 0, text);
+                    foreach (GameObject root in Engine.Roots()) Dump(root.transform, root.name, 0, text);
                 }
                 else
                 {
-                    GameObject from = Find(arg);
-                    if (from != null) Dump(from.transform, 0, text);
+                    GameObject start = Find(arg);
+                    if (start != null) Dump(start.transform, start.name, 0, text);
                 }
                 Console.Write(text.ToString());
                 break;
@@ -108,15 +124,16 @@ static class Program
         return found.Length > 0 ? found[0] : null;
     }
 
-    static void Dump(Transform t, int depth, StringBuilder text)
+    /// <summary>Prints t as name (its path step) and its active children; a holder prints as the object it holds.</summary>
+    static void Dump(Transform t, string name, int depth, StringBuilder text)
     {
         if (!t.gameObject.activeSelf) return;
         if (Engine.IsHolder(t.gameObject))
         {
-            for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), depth, text);
+            for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), name, depth, text);
             return;
         }
-        text.Append(' ', depth * 2).Append(t.name);
+        text.Append(' ', depth * 2).Append(name);
         UILabel label = Existing<UILabel>(t);
         if (label != null) text.Append(" label=\"").Append(label.text).Append('"');
         UISprite sprite = Existing<UISprite>(t);
@@ -126,6 +143,11 @@ static class Program
         UIInput input = Existing<UIInput>(t);
         if (input != null) text.Append(" input=\"").Append(input.value).Append('"');
         text.Append('\n');
-        for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), depth + 1, text);
+        for (int i = 0; i < t.childCount; i++)
+        {
+            int same = 0;
+            for (int j = 0; j < i; j++) if (t.GetChild(j).name == t.GetChild(i).name) same++;
+            Dump(t.GetChild(i), same == 0 ? t.GetChild(i).name : t.GetChild(i).name + "[" + same + "]", depth + 1, text);
+        }
     }
 }

@@ -14,14 +14,27 @@ public class EventDelegate
 
     readonly Callback mCallback;
 
+    /// <summary>
+    /// A prefab's wiring: the method of the behaviour, by name (kept so that a copy of the prefab calls its own copy).
+    /// </summary>
+    public readonly MonoBehaviour target;
+    public readonly string methodName;
+
     public EventDelegate(Callback call)
     {
         mCallback = call;
     }
 
+    public EventDelegate(MonoBehaviour target, string methodName)
+    {
+        this.target = target;
+        this.methodName = methodName;
+    }
+
     public void Execute()
     {
         if (mCallback != null) mCallback();
+        else if (target != null) Engine.Call(target, methodName);
     }
 
     /// <summary>
@@ -91,6 +104,29 @@ public class UICamera : MonoBehaviour
     /// Starts empty, not null, so that raising it with no listener is harmless.
     /// </summary>
     public static OnScreenResize onScreenResize = delegate { };
+
+    /// <summary>
+    /// Host API, the touch screen: a click on go. A placeholder with no click receiver passes the click to
+    /// its holder, as a touch on a label reaches the button behind it.
+    /// </summary>
+    public static void Click(GameObject go)
+    {
+        Transform holder = go.transform.parent;
+        if (holder != null && Engine.IsHolder(holder.gameObject) && !Engine.Receives(go, "OnClick")) go = holder.gameObject;
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>Host API: a press on from, a drag onto to and the release there (OnDragStart, OnDragEnd over to, OnDrop).</summary>
+    public static void Drag(GameObject from, GameObject to)
+    {
+        from.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+        from.SendMessage("OnDragStart", null, SendMessageOptions.DontRequireReceiver);
+        hoveredObject = to;
+        from.SendMessage("OnDragEnd", null, SendMessageOptions.DontRequireReceiver);
+        to.SendMessage("OnDrop", from, SendMessageOptions.DontRequireReceiver);
+        from.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+        hoveredObject = null;
+    }
 }
 
 /// <summary>
@@ -322,8 +358,31 @@ public class UIInput : MonoBehaviour
 /// </summary>
 public class UIPopupList : MonoBehaviour
 {
+    /// <summary>
+    /// The list whose onChange is running.
+    /// </summary>
+    public static UIPopupList current;
+
     public List<string> items = new List<string>();
-    public string value { get; set; }
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    string mValue;
+
+    /// <summary>
+    /// Choosing another item runs onChange.
+    /// </summary>
+    public string value
+    {
+        get { return mValue; }
+        set
+        {
+            if (mValue == value) return;
+            mValue = value;
+            UIPopupList before = current;
+            current = this;
+            try { EventDelegate.Execute(onChange); }
+            finally { current = before; }
+        }
+    }
 }
 
 /// <summary>

@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 
@@ -12,8 +13,9 @@ namespace UnityEngine
 {
     /// <summary>
     /// Host API of the engine stand-in: a start program or a test runs frames with it.
-    /// Table lines (views.txt): "scene Scene Root Comp[,Comp...] [Comp.field=path ...]" and
-    /// "view prefab/path Comp[,Comp...]".
+    /// Table lines (views.txt): "scene Scene Root Comp[,Comp...] [setting ...]" and
+    /// "view prefab/path Comp[,Comp...] [setting ...]", each followed by indented lines
+    /// "path/under/root [Comp,...] [setting ...]" (see Set and README).
     /// </summary>
     public static class Engine
     {
@@ -149,6 +151,14 @@ namespace UnityEngine
 
         /// <summary>Whether the object is the holder of a wired field's placeholder (a host's dump passes through it).</summary>
         public static bool IsHolder(GameObject go) { return go.engHolder; }
+
+        /// <summary>Whether a behaviour of go has the message (any access, no argument or one).</summary>
+        public static bool Receives(GameObject go, string message)
+        {
+            foreach (Component c in go.engComponents)
+                if (c is MonoBehaviour mb && (FindMethod(mb.GetType(), message, 0) ?? FindMethod(mb.GetType(), message, 1)) != null) return true;
+            return false;
+        }
 
         /// <summary>The scene's root objects, for a host that shows or searches the scene.</summary>
         public static IEnumerable<GameObject> Roots()
@@ -404,7 +414,26 @@ namespace UnityEngine
             return typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters && t != typeof(Transform);
         }
 
-        static bool Fillable(Type t) { return t == typeof(GameObject) || t == typeof(Transform) || CanAdd(t); }
+        /// <summary>A concrete component type for t: t itself, or for an abstract one its first concrete subtype by name (as a prefab holds some tween for a UITweener field).</summary>
+        internal static Type Concrete(Type t)
+        {
+            if (!t.IsAbstract || !typeof(Component).IsAssignableFrom(t)) return t;
+            Type found;
+            if (concrete.TryGetValue(t, out found)) return found;
+            foreach (Type s in t.Assembly.GetTypes())
+                if (t.IsAssignableFrom(s) && CanAdd(s) && (found == null || string.CompareOrdinal(s.Name, found.Name) < 0)) found = s;
+            return concrete[t] = found ?? t;
+        }
+
+        static readonly Dictionary<Type, Type> concrete = new Dictionary<Type, Type>();
+
+        static bool Fillable(Type t) { return t == typeof(GameObject) || t == typeof(Transform) || CanAdd(Concrete(t)); }
+
+        static Type ElementType(Type t)
+        {
+            if (t.IsArray && t.GetArrayRank() == 1) return t.GetElementType();
+            return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+        }
 
         static FieldInfo[] FillFields(Type type)
         {
@@ -413,20 +442,28 @@ namespace UnityEngine
             List<FieldInfo> list = new List<FieldInfo>();
             for (Type t = type; t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Declared))
-                {
-                    Type ft = f.FieldType.IsArray && f.FieldType.GetArrayRank() == 1 ? f.FieldType.GetElementType() : f.FieldType;
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && Fillable(ft)) list.Add(f);
-                }
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly
+                        && (Fillable(f.FieldType) || ElementType(f.FieldType) != null)) list.Add(f);
             return fillFields[type] = list.ToArray();
         }
 
+        /// <summary>Components added while a table row is built; they are filled once the row's lines are applied.</summary>
+        static List<Component> pending;
+        /// <summary>Fields a table line left empty (Comp.field=null), as (component, field name).</summary>
+        static readonly HashSet<(Component, string)> empty = new HashSet<(Component, string)>();
+        /// <summary>The first component of each row: a screen's own script, which a field of another screen does not get a copy of.</summary>
+        static readonly HashSet<Type> screens = new HashSet<Type>();
+
         /// <summary>
-        /// Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays: 9),
-        /// and each null element of an array the field initializer sized (as a prefab's serialized array would hold);
-        /// a field of a behaviour type that an enclosing object holds refers to that behaviour instead (Enclosing).
+        /// Gives each null public/[SerializeField] GameObject or component field of c a placeholder child (arrays and
+        /// lists: 9; a serialized list or array of other values: empty), and each null element of an array or list the
+        /// field initializer or the table sized (as a prefab's serialized array would hold). A field of a behaviour type
+        /// that an enclosing object holds refers to that behaviour instead (Enclosing); a child already named as the
+        /// field (a table line) is the field's object; a field typed as another screen's script stays empty.
         /// </summary>
         internal static void Fill(Component c)
         {
+            if (pending != null) { pending.Add(c); return; }
             GameObject go = c.gameObject;
             if (go.engDepth >= MaxDepth) return;
             filling.Add(go);
@@ -459,22 +496,37 @@ namespace UnityEngine
         {
             foreach (FieldInfo f in FillFields(c.GetType()))
             {
-                if (f.GetValue(c) is Array sized && f.FieldType.IsArray)
+                if (empty.Contains((c, f.Name))) continue;
+                Type et = ElementType(f.FieldType);
+                object v = f.GetValue(c);
+                if (et != null)
                 {
-                    for (int i = 0; i < sized.Length; i++)
-                        if (sized.GetValue(i) == null) sized.SetValue(MakeChild(go, f.Name + "_" + i, f.FieldType.GetElementType()), i);
+                    if (v == null)
+                    {
+                        int n = Fillable(et) ? ArrayFill : 0;
+                        v = f.FieldType.IsArray ? Array.CreateInstance(et, n) : Activator.CreateInstance(f.FieldType);
+                        if (!f.FieldType.IsArray) for (int i = 0; i < n; i++) ((IList)v).Add(null);
+                        f.SetValue(c, v);
+                    }
+                    IList items = (IList)v;
+                    if (Fillable(et))
+                        for (int i = 0; i < items.Count; i++)
+                            if (items[i] == null) items[i] = Child(go, f.Name + "_" + i, et);
                     continue;
                 }
-                if (f.GetValue(c) != null) continue;
-                if (f.FieldType.IsArray)
-                {
-                    Type et = f.FieldType.GetElementType();
-                    Array a = Array.CreateInstance(et, ArrayFill);
-                    for (int i = 0; i < ArrayFill; i++) a.SetValue(MakeChild(go, f.Name + "_" + i, et), i);
-                    f.SetValue(c, a);
-                }
-                else f.SetValue(c, (object)Enclosing(go, f.FieldType) ?? MakeChild(go, f.Name, f.FieldType));
+                if (v != null) continue;
+                Object found = Enclosing(go, f.FieldType);
+                if (found == null && screens.Contains(f.FieldType) && go.transform.EngChild(f.Name) == null) continue;
+                f.SetValue(c, (object)found ?? Child(go, f.Name, f.FieldType));
             }
+        }
+
+        /// <summary>The child named as the field (made by a table line), else a new placeholder.</summary>
+        static Object Child(GameObject parent, string name, Type type)
+        {
+            Transform t = parent.transform.EngChild(name);
+            if (t == null) return MakeChild(parent, name, type);
+            return type == typeof(GameObject) ? t.gameObject : type == typeof(Transform) ? t : (Object)t.gameObject.EngFindOrAdd(Concrete(type));
         }
 
         /// <summary>
@@ -487,9 +539,8 @@ namespace UnityEngine
             GameObject holder = new GameObject(name, false) { engPlaceholder = true, engHolder = true, engDepth = parent.engDepth };
             holder.transform.SetParent(parent.transform, false);
             GameObject child = new GameObject(name, false) { engPlaceholder = true, engDepth = parent.engDepth + 1 };
-            Object result = type == typeof(GameObject) ? child : (Object)child.EngAdd(type);
             child.transform.SetParent(holder.transform, false);
-            return result;
+            return type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (Object)child.EngAdd(Concrete(type));
         }
 
         // ---- Instantiate ----
@@ -543,6 +594,7 @@ namespace UnityEngine
         {
             Object mapped;
             if (v is Object o) return map.TryGetValue(o, out mapped) ? mapped : o;
+            if (v is EventDelegate ed && ed.target != null) return new EventDelegate((MonoBehaviour)Remap(ed.target, map), ed.methodName);
             if (v is Array a && a.Rank == 1)
             {
                 Array b = (Array)a.Clone();
@@ -560,11 +612,11 @@ namespace UnityEngine
 
         // ---- table ----
 
+        /// <summary>A scene or view line with its indented lines: (path under the root, or "." for the root; its words).</summary>
         sealed class Row
         {
             public string name;
-            public string[] comps;
-            public readonly List<string[]> sets = new List<string[]>();
+            public readonly List<KeyValuePair<string, string[]>> lines = new List<KeyValuePair<string, string[]>>();
         }
 
         static string DefaultResourcesPath()
@@ -580,6 +632,22 @@ namespace UnityEngine
             return null;
         }
 
+        /// <summary>The words of a line; "..." keeps spaces inside one word (the quotes are dropped).</summary>
+        static string[] Words(string line)
+        {
+            List<string> words = new List<string>();
+            System.Text.StringBuilder w = null;
+            bool quoted = false;
+            foreach (char ch in line)
+            {
+                if (ch == '"') { quoted = !quoted; w = w ?? new System.Text.StringBuilder(); }
+                else if (char.IsWhiteSpace(ch) && !quoted) { if (w != null) words.Add(w.ToString()); w = null; }
+                else (w = w ?? new System.Text.StringBuilder()).Append(ch);
+            }
+            if (w != null) words.Add(w.ToString());
+            return words.ToArray();
+        }
+
         static void ReadTable()
         {
             if (scenes != null) return;
@@ -587,30 +655,31 @@ namespace UnityEngine
             views = new Dictionary<string, Row>();
             string file = ResourcesPath == null ? null : Path.Combine(ResourcesPath, "views.txt");
             if (file == null || !File.Exists(file)) return;
+            Row last = null;
             foreach (string raw in File.ReadAllLines(file))
             {
                 string line = raw.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
-                string[] f = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-                if (f[0] == "scene" && f.Length >= 4)
+                string[] f = Words(line);
+                if (char.IsWhiteSpace(raw[0]) && last != null) last.lines.Add(new KeyValuePair<string, string[]>(f[0], From(f, 1)));
+                else if (f[0] == "scene" && f.Length >= 4)
                 {
                     if (!scenes.ContainsKey(f[1])) scenes[f[1]] = new List<Row>();
-                    scenes[f[1]].Add(MakeRow(f[2], f, 3));
+                    scenes[f[1]].Add(last = MakeRow(f[2], From(f, 3)));
                 }
-                else if (f[0] == "view" && f.Length >= 3) views[f[1]] = MakeRow(f[1].Substring(f[1].LastIndexOf('/') + 1), f, 2);
+                else if (f[0] == "view" && f.Length >= 3) views[f[1]] = last = MakeRow(f[1].Substring(f[1].LastIndexOf('/') + 1), From(f, 2));
                 else Debug.LogError("views.txt: cannot read line: " + raw);
             }
         }
 
-        static Row MakeRow(string name, string[] f, int comps)
+        static string[] From(string[] f, int n) { return f.Length <= n ? new string[0] : f[n..]; }
+
+        static Row MakeRow(string name, string[] words)
         {
-            Row row = new Row { name = name, comps = f[comps].Split(',') };
-            for (int i = comps + 1; i < f.Length; i++)
-            {
-                int eq = f[i].IndexOf('='), dot = eq < 0 ? -1 : f[i].LastIndexOf('.', eq);
-                if (dot < 0) { Debug.LogError("views.txt: expected Comp.field=path, got " + f[i]); continue; }
-                row.sets.Add(new[] { f[i].Substring(0, dot), f[i].Substring(dot + 1, eq - dot - 1), f[i].Substring(eq + 1) });
-            }
+            Row row = new Row { name = name };
+            row.lines.Add(new KeyValuePair<string, string[]>(".", words));
+            Type screen = FindType(words[0].Split(',')[0]);
+            if (screen != null && screen.Namespace == null) screens.Add(screen);
             return row;
         }
 
@@ -622,24 +691,149 @@ namespace UnityEngine
             return views.TryGetValue(path, out row) ? Build(row.name, row) : null;
         }
 
+        /// <summary>
+        /// Builds a row: components first (root, then each line's object, made if missing), then the lines'
+        /// settings in order, then the placeholders of every field still empty, then the renames.
+        /// </summary>
         static GameObject Build(string name, Row row)
         {
-            GameObject go = new GameObject(name, false) { engPlaceholder = true };
-            foreach (string cn in row.comps)
+            GameObject root = new GameObject(name, false) { engPlaceholder = true };
+            List<Component> outer = pending, added = pending = new List<Component>();
+            List<KeyValuePair<GameObject, string>> renames = new List<KeyValuePair<GameObject, string>>();
+            try
             {
-                Type t = FindType(cn);
-                if (t == null || !typeof(Component).IsAssignableFrom(t)) { Debug.LogError("views.txt: no component type " + cn); continue; }
-                Component c = go.EngAdd(t);
-                foreach (string[] s in row.sets)
+                List<GameObject> at = new List<GameObject>();
+                foreach (KeyValuePair<string, string[]> line in row.lines)
                 {
-                    if (s[0] != cn) continue;
-                    FieldInfo f = null;
-                    for (Type b = t; b != null && f == null; b = b.BaseType) f = b.GetField(s[1], Declared);
-                    if (f == null) Debug.LogError("views.txt: " + cn + " has no field " + s[1]);
-                    else f.SetValue(c, Resources.Load(s[2], typeof(Object).IsAssignableFrom(f.FieldType) ? f.FieldType : typeof(Object)));
+                    GameObject go = line.Key == "." ? root : At(root, line.Key);
+                    at.Add(go);
+                    foreach (string w in line.Value)
+                        if (w.IndexOf('=') < 0)
+                            foreach (string cn in w.Split(','))
+                            {
+                                Type t = FindType(cn);
+                                if (t == null || !typeof(Component).IsAssignableFrom(t)) Debug.LogError("views.txt: no component type " + cn);
+                                else go.EngAdd(t);
+                            }
+                }
+                for (int i = 0; i < row.lines.Count; i++)
+                    foreach (string w in row.lines[i].Value)
+                    {
+                        int eq = w.IndexOf('=');
+                        if (eq < 0) continue;
+                        string key = w.Substring(0, eq), value = w.Substring(eq + 1);
+                        int dot = key.IndexOf('.');
+                        try
+                        {
+                            if (dot > 0) Set(at[i], root, key.Substring(0, dot), key.Substring(dot + 1), value);
+                            else if (key == "name") renames.Add(new KeyValuePair<GameObject, string>(at[i], value));
+                            else if (key == "tag") at[i].tag = value;
+                            else if (key == "active") at[i].engActive = bool.Parse(value);
+                            else Debug.LogError("views.txt: unknown setting " + w);
+                        }
+                        catch (Exception e) { Debug.LogError("views.txt: " + row.name + " " + row.lines[i].Key + " " + w + ": " + e.Message); }
+                    }
+            }
+            finally { pending = null; }
+            try { foreach (Component c in added) Fill(c); }
+            finally { pending = outer; }
+            foreach (KeyValuePair<GameObject, string> r in renames)
+            {
+                r.Key.name = r.Value;
+                Transform p = r.Key.transform.parent;
+                if (p != null && p.gameObject.engHolder) p.gameObject.name = r.Value;
+            }
+            return root;
+        }
+
+        /// <summary>The object at the "a/b" path under root; a missing one is made, in a holder as a field's placeholder is.</summary>
+        static GameObject At(GameObject root, string path)
+        {
+            Transform t = root.transform;
+            foreach (string part in path.Split('/'))
+                t = t.EngChild(part) ?? ((GameObject)MakeChild(t.gameObject, part, typeof(GameObject))).transform;
+            return t.gameObject;
+        }
+
+        /// <summary>
+        /// One setting "Comp.member=value" of the object go (Comp added if missing). value: null (left empty), #N (an array or
+        /// list of N elements), @path[,@path...] (objects under the row's root, "@" the root itself), a resource path for an
+        /// asset field, else a literal. "Comp.event+=[@path:]Target.Method" joins an NGUI event to a method of a component of the row.
+        /// </summary>
+        static void Set(GameObject go, GameObject root, string comp, string member, string value)
+        {
+            Type ct = FindType(comp);
+            if (ct == null) throw new Exception("no component type " + comp);
+            Component c = go.EngFindOrAdd(Concrete(ct));
+            if (member.EndsWith("+"))
+            {
+                member = member.Substring(0, member.Length - 1);
+                GameObject on = root;
+                if (value.StartsWith("@")) { int colon = value.IndexOf(':'); on = Ref(root, value.Substring(0, colon)); value = value.Substring(colon + 1); }
+                int dot = value.LastIndexOf('.');
+                Type tt = FindType(value.Substring(0, dot));
+                MonoBehaviour target = tt == null ? null : (MonoBehaviour)All(on).FirstOrDefault(x => tt.IsInstanceOfType(x));
+                if (target == null) throw new Exception("no " + value.Substring(0, dot) + " in the row");
+                ((List<EventDelegate>)((FieldInfo)Member(c, member, out _)).GetValue(c)).Add(new EventDelegate(target, value.Substring(dot + 1)));
+                return;
+            }
+            Type type;
+            MemberInfo m = Member(c, member, out type);
+            object v;
+            Type et = ElementType(type);
+            if (value == "null") { v = null; empty.Add((c, member)); }
+            else if (value.StartsWith("#"))
+            {
+                int n = int.Parse(value.Substring(1));
+                v = type.IsArray ? Array.CreateInstance(et, n) : Activator.CreateInstance(type);
+                if (!type.IsArray) for (int i = 0; i < n; i++) ((IList)v).Add(null);
+            }
+            else if (value.StartsWith("@"))
+            {
+                string[] refs = value.Split(',');
+                if (et == null) v = As(Ref(root, refs[0]), type);
+                else
+                {
+                    IList list = type.IsArray ? Array.CreateInstance(et, refs.Length) : (IList)Activator.CreateInstance(type);
+                    for (int i = 0; i < refs.Length; i++)
+                        if (type.IsArray) list[i] = As(Ref(root, refs[i]), et); else list.Add(As(Ref(root, refs[i]), et));
+                    v = list;
                 }
             }
-            return go;
+            else if (typeof(Object).IsAssignableFrom(type)) v = Resources.Load(value, type);
+            else if (type.IsEnum) v = Enum.Parse(type, value);
+            else v = Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            if (m is FieldInfo f) f.SetValue(c, v); else ((PropertyInfo)m).SetValue(c, v);
+        }
+
+        /// <summary>Every object of a tree, holders included, for looking up a component of the row (inactive ones too).</summary>
+        static IEnumerable<Component> All(GameObject go)
+        {
+            foreach (Component c in go.engComponents) yield return c;
+            foreach (Transform t in go.transform.engChildren) foreach (Component c in All(t.gameObject)) yield return c;
+        }
+
+        static MemberInfo Member(Component c, string name, out Type type)
+        {
+            for (Type b = c.GetType(); b != null; b = b.BaseType)
+            {
+                FieldInfo f = b.GetField(name, Declared);
+                if (f != null) { type = f.FieldType; return f; }
+                PropertyInfo p = b.GetProperty(name, Declared);
+                if (p != null && p.CanWrite) { type = p.PropertyType; return p; }
+            }
+            throw new Exception(c.GetType().Name + " has no field " + name);
+        }
+
+        static GameObject Ref(GameObject root, string at)
+        {
+            string path = at.Substring(1);
+            return path.Length == 0 || path == "." ? root : At(root, path);
+        }
+
+        static object As(GameObject go, Type type)
+        {
+            return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.EngFindOrAdd(Concrete(type));
         }
 
         static Type FindType(string name)

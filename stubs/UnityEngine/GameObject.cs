@@ -133,7 +133,7 @@ namespace UnityEngine
             for (Transform t = mTransform; t != null; t = t.parent)
                 if (t.gameObject.activeInHierarchy)
                     foreach (Component c in t.gameObject.engComponents) if (c is T found) return found;
-            return default(T);
+            return (T)(object)(engPlaceholder ? EngFindOrAdd(typeof(T)) : null);
         }
 
         /// <summary>Calls the named method (any access, no argument or one) on every behaviour of this object.</summary>

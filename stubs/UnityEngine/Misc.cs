@@ -69,7 +69,14 @@ namespace UnityEngine
     /// <summary>Nothing is ever pressed.</summary>
     public static class Input
     {
-        public static bool GetKeyDown(KeyCode key) { return false; }
+        static KeyCode pressed;
+        static int pressedFrame = -1;
+
+        /// <summary>True in the frame after the host's Press (the Back key of a device is Escape).</summary>
+        public static bool GetKeyDown(KeyCode key) { return key == pressed && Time.frameCount == pressedFrame; }
+
+        /// <summary>Host API: the key goes down in the next frame.</summary>
+        public static void Press(KeyCode key) { pressed = key; pressedFrame = Time.frameCount + 1; }
     }
 
     public enum KeyCode { Escape = 27 }

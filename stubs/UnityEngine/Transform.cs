@@ -45,10 +45,13 @@ namespace UnityEngine
             else if (go.engLive && was != go.activeInHierarchy) Engine.ActiveChanged(go, !was);
         }
 
+        /// <summary>The child of that name (through its holder); "name[n]" is the n-th of same-named children, from 0.</summary>
         internal Transform EngChild(string name)
         {
+            int n = 0, open = name.EndsWith("]") ? name.LastIndexOf('[') : -1;
+            if (open > 0 && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n)) name = name.Substring(0, open);
             foreach (Transform t in engChildren)
-                if (t.gameObject.name == name) return t.gameObject.engHolder && t.engChildren.Count > 0 ? t.engChildren[0] : t;
+                if (t.gameObject.name == name && n-- == 0) return t.gameObject.engHolder && t.engChildren.Count > 0 ? t.engChildren[0] : t;
             return null;
         }
 

@@ -35,7 +35,6 @@ public class ArenaTests
         string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
         entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
         Client.EnterLobby(string.Join("\n", entry) + "\n" + Init + "\n" + init + "\n101 0\non 709\n" + extra);
-        Object.DestroyImmediate(LobbyManager.Instance.arenaManager.gameObject);
     }
 
     /// <summary>Waits until the object is in the scene and has had its Start.</summary>

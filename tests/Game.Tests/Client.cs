@@ -93,7 +93,7 @@ public static class Client
     /// <summary>The NGUI click on the object, then a frame.</summary>
     public static void Click(string path)
     {
-        Find(path).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        UICamera.Click(Find(path));
         Engine.Frame();
     }
 
@@ -171,7 +171,7 @@ public static class Client
     /// <summary>The NGUI click on this object, then a frame.</summary>
     public static void Click(GameObject go)
     {
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        UICamera.Click(go);
         Engine.Frame();
     }
 

@@ -34,7 +34,6 @@ public class EquipmentTests
         // The hero house is opened by a scene-wired city building (BtnTips); its prefab leaves the
         // hero view field empty until a seat is clicked.
         SelectHeroManager house = PopViewManager.CreatePopPanel("Lobby/SelectHeroPop").GetComponent<SelectHeroManager>();
-        Object.Destroy(house.heroShowManager.gameObject);
         // The hero view's prefab gives its gear and medal slots their types, in enum order.
         HeroShowManger prefab = ((GameObject)Resources.Load("PopView/Lobby/HeroPop", typeof(GameObject))).GetComponent<HeroShowManger>();
         for (int i = 0; i < 4; i++) prefab.slot[i].type = (EquipType)(i + 1);
@@ -57,7 +56,6 @@ public class EquipmentTests
         Client.Push("4811 0 i:1 i:10001 s:Liubei i:10 i:101 i:1 i:4001 i:1000 i:500 i:500 i:0");
         foreach (string frame in frames) Client.Push(frame);
         RuneGame runes = PopViewManager.CreatePopPanel("Lobby/TigerRune").GetComponent<RuneGame>();
-        Object.Destroy(runes.runeHero.gameObject);
         runes.runeHero = null;
         Engine.Frame();
         return runes;

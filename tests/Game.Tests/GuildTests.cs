@@ -443,8 +443,6 @@ public class GuildTests
         // The screen makes its shop and its bag (with the rune details) when first shown: the prefab holds none.
         RuneGame prefab = Client.Prefab<RuneGame>("Lobby/TigerRune");
         Object.DestroyImmediate(prefab.runeShop);
-        Object.DestroyImmediate(prefab.runeHero.gameObject);
-        Object.DestroyImmediate(prefab.runesIntroduce.gameObject);
         Client.Click("UIRoot/guildManager/hufuguan");
         Engine.Run(1);
         Client.Click("UIRoot/TigerRune/runeShopBtn");

@@ -263,7 +263,6 @@ public class ShopTests
         Client.Push("4300 0 i:0");
         // The lobby's wineManager stays empty until the wine bar opens a screen, and the screen's
         // box entries hand the draw to the screen's own WineManager.
-        UnityEngine.Object.DestroyImmediate(LobbyManager.Instance.wineManager.gameObject);
         WineManager prefab = Prefab<WineManager>("Lobby/WinePanel");
         prefab.mWineManager.gameObject.SetActive(false);
         prefab.mWineManager = prefab; // the prefab's reference to its own WineManager
