@@ -115,6 +115,7 @@ namespace UnityEngine
             destroys.Clear();
             loads.Clear();
             assets.Clear();
+            empty.Clear();
             scenes = null;
             views = null;
             now = 0;
