@@ -17,6 +17,9 @@ public class HeroTests
     const string ZhangLiao = "i:3 i:102 i:3 i:2031 i:3 i:400 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:300 i:0 i:0 i:0 i:0";
     const string Seats = "300 0 i:2 i:1 i:1 i:0 i:0 i:0 i:0 i:100 i:2 i:0 i:0 i:0 i:0 i:0 i:0";
     const string Items = "801 0 i:2 i:101 i:10 i:0 i:2201 i:45 i:0";
+    // Features entered (arena, plunder, star up, star souls, team battle, fate); the daily task "Level up gear once" (4), open.
+    const string Features = "4500 0 i:6 i:1 i:1 i:2 i:1 i:4 i:1 i:5 i:1 i:11 i:1 i:13 i:1";
+    const string Daily = "3201 0 i:1 i:4 i:0 i:0";
 
     /// <summary>
     /// The Lobby, with the init packets above (and init, frames sent before USER_ENTER_LOBBY)
@@ -27,7 +30,7 @@ public class HeroTests
         string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
         string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
         entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, Seats, Items, init, "101 0", extra));
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, Seats, Items, Features, Daily, init, "101 0", extra));
     }
 
     static void Click(Component c)
@@ -44,10 +47,13 @@ public class HeroTests
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
+    /// <summary>The hero house, through the daily gear task's Go button (at merge: the hero house building's Enter).</summary>
     static SelectHeroManager OpenHeroHouse()
     {
-        PopViewManager.CreatePopPanel("Lobby/SelectHeroPop");
+        Client.Click("LobbyManager/MissionBtn");
         Engine.Run(0.2f);
+        Client.Click("UIRoot/MissionPanel/dGrid/001/GoBtn");
+        Engine.Run(1);
         return SelectHeroManager.instance;
     }
 
@@ -60,14 +66,8 @@ public class HeroTests
         return Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
     }
 
-    /// <summary>
-    /// A popup opened over the hero screen. Its reference field to the hero screen (set at run
-    /// time in the game) got a stand-in copy, whose Awake took HeroShowManger.instance: it is given
-    /// back to the open hero screen.
-    /// </summary>
     static T Popup<T>(string name)
     {
-        HeroShowManger.instance = Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
         return Client.Find("UIRoot/" + name).GetComponent<T>();
     }
 
