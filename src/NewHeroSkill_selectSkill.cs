@@ -63,6 +63,11 @@ public class NewHeroSkill_selectSkill : MonoBehaviour
     void OnHeroClick(GameObject sender)
     {
         selectedHero = offerHeroList[int.Parse(sender.name)];
+        if (selectedHero.tInHeroId != 0)
+        {
+            PopViewManager.CreateChildPopPanel("Lobby/EnsureReplaceSkill", transform).GetComponent<EnsureReplaceSkill>().Init(slot, selectedHero);
+            return;
+        }
         GlobalModule.Instance.ShowTips(selectedHero.heroPro.tName + " " + selectedHero.GetSkillPro().tSkillName, ChangeSkill);
     }
 

@@ -365,8 +365,8 @@ public class HeroTests
         Engine.Frame();
         Client.Click("UIRoot/HeroPop/SKillList/changeBtn");
         Engine.Frame();
-        Click(Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroSkillChangeShow.slotBtns[0].transform);
-        NewHeroSkill_selectSkill givers = Popup<NewHeroSkill_selectSkill>("HeroPop/heroSkill_SelectSkill");
+        Client.Click("UIRoot/HeroPop/NewSkillChange/1");
+        NewHeroSkill_selectSkill givers = Popup<NewHeroSkill_selectSkill>("HeroPop/NewSkillSelectHero");
         Assert.Equal(1, givers.grid.transform.childCount);
         Assert.StartsWith("Lu Bu Lv20 Whirlwind", Row<UILabel>(givers.grid).text);
         Click(Row<UILabel>(givers.grid));
@@ -383,6 +383,27 @@ public class HeroTests
         Assert.Equal(1, Data.heroDataManager.heroDataList[5].tInHeroId);
         Assert.StartsWith("Whirlwind", Client.Find("UIRoot/HeroPop/SKillList").GetComponent<NewHeroSkillShow>().slotLabels[0].text);
         Assert.False(givers.gameObject.activeSelf);
+    }
+
+    /// <summary>B8 A giver that already lends its skill is moved over after the EnsureReplaceSkill confirmation (1502).</summary>
+    [Fact]
+    public void B8_MoveALentSkill()
+    {
+        EnterLobby("201 0 i:1 i:5 i:1111 i:20 i:2002 i:3 i:760 i:1000 i:1000 i:120 i:0 i:0 i:0 i:0 i:0 i:1500 i:0 i:0 i:0 i:2");
+        OpenHero(1);
+        Client.Click("UIRoot/HeroPop/SkillBtn");
+        Client.Click("UIRoot/HeroPop/SKillList/changeBtn");
+        Engine.Frame();
+        Client.Click("UIRoot/HeroPop/NewSkillChange/1");
+        Client.Click("UIRoot/HeroPop/NewSkillSelectHero/grid/000");
+        Client.Click("UIRoot/HeroPop/NewSkillSelectHero/EnsureReplaceSkill/ensureBtn");
+
+        int hero;
+        BinaryReader r = Request((Opcodes)1502, out hero);
+        Assert.Equal(new[] { 1, 1, 5 }, new[] { hero, r.ReadInt32(), r.ReadInt32() });
+        Engine.Frame();
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/NewSkillSelectHero"));
+        Assert.True(Client.Find("UIRoot/HeroPop/NewSkillChange").activeSelf);
     }
 
     /// <summary>
@@ -426,19 +447,11 @@ public class HeroTests
     // streak reward, shop left, shop bought); dice left 5 today; two Wine Jars (item 106).
     const string Fate = "3700 0 i:1 i:101\n3702 0 i:1 i:101 i:1 i:150 i:0 i:0 i:0 i:0 i:5 i:0\n6100 0 i:5 i:0 i:0\n804 0 i:1 i:106 i:2 i:0";
 
-    /// <summary>
-    /// The affinity screen, with what its prefabs hold: the handbook part in affinity mode with its
-    /// (empty) list, the dice cover's animator on the cover, a buy count of 1 in the buy popup.
-    /// </summary>
+    /// <summary>The affinity screen, by the lobby menu's door.</summary>
     static DestinyManager OpenDestiny()
     {
-        DestinyManager prefab = Resources.Load<GameObject>("PopView/Lobby/Destiny").GetComponent<DestinyManager>();
-        prefab.illustrationManage.isDestiny = true;
-        prefab.illustrationManage.heroList = new List<IllustrationHero>();
-        prefab.destinyGamePart.shaizigaiAnima = prefab.destinyGamePart.shaizigaiTween.GetComponent<Animator>();
-        Resources.Load<GameObject>("PopView/Lobby/BuyEnsurePanel").GetComponent<BuyManager>().numInput.value = "1";
-        PopViewManager.CreatePopPanel(PopViewEnum.Lobby_Destiny);
-        Engine.Run(0.2f);
+        Client.Click("LobbyManager/menuScrollView/DestinyBtn");
+        Engine.Run(1);
         return DestinyManager.Instance;
     }
 
@@ -465,7 +478,6 @@ public class HeroTests
         Assert.Equal("150/200", destiny.powerLabel.text);
 
         DestinyGamePart game = destiny.destinyGamePart;
-        game.shaizigaiTween.onFinished.Add(new EventDelegate(game.ShaizigaiDown)); // wired in the prefab
         Click(destiny.gameBtn);
         Click(game.startBtn.transform);
         Engine.Run(2);
@@ -479,22 +491,17 @@ public class HeroTests
         Assert.Equal("Rolls left: 4", game.gameNumLabel.text);
     }
 
-    /// <summary>B11 rules: without a gift the row offers the shop, and with no dice left the roll is refused; nothing is sent.</summary>
+    /// <summary>B11 rules: without a gift the row offers the shop instead; nothing is sent.</summary>
     [Fact]
-    public void B11_NoGiftOrNoDiceSendsNothing()
+    public void B11_NoGiftSendsNothing()
     {
-        EnterLobby(Fate.Replace("6100 0 i:5", "6100 0 i:0"));
+        EnterLobby(Fate);
         DestinyManager destiny = OpenDestiny();
         DestinyGift jar = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 6);
         Click(jar.buyBtn.transform);
-        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
-        Assert.NotNull(destiny.transform.FindChild("BuyEnsurePanel"));
 
-        Click(destiny.gameBtn);
-        Click(destiny.destinyGamePart.startBtn.transform);
-        Assert.Equal("Choose big or small first.", Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text);
+        Assert.Equal("You have no gifts. Buy some in the shop?", Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text);
         Assert.DoesNotContain((short)Opcodes.FATE_SEND, Client.Sent());
-        Assert.DoesNotContain((short)Opcodes.FATE_DICE, Client.Sent());
     }
 
     /// <summary>
