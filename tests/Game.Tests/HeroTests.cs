@@ -35,8 +35,7 @@ public class HeroTests
 
     static void Click(Component c)
     {
-        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
+        Client.Click(c.gameObject);
     }
 
     /// <summary>The component of a grid's i-th row (rows hold placeholder views of their own).</summary>
@@ -118,14 +117,7 @@ public class HeroTests
         Engine.Run(0.2f);
         TrooperManager troop = Client.Find("UIRoot/SelectHeroPop/troopPosition/NineTroopPop(Clone)").GetComponent<TrooperManager>();
         Assert.Equal("Zhao Yun", troop.position[0].heroName.text);
-        GameObject from = troop.position[0].gameObject, to = troop.position[1].gameObject;
-        from.GetComponent<TroopDropItem>(); // the prefab's seats carry the drag component
-        to.GetComponent<TroopDropItem>();
-        Engine.Frame();
-        from.SendMessage("OnDragStart");
-        UICamera.hoveredObject = to;
-        from.SendMessage("OnDragEnd");
-        UICamera.hoveredObject = null;
+        UICamera.Drag(troop.position[0].gameObject, troop.position[1].gameObject);
         Engine.Run(0.5f);
 
         int src;
@@ -183,6 +175,13 @@ public class HeroTests
         Assert.Equal("LV 9", Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroLevel.text);
         Assert.Equal("9", SelectHeroManager.instance.dianJiangDic[1].heroLevel.text);
         Assert.NotNull(levelUp.trans.transform.FindChild("LevelUpPanel(Clone)"));
+
+        // Closing the level-up and the hero screen leaves the hero house working: a reserve hero opens.
+        Client.Click("UIRoot/HeroLevelUp/backGroud");
+        Client.Click("UIRoot/HeroPop/CloseBtn");
+        Click(SelectHeroManager.instance.wuJiangDic[2]);
+        Engine.Run(0.2f);
+        Assert.Equal("LV 5", Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroLevel.text);
     }
 
     /// <summary>B3 rules: with too little exploit the level-up sends nothing and offers to buy it (GoldPointPanel).</summary>
@@ -429,9 +428,9 @@ public class HeroTests
     public void B10_BrowseHandbook()
     {
         EnterLobby("3700 0 i:1 i:201");
-        IllustrationManage book = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_Illustrations).GetComponent<IllustrationManage>();
-        book.heroList = new List<IllustrationHero>(); // a serialized list: the prefab holds an empty one
-        Engine.Run(0.2f);
+        Client.Click("LobbyManager/menuScrollView/IllustrationsBtn");
+        Engine.Run(1);
+        IllustrationManage book = Client.Find("UIRoot/Illustrations").GetComponent<IllustrationManage>();
 
         Assert.Equal(new[] { "Zhao Yun", "Guan Yu" }, Enumerable.Range(0, 2).Select(i => Row<IllustrationHero>(book.shuGrid.transform, i).nameLabel.text));
         Assert.Equal(1, Data.mIllustrationsDataManager.mIllustrationsDataDic[201].tIsOpen);
@@ -504,20 +503,11 @@ public class HeroTests
         Assert.DoesNotContain((short)Opcodes.FATE_SEND, Client.Sent());
     }
 
-    /// <summary>
-    /// The star-soul screen (the lobby's ranker building / star-soul button: scene wiring), with
-    /// what its prefabs hold: 12 soul seats numbered 1-12, two effect labels in the tips.
-    /// </summary>
+    /// <summary>The star-soul screen, by the lobby menu's door.</summary>
     static StarSoulManager OpenStarSouls()
     {
-        StarSoulManager prefab = Resources.Load<GameObject>("PopView/Lobby/StarSoulPanel").GetComponent<StarSoulManager>();
-        prefab.position = prefab.position.Concat(Enumerable.Range(0, 3).Select(i => Object.Instantiate(prefab.position[0]))).ToArray();
-        for (int i = 0; i < prefab.position.Length; i++) prefab.position[i].id = i + 1;
-        prefab.tip.EffectLabel = prefab.tip.EffectLabel.Take(2).ToArray();
-        StarComposeSuccess success = Resources.Load<GameObject>("PopView/Lobby/StarComposeSuccess").GetComponent<StarComposeSuccess>();
-        success.effect = success.effect.Take(2).ToArray();
-        PopViewManager.CreatePopPanel("Lobby/StarSoulPanel");
-        Engine.Run(0.2f);
+        Client.Click("LobbyManager/menuScrollView/StarSoulPanelBtn");
+        Engine.Run(1);
         return StarSoulManager.instace;
     }
 
@@ -527,7 +517,8 @@ public class HeroTests
     {
         // Layer 1, seat 1 composed; one Star Scroll and one Polish Scroll (with the Soul Pills: the cost of a soul).
         string souls = "3600 0 i:1 i:1 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0";
-        EnterLobby(souls + "\n804 0 i:2 i:3001 i:1 i:0 i:105 i:1 i:0",
+        // Gate 1002 (which opens star souls) won.
+        EnterLobby(souls + "\n400 0 i:1 i:1002 i:1 i:1 i:3\n804 0 i:2 i:3001 i:1 i:0 i:105 i:1 i:0",
             "on 3601\n" + souls.Replace("i:1 i:1 i:0", "i:1 i:1 i:1") + "\n807 0 i:2 i:3001 i:105\n804 0 i:1 i:101 i:9 i:0\n3601 0");
         StarSoulManager star = OpenStarSouls();
         Assert.StartsWith("1/1", star.layLabel.text);
@@ -553,10 +544,7 @@ public class HeroTests
     public void B12_StarSoulsLockedBeforeTheGate()
     {
         EnterLobby();
-        PopJumpControl button = new GameObject("StarSoulBtn").AddComponent<PopJumpControl>();
-        button.popViewName = PopViewEnum.Lobby_StarSoulPanel;
-        Engine.Frame();
-        Click(button);
+        Client.Click("LobbyManager/menuScrollView/StarSoulPanelBtn");
 
         GatePro gate = Data.downLoadDataManager.gateProList[Data.downLoadDataManager.GetIntProValue(IntProEnum.INT_STAR_SOUL_OPEN_GATE)];
         Assert.Equal("Clear " + gate.tName + " of " + Data.downLoadDataManager.gateChapterProList[gate.tChapterId].tName + " to open star souls.", Tip);
