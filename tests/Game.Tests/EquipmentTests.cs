@@ -25,20 +25,28 @@ public class EquipmentTests
         return "300 0 i:1 i:1 i:9001 i:" + weaponId + " i:0 i:0 i:0 i:100";
     }
 
+    /// <summary>Features entered (arena, plunder, star up, star souls, team battle, fate); the daily task "Level up gear once" (4), open.</summary>
+    const string Features = "4500 0 i:6 i:1 i:1 i:2 i:1 i:4 i:1 i:5 i:1 i:11 i:1 i:13 i:1";
+    const string Daily = "3201 0 i:1 i:4 i:0 i:0";
+
+    /// <summary>The hero house, through the daily gear task's Go button (at merge: the hero house building's Enter).</summary>
+    static void OpenHeroHouse()
+    {
+        Client.Click("LobbyManager/MissionBtn");
+        Engine.Run(0.2f);
+        Client.Click("UIRoot/MissionPanel/dGrid/001/GoBtn");
+        Engine.Run(1);
+    }
+
     /// <summary>Enters the Lobby, lets the server send the bag and the lineup, and opens the hero of seat 1.</summary>
     static HeroShowManger OpenSeatHero(string extra, params string[] frames)
     {
         Client.EnterLobby(extra);
+        Client.Push(Features);
+        Client.Push(Daily);
         Client.Push(Hero);
         foreach (string frame in frames) Client.Push(frame);
-        // The hero house is opened by a scene-wired city building (BtnTips); its prefab leaves the
-        // hero view field empty until a seat is clicked.
-        SelectHeroManager house = PopViewManager.CreatePopPanel("Lobby/SelectHeroPop").GetComponent<SelectHeroManager>();
-        // The hero view's prefab gives its gear and medal slots their types, in enum order.
-        HeroShowManger prefab = ((GameObject)Resources.Load("PopView/Lobby/HeroPop", typeof(GameObject))).GetComponent<HeroShowManger>();
-        for (int i = 0; i < 4; i++) prefab.slot[i].type = (EquipType)(i + 1);
-        for (int i = 0; i < 2; i++) prefab.mSlotMagic[i].type = (MagicType)(i + 1);
-        Engine.Frame();
+        OpenHeroHouse();
         Client.Click("UIRoot/SelectHeroPop/dianJiangTai/1");
         return Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
     }
@@ -81,9 +89,7 @@ public class EquipmentTests
         Engine.Run(0.2f);
         GameObject item = hero.Bag.transform.GetChild(0).gameObject;
         Assert.Equal("LV1", item.GetComponent<BagSlot>().levelText.text);
-        item.SendMessage("OnDragStart");
-        UICamera.hoveredObject = hero.slot[0].gameObject;
-        item.SendMessage("OnDragEnd");
+        UICamera.Drag(item, hero.slot[0].gameObject);
         Engine.Frame();
 
         BinaryReader req = Client.Request(Opcodes.TROOP_CHANGE_EQUIP);
