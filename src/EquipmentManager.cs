@@ -11,6 +11,10 @@ public class EquipmentManager : MonoBehaviour
     public NewEquip_Gem gemPart;
     public Equipment_Evolve evolvePart;
     public GameObject closeBtn;
+    /// <summary>
+    /// Takes the gear off the seat slot that opened the popup (MySlotEquip.RemoveEquip).
+    /// </summary>
+    public GameObject offBtn;
 
     /// <summary>
     /// The seat slot that opened the popup, if any.
@@ -23,6 +27,7 @@ public class EquipmentManager : MonoBehaviour
         levelUpPart.equipmentManager = this;
         gemPart.manager = this;
         UIEventListener.Get(closeBtn).onClick = Close;
+        UIEventListener.Get(offBtn).onClick = Off;
     }
 
     public void Init(EquipData equipData)
@@ -39,10 +44,11 @@ public class EquipmentManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides every action: the level-up buttons, the gem part and the evolve part.
+    /// Hides every action: the level-up buttons, the unequip button, the gem part and the evolve part.
     /// </summary>
     public void UnShow()
     {
+        offBtn.SetActive(false);
         levelUpPart.ConfirmBtn.gameObject.SetActive(false);
         levelUpPart.quickConfirmBtn.gameObject.SetActive(false);
         gemPart.gameObject.SetActive(false);
@@ -52,5 +58,11 @@ public class EquipmentManager : MonoBehaviour
     void Close(GameObject sender)
     {
         PopViewManager.ClosePopPanel(gameObject);
+    }
+
+    void Off(GameObject sender)
+    {
+        mySlotEquip.RemoveEquip();
+        Close(sender);
     }
 }

@@ -79,9 +79,9 @@ public class EquipmentTests
         }
     }
 
-    /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot.</summary>
+    /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot, then take it off in its popup.</summary>
     [Fact]
-    public void EquipsAWeaponFromTheBag()
+    public void EquipsAndUnequipsAWeapon()
     {
         HeroShowManger hero = OpenSeatHero("", Equip(803, 301, 5001, 1), Seat(0));
 
@@ -93,12 +93,32 @@ public class EquipmentTests
         Engine.Frame();
 
         BinaryReader req = Client.Request(Opcodes.TROOP_CHANGE_EQUIP);
-        Assert.Equal(1, req.ReadInt32());
-        Assert.Equal((int)EquipType.EQUIP_TYPE_WEAPON, req.ReadInt32());
-        Assert.Equal(5001, req.ReadInt32());
+        Assert.Equal(new[] { 1, (int)EquipType.EQUIP_TYPE_WEAPON, 5001 }, new[] { req.ReadInt32(), req.ReadInt32(), req.ReadInt32() });
         Assert.Equal("equip_301", hero.slot[0].Icon.spriteName);
         Assert.Equal("LV1", hero.slot[0].levelText.text);
         Assert.Equal(5001, Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList[1].mTroopEquipData[EquipType.EQUIP_TYPE_WEAPON].mEquipData.tEquipId);
+
+        Client.Click("UIRoot/HeroPop/slot_0");
+        Client.Click("UIRoot/EquipLevelUp/offBtn");
+        req = Client.Request(Opcodes.TROOP_CHANGE_EQUIP);
+        Assert.Equal(new[] { 1, (int)EquipType.EQUIP_TYPE_WEAPON, 0 }, new[] { req.ReadInt32(), req.ReadInt32(), req.ReadInt32() });
+        Assert.Equal("", hero.slot[0].Icon.spriteName);
+        Assert.Null(Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList[1].mTroopEquipData[EquipType.EQUIP_TYPE_WEAPON].mEquipData);
+    }
+
+    /// <summary>C1 rules: a weapon dropped on the armour slot is refused; nothing is sent.</summary>
+    [Fact]
+    public void AWeaponOnTheArmourSlotIsRefused()
+    {
+        HeroShowManger hero = OpenSeatHero("", Equip(803, 301, 5001, 1), Seat(0));
+
+        Client.Click("UIRoot/HeroPop/slot_0");
+        Engine.Run(0.2f);
+        UICamera.Drag(hero.Bag.transform.GetChild(0).gameObject, hero.slot[1].gameObject);
+        Engine.Frame();
+
+        Assert.DoesNotContain((short)Opcodes.TROOP_CHANGE_EQUIP, Client.Sent());
+        Assert.Null(hero.slot[1].equipData);
     }
 
     /// <summary>C2 Level up gear: the equipped weapon's popup, one level for silver.</summary>
