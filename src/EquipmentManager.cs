@@ -10,6 +10,10 @@ public class EquipmentManager : MonoBehaviour
     public Equipment_LevelUp levelUpPart;
     public NewEquip_Gem gemPart;
     public Equipment_Evolve evolvePart;
+    /// <summary>
+    /// The gear's sockets; a socket's click shows its gem with the button that takes it off.
+    /// </summary>
+    public Equipment_Gem gemSockets;
     public GameObject closeBtn;
     /// <summary>
     /// Takes the gear off the seat slot that opened the popup (MySlotEquip.RemoveEquip).
@@ -34,6 +38,7 @@ public class EquipmentManager : MonoBehaviour
     {
         levelUpPart.Init(equipData);
         gemPart.Init(equipData);
+        gemSockets.Init(equipData);
         evolvePart.Init(equipData);
     }
 
@@ -52,6 +57,7 @@ public class EquipmentManager : MonoBehaviour
         levelUpPart.ConfirmBtn.gameObject.SetActive(false);
         levelUpPart.quickConfirmBtn.gameObject.SetActive(false);
         gemPart.gameObject.SetActive(false);
+        gemSockets.gameObject.SetActive(false);
         evolvePart.gameObject.SetActive(false);
     }
 

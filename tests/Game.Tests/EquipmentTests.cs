@@ -207,6 +207,23 @@ public class EquipmentTests
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList.ContainsKey(1001));
     }
 
+    /// <summary>C4 Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM.</summary>
+    [Fact]
+    public void TakesTheRubyOffTheWeapon()
+    {
+        OpenSeatHero("", Equip(803, 301, 5001, 1, 1001), Seat(5001));
+
+        Client.Click("UIRoot/HeroPop/slot_0");
+        Assert.Equal("1/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
+        Client.Click("UIRoot/EquipLevelUp/gemSockets/gemPositions_0");
+        Assert.Equal("Ruby Lv1", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNameLabel").GetComponent<UILabel>().text);
+        Client.Click("UIRoot/EquipLevelUp/gemSockets/removeBtn");
+
+        BinaryReader req = Client.Request((Opcodes)1403);
+        Assert.Equal(new[] { 5001, 1 }, new[] { req.ReadInt32(), req.ReadInt32() });
+        Assert.Equal("0/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
+    }
+
     /// <summary>C5 Compose gems: from the bag, three Ruby Lv1 and a Polish Scroll become a Ruby Lv2.</summary>
     [Fact]
     public void ComposesRubiesFromTheBag()
