@@ -69,16 +69,6 @@ public class EquipmentTests
         return runes;
     }
 
-    /// <summary>An effect panel's prefab holds a fly-in and a scale tween on each of its slots.</summary>
-    static void AddSlotTweens(Component[] slots)
-    {
-        foreach (Component slot in slots)
-        {
-            slot.gameObject.AddComponent<TweenPosition>();
-            slot.gameObject.AddComponent<TweenScale>();
-        }
-    }
-
     /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot, then take it off in its popup.</summary>
     [Fact]
     public void EquipsAndUnequipsAWeapon()
@@ -256,11 +246,8 @@ public class EquipmentTests
         Client.EnterLobby("on 7500\n" + Equip(805, 311, 5003, 1) + "\n807 0 i:1 i:107\n7500 0\n");
         Client.Push(Equip(803, 306, 5003, 1));
         Client.Push("801 0 i:2 i:107 i:5 i:0 i:101 i:3 i:0");
-        // The god-weapon door is a scene-wired lobby button (PopJumpControl).
-        PopViewManager.CreatePopPanel("Lobby/MagicGodSelectPanel");
-        GameObject prefab = (GameObject)Resources.Load("PopView/Lobby/GodWeaponForfingPanel", typeof(GameObject));
-        AddSlotTweens(prefab.GetComponent<GodWeaponForfingManager>().mForfingEffectPanel.mGodWeaponMatItem);
-        Engine.Frame();
+        Client.Click("LobbyManager/menuScrollView/MagicGodSelectPanelBtn");
+        Engine.Run(1);
         Client.Click("UIRoot/MagicGodSelectPanel/mGrid/mWaiSelectItem(Clone)/mForgingBtn");
         Assert.Equal("5/5", Client.Find("UIRoot/GodWeaponForfingPanel/mGodWeaponMatItem_0/mNumLab").GetComponent<UILabel>().text);
         Client.Click("UIRoot/GodWeaponForfingPanel/mForgingBtn");
@@ -280,11 +267,8 @@ public class EquipmentTests
     {
         Client.EnterLobby("on 7501\n" + Equip(805, 312, 5002, 1) + "\n7501 0\n");
         Client.Push(Equip(803, 311, 5002, 1));
-        // The god-weapon door is a scene-wired lobby button (PopJumpControl).
-        PopViewManager.CreatePopPanel("Lobby/MagicGodSelectPanel");
-        GameObject prefab = (GameObject)Resources.Load("PopView/Lobby/GodWeaponBreakPanel", typeof(GameObject));
-        AddSlotTweens(prefab.GetComponent<GodWeaponBreakManager>().mGodWeaponBreakEffectManger.mGodWeapon);
-        Engine.Frame();
+        Client.Click("LobbyManager/menuScrollView/MagicGodSelectPanelBtn");
+        Engine.Run(1);
         Client.Click("UIRoot/MagicGodSelectPanel/mGrid/mWaiSelectItem(Clone)/mBreakBtn");
         Client.Click("UIRoot/GodWeaponBreakPanel/mBreachBtn");
 
