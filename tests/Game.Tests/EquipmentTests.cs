@@ -52,21 +52,24 @@ public class EquipmentTests
     }
 
     /// <summary>
-    /// Enters the Lobby with a hero on seat 1 and the player's own guild member entry
-    /// (LEAGUE_USER_CHANGE: 500 contribution), lets the server send these frames, and opens the
-    /// rune screen (from the guild screen); its prefab has no rune bag until the bag button makes one.
+    /// Enters the Lobby with a hero on seat 1, in guild 7 (LEAGUE_INFO, LEAGUE_SELF_INIT: 500
+    /// contribution), lets the server send these frames, and opens the rune screen from the guild
+    /// screen (the lobby menu's guild door, then the guild's tally hall).
     /// </summary>
     static RuneGame OpenRunes(string extra, params string[] frames)
     {
         Client.EnterLobby(extra);
+        Client.Push(Features);
         Client.Push(Hero);
         Client.Push(Seat(0));
-        Client.Push("4811 0 i:1 i:10001 s:Liubei i:10 i:101 i:1 i:4001 i:1000 i:500 i:500 i:0");
+        Client.Push("4800 0 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:\"Hold the pass\" i:2 i:5");
+        Client.Push("4801 0 i:10001 s:Liubei i:10 i:101 i:7 i:4001 i:1000 i:500 i:500 i:0 i:0");
         foreach (string frame in frames) Client.Push(frame);
-        RuneGame runes = PopViewManager.CreatePopPanel("Lobby/TigerRune").GetComponent<RuneGame>();
-        runes.runeHero = null;
+        Client.Click("LobbyManager/menuScrollView/GuildInBtn");
+        Client.Until(() => GameObject.Find("UIRoot/guildManager") != null, "the guild screen");
         Engine.Frame();
-        return runes;
+        Client.Click("UIRoot/guildManager/hufuguan");
+        return Client.Find("UIRoot/TigerRune").GetComponent<RuneGame>();
     }
 
     /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot, then take it off in its popup.</summary>
