@@ -38,6 +38,28 @@ public class EquipmentTests
         Engine.Run(1);
     }
 
+    /// <summary>
+    /// The bag. Its door is the bag building's Enter (BtnTips), which the Lobby's city is getting; until then
+    /// no click reaches it, and the bag is opened as that Enter does.
+    /// </summary>
+    static BagManager OpenBag()
+    {
+        PopViewManager.CreatePopPanel("Lobby/KitbagPop");
+        Engine.Frame();
+        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
+    }
+
+    /// <summary>
+    /// The medal screen. Its door is the lobby menu's MagicPanelBtn, which the Lobby is getting; until then no
+    /// click reaches it, and the screen is opened as that door does.
+    /// </summary>
+    static MagicManager OpenMedals()
+    {
+        PopViewManager.CreatePopPanel("Lobby/MagicPanel");
+        Engine.Frame();
+        return Client.Find("UIRoot/MagicPanel").GetComponent<MagicManager>();
+    }
+
     /// <summary>Enters the Lobby, lets the server send the bag and the lineup, and opens the hero of seat 1.</summary>
     static HeroShowManger OpenSeatHero(string extra, params string[] frames)
     {
@@ -224,14 +246,9 @@ public class EquipmentTests
         Client.EnterLobby("on 813\n808 0 i:1 i:1001\n806 0 i:1 i:1002 i:0 i:1\n813 0 i:1002\n");
         Client.Push("802 0 i:1 i:1001 i:0 i:3");
         Client.Push("801 0 i:1 i:105 i:1 i:0");
-        // The bag is opened by a scene-wired city building (BtnTips).
-        BagManager bag = PopViewManager.CreatePopPanel("Lobby/KitbagPop").GetComponent<BagManager>();
-        Engine.Frame();
+        BagManager bag = OpenBag();
         Click(bag.Bag4.transform.GetChild(0).gameObject);
-        Client.Find("UIRoot/KitbagPop/GemCompose").SendMessage("OnClick");
-        // In the prefab the carousel's centring sits on its grid.
-        GemCompose compose = Client.Find("UIRoot/GemCompose").GetComponent<GemCompose>();
-        compose.ComposeDes.center = compose.selectGrid.GetComponent<UICenterOnChild>();
+        Client.Click("UIRoot/KitbagPop/GemCompose");
         Engine.Run(0.2f);
         Assert.Equal("3/3", Client.Find("UIRoot/GemCompose/ComposeDes/GemBeforeNum").GetComponent<UILabel>().text);
         Client.Click("UIRoot/GemCompose/btn");
@@ -369,9 +386,7 @@ public class EquipmentTests
     {
         Client.EnterLobby("on 822\n818 0 i:2 i:501 i:1 i:502 i:1\n815 0 i:1 i:601 i:6003 i:1 i:0 i:0\n822 0\n");
         Client.Push("816 0 i:2 i:501 i:1 i:502 i:1");
-        // The medal screen is a scene-wired lobby button (PopJumpControl).
-        MagicManager screen = PopViewManager.CreatePopPanel("Lobby/MagicPanel").GetComponent<MagicManager>();
-        Engine.Frame();
+        MagicManager screen = OpenMedals();
         Assert.Equal("Tiger Medal", screen.curNameLabel.text);
         Client.Click("UIRoot/MagicPanel/composeBtn");
 

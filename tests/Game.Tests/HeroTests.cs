@@ -56,6 +56,17 @@ public class HeroTests
         return SelectHeroManager.instance;
     }
 
+    /// <summary>
+    /// The bag. Its door is the bag building's Enter (BtnTips), which the Lobby's city is getting; until then
+    /// no click reaches it, and the bag is opened as that Enter does.
+    /// </summary>
+    static BagManager OpenBag()
+    {
+        PopViewManager.CreatePopPanel("Lobby/KitbagPop");
+        Engine.Run(0.2f);
+        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
+    }
+
     /// <summary>The hero house, then the detail screen of a hero (seated or in reserve).</summary>
     static HeroShowManger OpenHero(int heroId)
     {
@@ -298,8 +309,7 @@ public class HeroTests
     public void B6_SummonHeroFromShards()
     {
         EnterLobby(extra: "on 812\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:201 i:8", "i:4 i:201 i:1") + "\n804 0 i:1 i:2201 i:5 i:0\n812 0 i:4");
-        BagManager bag = PopViewManager.CreatePopPanel("Lobby/KitbagPop").GetComponent<BagManager>();
-        Engine.Run(0.2f);
+        BagManager bag = OpenBag();
         Click(Row<BagSlot>(bag.Bag3.transform));
         Click(bag.ComposeBtn.transform);
         ItemComposeHero compose = Client.Find("UIRoot/NewHeroCompose").GetComponent<ItemComposeHero>();
@@ -533,8 +543,8 @@ public class HeroTests
         int seat;
         Request(Opcodes.STAR_SOUL_COMPOSE, out seat);
         Assert.Equal(2, seat);
+        Client.Until(() => star.position[1].isOpen, "the composed seat lit");
         Assert.Equal(1, Data.mStarSoulDataManager.mStarSoulData.mSoulIsCompose[1]);
-        Assert.True(star.position[1].isOpen);
         Assert.False(star.tip.gameObject.activeSelf);
         Assert.Equal("Star of Valor", Client.Find("UIRoot/StarComposeSuccess").GetComponent<StarComposeSuccess>().name.text);
     }

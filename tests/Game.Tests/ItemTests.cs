@@ -7,25 +7,27 @@ using static Client;
 public class ItemTests
 {
     /// <summary>
-    /// Enters the Lobby with five Silver Pouches (item 104) in the bag, opens the bag and selects
-    /// the pouch's slot.
+    /// The bag. Its door is the bag building's Enter (BtnTips), which the Lobby's city is getting; until then
+    /// no click reaches it, and the bag is opened as that Enter does.
     /// </summary>
-    static BagManager OpenBagOnPouches(string extra)
+    static BagManager OpenBag()
     {
-        Client.EnterLobby(extra);
-        Client.Push("801 0 i:1 i:104 i:5 i:0");
-        // The bag is opened by a scene-wired city building (BtnTips).
-        BagManager bag = PopViewManager.CreatePopPanel("Lobby/KitbagPop").GetComponent<BagManager>();
+        PopViewManager.CreatePopPanel("Lobby/KitbagPop");
         Engine.Frame();
-        Click(bag.Bag1.transform.GetChild(0).gameObject);
-        return bag;
+        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
     }
+
+    /// <summary>Five Silver Pouches (item 104) in the bag.</summary>
+    const string Pouches = "801 0 i:1 i:104 i:5 i:0";
 
     /// <summary>D1 Use an item: a Silver Pouch from the bag turns into 1000 silver.</summary>
     [Fact]
     public void UsesASilverPouch()
     {
-        BagManager bag = OpenBagOnPouches("on 811\n804 0 i:1 i:104 i:4 i:0\n104 0 i:1 i:3 i:6000\n811 0\n");
+        Client.EnterLobby("on 811\n804 0 i:1 i:104 i:4 i:0\n104 0 i:1 i:3 i:6000\n811 0\n");
+        Client.Push(Pouches);
+        BagManager bag = OpenBag();
+        Click(bag.Bag1.transform.GetChild(0).gameObject);
 
         Client.Click("UIRoot/KitbagPop/UseBtn");
         BinaryReader req = Client.Request(Opcodes.KIT_BAG_ITEM_USE);
@@ -42,7 +44,10 @@ public class ItemTests
     [Fact]
     public void SellsAllPouches()
     {
-        BagManager bag = OpenBagOnPouches("on 809\n807 0 i:1 i:104\n104 0 i:1 i:3 i:5025\n809 0\n");
+        Client.EnterLobby("on 809\n807 0 i:1 i:104\n104 0 i:1 i:3 i:5025\n809 0\n");
+        Client.Push(Pouches);
+        BagManager bag = OpenBag();
+        Click(bag.Bag1.transform.GetChild(0).gameObject);
 
         Client.Click("UIRoot/KitbagPop/SellBtn");
         Client.Click("UIRoot/SellPop/MaxBtn");
@@ -62,7 +67,10 @@ public class ItemTests
     [Fact]
     public void SellingNothingIsRefused()
     {
-        OpenBagOnPouches("");
+        Client.EnterLobby("");
+        Client.Push(Pouches);
+        BagManager bag = OpenBag();
+        Click(bag.Bag1.transform.GetChild(0).gameObject);
 
         Client.Click("UIRoot/KitbagPop/SellBtn");
         Client.Click("UIRoot/SellPop/DifBtn");
