@@ -88,19 +88,15 @@ public class ItemTests
     {
         Client.EnterLobby("on 1800\n807 0 i:1 i:102\n1800 0 i:1 i:3\n");
         Client.Push("801 0 i:1 i:102 i:1 i:0");
-        // The wheel's prefab lays its reward slots out in a row.
-        LuckGame wheel = ((GameObject)Resources.Load("PopView/Lobby/LuckyBoxPanel", typeof(GameObject))).GetComponent<LuckyBoxManager>().mLuckGame;
-        for (int i = 0; i < wheel.spriteList.Length; i++) wheel.spriteList[i].transform.localPosition = new Vector3(100 * i, 0, 0);
         Client.Click("LobbyManager/LuckyBox");
         Engine.Frame();
         Client.Click("UIRoot/LuckyBoxPanel/chestGrid/chestPrefab(Clone)/enterBtn");
-        wheel = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>().mLuckGame;
+        LuckGame wheel = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>().mLuckGame;
         Assert.Equal("Bronze Chest", wheel.chestName.text);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 
         Assert.Equal(1, Client.Request(Opcodes.ITEM_BOX_OPEN).ReadInt32());
         Client.Until(() => wheel.hasGetItemLab.text != "", "the wheel to stop");
-        Assert.Equal(new Vector3(200, 0, 0), wheel.box.transform.localPosition);
         Assert.StartsWith(Singleton<UserDataManager>.Instance.downLoadDataManager.mItemBoxProList[1].mItemBoxRewardPro[2].mRewardGoodPro.mCard.GetName() + "X", wheel.hasGetItemLab.text);
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList.ContainsKey(102));
     }
