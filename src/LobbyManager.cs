@@ -135,6 +135,9 @@ public class LobbyManager : MonoBehaviour
         UIEventListener.Get(addWorkerBtn).onClick = AddWorker;
 
         UIEventListener.Get(addMuscleBtn).onClick = BuyMuscle;
+        UIEventListener.Get(buySliverBtn).onClick = BuySliver;
+        UIEventListener.Get(buyExploitBtn).onClick = BuyExploit;
+        UIEventListener.Get(addGoldBtn).onClick = BuyGold;
         UIEventListener.Get(homeBtn).onClick += BackToHome;
 
         UIEventListener.Get(chipUpBtn).onClick = ChipUp;
