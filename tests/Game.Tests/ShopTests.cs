@@ -12,12 +12,12 @@ public class ShopTests
     public void I1_BuysInTheMall()
     {
         Client.EnterLobby("on 1001\n1002 0 i:1 i:1 i:2\n104 0 i:1 i:5 i:160\n1001 0 i:1\n");
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1"; // the quantity the prefab starts with
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
         Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         Click(tile.buyBtn);
+        Assert.Equal("Price:20", Client.Find("UIRoot/BuyEnsurePanel/priceLab").GetComponent<UILabel>().text);
         Client.Click("UIRoot/BuyEnsurePanel/AddBtn");
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
 
@@ -40,7 +40,6 @@ public class ShopTests
     {
         Client.EnterLobby();
         Client.Push("104 0 i:2 i:5 i:10 i:3 i:500");
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
@@ -86,33 +85,33 @@ public class ShopTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList[102].tNum);
     }
 
-    /// <summary>I3 Secret shop: enter (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
+    /// <summary>I3 Secret shop: the mall's MysteryShop tab enters (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
     [Fact]
     public void I3_BrowsesBuysAndRefreshesTheSecretShop()
     {
         Client.EnterLobby("on 3400\n3401 0 i:2 i:1 i:0 i:2 i:0\n3400 0 i:2 i:0\n"
             + "on 3404\n104 0 i:1 i:3 i:3000\n3404 0 i:1\n"
             + "on 3403\n3401 0 i:1 i:3 i:0\n104 0 i:1 i:5 i:180\n3403 0\n");
-        PopViewManager.CreatePopPanel("Lobby/StorePanel"); // as the market building's button opens it
+        Client.Click("LobbyManager/troopSettingsBtn"); // the mall opens on its MysteryShop tab
         Client.Request(Opcodes.SECRET_SHOP_ENTER);
-        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 2, "the goods grid");
+        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 2, "the goods grid");
         Engine.Frame();
-        Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/StorePanel/timeLab").GetComponent<UILabel>().text);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/MallPanel/StorePanel/timeLab").GetComponent<UILabel>().text);
 
-        StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").First(g => g.priceLab.text == "2000");
+        StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").First(g => g.priceLab.text == "2000");
         Click(soul.gameObject);
-        GameObject buyTips = Client.Find("UIRoot/StorePanel/buyTips");
-        Client.Click("UIRoot/StorePanel/buyTips/buyBtn");
+        GameObject buyTips = Client.Find("UIRoot/MallPanel/StorePanel/buyTips");
+        Client.Click("UIRoot/MallPanel/StorePanel/buyTips/buyBtn");
         Assert.Equal(1, Client.Request(Opcodes.SECRET_SHOP_BUY).ReadInt32());
         Client.Until(() => soul.tips.activeSelf, "the bought mark");
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList[1].tBuyNum);
         Assert.False(buyTips.activeSelf);
 
-        Client.Click("UIRoot/StorePanel/refreshBtn");
+        Client.Click("UIRoot/MallPanel/StorePanel/refreshBtn");
         Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshNeed"), "20"), WindowTip());
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.SECRET_SHOP_REFRESH_HAND);
-        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 1, "the rebuilt grid");
+        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 1, "the rebuilt grid");
         Assert.Equal(new[] { 3 }, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList.Keys.ToArray());
     }
 
