@@ -208,10 +208,6 @@ public class ShopTests
         Client.Push("7201 0 i:0 i:1");
         Client.Push("7301 0 i:0");
         Client.Push("104 0 i:1 i:8 i:1");
-        // The recharge panel's deal and exchange pages carry these behaviours in the prefab.
-        RechargeManager prefab = Prefab<RechargeManager>("Lobby/RechargePanel");
-        prefab.meiObj.AddComponent<DailyDiscountManager>();
-        prefab.exObj.AddComponent<GoodsExchangeManager>();
         OpenRecharge();
 
         Client.Click("UIRoot/RechargePanel/mrToggle");
@@ -239,7 +235,6 @@ public class ShopTests
     {
         Client.EnterLobby();
         Client.Push("7201 0 i:0 i:1");
-        Prefab<RechargeManager>("Lobby/RechargePanel").meiObj.AddComponent<DailyDiscountManager>();
         OpenRecharge();
         Client.Click("UIRoot/RechargePanel/mrToggle");
         Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
@@ -336,7 +331,6 @@ public class ShopTests
     {
         Client.EnterLobby("on 2005\n2005 0\n");
         Client.Push("104 0 i:1 i:9 i:60");
-        Prefab<RechargeManager>("Lobby/RechargePanel").firstPay.AddComponent<FirstPayManager>();
         RechargeManager recharge = OpenRecharge();
         Client.Click("UIRoot/RechargePanel/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
@@ -372,23 +366,23 @@ public class ShopTests
         Client.Until(() => !recharge.singleLab.transform.parent.gameObject.activeSelf, "the single-recharge badge hidden");
         Assert.Equal(0, Singleton<UserDataManager>.Instance.mPayOneRewardDataManager.GetOnePay);
 
-        Prefab<MonthScript>("Lobby/MonthCard").tipsPanel.SetActive(false); // hidden in the prefab
         Client.Click("UIRoot/RechargePanel/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_GetReward"), card.buyBtnLab.text);
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Request(Opcodes.MONTH_CARD_GET_REWARD);
-        Client.Until(() => card.buyBtnLab.text == LabelDescManager.GetStr("MonthScript_GetedReward"), "the claimed button");
-        Assert.True(card.tipsPanel.activeSelf);
+        Client.Until(() => card.tipsPanel.activeSelf, "the reward tips");
+        Assert.Equal(LabelDescManager.GetStr("MonthScript_GetedReward"), card.buyBtnLab.text);
         Assert.False(card.buyBtn.GetComponent<UIButton>().isEnabled);
     }
 
-    /// <summary>The recharge panel, as a lobby menu button opens it.</summary>
+    /// <summary>The recharge panel, through the lobby menu's recharge button.</summary>
     static RechargeManager OpenRecharge()
     {
-        RechargeManager panel = PopViewManager.CreatePopPanel("Lobby/RechargePanel").GetComponent<RechargeManager>();
+        Client.Click("LobbyManager/menuScrollView/RechargePanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/RechargePanel") != null, "the recharge panel");
         Engine.Frame();
-        return panel;
+        return Client.Find("UIRoot/RechargePanel").GetComponent<RechargeManager>();
     }
 
     static string WindowTip()
