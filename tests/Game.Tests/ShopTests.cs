@@ -255,11 +255,6 @@ public class ShopTests
     {
         Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n");
         Client.Push("4300 0 i:0");
-        // The lobby's wineManager stays empty until the wine bar opens a screen, and the screen's
-        // box entries hand the draw to the screen's own WineManager.
-        WineManager prefab = Prefab<WineManager>("Lobby/WinePanel");
-        prefab.mWineManager.gameObject.SetActive(false);
-        prefab.mWineManager = prefab; // the prefab's reference to its own WineManager
         PopViewManager.CreatePopPanel("Lobby/WinePanel");
         Engine.Frame();
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
