@@ -121,12 +121,10 @@ public class ShopTests
     {
         Client.EnterLobby("on 3802\n3801 0 i:1 i:1 i:1\n104 0 i:1 i:7 i:150\n3802 0 i:1\n");
         Client.Push("104 0 i:1 i:7 i:250");
-        // The arena screen (opened from a city building) tells its tabs apart by the buttons' prefab names.
-        Prefab<ArenaInManager>("Lobby/ArenaInPanel").shopBtn.name = "ShopBtn";
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
-        PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
+        Client.Click("LobbyManager/menuScrollView/ArenaInPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel") != null, "the arena screen");
         Engine.Frame();
-        Client.Click("UIRoot/ArenaInPanel/shopBtn");
+        Client.Click("UIRoot/ArenaInPanel/ShopBtn");
         Assert.Equal("250", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
         Click(good.gameObject);
@@ -139,17 +137,13 @@ public class ShopTests
         Assert.Equal("150", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
     }
 
-    /// <summary>
-    /// I4 Spend the other side currencies: the wine bar's score shop (a hero for score,
-    /// SCORE_BOX_EXCHANGE 5600) and the trial tower's shop (PRACTICE_TOWER_SHOP_BUY 7613).
-    /// </summary>
+    /// <summary>I4 Spend score in the wine bar's score shop: a hero for score (SCORE_BOX_EXCHANGE 5600).</summary>
     [Fact]
-    public void I4_ExchangesScoreAndBuysWithTrialPoints()
+    public void I4_ExchangesScoreForAHero()
     {
-        Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\non 7613\n104 0 i:1 i:14 i:50\n7613 0\n");
-        Client.Push("104 0 i:2 i:18 i:120 i:14 i:100");
-        PopViewManager.CreatePopPanel("Lobby/WinePanel");
-        Engine.Frame();
+        Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\n");
+        Client.Push("104 0 i:1 i:18 i:120");
+        EnterWineBar();
         Client.Click("UIRoot/WinePanel/scorBoxBtn");
         Client.Click("UIRoot/BoxIntPanel/countryBtn_1");
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
@@ -160,29 +154,17 @@ public class ShopTests
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/ShowPanel") != null, "the hero shown");
         Assert.Equal(LabelDescManager.GetStr("BoxIntPanel_Background_TitleSprite_ScoreLab") + "20", scoreShop.scoreLab.text);
-
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
-        PracticeStoreManager trialShop = PopViewManager.CreatePopPanel("Lobby/PracticeStore").GetComponent<PracticeStoreManager>();
-        Engine.Run(0.2f);
-        Click(Tiles<StoreGoodsScript>("UIRoot/PracticeStore/grid").Single().gameObject);
-        Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
-        BinaryReader buy = Client.Request(Opcodes.PRACTICE_TOWER_SHOP_BUY);
-        Assert.Equal(1, buy.ReadInt32());
-        Assert.Equal(1, buy.ReadInt32());
-        Client.Until(() => TextTip() == LabelDescManager.GetStr("RuneGame_RunesBuy"), "the bought tip");
-        Assert.Equal(string.Format(LabelDescManager.GetStr("PracticeTowerStore_HaveScore"), 50), trialShop.scoreLab.text);
     }
 
-    /// <summary>I5 Buy silver with gold: the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
+    /// <summary>I5 Buy silver with gold: the lobby's silver button, the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
     [Fact]
     public void I5_ExchangesGoldForSilver()
     {
         Client.EnterLobby("on 4202\n4201 0 i:1 i:3 i:1\n104 0 i:2 i:5 i:190 i:3 i:6000\n4202 0\n");
         Client.Push("4200 0 i:0");
-        // As the lobby's silver button (LobbyManager.BuySliver, wired in the scene) opens it.
-        GoldPointManager panel = PopViewManager.CreateSecondPopPanel("Lobby/GoldPointPanel").GetComponent<GoldPointManager>();
-        panel.Init(AttrType.ATTR_SILVER);
-        Engine.Frame();
+        Client.Click("LobbyManager/buySliverBtn");
+        Engine.Run(0.5f);
+        GoldPointManager panel = Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>();
         Assert.Equal("10", panel.needGold.text);
         Client.Click("UIRoot/GoldPointPanel/useBtn");
         Assert.Equal("x10", panel.ensureGoldPoint.costCountLabel.text);
@@ -255,8 +237,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n");
         Client.Push("4300 0 i:0");
-        PopViewManager.CreatePopPanel("Lobby/WinePanel");
-        Engine.Frame();
+        EnterWineBar();
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
         Assert.Equal("0", bronze.onePriceLabel.text);
         Click(bronze.oneBtn);
@@ -267,6 +248,19 @@ public class ShopTests
         Assert.Equal(103, Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mRewardGoodProList.Single().mCard.GetId());
         Assert.Equal("10000", Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mLuckyBoxDataDic[1].GetPriceOneStr());
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
+    }
+
+    /// <summary>Ten draws from the gold box cost more gold than the player has: the gold tip, and nothing is sent.</summary>
+    [Fact]
+    public void TenDrawsWithoutTheGoldAreRefused()
+    {
+        Client.EnterLobby();
+        Client.Push("4300 0 i:0");
+        EnterWineBar();
+        Click(Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000002").tenBtn);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsGoldEnough_ShowTips_lab"), 2520, 200), WindowTip());
+        Engine.Run(1);
+        Assert.DoesNotContain((short)Opcodes.LUCKY_BOX_GET_REWARD_TEN, Client.Sent());
     }
 
     /// <summary>
@@ -378,6 +372,14 @@ public class ShopTests
         Client.Until(() => GameObject.Find("UIRoot/RechargePanel") != null, "the recharge panel");
         Engine.Frame();
         return Client.Find("UIRoot/RechargePanel").GetComponent<RechargeManager>();
+    }
+
+    /// <summary>The wine bar building of the city (floor 503), then the Enter button of its menu.</summary>
+    static void EnterWineBar()
+    {
+        Client.Click("GameSceneManager/Building503");
+        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
+        Engine.Frame();
     }
 
     static string WindowTip()

@@ -108,10 +108,9 @@ public class TaskTests
         Client.EnterLobby("on 3902\n3901 0 i:1 i:1 i:1 i:1764999000\n3902 0\non 4001\n4000 0 i:1 i:1\n4001 0\n");
         Client.Push("3900 0 i:2 i:1 i:0 i:1764999000 i:2 i:0 i:1900000000");
         Client.Push("4000 0 i:1 i:0");
-        // The panel's mode, as its prefab holds it; a lobby menu button opens it.
-        Prefab<MissionManager>("Lobby/OnLineRewardPanel").mEnum = MissionEnum.OnlineReward;
-        MissionManager panel = PopViewManager.CreatePopPanel("Lobby/OnLineRewardPanel").GetComponent<MissionManager>();
+        Client.Click("LobbyManager/menuScrollView/OnlineRewardPanelBtn");
         Engine.Run(0.5f);
+        MissionManager panel = Client.Find("UIRoot/OnLineRewardPanel").GetComponent<MissionManager>();
         Assert.Equal("1", panel.mainTaskNumLabel.text);
         Assert.Equal("1", panel.dailyTaskNumLabel.text);
 
