@@ -351,9 +351,9 @@ public class PopJumpControl : MonoBehaviour {
 		case PopViewEnum.Lobby_GoldPointPanel :
 			System.Action pointsAction = delegate() {
 				GoldPointManager mGoldPointManager = PopViewManager.CreatePopPanel(popViewName, inAnim, outAnim, duration).GetComponent<GoldPointManager>();
-				// A button named ExploitBtn opens the military points; any other opens the hero
-				// points.
-				mGoldPointManager.Init(base.name == "ExploitBtn" ? AttrType.ATTR_MILITARY : AttrType.ATTR_HERO_POINT);
+				// A button named ExploitBtn opens the exploit exchange; any other opens the silver
+				// exchange.
+				mGoldPointManager.Init(base.name == "ExploitBtn" ? AttrType.ATTR_EXPLOLT : AttrType.ATTR_SILVER);
 			};
 			LobbyManager.Instance.HideMenuScrollView(pointsAction);
 			break;
