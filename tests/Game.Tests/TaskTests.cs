@@ -98,6 +98,20 @@ public class TaskTests
         Assert.False(LobbyManager.Instance.lobbyBtnTipsLabel.transform.parent.gameObject.activeSelf);
     }
 
+    /// <summary>The gold-exchange quest's Go button opens the silver exchange (its row names it BuySliverBtn).</summary>
+    [Fact]
+    public void GoldExchangeQuestGoesToTheSilverExchange()
+    {
+        Client.EnterLobby();
+        Client.Push("4200 0 i:0");
+        Client.Push("3201 0 i:1 i:3 i:0 i:0");
+        Client.Click("LobbyManager/MissionBtn");
+        Engine.Run(0.5f);
+        Click(Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").Single().GoBtn);
+        Engine.Run(1);
+        Assert.Equal(LabelDescManager.GetStr("GoldPointManager_Init_dianjin1"), Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>().nameLabel.text);
+    }
+
     /// <summary>
     /// K3 Claim online-time and newcomer rewards (OnLineRewardPanel): a due online reward
     /// (ONLINE_REWARD_GET 3902), then the newcomer reward (NEW_REWARD_GET 4001).
