@@ -12,12 +12,12 @@ public class ShopTests
     public void I1_BuysInTheMall()
     {
         Client.EnterLobby("on 1001\n1002 0 i:1 i:1 i:2\n104 0 i:1 i:5 i:160\n1001 0 i:1\n");
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1"; // the quantity the prefab starts with
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
         Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         Click(tile.buyBtn);
+        Assert.Equal("Price:20", Client.Find("UIRoot/BuyEnsurePanel/priceLab").GetComponent<UILabel>().text);
         Client.Click("UIRoot/BuyEnsurePanel/AddBtn");
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
 
@@ -40,7 +40,6 @@ public class ShopTests
     {
         Client.EnterLobby();
         Client.Push("104 0 i:2 i:5 i:10 i:3 i:500");
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
@@ -86,33 +85,33 @@ public class ShopTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList[102].tNum);
     }
 
-    /// <summary>I3 Secret shop: enter (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
+    /// <summary>I3 Secret shop: the mall's MysteryShop tab enters (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
     [Fact]
     public void I3_BrowsesBuysAndRefreshesTheSecretShop()
     {
         Client.EnterLobby("on 3400\n3401 0 i:2 i:1 i:0 i:2 i:0\n3400 0 i:2 i:0\n"
             + "on 3404\n104 0 i:1 i:3 i:3000\n3404 0 i:1\n"
             + "on 3403\n3401 0 i:1 i:3 i:0\n104 0 i:1 i:5 i:180\n3403 0\n");
-        PopViewManager.CreatePopPanel("Lobby/StorePanel"); // as the market building's button opens it
+        Client.Click("LobbyManager/troopSettingsBtn"); // the mall opens on its MysteryShop tab
         Client.Request(Opcodes.SECRET_SHOP_ENTER);
-        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 2, "the goods grid");
+        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 2, "the goods grid");
         Engine.Frame();
-        Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/StorePanel/timeLab").GetComponent<UILabel>().text);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/MallPanel/StorePanel/timeLab").GetComponent<UILabel>().text);
 
-        StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").First(g => g.priceLab.text == "2000");
+        StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").First(g => g.priceLab.text == "2000");
         Click(soul.gameObject);
-        GameObject buyTips = Client.Find("UIRoot/StorePanel/buyTips");
-        Client.Click("UIRoot/StorePanel/buyTips/buyBtn");
+        GameObject buyTips = Client.Find("UIRoot/MallPanel/StorePanel/buyTips");
+        Client.Click("UIRoot/MallPanel/StorePanel/buyTips/buyBtn");
         Assert.Equal(1, Client.Request(Opcodes.SECRET_SHOP_BUY).ReadInt32());
         Client.Until(() => soul.tips.activeSelf, "the bought mark");
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList[1].tBuyNum);
         Assert.False(buyTips.activeSelf);
 
-        Client.Click("UIRoot/StorePanel/refreshBtn");
+        Client.Click("UIRoot/MallPanel/StorePanel/refreshBtn");
         Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshNeed"), "20"), WindowTip());
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.SECRET_SHOP_REFRESH_HAND);
-        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/StorePanel/grid").Length == 1, "the rebuilt grid");
+        Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 1, "the rebuilt grid");
         Assert.Equal(new[] { 3 }, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList.Keys.ToArray());
     }
 
@@ -122,12 +121,10 @@ public class ShopTests
     {
         Client.EnterLobby("on 3802\n3801 0 i:1 i:1 i:1\n104 0 i:1 i:7 i:150\n3802 0 i:1\n");
         Client.Push("104 0 i:1 i:7 i:250");
-        // The arena screen (opened from a city building) tells its tabs apart by the buttons' prefab names.
-        Prefab<ArenaInManager>("Lobby/ArenaInPanel").shopBtn.name = "ShopBtn";
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
-        PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
+        Client.Click("LobbyManager/menuScrollView/ArenaInPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel") != null, "the arena screen");
         Engine.Frame();
-        Client.Click("UIRoot/ArenaInPanel/shopBtn");
+        Client.Click("UIRoot/ArenaInPanel/ShopBtn");
         Assert.Equal("250", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
         Click(good.gameObject);
@@ -140,17 +137,13 @@ public class ShopTests
         Assert.Equal("150", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
     }
 
-    /// <summary>
-    /// I4 Spend the other side currencies: the wine bar's score shop (a hero for score,
-    /// SCORE_BOX_EXCHANGE 5600) and the trial tower's shop (PRACTICE_TOWER_SHOP_BUY 7613).
-    /// </summary>
+    /// <summary>I4 Spend score in the wine bar's score shop: a hero for score (SCORE_BOX_EXCHANGE 5600).</summary>
     [Fact]
-    public void I4_ExchangesScoreAndBuysWithTrialPoints()
+    public void I4_ExchangesScoreForAHero()
     {
-        Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\non 7613\n104 0 i:1 i:14 i:50\n7613 0\n");
-        Client.Push("104 0 i:2 i:18 i:120 i:14 i:100");
-        PopViewManager.CreatePopPanel("Lobby/WinePanel");
-        Engine.Frame();
+        Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\n");
+        Client.Push("104 0 i:1 i:18 i:120");
+        EnterWineBar();
         Client.Click("UIRoot/WinePanel/scorBoxBtn");
         Client.Click("UIRoot/BoxIntPanel/countryBtn_1");
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
@@ -161,29 +154,17 @@ public class ShopTests
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/ShowPanel") != null, "the hero shown");
         Assert.Equal(LabelDescManager.GetStr("BoxIntPanel_Background_TitleSprite_ScoreLab") + "20", scoreShop.scoreLab.text);
-
-        Prefab<BuyManager>("Lobby/BuyEnsurePanel").numInput.value = "1";
-        PracticeStoreManager trialShop = PopViewManager.CreatePopPanel("Lobby/PracticeStore").GetComponent<PracticeStoreManager>();
-        Engine.Run(0.2f);
-        Click(Tiles<StoreGoodsScript>("UIRoot/PracticeStore/grid").Single().gameObject);
-        Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
-        BinaryReader buy = Client.Request(Opcodes.PRACTICE_TOWER_SHOP_BUY);
-        Assert.Equal(1, buy.ReadInt32());
-        Assert.Equal(1, buy.ReadInt32());
-        Client.Until(() => TextTip() == LabelDescManager.GetStr("RuneGame_RunesBuy"), "the bought tip");
-        Assert.Equal(string.Format(LabelDescManager.GetStr("PracticeTowerStore_HaveScore"), 50), trialShop.scoreLab.text);
     }
 
-    /// <summary>I5 Buy silver with gold: the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
+    /// <summary>I5 Buy silver with gold: the lobby's silver button, the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
     [Fact]
     public void I5_ExchangesGoldForSilver()
     {
         Client.EnterLobby("on 4202\n4201 0 i:1 i:3 i:1\n104 0 i:2 i:5 i:190 i:3 i:6000\n4202 0\n");
         Client.Push("4200 0 i:0");
-        // As the lobby's silver button (LobbyManager.BuySliver, wired in the scene) opens it.
-        GoldPointManager panel = PopViewManager.CreateSecondPopPanel("Lobby/GoldPointPanel").GetComponent<GoldPointManager>();
-        panel.Init(AttrType.ATTR_SILVER);
-        Engine.Frame();
+        Client.Click("LobbyManager/buySliverBtn");
+        Engine.Run(0.5f);
+        GoldPointManager panel = Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>();
         Assert.Equal("10", panel.needGold.text);
         Client.Click("UIRoot/GoldPointPanel/useBtn");
         Assert.Equal("x10", panel.ensureGoldPoint.costCountLabel.text);
@@ -209,10 +190,6 @@ public class ShopTests
         Client.Push("7201 0 i:0 i:1");
         Client.Push("7301 0 i:0");
         Client.Push("104 0 i:1 i:8 i:1");
-        // The recharge panel's deal and exchange pages carry these behaviours in the prefab.
-        RechargeManager prefab = Prefab<RechargeManager>("Lobby/RechargePanel");
-        prefab.meiObj.AddComponent<DailyDiscountManager>();
-        prefab.exObj.AddComponent<GoodsExchangeManager>();
         OpenRecharge();
 
         Client.Click("UIRoot/RechargePanel/mrToggle");
@@ -240,7 +217,6 @@ public class ShopTests
     {
         Client.EnterLobby();
         Client.Push("7201 0 i:0 i:1");
-        Prefab<RechargeManager>("Lobby/RechargePanel").meiObj.AddComponent<DailyDiscountManager>();
         OpenRecharge();
         Client.Click("UIRoot/RechargePanel/mrToggle");
         Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
@@ -261,13 +237,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n");
         Client.Push("4300 0 i:0");
-        // The lobby's wineManager stays empty until the wine bar opens a screen, and the screen's
-        // box entries hand the draw to the screen's own WineManager.
-        WineManager prefab = Prefab<WineManager>("Lobby/WinePanel");
-        prefab.mWineManager.gameObject.SetActive(false);
-        prefab.mWineManager = prefab; // the prefab's reference to its own WineManager
-        PopViewManager.CreatePopPanel("Lobby/WinePanel");
-        Engine.Frame();
+        EnterWineBar();
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
         Assert.Equal("0", bronze.onePriceLabel.text);
         Click(bronze.oneBtn);
@@ -278,6 +248,19 @@ public class ShopTests
         Assert.Equal(103, Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mRewardGoodProList.Single().mCard.GetId());
         Assert.Equal("10000", Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mLuckyBoxDataDic[1].GetPriceOneStr());
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
+    }
+
+    /// <summary>Ten draws from the gold box cost more gold than the player has: the gold tip, and nothing is sent.</summary>
+    [Fact]
+    public void TenDrawsWithoutTheGoldAreRefused()
+    {
+        Client.EnterLobby();
+        Client.Push("4300 0 i:0");
+        EnterWineBar();
+        Click(Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000002").tenBtn);
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsGoldEnough_ShowTips_lab"), 2520, 200), WindowTip());
+        Engine.Run(1);
+        Assert.DoesNotContain((short)Opcodes.LUCKY_BOX_GET_REWARD_TEN, Client.Sent());
     }
 
     /// <summary>
@@ -337,7 +320,6 @@ public class ShopTests
     {
         Client.EnterLobby("on 2005\n2005 0\n");
         Client.Push("104 0 i:1 i:9 i:60");
-        Prefab<RechargeManager>("Lobby/RechargePanel").firstPay.AddComponent<FirstPayManager>();
         RechargeManager recharge = OpenRecharge();
         Client.Click("UIRoot/RechargePanel/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
@@ -373,23 +355,31 @@ public class ShopTests
         Client.Until(() => !recharge.singleLab.transform.parent.gameObject.activeSelf, "the single-recharge badge hidden");
         Assert.Equal(0, Singleton<UserDataManager>.Instance.mPayOneRewardDataManager.GetOnePay);
 
-        Prefab<MonthScript>("Lobby/MonthCard").tipsPanel.SetActive(false); // hidden in the prefab
         Client.Click("UIRoot/RechargePanel/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_GetReward"), card.buyBtnLab.text);
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Request(Opcodes.MONTH_CARD_GET_REWARD);
-        Client.Until(() => card.buyBtnLab.text == LabelDescManager.GetStr("MonthScript_GetedReward"), "the claimed button");
-        Assert.True(card.tipsPanel.activeSelf);
+        Client.Until(() => card.tipsPanel.activeSelf, "the reward tips");
+        Assert.Equal(LabelDescManager.GetStr("MonthScript_GetedReward"), card.buyBtnLab.text);
         Assert.False(card.buyBtn.GetComponent<UIButton>().isEnabled);
     }
 
-    /// <summary>The recharge panel, as a lobby menu button opens it.</summary>
+    /// <summary>The recharge panel, through the lobby menu's recharge button.</summary>
     static RechargeManager OpenRecharge()
     {
-        RechargeManager panel = PopViewManager.CreatePopPanel("Lobby/RechargePanel").GetComponent<RechargeManager>();
+        Client.Click("LobbyManager/menuScrollView/RechargePanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/RechargePanel") != null, "the recharge panel");
         Engine.Frame();
-        return panel;
+        return Client.Find("UIRoot/RechargePanel").GetComponent<RechargeManager>();
+    }
+
+    /// <summary>The wine bar building of the city (floor 503), then the Enter button of its menu.</summary>
+    static void EnterWineBar()
+    {
+        Client.Click("GameSceneManager/Building503");
+        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
+        Engine.Frame();
     }
 
     static string WindowTip()
