@@ -301,6 +301,25 @@ public class UIToggle : MonoBehaviour
 }
 
 /// <summary>
+/// Shows the activate objects (and hides the deactivate ones) while the toggle on its object is on.
+/// </summary>
+public class UIToggledObjects : MonoBehaviour
+{
+    public List<GameObject> activate;
+    public List<GameObject> deactivate;
+
+    void Awake() { EventDelegate.Add(GetComponent<UIToggle>().onChange, Toggle); }
+
+    public void Toggle()
+    {
+        bool val = UIToggle.current.value;
+        if (!enabled) return;
+        foreach (GameObject go in activate) if (go != null) NGUITools.SetActive(go, val);
+        foreach (GameObject go in deactivate) if (go != null) NGUITools.SetActive(go, !val);
+    }
+}
+
+/// <summary>
 /// A text field. Setting value (cut to characterLimit when that is above 0) runs onChange if it
 /// changed; Submit() runs onSubmit, as pressing return does.
 /// </summary>
