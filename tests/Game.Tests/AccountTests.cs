@@ -135,36 +135,32 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A4 Switch to / forget a remembered account: the history list (a scene child of the login
-    /// screen, made here) shows the remembered account; choosing it logs in with its alias and
-    /// password, deleting the last one forgets everything.
+    /// A4 Switch to / forget a remembered account: the history toggle shows the remembered account
+    /// under "Other account"; choosing it logs in with its alias and password, deleting the last one
+    /// forgets everything and hides the list.
     /// </summary>
     [Fact]
     public void SwitchAndForgetRememberedAccount()
     {
         LogIn();
-        // The prefab sets no "other account" row; the list makes it.
-        AccountListManager prefab = Resources.Load<AccountListManager>("Login/AccountList");
-        prefab.newAccountInfo = null;
-        AccountListManager list = Object.Instantiate(prefab);
-        Engine.Frame();
-        Transform rows = list.mGrid.transform;
-        Assert.Equal("Other account", rows.FindChild("0000").GetComponent<AccountInfoShow>().accountLabel.text);
-        Assert.Equal("player1", rows.FindChild("0005").GetComponent<AccountInfoShow>().accountLabel.text);
+        Client.Click("LoginManager/showHitoryToggle");
+        Assert.Equal("Other account", Client.Find("LoginManager/accountList/mGrid/0000").GetComponent<AccountInfoShow>().accountLabel.text);
+        Assert.Equal("player1", Client.Find("LoginManager/accountList/mGrid/0005").GetComponent<AccountInfoShow>().accountLabel.text);
         Forget();
 
-        rows.FindChild("0005").gameObject.SendMessage("OnClick");
+        Client.Click("LoginManager/accountList/mGrid/0005");
         BinaryReader req = Client.Request(Opcodes.LOGIN);
         Assert.Equal("player1", Str(req));
         Assert.Equal("secret", Str(req));
+        Assert.Null(GameObject.Find("LoginManager/accountList"));
         Client.Until(() => !PopViewManager.Instance.loading.activeSelf, "the LOGIN reply");
 
-        rows.FindChild("0005/delBtn").gameObject.SendMessage("OnClick");
-        Engine.Frame();
+        Client.Click("LoginManager/showHitoryToggle");
+        Client.Click("LoginManager/accountList/mGrid/0005/delBtn");
         Assert.Empty(AccountListDataManager.ReadHistory());
         Assert.False(MyPlayerPrefs.IsStoreAccountAlias());
         Assert.Equal("UserName", LoginManager.Instance.accountLabel.text);
-        Assert.False(list.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("LoginManager/accountList"));
     }
 
     /// <summary>
@@ -200,30 +196,35 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A6 Pick a server from the server list: the server button asks for the list, the reply fills
-    /// the list, choosing a server sets the name and status and remembers it.
+    /// A6 Pick a server from the server list: the server button asks for the list; it opens on the
+    /// recent servers with the next server's opening countdown; a page button shows that page;
+    /// choosing a server sets the name and status and remembers it.
     /// </summary>
     [Fact]
     public void PickServerFromList()
     {
         string server = " s:127.0.0.1 i:18081 s:\"Server {0}\" i:1 s:{1} s:http://127.0.0.1:18080/";
-        LogIn("on 4\n4 0 i:0 i:2 i:1" + string.Format(server, 1, "new") + " i:2" + string.Format(server, 2, "xin")
-            + " i:0 i:2 i:1 s:http://127.0.0.1:18080/ i:1 s:http://127.0.0.1:18080/");
-        // The list's scroll view, a parent in the prefab.
-        LoginManager.Instance.serverListPop.AddComponent<UIScrollView>();
+        string login = LoginReply("player1", 1).Replace("i:0 i:0 s:\"\" s:\"\"", "i:1 i:1765003600 s:\"Opens in {0}\" s:\"\"");
+        LogIn("on 1\n" + login + "\non 4\n4 0 i:1 i:1" + string.Format(server, 1, "new") + " i:2 i:1" + string.Format(server, 1, "new")
+            + " i:2" + string.Format(server, 2, "xin") + " i:0 i:0");
         Client.Click("LoginManager/serverListBtn");
 
         BinaryReader req = Client.Request(Opcodes.GET_RECOMMEND_SERVER);
         Assert.Equal("player1", Str(req));
-        Client.Until(() => GameObject.Find("LoginManager/serverListPop/serversGrid/0001") != null, "the server list");
-        Assert.Equal(2, Singleton<UserDataManager>.Instance.recommendServerManager.GetAllServerListList().Count);
-        Assert.Equal("Server 2", Client.Find("LoginManager/serverListPop/lastServerBtn").GetComponent<ServerInfo>().serverName.text);
+        Client.Until(() => GameObject.Find("LoginManager/serverListPop/classListGrid/0000Server") != null, "the server list");
+        ServerListManager list = Client.Find("LoginManager/serverListPop").GetComponent<ServerListManager>();
+        Assert.Equal("Recommended", list.areaLab.text);
+        Assert.Matches("^Opens in (01:00:00|00:59:..)$", list.serverTimeLabel.text);
+        Assert.Equal("Server 1", Client.Find("LoginManager/serverListPop/serversGrid/0000").GetComponent<ServerInfo>().serverName.text);
 
+        Client.Click("LoginManager/serverListPop/classListGrid/0001Server");
+        Assert.Equal("Servers 1 - 10", list.areaLab.text);
+        Assert.Equal("Server 2", Client.Find("LoginManager/serverListPop/serversGrid/0001").GetComponent<ServerInfo>().serverName.text);
         Client.Click("LoginManager/serverListPop/serversGrid/0001");
         Assert.Equal("Server 2", LoginManager.Instance.serverNameLabel.text);
         Assert.Equal("xin", LoginManager.Instance.serverStateSprite.spriteName);
         Assert.Equal(2, MyPlayerPrefs.GetServerId());
-        Assert.Equal(2, LoginManager.Instance.serverId);
+        Assert.Null(GameObject.Find("LoginManager/serverListPop"));
     }
 
     /// <summary>
