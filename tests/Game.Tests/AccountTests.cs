@@ -240,22 +240,6 @@ public class AccountTests
         Client.Click("LoginManager/enterGameBtn");
         Client.Until(() => GameObject.Find("RoleSelectionManager") != null, "the role screen");
         RoleSelectionManager role = GameObject.Find("RoleSelectionManager").GetComponent<RoleSelectionManager>();
-        // The prefab's wiring: three faction toggles of group 1, the two hero slots and their name tweens.
-        string[] names = { "100WeiToggle", "200ShuToggle", "300WuToggle" };
-        role.toggles = new UIToggle[3];
-        for (int i = 0; i < 3; i++)
-        {
-            role.toggles[i] = Object.Instantiate(Resources.Load<UIToggle>("RoleSelect/" + names[i]));
-            role.toggles[i].name = names[i];
-            role.toggles[i].group = 1;
-        }
-        role.toggles[0].value = true;
-        role.selectInitHeroTexList = new System.Collections.Generic.List<SelectInitHeroTex>
-        {
-            Object.Instantiate(Resources.Load<SelectInitHeroTex>("RoleSelect/Hero0")),
-            Object.Instantiate(Resources.Load<SelectInitHeroTex>("RoleSelect/Hero1")),
-        };
-        role.tweeners = new UITweener[] { Resources.Load<TweenPosition>("RoleSelect/Name0"), Resources.Load<TweenPosition>("RoleSelect/Name1") };
         Engine.Run(0.5f);
         Assert.Equal("Zhaoyun", role.nameInput.value);
         // Its own check: an empty name sends nothing and shows a tip.
@@ -263,8 +247,9 @@ public class AccountTests
         Client.Click("RoleSelectionManager/createRoleBtn");
         Assert.Equal("That name is not allowed.", Tip());
 
-        role.toggles[1].gameObject.SendMessage("OnClick");
+        Client.Click("RoleSelectionManager/200ShuToggle");
         Assert.Equal("di201", role.backgroundSprite.spriteName);
+        Assert.True(role.selectInitHeroTexList[1].isShow);
         Client.Click("RoleSelectionManager/randomNameBtn");
         BinaryReader nick = Client.Request((Opcodes)124);
         Assert.Equal(2, nick.ReadInt32());
