@@ -270,8 +270,8 @@ public class AccountTests
     public void LogOutToLoginScreen()
     {
         Client.EnterLobby();
-        PopViewManager.CreatePopPanel("Lobby/SetupPanel");
-        Engine.Frame();
+        Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings panel");
         Forget();
         Client.Click("UIRoot/SetupPanel/gameLoginBta");
 

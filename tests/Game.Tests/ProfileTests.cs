@@ -52,26 +52,13 @@ public class ProfileTests
         return PopViewManager.Instance.textTips.text;
     }
 
-    /// <summary>
-    /// Opens the settings panel (a lobby menu button opens it through its PopJumpControl, scene
-    /// wiring) with its sub-panels closed and holding their scripts, as the prefab has them.
-    /// </summary>
+    /// <summary>The lobby menu's settings button opens the settings panel.</summary>
     static SetupManager OpenSetup()
     {
-        GameObject go = PopViewManager.CreatePopPanel("Lobby/SetupPanel");
-        SetupManager setup = go.GetComponent<SetupManager>();
-        SubPanel<HeroPhotoManager>(setup.headPhotoPanel).managerObj = go;
-        SubPanel<SoundScript>(setup.soundPanel);
-        SubPanel<BugReportManager>(setup.bugReportPanel);
-        SubPanel<ReNameManager>(setup.reNamePanel);
+        Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings panel");
         Engine.Frame();
-        return setup;
-    }
-
-    static T SubPanel<T>(GameObject panel) where T : Component
-    {
-        panel.SetActive(false);
-        return panel.AddComponent<T>();
+        return Client.Find("UIRoot/SetupPanel").GetComponent<SetupManager>();
     }
 
     /// <summary>
