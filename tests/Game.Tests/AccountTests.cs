@@ -272,6 +272,7 @@ public class AccountTests
         Client.EnterLobby();
         Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
         Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings panel");
+        Engine.Frame();
         Forget();
         Client.Click("UIRoot/SetupPanel/gameLoginBta");
 
