@@ -200,6 +200,66 @@ public class ProfileTests
         Assert.Equal("Thank you, your report was sent.", TextTip());
     }
 
+    /// <summary>K5 Redeem a gift code: the settings' exchange box sends the code; the card's text shows and the box clears.</summary>
+    [Fact]
+    public void RedeemGiftCode()
+    {
+        EnterLobby("", "on 3007\n3007 0 i:1");
+        OpenSetup();
+        Client.Click("UIRoot/SetupPanel/exchangeBtn");
+        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
+        Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
+
+        Assert.Equal("GIFT-2026", Singleton<PacketManager>.Instance.GetString(Client.Request((Opcodes)3007)));
+        Client.Until(() => TextTip() == "Gift code: 50 gold.", "the card's text");
+        Assert.Equal("", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
+    }
+
+    /// <summary>K6 Reopen the notices: the lobby shows them once at entry; once closed, the settings' notice button shows them again.</summary>
+    [Fact]
+    public void ReopenTheNotices()
+    {
+        EnterLobby();
+        Client.Click("UIRoot/Announcement/CloseBtn");
+        Assert.Null(GameObject.Find("UIRoot/Announcement"));
+        OpenSetup();
+        Client.Click("UIRoot/SetupPanel/GonggaoBtn");
+        Engine.Frame();
+        Assert.Equal("Welcome", Client.Find("UIRoot/Announcement/grid").GetComponentInChildren<AnnouncePrefab>().Title.text);
+    }
+
+    /// <summary>
+    /// J5 Mentor and apprentice: the settings' friend button opens the panel; an apprentice's reward
+    /// box is claimed; a mentor looked up by id (typed and submitted) and confirmed.
+    /// </summary>
+    [Fact]
+    public void RewardFromApprenticeAndTakeAMentor()
+    {
+        // SET_STUDENT_INIT 3001: count, then (user, nickname, level, last rewarded level, head hero).
+        EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
+            "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
+            + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0");
+        OpenSetup();
+        Client.Click("UIRoot/SetupPanel/friendBtn");
+        Engine.Frame();
+        InviteManager invite = Client.Find("UIRoot/InvitePanel").GetComponent<InviteManager>();
+        StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
+        Assert.Equal("Zhaoyun", row.heroName.text);
+        Client.Click(row.box[0]);
+        Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
+        Client.Until(() => Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD) == 250, "the reward");
+        Assert.False(row.box[0].activeSelf);
+
+        Client.Click("UIRoot/InvitePanel/coachBtn");
+        Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "20002");
+        Assert.Equal(20002, Client.Request(Opcodes.SET_GET_TEACHER_NAME).ReadInt32());
+        InputScript mentor = invite.masterPanel.GetComponent<InputScript>();
+        Client.Until(() => mentor.masterNameLab.text == "Caocao", "the mentor's name");
+        Client.Click("UIRoot/InvitePanel/masterPanel/defineBtn");
+        Assert.Equal(20002, Client.Request(Opcodes.SET_TEACHER_CONFIRM).ReadInt32());
+        Client.Until(() => mentor.inPutBtn.value == "20002", "the mentor");
+    }
+
     // City, as FLOOR_CHANGE frames (src reads nothing of FLOOR_INIT): main city (floor 501),
     // barracks (502, level 3), mine field (509) and an empty plot (510); a floor is (floor,
     // building, level, output ready time, count). Two free builders, as FLOOR_CD_CHANGE frames
@@ -461,16 +521,13 @@ public class ProfileTests
         Assert.Single(Client.Sent(), o => o == 4502);
     }
 
-    /// <summary>
-    /// L8 Quit: the Back key (which the engine stand-in never presses) asks for confirmation;
-    /// confirming quits the application.
-    /// </summary>
+    /// <summary>L8 Quit: the Back key asks for confirmation; confirming quits the application.</summary>
     [Fact]
     public void QuitTheGame()
     {
         EnterLobby();
-        GlobalModule.Instance.ShowQuit();
-        Engine.Frame();
+        Input.Press(KeyCode.Escape);
+        Engine.Run(0.5f);
         Assert.Equal("Quit the game?", Tip());
         Assert.False(Engine.QuitRequested);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
