@@ -122,6 +122,7 @@ namespace UnityEngine
             frames = 0;
             tick = 0;
             QuitRequested = false;
+            Input.EngReset();
             Screen.width = 1280;
             Screen.height = 720;
             PlayerPrefs.EngReload();

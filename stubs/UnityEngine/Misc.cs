@@ -77,6 +77,9 @@ namespace UnityEngine
 
         /// <summary>Host API: the key goes down in the next frame.</summary>
         public static void Press(KeyCode key) { pressed = key; pressedFrame = Time.frameCount + 1; }
+
+        /// <summary>A new run: no key pending (frames count from 0 again).</summary>
+        internal static void EngReset() { pressedFrame = -1; }
     }
 
     public enum KeyCode { Escape = 27 }
