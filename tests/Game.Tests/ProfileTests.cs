@@ -53,7 +53,7 @@ public class ProfileTests
     }
 
     /// <summary>The lobby menu's settings button opens the settings panel.</summary>
-    static SetupManager OpenSetup()
+    static SetupManager ClickSettings()
     {
         Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
         Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings panel");
@@ -69,7 +69,7 @@ public class ProfileTests
     public void ProfileShowsStatsAndChangesAvatar()
     {
         EnterLobby();
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Assert.Equal("Liubei", setup.nameLab.text);
         Assert.Equal("ID:10001", setup.IDLab.text);
         Assert.Equal("Stamina: 60/69", setup.muscleLab.text);
@@ -93,7 +93,7 @@ public class ProfileTests
     public void RenameLord()
     {
         EnterLobby("", "on 3009\n105 0 s:Kongming i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:1\n3009 0");
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/reNameBtn");
         Assert.Equal("Changing the name costs 0 gold.", setup.reNamePanel.GetComponent<ReNameManager>().tipsLabel.text);
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
@@ -114,7 +114,7 @@ public class ProfileTests
     public void RenameRefusesBannedWordsAndShortGold()
     {
         EnterLobby("105 0 s:Liubei i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:1\n104 0 i:1 i:5 i:50");
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/reNameBtn");
         Assert.Equal("Changing the name costs 100 gold.", setup.reNamePanel.GetComponent<ReNameManager>().tipsLabel.text);
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
@@ -138,7 +138,7 @@ public class ProfileTests
     public void SoundAndEffectSettings()
     {
         EnterLobby();
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/systemBtn");
         Engine.Frame();
         SoundScript sound = setup.soundPanel.GetComponent<SoundScript>();
@@ -158,7 +158,7 @@ public class ProfileTests
         Engine.Reset(); // the game closes; its PlayerPrefs stay on the device
         Assert.False(AudioManager.Instance.BackGroudMusicSwitch || AudioManager.Instance.SoundSwitch || AudioManager.Instance.HeroSpeakSwitch);
         EnterLobby();
-        setup = OpenSetup();
+        setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/systemBtn");
         Engine.Frame();
         sound = setup.soundPanel.GetComponent<SoundScript>();
@@ -182,7 +182,7 @@ public class ProfileTests
     public void SendBugReport()
     {
         EnterLobby();
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/bugReportBtn");
         Engine.Frame();
         Client.Click("UIRoot/SetupPanel/bugReportPanel/sendBtn");
@@ -205,7 +205,7 @@ public class ProfileTests
     public void RedeemGiftCode()
     {
         EnterLobby("", "on 3007\n3007 0 i:1");
-        OpenSetup();
+        ClickSettings();
         Client.Click("UIRoot/SetupPanel/exchangeBtn");
         Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
         Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
@@ -222,7 +222,7 @@ public class ProfileTests
         EnterLobby();
         Client.Click("UIRoot/Announcement/CloseBtn");
         Assert.Null(GameObject.Find("UIRoot/Announcement"));
-        OpenSetup();
+        ClickSettings();
         Client.Click("UIRoot/SetupPanel/GonggaoBtn");
         Engine.Frame();
         Assert.Equal("Welcome", Client.Find("UIRoot/Announcement/grid").GetComponentInChildren<AnnouncePrefab>().Title.text);
@@ -239,7 +239,7 @@ public class ProfileTests
         EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
             "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
             + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0");
-        OpenSetup();
+        ClickSettings();
         Client.Click("UIRoot/SetupPanel/friendBtn");
         Engine.Frame();
         InviteManager invite = Client.Find("UIRoot/InvitePanel").GetComponent<InviteManager>();
