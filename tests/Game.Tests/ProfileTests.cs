@@ -79,7 +79,7 @@ public class ProfileTests
         Engine.Frame();
         HeroPhotoScript[] cells = setup.headPhotoPanel.GetComponentsInChildren<HeroPhotoScript>();
         Assert.Single(cells);
-        cells[0].gameObject.SendMessage("OnClick");
+        Client.Click(cells[0].gameObject);
 
         Assert.Equal(201, Client.Request((Opcodes)3000).ReadInt32());
         Assert.Equal(201, Data.mUserAttr.GetAttr(AttrType.ATTR_HEAD_IMG_ID));
@@ -121,7 +121,7 @@ public class ProfileTests
         Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
         Assert.Equal("You need 100 gold but have 50. Recharge now?", Tip());
 
-        PopViewManager.CloseSecondPop("WindowTips");
+        Client.Click("UIRoot/WindowTips/closeBtn");
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "admin");
         Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
         Engine.Frame();
@@ -485,7 +485,7 @@ public class ProfileTests
     {
         EnterLobbyWithGuide();
         Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
-        NoviceLead.instance.overBtn.SendMessage("OnClick");
+        Client.Click(NoviceLead.instance.overBtn);
         Engine.Frame();
 
         Client.Request((Opcodes)3502);
