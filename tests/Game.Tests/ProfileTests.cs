@@ -52,26 +52,13 @@ public class ProfileTests
         return PopViewManager.Instance.textTips.text;
     }
 
-    /// <summary>
-    /// Opens the settings panel (a lobby menu button opens it through its PopJumpControl, scene
-    /// wiring) with its sub-panels closed and holding their scripts, as the prefab has them.
-    /// </summary>
-    static SetupManager OpenSetup()
+    /// <summary>The lobby menu's settings button opens the settings panel.</summary>
+    static SetupManager ClickSettings()
     {
-        GameObject go = PopViewManager.CreatePopPanel("Lobby/SetupPanel");
-        SetupManager setup = go.GetComponent<SetupManager>();
-        SubPanel<HeroPhotoManager>(setup.headPhotoPanel).managerObj = go;
-        SubPanel<SoundScript>(setup.soundPanel);
-        SubPanel<BugReportManager>(setup.bugReportPanel);
-        SubPanel<ReNameManager>(setup.reNamePanel);
+        Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings panel");
         Engine.Frame();
-        return setup;
-    }
-
-    static T SubPanel<T>(GameObject panel) where T : Component
-    {
-        panel.SetActive(false);
-        return panel.AddComponent<T>();
+        return Client.Find("UIRoot/SetupPanel").GetComponent<SetupManager>();
     }
 
     /// <summary>
@@ -82,7 +69,7 @@ public class ProfileTests
     public void ProfileShowsStatsAndChangesAvatar()
     {
         EnterLobby();
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Assert.Equal("Liubei", setup.nameLab.text);
         Assert.Equal("ID:10001", setup.IDLab.text);
         Assert.Equal("Stamina: 60/69", setup.muscleLab.text);
@@ -92,7 +79,7 @@ public class ProfileTests
         Engine.Frame();
         HeroPhotoScript[] cells = setup.headPhotoPanel.GetComponentsInChildren<HeroPhotoScript>();
         Assert.Single(cells);
-        cells[0].gameObject.SendMessage("OnClick");
+        Client.Click(cells[0].gameObject);
 
         Assert.Equal(201, Client.Request((Opcodes)3000).ReadInt32());
         Assert.Equal(201, Data.mUserAttr.GetAttr(AttrType.ATTR_HEAD_IMG_ID));
@@ -106,7 +93,7 @@ public class ProfileTests
     public void RenameLord()
     {
         EnterLobby("", "on 3009\n105 0 s:Kongming i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:1\n3009 0");
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/reNameBtn");
         Assert.Equal("Changing the name costs 0 gold.", setup.reNamePanel.GetComponent<ReNameManager>().tipsLabel.text);
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
@@ -127,14 +114,14 @@ public class ProfileTests
     public void RenameRefusesBannedWordsAndShortGold()
     {
         EnterLobby("105 0 s:Liubei i:10001 i:0 s:\"\" i:1 i:0 i:0 i:1 i:3 i:0 i:0 i:1\n104 0 i:1 i:5 i:50");
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/reNameBtn");
         Assert.Equal("Changing the name costs 100 gold.", setup.reNamePanel.GetComponent<ReNameManager>().tipsLabel.text);
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
         Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
         Assert.Equal("You need 100 gold but have 50. Recharge now?", Tip());
 
-        PopViewManager.CloseSecondPop("WindowTips");
+        Client.Click("UIRoot/WindowTips/closeBtn");
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "admin");
         Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
         Engine.Frame();
@@ -151,7 +138,7 @@ public class ProfileTests
     public void SoundAndEffectSettings()
     {
         EnterLobby();
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/systemBtn");
         Engine.Frame();
         SoundScript sound = setup.soundPanel.GetComponent<SoundScript>();
@@ -171,7 +158,7 @@ public class ProfileTests
         Engine.Reset(); // the game closes; its PlayerPrefs stay on the device
         Assert.False(AudioManager.Instance.BackGroudMusicSwitch || AudioManager.Instance.SoundSwitch || AudioManager.Instance.HeroSpeakSwitch);
         EnterLobby();
-        setup = OpenSetup();
+        setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/systemBtn");
         Engine.Frame();
         sound = setup.soundPanel.GetComponent<SoundScript>();
@@ -195,7 +182,7 @@ public class ProfileTests
     public void SendBugReport()
     {
         EnterLobby();
-        SetupManager setup = OpenSetup();
+        SetupManager setup = ClickSettings();
         Client.Click("UIRoot/SetupPanel/bugReportBtn");
         Engine.Frame();
         Client.Click("UIRoot/SetupPanel/bugReportPanel/sendBtn");
@@ -211,6 +198,66 @@ public class ProfileTests
         Assert.Equal("The map freezes.", Singleton<PacketManager>.Instance.GetString(req));
         Assert.False(setup.bugReportPanel.activeSelf);
         Assert.Equal("Thank you, your report was sent.", TextTip());
+    }
+
+    /// <summary>K5 Redeem a gift code: the settings' exchange box sends the code; the card's text shows and the box clears.</summary>
+    [Fact]
+    public void RedeemGiftCode()
+    {
+        EnterLobby("", "on 3007\n3007 0 i:1");
+        ClickSettings();
+        Client.Click("UIRoot/SetupPanel/exchangeBtn");
+        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
+        Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
+
+        Assert.Equal("GIFT-2026", Singleton<PacketManager>.Instance.GetString(Client.Request((Opcodes)3007)));
+        Client.Until(() => TextTip() == "Gift code: 50 gold.", "the card's text");
+        Assert.Equal("", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
+    }
+
+    /// <summary>K6 Reopen the notices: the lobby shows them once at entry; once closed, the settings' notice button shows them again.</summary>
+    [Fact]
+    public void ReopenTheNotices()
+    {
+        EnterLobby();
+        Client.Click("UIRoot/Announcement/CloseBtn");
+        Assert.Null(GameObject.Find("UIRoot/Announcement"));
+        ClickSettings();
+        Client.Click("UIRoot/SetupPanel/GonggaoBtn");
+        Engine.Frame();
+        Assert.Equal("Welcome", Client.Find("UIRoot/Announcement/grid").GetComponentInChildren<AnnouncePrefab>().Title.text);
+    }
+
+    /// <summary>
+    /// J5 Mentor and apprentice: the settings' friend button opens the panel; an apprentice's reward
+    /// box is claimed; a mentor looked up by id (typed and submitted) and confirmed.
+    /// </summary>
+    [Fact]
+    public void RewardFromApprenticeAndTakeAMentor()
+    {
+        // SET_STUDENT_INIT 3001: count, then (user, nickname, level, last rewarded level, head hero).
+        EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
+            "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
+            + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0");
+        ClickSettings();
+        Client.Click("UIRoot/SetupPanel/friendBtn");
+        Engine.Frame();
+        InviteManager invite = Client.Find("UIRoot/InvitePanel").GetComponent<InviteManager>();
+        StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
+        Assert.Equal("Zhaoyun", row.heroName.text);
+        Client.Click(row.box[0]);
+        Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
+        Client.Until(() => Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD) == 250, "the reward");
+        Assert.False(row.box[0].activeSelf);
+
+        Client.Click("UIRoot/InvitePanel/coachBtn");
+        Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "20002");
+        Assert.Equal(20002, Client.Request(Opcodes.SET_GET_TEACHER_NAME).ReadInt32());
+        InputScript mentor = invite.masterPanel.GetComponent<InputScript>();
+        Client.Until(() => mentor.masterNameLab.text == "Caocao", "the mentor's name");
+        Client.Click("UIRoot/InvitePanel/masterPanel/defineBtn");
+        Assert.Equal(20002, Client.Request(Opcodes.SET_TEACHER_CONFIRM).ReadInt32());
+        Client.Until(() => mentor.inPutBtn.value == "20002", "the mentor");
     }
 
     // City, as FLOOR_CHANGE frames (src reads nothing of FLOOR_INIT): main city (floor 501),
@@ -438,7 +485,7 @@ public class ProfileTests
     {
         EnterLobbyWithGuide();
         Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
-        NoviceLead.instance.overBtn.SendMessage("OnClick");
+        Client.Click(NoviceLead.instance.overBtn);
         Engine.Frame();
 
         Client.Request((Opcodes)3502);
@@ -474,16 +521,13 @@ public class ProfileTests
         Assert.Single(Client.Sent(), o => o == 4502);
     }
 
-    /// <summary>
-    /// L8 Quit: the Back key (which the engine stand-in never presses) asks for confirmation;
-    /// confirming quits the application.
-    /// </summary>
+    /// <summary>L8 Quit: the Back key asks for confirmation; confirming quits the application.</summary>
     [Fact]
     public void QuitTheGame()
     {
         EnterLobby();
-        GlobalModule.Instance.ShowQuit();
-        Engine.Frame();
+        Input.Press(KeyCode.Escape);
+        Engine.Run(0.5f);
         Assert.Equal("Quit the game?", Tip());
         Assert.False(Engine.QuitRequested);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
