@@ -133,31 +133,10 @@ public static class Client
         return br;
     }
 
-    /// <summary>
-    /// Once the battle scene is loaded, before its first frame: what its prefabs hold and
-    /// placeholders can't (a squad's soldier prefab with its soldiers, the damage label tween, the
-    /// pieces of the split portrait, below the placeholder depth, and its list); then the battle starts.
-    /// </summary>
+    /// <summary>Waits until the battle scene is loaded and its battle started.</summary>
     public static void SetUpBattle()
     {
         Client.Until(() => FightingManager.Instance != null, "the battle");
-        foreach (HeroFighting hero in FightingManager.Instance.selfHero.Concat(FightingManager.Instance.enemyHero))
-        {
-            RankerLeader leader = hero.GetComponent<RankerLeader>();
-            leader.costHpLabelTween = leader.transform.Find("costHpLabel").GetComponent<TweenPosition>();
-            Transform soldiers = leader.transform.Find("prefabs/soldiers");
-            for (int i = 0; i < 3; i++) soldiers.Find("soldier" + i).GetComponent<RankerAnimManager>();
-            soldiers.parent.gameObject.SetActive(false); // a prefab is no live object
-            leader.bowPrefab = leader.gunPrefab = leader.hoursePrefab = soldiers.gameObject;
-        }
-        HeroTexManager portraits = FightingManager.Instance.heroTexManager;
-        foreach (HeroTexShow show in portraits.selfHeroTexShow.Concat(portraits.enemyHeroTexShow))
-        {
-            HeroTexAnim split = show.mutiTexManager.texturePrefab.GetComponent<HeroTexAnim>();
-            split.texture = show.mutiTexManager.texturePrefab;
-            split.splitLineSprite = split.transform.Find("splitLine").GetComponent<UISprite>();
-            show.mutiTexManager.heroTexList = new List<HeroTexAnim>();
-        }
         Engine.Frame();
     }
 
