@@ -51,14 +51,13 @@ public class BattleTests
         }
     }
 
-    /// <summary>
-    /// The gate's fight popup, fight (GATE_START_BATTLE), the battle scene. Before its first frame,
-    /// what its prefabs hold and placeholders can't (Client.SetUpBattle); then the battle starts.
-    /// </summary>
+    /// <summary>From the Lobby's campaign button to the gate's battle: main line, chapter 5001, the gate, fight (GATE_START_BATTLE).</summary>
     static FightingManager FightGate(int gateId)
     {
-        PopViewManager.CreatePopPanel("Lobby/EnsureFightingPop").GetComponent<EnsurePopManager>().Init(gateId);
-        Engine.Frame();
+        Client.Click("LobbyManager/gateSelectBtn");
+        Client.Click("UIRoot/SelectLevelPop/GateInPanel/MainLineBtn");
+        Client.Click("UIRoot/SelectLevelPop/GateInPanel/GatePanel/chapterListManger/grid/5001");
+        Client.Click(GateManager.Instance.levelListManager.grid.GetComponentsInChildren<GateBtn>().First(b => b.isNeededGate(gateId)).gameObject);
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         Client.SetUpBattle();
         return FightingManager.Instance;
@@ -90,6 +89,25 @@ public class BattleTests
     static int Damage(int atk, int def, int minHurt)
     {
         return (int)((1 - ((float)def / (float)(def + atk))) * atk) - minHurt;
+    }
+
+    /// <summary>
+    /// The battle as the Fighting scene row builds it, no test code touching its objects: each squad
+    /// takes its three soldiers from the troop's prefab (the flag on the third), the portraits are cut
+    /// from theirs, and the battle plays to its end and sends GATE_WIN.
+    /// </summary>
+    [Fact]
+    public void BattleFromTheSceneRowPlaysToItsEnd()
+    {
+        EnterLobby();
+        FightingManager battle = FightGate(1002);
+        RankerLeader zhaoYun = battle.selfHeroDic[1].rankerLeader;
+        RankerAnimManager[] soldiers = zhaoYun.rankerRoot.GetComponentsInChildren<RankerAnimManager>();
+        Assert.Equal(3, soldiers.Length);
+        Assert.Equal(soldiers[2].transform, zhaoYun.flag.transform.parent.parent);
+
+        Assert.Equal(1002, Client.BattleResult(Opcodes.GATE_WIN).ReadInt32());
+        Assert.NotEmpty(battle.heroTexManager.selfHeroTexShow.Concat(battle.heroTexManager.enemyHeroTexShow).SelectMany(s => s.mutiTexManager.heroTexList));
     }
 
     /// <summary>

@@ -40,16 +40,7 @@ public class CampaignTests
 
     static void Click(Component c)
     {
-        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
-    }
-
-    /// <summary>Gives a placeholder (and its holder) the name the prefab's object has.</summary>
-    static void Rename(string path, string name)
-    {
-        GameObject go = Client.Find(path);
-        go.name = name;
-        if (Engine.IsHolder(go.transform.parent.gameObject)) go.transform.parent.name = name;
+        Client.Click(c.gameObject);
     }
 
     /// <summary>
@@ -59,8 +50,6 @@ public class CampaignTests
     static void OpenGateIn(string button)
     {
         Client.Click("LobbyManager/gateSelectBtn");
-        Rename(GateIn + "mainLineBtn", "MainLineBtn");
-        Rename(GateIn + "eliteBtn", "EliteBtn");
         Client.Click(GateIn + button);
     }
 
@@ -194,11 +183,6 @@ public class CampaignTests
     {
         EnterLobby();
         StarRewardManager chests = OpenChapter().starRewardManager;
-        // The reward item view, below the placeholder depth, as its prefab holds it.
-        RewardItem item = chests.starRewardShow.rewardItemPrfab.GetComponent<RewardItem>();
-        item.icon = item.transform.Find("icon").GetComponent<UISprite>();
-        item.nameLabel = item.transform.Find("name").GetComponent<UILabel>();
-        item.numLabel = item.transform.Find("num").GetComponent<UILabel>();
 
         Click(chests.rewardBtnList[1]);
         Engine.Run(0.5f);
@@ -264,7 +248,7 @@ public class CampaignTests
         Assert.Equal(3, Data.mUserAttr.GetAttr(AttrType.ATTR_ELITE_ATK_NUM));
 
         Client.Push("2201 0 i:1 i:3001 i:3 i:0 i:0 i:1");
-        PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
+        Client.Click(FightPop + "closeBtn");
         Click(stage);
         Assert.Equal("Spend 20 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
     }
@@ -316,7 +300,6 @@ public class CampaignTests
         Click(battle.speedUpInfoList[1]);
         Assert.Equal(2, Client.Request((Opcodes)910).ReadInt32());
         Assert.Equal("x2", battle.speedUpInfoList[0].speedLabel.text);
-        EventDelegate.Add(battle.openEffect.onChange, battle.ChangeEffectState);
         Click(battle.openEffect);
         Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, Client.Request((Opcodes)3008).ReadInt32());
         Assert.EndsWith("OFF", battle.effectStateLabel.text);
@@ -343,7 +326,7 @@ public class CampaignTests
 
         Click(screen.reFightingBtn.transform);
         Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
-        PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
+        Client.Click(FightPop + "closeBtn");
         Click(screen.backBtn.transform);
         Client.Until(() => LobbyManager.Instance != null, "the Lobby");
         Engine.Run(1);
