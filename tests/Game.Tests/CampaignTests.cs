@@ -293,14 +293,16 @@ public class CampaignTests
         Engine.Run(2);
         FightingManager battle = FightingManager.Instance;
 
-        Click(battle.autoFightingBtn);
+        Client.Click("FightingManager/autoFightingBtn");
         Client.Request((Opcodes)909);
-        Click(battle.speedUpInfoList[0]);
-        Assert.Equal("x2", battle.speedUpInfoList[1].speedLabel.text);
-        Click(battle.speedUpInfoList[1]);
+        // The effect toggle's first change (at its start) ran ChangeEffectState, which opened the speed choice.
+        Assert.Equal("x2", Label("FightingManager/speedUpInfoList_1/speedLabel"));
+        Client.Click("FightingManager/speedUpInfoList_1");
         Assert.Equal(2, Client.Request((Opcodes)910).ReadInt32());
         Assert.Equal("x2", battle.speedUpInfoList[0].speedLabel.text);
-        Click(battle.openEffect);
+        Assert.Null(GameObject.Find("FightingManager/speedUpInfoList_1"));
+        Client.Click("FightingManager/speedUpInfoList_0");
+        Client.Click("FightingManager/openEffect");
         Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, Client.Request((Opcodes)3008).ReadInt32());
         Assert.EndsWith("OFF", battle.effectStateLabel.text);
 
