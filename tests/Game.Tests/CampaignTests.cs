@@ -335,4 +335,17 @@ public class CampaignTests
         Assert.Equal("Chapter 1: The Rebellion", Label("UIRoot/GateInPanel/GatePanel/levelListManager/chapterLabel"));
         Assert.True(Gate(GateManager.Instance.levelListManager, 1002).passSprite.gameObject.activeSelf);
     }
+
+    /// <summary>E7 after a loss: a way to grow the team (here experience) goes back to the Lobby and opens the hero house.</summary>
+    [Fact]
+    public void E7_LostBattleJumpsToTheHeroHouse()
+    {
+        EnterLobby(extra: "on 402\n402 0\non 401\n401 0 i:1002 i:0 i:1002 i:0");
+        FightGate(1002);
+        Client.Click("FightingManager/quitFightingBtn");
+        Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
+        ResultScreen();
+        Client.Click("UIRoot/WinOfLosePanel/1Exp");
+        Client.Until(() => GameObject.Find("UIRoot/SelectHeroPop") != null, "the hero house");
+    }
 }
