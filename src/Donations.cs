@@ -40,7 +40,7 @@ public class Donations : MonoBehaviour {
         gold = Mathf.Min(
          gold,
          Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
-        Singleton<SendPacket>.Instance.LEAGUE_DONATE(AttrType.ATTR_GOLD, int.Parse(GodLabel.value));
+        Singleton<SendPacket>.Instance.LEAGUE_DONATE(AttrType.ATTR_GOLD, gold);
         
     }
 

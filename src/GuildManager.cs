@@ -9,7 +9,7 @@ using System.Collections.Generic;
 public class GuildManager : MonoBehaviour {
     public UILabel mingcheng, jifen, Announcement, jinriduizhan, enemyLeagueLabel, leagueTaskNumLabel, leagueWarTimeOutLabel, leagueBossTimeOutLabel, requestCountLabel;
 
-    public UIButton juanxian, gonghuishezhi, gonghuizhan, tiaozhanBoss, hufuguan, suipianjitan;
+    public UIButton juanxian, gonghuishezhi, gonghuizhan, tiaozhanBoss, hufuguan, suipianjitan, gonghuirenwu;
     private GuildApplication application;
     public GuildApplication Application {
         get {
@@ -47,6 +47,7 @@ public class GuildManager : MonoBehaviour {
         EventDelegate.Add(gonghuizhan.onClick,GongHuiZhan);
         EventDelegate.Add(juanxian.onClick,JuanXian);
         EventDelegate.Add(tiaozhanBoss.onClick,GuildBoss);
+        EventDelegate.Add(gonghuirenwu.onClick,RenWu);
         Init(); 
         // Coroutines are started by name so that StopCoroutine with the same string can end them.
         StartCoroutine("LeagueBossTimeOut");
@@ -54,6 +55,9 @@ public class GuildManager : MonoBehaviour {
     }
     private void JuanXian() {
         donations.gameObject.SetActive(true);
+    }
+    private void RenWu() {
+        PopViewManager.CreatePopPanel("Lobby/MissionPanel").GetComponent<MissionManager>().mEnum = MissionEnum.League;
     }
     private void GuildBoss()
     {

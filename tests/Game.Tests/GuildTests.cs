@@ -17,7 +17,8 @@ public class GuildTests
     const string Dates = "5200 0 i:2 i:1 i:1765003600 i:1765007200 i:4 i:1765010000 i:1765020000";
     // The same with both under way.
     const string OpenDates = "5200 0 i:2 i:1 i:1764990000 i:1765090000 i:4 i:1764990000 i:1765090000";
-    const string Joined = League + "\n" + Self + "\n" + Dates;
+    // FEATURE_ENTER_INIT 4500: count, (feature, entered): arena and plunder seen (the Lobby's arena door reads them).
+    const string Joined = League + "\n" + Self + "\n" + Dates + "\n4500 0 i:2 i:1 i:1 i:2 i:1";
 
     static PacketManager Packets { get { return Singleton<PacketManager>.Instance; } }
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
@@ -40,36 +41,23 @@ public class GuildTests
         Engine.Frame();
     }
 
-    /// <summary>The lobby's guild button (a PopJumpControl the lobby prefab holds), placed in the scene.</summary>
-    static void AddGuildButton()
-    {
-        GameObject button = new GameObject("GuildBtn");
-        button.AddComponent<UIButton>();
-        button.AddComponent<PopJumpControl>().popViewName = PopViewEnum.Lobby_GuildIn;
-        Engine.Frame();
-    }
+    /// <summary>The Lobby menu's guild door.</summary>
+    const string GuildBtn = "LobbyManager/menuScrollView/GuildInBtn";
 
     /// <summary>A player in no guild: the guild button opens the create popup.</summary>
     static void OpenCreate()
     {
-        AddGuildButton();
-        Client.Click("GuildBtn");
+        Client.Click(GuildBtn);
         Client.Until(() => GameObject.Find("UIRoot/GuildCreatePanel") != null, "the create popup");
         Engine.Frame();
     }
 
-    /// <summary>Opens the create form of the create popup, with its join rule toggles (group 22) as the prefab holds
-    /// them: the second rule (2, approval needed) on.</summary>
+    /// <summary>Opens the create form of the create popup.</summary>
     static string OpenCreateForm()
     {
         OpenCreate();
         Client.Click("UIRoot/GuildCreatePanel/createGuildBtn");
-        GameObject rule = new GameObject("JoinRule");
-        rule.AddComponent<UIToggle>().group = 22;
-        rule.GetComponent<UIToggle>().value = true;
-        rule.AddComponent<ToggleId>().toggleId = 2;
-        Engine.Frame();
-        return "UIRoot/GuildCreatePanel/settingsPanel/";
+        return "UIRoot/GuildCreatePanel/CreateGuildSettingsPanel/";
     }
 
     /// <summary>Enters the lobby as the leader of guild 7 (these frames pushed after the guild's) and opens the guild
@@ -79,17 +67,9 @@ public class GuildTests
         Client.EnterLobby(extra);
         foreach (string line in Joined.Split('\n')) Client.Push(line);
         foreach (string line in frames) Client.Push(line);
-        AddGuildButton();
-        ClickFor(Opcodes.LEAGUE_ENTER, "GuildBtn");
+        ClickFor(Opcodes.LEAGUE_ENTER, GuildBtn);
         Client.Until(() => GameObject.Find("UIRoot/guildManager") != null, "the guild panel");
         Engine.Frame();
-    }
-
-    /// <summary>The two pages of a paged list, children of its panel as the prefab holds them (placeholders fill no
-    /// List fields).</summary>
-    static List<T> Pages<T>(Component panel) where T : Component
-    {
-        return new List<T> { panel.transform.Find("page0").gameObject.AddComponent<T>(), panel.transform.Find("page1").gameObject.AddComponent<T>() };
     }
 
     /// <summary>H1 Enter the guild, or create one: a player in no guild opens the create popup from the lobby button,
@@ -131,19 +111,17 @@ public class GuildTests
             + "on 4814\n4814 0 i:1 i:20002 s:Guanyu i:30 i:202 i:7 i:1001 i:9000 i:0 i:0 i:0\n"
             + "on 4807\n" + Joined + "\n4807 0 i:1");
         OpenCreate();
-        GuildListPageControl list = GuildCreateManager.Instance.guildListManger;
-        list.guildLists = Pages<GuildListInit>(list);
         ClickFor(Opcodes.LEAGUE_GET_LIST, "UIRoot/GuildCreatePanel/joinGuildBtn");
 
         BinaryReader get = Client.Request(Opcodes.LEAGUE_GET_LIST);
         Assert.Equal((int)LeagueListGetEnum.LeagueListGetEnumUseNearby, get.ReadInt32());
         Assert.Equal(0, get.ReadInt32());
-        string row = "UIRoot/GuildCreatePanel/guildListManger/page0/000000";
+        string row = "UIRoot/GuildCreatePanel/GuildListPanel/page0/000000";
         Assert.Equal("Shu", Text(row + "/nameLabel"));
         Assert.Equal("12/25", Text(row + "/memberCountLabel"));
         ClickFor(Opcodes.LEAGUE_GET_OTHER_USER_INFO, row);
         Assert.Equal(7, Client.Request(Opcodes.LEAGUE_GET_OTHER_USER_INFO).ReadInt32());
-        Assert.Equal("Shu", Text("UIRoot/GuildCreatePanel/guildListManger/guildInfoManager/guildNameLabel"));
+        Assert.Equal("Shu", Text("UIRoot/GuildCreatePanel/GuildListPanel/GuildInfoPanel/guildNameLabel"));
         Assert.Equal("Guanyu", Leagues.mOtherLeagueUserList[0].tNickName);
         ClickFor(Opcodes.LEAGUE_REQ_ENTER, row + "/enterBtn");
 
@@ -156,12 +134,10 @@ public class GuildTests
 
     const string Guanyu = "i:20002 s:Guanyu i:30 i:202 i:7 i:4001 i:9000 i:50 i:200 i:1765000000";
 
-    /// <summary>Opens the guild panel and its member tab (a GuildMember on the panel, as the prefab holds it), which
-    /// asks for the members: the player and Guanyu. LEAGUE_GET_USER_INFO 4805: count, member entries.</summary>
+    /// <summary>Opens the guild panel with its member tab, which asks for the members: the player and Guanyu. LEAGUE_GET_USER_INFO 4805: count, member entries.</summary>
     static void OpenMembers(string extra, params string[] frames)
     {
         OpenGuild("on 4805\n4805 0 i:2 " + Me + " " + Guanyu + "\n" + extra, frames);
-        Client.Find("UIRoot/guildManager").transform.Find("members").gameObject.AddComponent<GuildMember>();
         Client.Until(() => GameObject.Find("UIRoot/guildManager/members/grid/prefab(Clone)") != null, "the member list");
         Engine.Run(1);
     }
@@ -175,8 +151,6 @@ public class GuildTests
         // member entries.
         OpenMembers("on 4819\n4803 0 i:0\n4811 0 i:1 i:30003 s:Zhangfei i:12 i:203 i:7 i:4001 i:800 i:0 i:0 i:0\n4819 0",
             "4803 0 i:1 i:30003 s:Zhangfei i:12 i:800");
-        GuildApplication prefab = Client.Prefab<GuildApplication>("Lobby/GuildApplication");
-        prefab.lists = Pages<ApplicationListInit>(prefab);
         Assert.Equal("1", Text("UIRoot/guildManager/members/requestCountLabel"));
         Client.Click("UIRoot/guildManager/members/shenqing");
         string applications = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/";
@@ -282,9 +256,7 @@ public class GuildTests
         // LEAGUE_TASK_INIT 5300 / _CHANGE 5301: count, (task id, progress, can claim, claimed).
         OpenGuild("on 5302\n5301 0 i:1 i:1 i:1 i:1 i:1\n5302 0", "5300 0 i:1 i:1 i:1 i:1 i:0");
         Assert.Equal("1", Text("UIRoot/guildManager/leagueTaskNumLabel"));
-        // The guild prefab's task button (scene wiring) opens the task panel in league mode.
-        Client.Prefab<MissionManager>("Lobby/MissionPanel").mEnum = MissionEnum.League;
-        PopViewManager.CreatePopPanel("Lobby/MissionPanel");
+        Client.Click("UIRoot/guildManager/gonghuirenwu");
         Engine.Run(1);
         string row = "UIRoot/MissionPanel/gGrid/001";
         Assert.Equal("Donation", Text(row + "/nameLab"));
@@ -305,11 +277,9 @@ public class GuildTests
         "200 0 i:1 i:1 i:201 i:8 i:2001 i:1 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0",
         "300 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:100" };
 
-    /// <summary>Opens the boss panel from the guild panel (its two boss pictures as the prefab holds them).</summary>
+    /// <summary>Opens the boss panel from the guild panel.</summary>
     static void OpenBoss()
     {
-        GuildBossManager prefab = Client.Prefab<GuildBossManager>("Lobby/GuildBossPanel");
-        prefab.heroTexList = Pages<HeroTexInit>(prefab);
         Client.Click("UIRoot/guildManager/tiaozhanBoss");
         Engine.Run(1);
     }
@@ -440,9 +410,6 @@ public class GuildTests
     {
         // USER_ATTR_CHANGE 104: rune shards (19). RUNES_DATA_CHANGE 4903: count, (rune id, rune, level, exp).
         OpenGuild("on 4911\n104 0 i:1 i:19 i:20\n4903 0 i:1 i:501 i:801 i:1 i:0\n4911 0", "104 0 i:1 i:19 i:120");
-        // The screen makes its shop and its bag (with the rune details) when first shown: the prefab holds none.
-        RuneGame prefab = Client.Prefab<RuneGame>("Lobby/TigerRune");
-        Object.DestroyImmediate(prefab.runeShop);
         Client.Click("UIRoot/guildManager/hufuguan");
         Engine.Run(1);
         Client.Click("UIRoot/TigerRune/runeShopBtn");
@@ -465,15 +432,13 @@ public class GuildTests
     {
         Client.EnterLobby();
         Client.Push("104 0 i:1 i:1 i:3");
-        AddGuildButton();
-        Client.Click("GuildBtn");
+        Client.Click(GuildBtn);
         Engine.Run(1);
         Assert.Equal(string.Format(LabelDescManager.GetStr("PopJumpControl_OnClick_GuildIn"), 5), Client.TextTip());
         Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel"));
         Assert.DoesNotContain((short)Opcodes.LEAGUE_ENTER, Client.Sent());
 
         Client.Push("104 0 i:1 i:1 i:10");
-        Object.Destroy(GameObject.Find("GuildBtn"));
         string settings = OpenCreateForm();
         Client.Type(settings + "guildNameInput", "admin");
         Client.Click(settings + "createByGoldBtn");
@@ -497,10 +462,8 @@ public class GuildTests
             + "i:8 s:Wei i:3 i:700 i:4 s:Caocao i:20 i:3000 s:Ho i:1 i:5\n"
             + "on 4821\n4821 0 i:1 i:8 s:Wei i:3 i:700 i:4 s:Caocao i:20 i:3000 s:Ho i:1 i:5\non 4807\n4807 4808");
         OpenCreate();
-        GuildListPageControl list = GuildCreateManager.Instance.guildListManger;
-        list.guildLists = Pages<GuildListInit>(list);
         ClickFor(Opcodes.LEAGUE_GET_LIST, "UIRoot/GuildCreatePanel/joinGuildBtn");
-        string panel = "UIRoot/GuildCreatePanel/guildListManger/";
+        string panel = "UIRoot/GuildCreatePanel/GuildListPanel/";
         Client.Type(panel + "guildIdInput", "Wei");
         Client.Click(panel + "searchBtn");
         Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_Input_ErrorTips"), Client.TextTip());
