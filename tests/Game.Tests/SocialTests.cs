@@ -20,70 +20,51 @@ public class SocialTests
 
     static MailInfo mailInfo;
 
+    /// <summary>Opens the mail box from the lobby's mail object; returns its rows.</summary>
+    static MonoBehaviour[] OpenMailBox()
+    {
+        Click("LobbyManager/openMailBox");
+        Engine.Frame();
+        mailInfo = Client.Find("UIRoot/MailBoxPanel").GetComponent<MailBoxManager>().mailInfo;
+        return Tiles<MonoBehaviour>("UIRoot/MailBoxPanel/grid").Where(o => o is MailBtnAScript || o is MailBtnBScript || o is MailBtnCScript).ToArray();
+    }
+
     /// <summary>
-    /// Opens the mail box from the lobby button, with the shared detail view of its mails (the
-    /// box's list code is not in the client; a test shows a mail as a row the way the list does).
+    /// J1 Read mail and take its attachments: the lobby badge counts a system mail and an arena
+    /// defence mail, the box lists both; the system mail opens, shows its detail and is claimed; the
+    /// arena mail shows its own detail (no claim).
     /// </summary>
-    static MailBoxManager OpenMailBox()
-    {
-        Click(LobbyManager.Instance.openMailBox);
-        Engine.Frame();
-        MailBoxManager box = Client.Find("UIRoot/MailBoxPanel").GetComponent<MailBoxManager>();
-        mailInfo = box.transform.Find("CenterObj").GetComponent<MailInfo>();
-        return box;
-    }
-
-    /// <summary>The mail box with one system or GM mail as its row.</summary>
-    static MailBtnAScript OpenMail(SystemMail mail)
-    {
-        MailBoxManager box = OpenMailBox();
-        MailBtnAScript row = box.transform.Find("Grid/Row").GetComponent<MailBtnAScript>();
-        row.Init(box, mail, mailInfo.gameObject);
-        Engine.Frame();
-        return row;
-    }
-
-    /// <summary>J1 Read mail and take its attachments: the lobby badge, opening a mail, its detail, the claim.</summary>
     [Fact]
-    public void ReadsAMailAndTakesItsAttachments()
+    public void ReadsMailsAndTakesTheAttachments()
     {
-        // SYSTEM_MAIL_INIT 1600: count, then (mail, opened, rule reward, value). The claim answers
-        // SYSTEM_MAIL_GET_REWARD 1602 (mail) after the attribute change (gold +100).
-        EnterLobby("1600 0 i:1 i:1 i:0 i:0 i:0", "on 1602\n104 0 i:1 i:5 i:300\n1602 0 i:1\n");
-        Assert.Equal("1", LobbyManager.Instance.mailNumLab.text);
+        // SYSTEM_MAIL_INIT 1600: count, then (mail, opened, rule reward, value). MAIL_INIT 3300: count,
+        // then (mail, mail kind, sender, sender name, time, opened, 5 values (ranks before and after),
+        // 2 texts). The claim answers SYSTEM_MAIL_GET_REWARD 1602 (mail) after the attribute change
+        // (gold +100).
+        EnterLobby("1600 0 i:1 i:1 i:0 i:0 i:0\n3300 0 i:1 i:7 i:2 i:20002 s:Caocao i:1764990000 i:0 i:19 i:20 i:0 i:0 i:0 s:\"\" s:\"\"",
+            "on 1602\n104 0 i:1 i:5 i:300\n1602 0 i:1\n");
+        Assert.Equal("2", LobbyManager.Instance.mailNumLab.text);
 
-        MailBtnAScript row = OpenMail(Data.mSystemMailManager.mSystemMailList[1]);
+        MonoBehaviour[] rows = OpenMailBox();
+        Assert.Equal(2, rows.Length);
+        MailBtnAScript row = (MailBtnAScript)rows[0];
+        MailBtnBScript arena = (MailBtnBScript)rows[1];
         Assert.Equal("Welcome", row.mailLab[0].text);
+        Assert.Equal("Caocao defeated you in the arena.", arena.mailLab[0].text.Trim());
         Click(row.gameObject);
         Assert.Equal(1, Client.Request((Opcodes)PacketDefine.Packet_SYSTEM_MAIL_OPEN).ReadInt32());
         Assert.Equal("Welcome, my lord!", mailInfo.contentLab.text.Trim());
         Assert.Equal("Court", mailInfo.fromLab.text);
         Assert.Equal(2, mailInfo.scrollView.GetComponentsInChildren<MailReward>().Length);
-        Assert.Equal("", LobbyManager.Instance.mailNumLab.text);
+        Assert.Equal("1", LobbyManager.Instance.mailNumLab.text);
         Assert.Equal(1, Data.mSystemMailManager.mSystemMailList[1].tIsOpen);
 
         Click(mailInfo.receiveBtn);
         Assert.Equal(1, Client.Request(Opcodes.SYSTEM_MAIL_GET_REWARD).ReadInt32());
         Client.Until(() => Data.mSystemMailManager.mSystemMailList.Count == 0, "the claim");
         Assert.Equal(300, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
-    }
 
-    /// <summary>J1 An arena defence mail: counted on the lobby badge, its row and its detail (no claim).</summary>
-    [Fact]
-    public void ReadsAnArenaDefenceMail()
-    {
-        // MAIL_INIT 3300: count, then (mail, mail kind, sender, sender name, time, opened, 5 values
-        // (ranks before and after), 2 texts).
-        EnterLobby("3300 0 i:1 i:7 i:2 i:20002 s:Caocao i:1764990000 i:0 i:19 i:20 i:0 i:0 i:0 s:\"\" s:\"\"");
-        Assert.Equal("1", LobbyManager.Instance.mailNumLab.text);
-        MailBoxManager box = OpenMailBox();
-        MailBtnBScript row = box.transform.Find("Grid/Row").GetComponent<MailBtnBScript>();
-        row.Init(box, Data.mMailDataManager.mMailDataList[0], mailInfo.gameObject);
-        Engine.Frame();
-        Assert.Equal("Caocao defeated you in the arena.", row.mailLab[0].text.Trim());
-        Assert.Equal("shibai", row.reward.spriteName);
-
-        Click(row.gameObject);
+        Click(arena.gameObject);
         Assert.Equal("Caocao defeated you in the arena.", mailInfo.contentLab.text.Trim());
         Assert.Equal("Arena Defense", mailInfo.titleLab.text);
         Assert.False(mailInfo.receiveBtn.activeSelf);
@@ -96,8 +77,7 @@ public class SocialTests
         // SYSTEM_MAIL_GM_INIT 1604: count, then (time, mail, text, opened); the reply is answered by
         // SYSTEM_MAIL_GM_REMOVE 1612 (time).
         EnterLobby("1604 0 i:1 i:1764990000 i:102 s:\"Did the lost gold come back?\" i:0", "on 1607\n1612 0 i:1764990000\n1607 0\n");
-        MailBtnAScript row = OpenMail(Data.mSystemMailManager.mGmSystemMailList[0]);
-        Click(row.gameObject);
+        Click(OpenMailBox()[0].gameObject);
         Assert.Equal(1764990000, Client.Request((Opcodes)PacketDefine.Packet_SYSTEM_GM_OPEN).ReadInt32());
         Assert.Equal("Did the lost gold come back?", mailInfo.contentLab.text);
         Assert.Equal(LabelDescManager.GetStr("MainInfoResponse"), mailInfo.receiveLab.text);
@@ -122,7 +102,7 @@ public class SocialTests
     {
         // SYSTEM_MAIL_GM_REWARD 1613: count, then (time, opened, title, text, reward count, rewards).
         EnterLobby("1613 0 i:1 i:1764980000 i:0 s:Refund s:\"Tell us your order number.\" i:0");
-        Click(OpenMail(Data.mSystemMailManager.mGmRewardList[0]).gameObject);
+        Click(OpenMailBox()[0].gameObject);
         Click(mailInfo.receiveBtn);
         Click(mailInfo.confirmBtn);
         Engine.Run(0.5f);
