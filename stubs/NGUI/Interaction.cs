@@ -383,6 +383,17 @@ public class UIPopupList : MonoBehaviour
             finally { current = before; }
         }
     }
+
+    /// <summary>
+    /// Sends out the selection on start, as NGUI does: the value chosen so far (else the first item) is chosen again.
+    /// </summary>
+    void Start()
+    {
+        string s = string.IsNullOrEmpty(mValue) ? (items.Count > 0 ? items[0] : null) : mValue;
+        if (s == null) return;
+        mValue = null;
+        value = s;
+    }
 }
 
 /// <summary>
