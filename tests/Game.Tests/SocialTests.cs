@@ -125,15 +125,12 @@ public class SocialTests
         return "i:" + id + " i:" + (int)channel + " i:2 i:1 i:20002 s:" + name + " s:\"" + text + "\" i:0 i:0 i:0 i:0 i:0 i:0 s:\"\" s:\"\"";
     }
 
-    /// <summary>Opens the chat window; its channel tabs hold their channels as the prefab does (world, country, guild).</summary>
+    /// <summary>Opens the chat window from the Lobby's mini chat window (ChatMini, the Lobby issue).</summary>
     static ChatManager OpenChatWindow()
     {
-        ChatManager chat = PopViewManager.CreatePopPanel("Lobby/ChatWindowPanel").GetComponent<ChatManager>();
-        chat.channelToggle[0].GetComponent<ChannelToggle>().mChannelType = ChannelTypeEnum.CHANNEL_TYPE_WORLD;
-        chat.channelToggle[1].GetComponent<ChannelToggle>().mChannelType = ChannelTypeEnum.CHANNEL_TYPE_COUNTRY;
-        chat.channelToggle[2].GetComponent<ChannelToggle>().mChannelType = ChannelTypeEnum.CHANNEL_TYPE_LEAGUE;
+        Click("LobbyManager/openChatWindow");
         Engine.Frame();
-        return chat;
+        return Client.Find("UIRoot/ChatWindowPanel").GetComponent<ChatManager>();
     }
 
     /// <summary>
@@ -154,12 +151,13 @@ public class SocialTests
         Assert.Contains("Anyone here?", lobby.chatMiniLab.text);
         Assert.DoesNotContain("Hello all", lobby.chatMiniLab.text.Split('\n').Last());
 
+        Click(lobby.openChatMini);
         ChatManager chat = OpenChatWindow();
-        Click(chat.channelToggle[0]);
+        Click("UIRoot/ChatWindowPanel/worldTab");
         string world = chat.mChatInput.chatLabel.text;
         Assert.Equal(3, world.Split('\n').Length);
         Assert.Contains("Caocao", world);
-        Click(chat.channelToggle[1]);
+        Click("UIRoot/ChatWindowPanel/countryTab");
         Assert.Contains("Shu rises", chat.mChatInput.chatLabel.text);
         Assert.DoesNotContain("Hello all", chat.mChatInput.chatLabel.text);
 
@@ -167,16 +165,16 @@ public class SocialTests
         Assert.EndsWith("For Shu!", chat.mChatInput.chatLabel.text);
     }
 
-    /// <summary>J4 Send a chat message: typed in the chat window on the channel picked in its list, sent, and the input emptied.</summary>
+    /// <summary>J4 Send a chat message: typed in the chat window on the channel picked in its list, sent, and the input
+    /// emptied; an empty text sends nothing.</summary>
     [Fact]
     public void SendsAChatMessage()
     {
         EnterLobby("");
         ChatManager chat = OpenChatWindow();
-        chat.ClickPopView();
         chat.mUIPopupList.value = ChatManager.countryChannelName;
-        chat.ClickPopView();
-        Assert.Equal(ChannelTypeEnum.CHANNEL_TYPE_COUNTRY, chat.mChannelTypeEnum);
+        Client.Type("UIRoot/ChatWindowPanel/mChatInput/input", "");
+        Assert.DoesNotContain((short)1702, Client.Sent());
 
         Client.Type("UIRoot/ChatWindowPanel/mChatInput/input", "Meet at the gate");
         BinaryReader say = Client.Request((Opcodes)1702);
