@@ -248,6 +248,25 @@ public class GuildTests
         Assert.Equal("100", Text(donations + "myContribute"));
     }
 
+    /// <summary>A gold donation: text that is no number sends nothing; more gold than the player owns (200) sends what
+    /// he owns.</summary>
+    [Fact]
+    public void DonatesNoMoreGoldThanOwned()
+    {
+        OpenGuild();
+        Client.Click("UIRoot/guildManager/juanxian");
+        string donations = "UIRoot/guildManager/donations/";
+        Client.Type(donations + "GodLabel", "abc");
+        Client.Click(donations + "GodBtn");
+        Assert.DoesNotContain((short)Opcodes.LEAGUE_DONATE, Client.Sent());
+        Client.Type(donations + "GodLabel", "500");
+        Client.Click(donations + "GodBtn");
+
+        BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
+        Assert.Equal((int)AttrType.ATTR_GOLD, donate.ReadInt32());
+        Assert.Equal(200, donate.ReadInt32());
+    }
+
     /// <summary>H6 Claim guild task rewards: the claimable task's row opens the claim window; confirming sends the
     /// claim and the claimed row goes.</summary>
     [Fact]
