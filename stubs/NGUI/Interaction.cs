@@ -105,14 +105,25 @@ public class UICamera : MonoBehaviour
     /// </summary>
     public static OnScreenResize onScreenResize = delegate { };
 
+    static GameObject mSelected;
+
     /// <summary>
     /// Host API, the touch screen: a click on go. A placeholder with no click receiver passes the click to
-    /// its holder, as a touch on a label reaches the button behind it.
+    /// its holder, as a touch on a label reaches the button behind it. The touched object is the last hit;
+    /// it becomes the selection (OnSelect false to the one before, true to it), then gets OnClick.
     /// </summary>
     public static void Click(GameObject go)
     {
         Transform holder = go.transform.parent;
         if (holder != null && Engine.IsHolder(holder.gameObject) && !Engine.Receives(go, "OnClick")) go = holder.gameObject;
+        lastHit = new RaycastHit { collider = go.GetComponent<Collider>() };
+        if (mSelected != go)
+        {
+            GameObject before = mSelected;
+            mSelected = go;
+            if (before != null) before.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+        }
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 

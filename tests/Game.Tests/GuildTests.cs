@@ -378,7 +378,7 @@ public class GuildTests
         Assert.Equal("2", Text("UIRoot/GuildWar/enemyTotalLivesLabel"));
         Assert.Equal("LV:12   Caocao", Text(enemy + "nameLabel"));
         Assert.Equal("+5", Text(enemy + "scoreLabel"));
-        Client.Find(enemy + "cityBtn").SendMessage("OnSelect", true);
+        Client.Click(enemy + "cityBtn");
         ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
 
         Assert.Equal(40004, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
