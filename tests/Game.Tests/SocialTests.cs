@@ -195,13 +195,13 @@ public class SocialTests
         EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
             "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
             + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0\n");
-        PopViewManager.CreatePopPanel("Lobby/SetupPanel");
+        Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings");
         Engine.Frame();
         Client.Click("UIRoot/SetupPanel/friendBtn");
+        Engine.Frame();
         InviteManager invite = Client.Find("UIRoot/InvitePanel").GetComponent<InviteManager>();
         InputScript mentor = invite.masterPanel.GetComponent<InputScript>();
-        EventDelegate.Add(mentor.inPutBtn.onSubmit, mentor.OnSubmit);
-        Engine.Frame();
 
         StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
         Assert.Equal("Zhaoyun", row.heroName.text);
