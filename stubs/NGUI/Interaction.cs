@@ -105,14 +105,25 @@ public class UICamera : MonoBehaviour
     /// </summary>
     public static OnScreenResize onScreenResize = delegate { };
 
+    static GameObject mSelected;
+
     /// <summary>
     /// Host API, the touch screen: a click on go. A placeholder with no click receiver passes the click to
-    /// its holder, as a touch on a label reaches the button behind it.
+    /// its holder, as a touch on a label reaches the button behind it. The touched object is the last hit;
+    /// it becomes the selection (OnSelect false to the one before, true to it), then gets OnClick.
     /// </summary>
     public static void Click(GameObject go)
     {
         Transform holder = go.transform.parent;
         if (holder != null && Engine.IsHolder(holder.gameObject) && !Engine.Receives(go, "OnClick")) go = holder.gameObject;
+        lastHit = new RaycastHit { collider = go.GetComponent<Collider>() };
+        if (mSelected != go)
+        {
+            GameObject before = mSelected;
+            mSelected = go;
+            if (before != null) before.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
+            go.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+        }
         go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
     }
 
@@ -301,6 +312,25 @@ public class UIToggle : MonoBehaviour
 }
 
 /// <summary>
+/// Shows the activate objects (and hides the deactivate ones) while the toggle on its object is on.
+/// </summary>
+public class UIToggledObjects : MonoBehaviour
+{
+    public List<GameObject> activate;
+    public List<GameObject> deactivate;
+
+    void Awake() { EventDelegate.Add(GetComponent<UIToggle>().onChange, Toggle); }
+
+    public void Toggle()
+    {
+        bool val = UIToggle.current.value;
+        if (!enabled) return;
+        foreach (GameObject go in activate) if (go != null) NGUITools.SetActive(go, val);
+        foreach (GameObject go in deactivate) if (go != null) NGUITools.SetActive(go, !val);
+    }
+}
+
+/// <summary>
 /// A text field. Setting value (cut to characterLimit when that is above 0) runs onChange if it
 /// changed; Submit() runs onSubmit, as pressing return does.
 /// </summary>
@@ -382,6 +412,17 @@ public class UIPopupList : MonoBehaviour
             try { EventDelegate.Execute(onChange); }
             finally { current = before; }
         }
+    }
+
+    /// <summary>
+    /// Sends out the selection on start, as NGUI does: the value chosen so far (else the first item) is chosen again.
+    /// </summary>
+    void Start()
+    {
+        string s = string.IsNullOrEmpty(mValue) ? (items.Count > 0 ? items[0] : null) : mValue;
+        if (s == null) return;
+        mValue = null;
+        value = s;
     }
 }
 

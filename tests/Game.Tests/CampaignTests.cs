@@ -40,16 +40,7 @@ public class CampaignTests
 
     static void Click(Component c)
     {
-        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
-    }
-
-    /// <summary>Gives a placeholder (and its holder) the name the prefab's object has.</summary>
-    static void Rename(string path, string name)
-    {
-        GameObject go = Client.Find(path);
-        go.name = name;
-        if (Engine.IsHolder(go.transform.parent.gameObject)) go.transform.parent.name = name;
+        Client.Click(c.gameObject);
     }
 
     /// <summary>
@@ -59,8 +50,6 @@ public class CampaignTests
     static void OpenGateIn(string button)
     {
         Client.Click("LobbyManager/gateSelectBtn");
-        Rename(GateIn + "mainLineBtn", "MainLineBtn");
-        Rename(GateIn + "eliteBtn", "EliteBtn");
         Client.Click(GateIn + button);
     }
 
@@ -194,11 +183,6 @@ public class CampaignTests
     {
         EnterLobby();
         StarRewardManager chests = OpenChapter().starRewardManager;
-        // The reward item view, below the placeholder depth, as its prefab holds it.
-        RewardItem item = chests.starRewardShow.rewardItemPrfab.GetComponent<RewardItem>();
-        item.icon = item.transform.Find("icon").GetComponent<UISprite>();
-        item.nameLabel = item.transform.Find("name").GetComponent<UILabel>();
-        item.numLabel = item.transform.Find("num").GetComponent<UILabel>();
 
         Click(chests.rewardBtnList[1]);
         Engine.Run(0.5f);
@@ -264,7 +248,7 @@ public class CampaignTests
         Assert.Equal(3, Data.mUserAttr.GetAttr(AttrType.ATTR_ELITE_ATK_NUM));
 
         Client.Push("2201 0 i:1 i:3001 i:3 i:0 i:0 i:1");
-        PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
+        Client.Click(FightPop + "closeBtn");
         Click(stage);
         Assert.Equal("Spend 20 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
     }
@@ -309,15 +293,16 @@ public class CampaignTests
         Engine.Run(2);
         FightingManager battle = FightingManager.Instance;
 
-        Click(battle.autoFightingBtn);
+        Client.Click("FightingManager/autoFightingBtn");
         Client.Request((Opcodes)909);
-        Click(battle.speedUpInfoList[0]);
-        Assert.Equal("x2", battle.speedUpInfoList[1].speedLabel.text);
-        Click(battle.speedUpInfoList[1]);
+        // The effect toggle's first change (at its start) ran ChangeEffectState, which opened the speed choice.
+        Assert.Equal("x2", Label("FightingManager/speedUpInfoList_1/speedLabel"));
+        Client.Click("FightingManager/speedUpInfoList_1");
         Assert.Equal(2, Client.Request((Opcodes)910).ReadInt32());
         Assert.Equal("x2", battle.speedUpInfoList[0].speedLabel.text);
-        EventDelegate.Add(battle.openEffect.onChange, battle.ChangeEffectState);
-        Click(battle.openEffect);
+        Assert.Null(GameObject.Find("FightingManager/speedUpInfoList_1"));
+        Client.Click("FightingManager/speedUpInfoList_0");
+        Client.Click("FightingManager/openEffect");
         Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, Client.Request((Opcodes)3008).ReadInt32());
         Assert.EndsWith("OFF", battle.effectStateLabel.text);
 
@@ -343,11 +328,24 @@ public class CampaignTests
 
         Click(screen.reFightingBtn.transform);
         Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
-        PopViewManager.ClosePopPanel(Client.Find("UIRoot/EnsureFightingPop"));
+        Client.Click(FightPop + "closeBtn");
         Click(screen.backBtn.transform);
         Client.Until(() => LobbyManager.Instance != null, "the Lobby");
         Engine.Run(1);
         Assert.Equal("Chapter 1: The Rebellion", Label("UIRoot/GateInPanel/GatePanel/levelListManager/chapterLabel"));
         Assert.True(Gate(GateManager.Instance.levelListManager, 1002).passSprite.gameObject.activeSelf);
+    }
+
+    /// <summary>E7 after a loss: a way to grow the team (here experience) goes back to the Lobby and opens the hero house.</summary>
+    [Fact]
+    public void E7_LostBattleJumpsToTheHeroHouse()
+    {
+        EnterLobby(extra: "on 402\n402 0\non 401\n401 0 i:1002 i:0 i:1002 i:0");
+        FightGate(1002);
+        Client.Click("FightingManager/quitFightingBtn");
+        Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
+        ResultScreen();
+        Client.Click("UIRoot/WinOfLosePanel/1Exp");
+        Client.Until(() => GameObject.Find("UIRoot/SelectHeroPop") != null, "the hero house");
     }
 }

@@ -71,7 +71,8 @@ public class TaskTests
     {
         Client.EnterLobby("on 3102\n3101 0 i:1 i:1 i:1 i:1 i:1\n3102 0 i:1\non 3202\n3201 0 i:1 i:1 i:1 i:1\n3202 0\n");
         Client.Push("3101 0 i:1 i:1 i:1 i:1 i:0");
-        Client.Push("3201 0 i:2 i:1 i:1 i:0 i:2 i:0 i:0");
+        Client.Push("4200 0 i:0");
+        Client.Push("3201 0 i:2 i:1 i:1 i:0 i:3 i:0 i:0");
         Assert.Equal("2", LobbyManager.Instance.lobbyBtnTipsLabel.text);
         Client.Click("LobbyManager/MissionBtn");
         Engine.Run(0.5f);
@@ -86,6 +87,8 @@ public class TaskTests
         Assert.Equal(1, Client.Request(Opcodes.TASK_MAIN_GET_REWARD).ReadInt32());
         Client.Until(() => !main.gameObject.activeSelf, "the claimed row hidden");
 
+        DailyBtnScript exchange = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 3);
+        Assert.Equal("Exchange gold once.(0/1)", exchange.explanLab.text);
         DailyBtnScript daily = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 1);
         Click(daily.gameObject);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
@@ -93,6 +96,20 @@ public class TaskTests
         Client.Until(() => daily == null, "the claimed daily row removed");
         Assert.Equal(0, Singleton<UserDataManager>.Instance.mTaskDataManager.GetDailyTaskWaitRewardNum());
         Assert.False(LobbyManager.Instance.lobbyBtnTipsLabel.transform.parent.gameObject.activeSelf);
+    }
+
+    /// <summary>The gold-exchange quest's Go button opens the silver exchange (its row names it BuySliverBtn).</summary>
+    [Fact]
+    public void GoldExchangeQuestGoesToTheSilverExchange()
+    {
+        Client.EnterLobby();
+        Client.Push("4200 0 i:0");
+        Client.Push("3201 0 i:1 i:3 i:0 i:0");
+        Client.Click("LobbyManager/MissionBtn");
+        Engine.Run(0.5f);
+        Click(Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").Single().GoBtn);
+        Engine.Run(1);
+        Assert.Equal(LabelDescManager.GetStr("GoldPointManager_Init_dianjin1"), Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>().nameLabel.text);
     }
 
     /// <summary>
@@ -105,10 +122,9 @@ public class TaskTests
         Client.EnterLobby("on 3902\n3901 0 i:1 i:1 i:1 i:1764999000\n3902 0\non 4001\n4000 0 i:1 i:1\n4001 0\n");
         Client.Push("3900 0 i:2 i:1 i:0 i:1764999000 i:2 i:0 i:1900000000");
         Client.Push("4000 0 i:1 i:0");
-        // The panel's mode, as its prefab holds it; a lobby menu button opens it.
-        Prefab<MissionManager>("Lobby/OnLineRewardPanel").mEnum = MissionEnum.OnlineReward;
-        MissionManager panel = PopViewManager.CreatePopPanel("Lobby/OnLineRewardPanel").GetComponent<MissionManager>();
+        Client.Click("LobbyManager/menuScrollView/OnlineRewardPanelBtn");
         Engine.Run(0.5f);
+        MissionManager panel = Client.Find("UIRoot/OnLineRewardPanel").GetComponent<MissionManager>();
         Assert.Equal("1", panel.mainTaskNumLabel.text);
         Assert.Equal("1", panel.dailyTaskNumLabel.text);
 
