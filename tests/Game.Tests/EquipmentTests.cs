@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Client;
@@ -25,38 +26,26 @@ public class EquipmentTests
         return "300 0 i:1 i:1 i:9001 i:" + weaponId + " i:0 i:0 i:0 i:100";
     }
 
-    /// <summary>Features entered (arena, plunder, star up, star souls, team battle, fate); the daily task "Level up gear once" (4), open.</summary>
-    const string Features = "4500 0 i:6 i:1 i:1 i:2 i:1 i:4 i:1 i:5 i:1 i:11 i:1 i:13 i:1";
-    const string Daily = "3201 0 i:1 i:4 i:0 i:0";
-
-    /// <summary>The hero house, through the daily gear task's Go button (at merge: the hero house building's Enter).</summary>
-    static void OpenHeroHouse()
+    /// <summary>A city building (floor), then Enter in its menu.</summary>
+    static void EnterBuilding(int floor)
     {
-        Client.Click("LobbyManager/MissionBtn");
-        Engine.Run(0.2f);
-        Client.Click("UIRoot/MissionPanel/dGrid/001/GoBtn");
+        Client.Click("GameSceneManager/Building" + floor);
+        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
         Engine.Run(1);
     }
 
-    /// <summary>
-    /// The bag. Its door is the bag building's Enter (BtnTips), which the Lobby's city is getting; until then
-    /// no click reaches it, and the bag is opened as that Enter does.
-    /// </summary>
+    /// <summary>The bag (floor 508).</summary>
     static BagManager OpenBag()
     {
-        PopViewManager.CreatePopPanel("Lobby/KitbagPop");
-        Engine.Frame();
+        EnterBuilding(508);
         return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
     }
 
-    /// <summary>
-    /// The medal screen. Its door is the lobby menu's MagicPanelBtn, which the Lobby is getting; until then no
-    /// click reaches it, and the screen is opened as that door does.
-    /// </summary>
+    /// <summary>The medal screen, by the lobby menu's door.</summary>
     static MagicManager OpenMedals()
     {
-        PopViewManager.CreatePopPanel("Lobby/MagicPanel");
-        Engine.Frame();
+        Client.Click("LobbyManager/menuScrollView/MagicPanelBtn");
+        Engine.Run(1);
         return Client.Find("UIRoot/MagicPanel").GetComponent<MagicManager>();
     }
 
@@ -64,11 +53,9 @@ public class EquipmentTests
     static HeroShowManger OpenSeatHero(string extra, params string[] frames)
     {
         Client.EnterLobby(extra);
-        Client.Push(Features);
-        Client.Push(Daily);
         Client.Push(Hero);
         foreach (string frame in frames) Client.Push(frame);
-        OpenHeroHouse();
+        EnterBuilding(506);
         Client.Click("UIRoot/SelectHeroPop/dianJiangTai/1");
         return Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
     }
@@ -81,7 +68,6 @@ public class EquipmentTests
     static RuneGame OpenRunes(string extra, params string[] frames)
     {
         Client.EnterLobby(extra);
-        Client.Push(Features);
         Client.Push(Hero);
         Client.Push(Seat(0));
         Client.Push("4800 0 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:\"Hold the pass\" i:2 i:5");

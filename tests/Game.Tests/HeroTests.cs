@@ -17,9 +17,6 @@ public class HeroTests
     const string ZhangLiao = "i:3 i:102 i:3 i:2031 i:3 i:400 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:300 i:0 i:0 i:0 i:0";
     const string Seats = "300 0 i:2 i:1 i:1 i:0 i:0 i:0 i:0 i:100 i:2 i:0 i:0 i:0 i:0 i:0 i:0";
     const string Items = "801 0 i:2 i:101 i:10 i:0 i:2201 i:45 i:0";
-    // Features entered (arena, plunder, star up, star souls, team battle, fate); the daily task "Level up gear once" (4), open.
-    const string Features = "4500 0 i:6 i:1 i:1 i:2 i:1 i:4 i:1 i:5 i:1 i:11 i:1 i:13 i:1";
-    const string Daily = "3201 0 i:1 i:4 i:0 i:0";
 
     /// <summary>
     /// The Lobby, with the init packets above (and init, frames sent before USER_ENTER_LOBBY)
@@ -30,7 +27,7 @@ public class HeroTests
         string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
         string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
         entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, Seats, Items, Features, Daily, init, "101 0", extra));
+        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, Seats, Items, init, "101 0", extra));
     }
 
     static void Click(Component c)
@@ -46,24 +43,25 @@ public class HeroTests
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
-    /// <summary>The hero house, through the daily gear task's Go button (at merge: the hero house building's Enter).</summary>
+    /// <summary>A city building (floor), then Enter in its menu.</summary>
+    static void EnterBuilding(int floor)
+    {
+        Client.Click("GameSceneManager/Building" + floor);
+        Client.Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
+        Engine.Run(1);
+    }
+
+    /// <summary>The hero house (floor 506).</summary>
     static SelectHeroManager OpenHeroHouse()
     {
-        Client.Click("LobbyManager/MissionBtn");
-        Engine.Run(0.2f);
-        Client.Click("UIRoot/MissionPanel/dGrid/001/GoBtn");
-        Engine.Run(1);
+        EnterBuilding(506);
         return SelectHeroManager.instance;
     }
 
-    /// <summary>
-    /// The bag. Its door is the bag building's Enter (BtnTips), which the Lobby's city is getting; until then
-    /// no click reaches it, and the bag is opened as that Enter does.
-    /// </summary>
+    /// <summary>The bag (floor 508).</summary>
     static BagManager OpenBag()
     {
-        PopViewManager.CreatePopPanel("Lobby/KitbagPop");
-        Engine.Run(0.2f);
+        EnterBuilding(508);
         return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
     }
 

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Client;
@@ -6,14 +7,12 @@ using static Client;
 /// <summary>D. Items and bag.</summary>
 public class ItemTests
 {
-    /// <summary>
-    /// The bag. Its door is the bag building's Enter (BtnTips), which the Lobby's city is getting; until then
-    /// no click reaches it, and the bag is opened as that Enter does.
-    /// </summary>
+    /// <summary>The bag: its city building (floor 508), then Enter in the building's menu.</summary>
     static BagManager OpenBag()
     {
-        PopViewManager.CreatePopPanel("Lobby/KitbagPop");
-        Engine.Frame();
+        Client.Click("GameSceneManager/Building508");
+        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
+        Engine.Run(1);
         return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
     }
 
