@@ -31,12 +31,11 @@ public class ProfileTests
         Client.Click("LoginManager/enterGameBtn");
     }
 
-    /// <summary>LogInAndEnter, then the Lobby; setup runs when the Lobby scene is there, before its Start.</summary>
-    static void EnterLobby(string init = "", string extra = "", System.Action setup = null)
+    /// <summary>LogInAndEnter, then the Lobby.</summary>
+    static void EnterLobby(string init = "", string extra = "")
     {
         LogInAndEnter(init, extra);
         Client.Until(() => LobbyManager.Instance != null, "the Lobby");
-        if (setup != null) setup();
         Engine.Run(1);
     }
 
@@ -260,44 +259,20 @@ public class ProfileTests
         Client.Until(() => mentor.inPutBtn.value == "20002", "the mentor");
     }
 
-    // City, as FLOOR_CHANGE frames (src reads nothing of FLOOR_INIT): main city (floor 501),
-    // barracks (502, level 3), mine field (509) and an empty plot (510); a floor is (floor,
-    // building, level, output ready time, count). Two free builders, as FLOOR_CD_CHANGE frames
-    // (cooldown id, floor, end time).
-    const string Floors = "505 0 i:501 i:101 i:5 i:0 i:0\n505 0 i:502 i:102 i:3 i:0 i:0\n505 0 i:509 i:201 i:1 i:0 i:0\n"
-        + "505 0 i:510 i:0 i:1 i:0 i:0\n504 0 i:1 i:0 i:0\n504 0 i:2 i:0 i:0";
     /// <summary>A server time a day after the example's.</summary>
     const string Later = "1765090000";
 
-    /// <summary>
-    /// The city's buildings on these floors: scene children of GameSceneManager, each with its
-    /// action menu, whose two tween slots the prefab holds.
-    /// </summary>
-    static void Buildings(params int[] floors)
-    {
-        GameObject city = GameObject.Find("GameSceneManager");
-        foreach (int floor in floors)
-        {
-            Building prefab = Resources.Load<Building>("Lobby/Building" + floor);
-            prefab.floorID = floor;
-            TweenPosition tween = prefab.switchMenu.gameObject.AddComponent<TweenPosition>();
-            prefab.switchMenu.tweeners = new UITweener[] { tween, tween };
-            NGUITools.AddChild(city, prefab.gameObject).name = "Building" + floor;
-        }
-    }
-
+    // The city is the example's: floors 501-510 with their buildings at level 1, output ready, two free builders.
     static Building Building(int floor)
     {
         return Client.Find("GameSceneManager/Building" + floor).GetComponent<Building>();
     }
 
-    /// <summary>Clicks the building, then its action button of this type.</summary>
-    static void Action(int floor, BuildingTipsType type)
+    /// <summary>Clicks the building, then its action button of this type in the shared menu's slot (tips0; tips1 once another building is clicked while it is open).</summary>
+    static void Action(int floor, BuildingTipsType type, int slot = 0)
     {
         Client.Click("GameSceneManager/Building" + floor);
-        BtnTips button = Building(floor).switchMenu.lobbyTipsManagers[0].grid.GetComponentsInChildren<BtnTips>().First(b => b.tipsType == type);
-        button.gameObject.SendMessage("OnClick");
-        Engine.Frame();
+        Client.Click(Client.Find("GameSceneManager/switchMenu/tips" + slot + "/grid").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == type).gameObject);
     }
 
     /// <summary>
@@ -307,17 +282,17 @@ public class ProfileTests
     [Fact]
     public void CollectBuildingOutput()
     {
-        EnterLobby(Floors, "on 511\n505 0 i:502 i:102 i:3 i:" + Later + " i:0\n104 0 i:1 i:4 i:3150\n511 0 i:502 i:150\n"
-            + "on 1200\n1201 0 i:509 i:80\n505 0 i:509 i:201 i:1 i:" + Later + " i:0\n104 0 i:1 i:3 i:5080\n1200 0", () => Buildings(502, 509));
-        Assert.Equal("Barracks Lv3", Building(502).nameLabel.text);
+        EnterLobby("", "on 511\n505 0 i:502 i:102 i:1 i:" + Later + " i:0\n104 0 i:1 i:4 i:3150\n511 0 i:502 i:150\n"
+            + "on 1200\n1201 0 i:509 i:80\n505 0 i:509 i:201 i:1 i:" + Later + " i:0\n104 0 i:1 i:3 i:5080\n1200 0");
+        Assert.Equal("Barracks Lv1", Building(502).nameLabel.text);
         Action(502, BuildingTipsType.Collect);
-        Assert.Equal("Barracks(Lv3)", Building(502).switchMenu.lobbyTipsManagers[0].tipsName.text);
+        Assert.Equal("Barracks(Lv1)", Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<LobbyTipsManager>().tipsName.text);
         Assert.Equal(502, Client.Request((Opcodes)511).ReadInt32());
         Client.Until(() => Building(502).gainLabel.text == "+150", "the barracks' gain");
         Assert.Equal(3150, Data.mUserAttr.GetAttr(AttrType.ATTR_FORAGE));
         Assert.False(Building(502).IsCanHarvest());
 
-        Action(509, BuildingTipsType.Collect);
+        Action(509, BuildingTipsType.Collect, 1);
         Assert.Equal(509, Client.Request((Opcodes)1200).ReadInt32());
         Client.Until(() => Building(509).gainLabel.text == "+80", "the mine's gain");
         Assert.Equal(5080, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
@@ -325,34 +300,35 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L5 Upgrade, speed up and build: upgrading the barracks costs 90 silver and takes a builder;
-    /// speeding it up for gold finishes it; an empty plot offers its building. Removing a building
-    /// and collecting the main city have no button in src: their replies still refresh the city.
+    /// L5 Upgrade, speed up and build: upgrading the barracks costs 10 silver and takes a builder;
+    /// speeding it up for gold finishes it; an empty plot (510, emptied by a FLOOR_CHANGE) offers its
+    /// building. Removing a building and collecting the main city have no button in src: their
+    /// replies still refresh the city.
     /// </summary>
     [Fact]
     public void UpgradeSpeedUpAndBuild()
     {
-        EnterLobby(Floors, "on 501\non 510\n505 0 i:502 i:102 i:4 i:0 i:0\n504 0 i:1 i:502 i:0\n104 0 i:1 i:5 i:199\n510 0 i:1\n"
-            + "on 506\n505 0 i:510 i:202 i:1 i:0 i:0\n506 0 i:510", () => Buildings(501, 502, 510));
+        // The speed-up's reply: the barracks at level 2, their builder's cooldown ended (the example's server time), the gold paid.
+        EnterLobby("505 0 i:510 i:0 i:1 i:0 i:0", "on 501\non 510\n505 0 i:502 i:102 i:2 i:0 i:0\n504 0 i:1 i:502 i:1765000000\n104 0 i:1 i:5 i:199\n510 0 i:1\n"
+            + "on 506\n505 0 i:510 i:202 i:1 i:0 i:0\n506 0 i:510");
         Action(502, BuildingTipsType.Upgrade);
-        Engine.Frame();
-        Assert.Equal("90", Client.Find("UIRoot/EnsureUpgradePop").GetComponent<UpgradeOrBuildingPop>().costLabel.text);
+        Assert.Equal("10", Client.Find("UIRoot/EnsureUpgradePop").GetComponent<UpgradeOrBuildingPop>().costLabel.text);
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
         Assert.Equal(502, Client.Request((Opcodes)501).ReadInt32());
         // The reply: the builder's cooldown (ending in an hour), the silver paid, the cooldown id.
         Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 3600));
-        Client.Push("104 0 i:1 i:3 i:4910");
+        Client.Push("104 0 i:1 i:3 i:4990");
         Client.Push("501 0 i:1");
         Assert.NotNull(Building(502).floorCd);
         Assert.Equal("1/2", LobbyManager.Instance.workerNumLabel.text);
 
-        Client.Click("GameSceneManager/Building502");
+        Client.Click("GameSceneManager/Building502"); // closes its menu
         Action(502, BuildingTipsType.SpeedUp);
         Engine.Frame();
         Assert.Equal("61", Client.Find("UIRoot/EnsureSpeedUpPop").GetComponent<EnsureSpeedUpPop>().priceLabel.text);
         Client.Click("UIRoot/EnsureSpeedUpPop/ensureBtn");
         Assert.Equal(1, Client.Request((Opcodes)510).ReadInt32());
-        Client.Until(() => Building(502).nameLabel.text == "Barracks Lv4", "the finished upgrade");
+        Client.Until(() => Building(502).nameLabel.text == "Barracks Lv2", "the finished upgrade");
         Assert.Null(Building(502).floorCd);
 
         Client.Click("GameSceneManager/Building510");
@@ -377,25 +353,25 @@ public class ProfileTests
     [Fact]
     public void EndedCooldownFinishesTheUpgrade()
     {
-        EnterLobby(Floors, "on 503\n505 0 i:502 i:102 i:4 i:0 i:0\n504 0 i:1 i:0 i:0\n503 0 i:502 i:1", () => Buildings(502));
+        EnterLobby("", "on 503\n505 0 i:502 i:102 i:2 i:0 i:0\n504 0 i:1 i:0 i:0\n503 0 i:502 i:1");
         Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 1));
         Client.Push("501 0 i:1");
         Assert.NotEqual("", Building(502).buildingCDTime);
 
         Client.Until(() => Client.Sent().Contains((short)503), "the finish request", 300);
         Assert.Equal(502, Client.Request((Opcodes)503).ReadInt32());
-        Client.Until(() => Building(502).nameLabel.text == "Barracks Lv4", "the new level");
+        Client.Until(() => Building(502).nameLabel.text == "Barracks Lv2", "the new level");
         Assert.True(Building(502).levelUpEffect.activeSelf);
     }
 
     /// <summary>
-    /// The upgrade's checks: with every builder busy it shows the cooldown error; with too little
-    /// silver it offers to buy silver. Neither sends the upgrade.
+    /// The upgrade's checks: with every builder busy it shows the cooldown error; with a builder
+    /// free but too little silver it offers to buy silver. Neither sends the upgrade.
     /// </summary>
     [Fact]
     public void UpgradeNeedsAFreeBuilderAndSilver()
     {
-        EnterLobby(Floors, "", () => Buildings(502));
+        EnterLobby();
         Client.Push("504 0 i:1 i:505 i:" + Later);
         Client.Push("504 0 i:2 i:506 i:" + Later);
         Action(502, BuildingTipsType.Upgrade);
@@ -403,8 +379,7 @@ public class ProfileTests
         Assert.Equal("The floor cooldown is at its limit.", TextTip());
 
         Client.Push("504 0 i:2 i:0 i:0");
-        Client.Push("104 0 i:1 i:3 i:50");
-        Action(502, BuildingTipsType.Upgrade);
+        Client.Push("104 0 i:1 i:3 i:5");
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
         Assert.Equal("Not enough Silver. Get more silver?", Tip());
         Assert.DoesNotContain((short)501, Client.Sent());
@@ -433,24 +408,14 @@ public class ProfileTests
         Assert.Single(wine.mWineRefreshList);
     }
 
-    /// <summary>The lobby with guide 1002 (its one step points at the campaign button, tagged "Gate" in the prefab) still to do.</summary>
-    static void EnterLobbyWithGuide()
-    {
-        EnterLobby("3500 0 i:1002 i:0", "", () =>
-        {
-            LobbyManager.Instance.gateSelectBtn.tag = "Gate";
-            new GameObject("Camera").AddComponent<Camera>();
-        });
-    }
-
     /// <summary>
-    /// L7 Follow the tutorial: the guide points a hand and its text at the campaign button; tapping
-    /// it finishes the guide (GUIDE_FINISH with its id) and hides the guide.
+    /// L7 Follow the tutorial: with guide 1002 still to do, the guide points a hand and its text at
+    /// the campaign button (tagged Gate); tapping it finishes the guide (GUIDE_FINISH with its id) and hides the guide.
     /// </summary>
     [Fact]
     public void FollowTheTutorial()
     {
-        EnterLobbyWithGuide();
+        EnterLobby("3500 0 i:1002 i:0");
         Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
         NoviceLead lead = NoviceLead.instance;
         Assert.Same(LobbyManager.Instance.gateSelectBtn.transform, lead.transform.parent);
@@ -483,7 +448,7 @@ public class ProfileTests
     [Fact]
     public void SkipTheTutorial()
     {
-        EnterLobbyWithGuide();
+        EnterLobby("3500 0 i:1002 i:0");
         Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
         Client.Click(NoviceLead.instance.overBtn);
         Engine.Frame();
@@ -495,28 +460,22 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L7 "New" markers: a lobby menu button of a feature not entered yet (activities) shows its
+    /// L7 "New" markers: the lobby menu's star-up door, its feature (4) not entered yet, shows its
     /// marker; the first entry reports it (FEATURE_ENTER_FINISH) and hides the marker, a second
     /// entry reports nothing.
     /// </summary>
     [Fact]
     public void FirstEntryClearsTheNewMarker()
     {
-        EnterLobby("4500 0 i:1 i:3 i:0");
-        // The menu button as the prefab holds it: its view, and the marker beside its count badge.
-        PopJumpControl prefab = Resources.Load<PopJumpControl>("Lobby/ActivityBtn");
-        prefab.popViewName = PopViewEnum.Lobby_PlotPanel;
-        Resources.Load<GameObject>("Lobby/ActivityBtn/NewSprite").transform.SetParent(prefab.transform, false);
-        GameObject button = NGUITools.AddChild(LobbyManager.Instance.gameObject, prefab.gameObject);
-        button.name = "ActivityBtn";
-        Engine.Frame();
-        Assert.True(button.transform.FindChild("NewSprite").gameObject.activeSelf);
+        EnterLobby("4500 0 i:13 i:1 i:1 i:2 i:1 i:3 i:1 i:4 i:0 i:5 i:1 i:6 i:1 i:7 i:1 i:8 i:1 i:9 i:1 i:10 i:1 i:11 i:1 i:12 i:1 i:13 i:1");
+        GameObject marker = Client.Find("LobbyManager/menuScrollView/ChipUpPanelBtn/NewSprite");
+        Assert.True(marker.activeSelf);
 
-        Client.Click("LobbyManager/ActivityBtn");
-        Assert.Equal(3, Client.Request((Opcodes)4502).ReadInt32());
-        Assert.Equal(1, Data.mFeatureEnterDataManager.mFeatureEnterDataDic[FeatureEnterProIdEnum.FeatureEnterProIdEnumActivity].tIsEnter);
-        Assert.False(button.transform.FindChild("NewSprite").gameObject.activeSelf);
-        Client.Click("LobbyManager/ActivityBtn");
+        Client.Click("LobbyManager/menuScrollView/ChipUpPanelBtn");
+        Assert.Equal(4, Client.Request((Opcodes)4502).ReadInt32());
+        Assert.Equal(1, Data.mFeatureEnterDataManager.mFeatureEnterDataDic[FeatureEnterProIdEnum.FeatureEnterProIdEnumUpStar].tIsEnter);
+        Assert.False(marker.activeSelf);
+        Client.Click("LobbyManager/menuScrollView/ChipUpPanelBtn");
         Engine.Run(0.5f);
         Assert.Single(Client.Sent(), o => o == 4502);
     }
