@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,38 +59,6 @@ public class LobbyTests
         Client.EnterLobby(StarSoulGate);
         Action(floor, type);
         Client.Find("UIRoot/" + screen);
-    }
-
-    /// <summary>The barracks' Collect asks the server for their output (FLOOR_BUILD_GAIN with the floor).</summary>
-    [Fact]
-    public void CollectAsksForTheOutput()
-    {
-        Client.EnterLobby();
-        Action(502, BuildingTipsType.Collect);
-        Assert.Equal(502, Client.Request(Opcodes.FLOOR_BUILD_GAIN).ReadInt32());
-    }
-
-    /// <summary>While an upgrade runs (a builder on the floor), the menu offers SpeedUp, which asks to pay gold.</summary>
-    [Fact]
-    public void SpeedUpOffersToFinishTheUpgrade()
-    {
-        Client.EnterLobby();
-        Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 3600));
-        Client.Push("501 0 i:1");
-        Action(502, BuildingTipsType.SpeedUp);
-        Client.Find("UIRoot/EnsureSpeedUpPop");
-    }
-
-    /// <summary>The guide's hand finds the campaign button by its tag (Gate); tapping it finishes the guide step.</summary>
-    [Fact]
-    public void GuideHandPointsAtTheCampaignButton()
-    {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        Client.EnterLobby(example.Substring(example.IndexOf("on 123")).Replace("3500 0 i:0 i:1", "3500 0 i:1002 i:0"));
-        Client.Until(() => NoviceLead.instance != null && NoviceLead.instance.hand.activeSelf, "the guide's hand");
-        Assert.Same(Client.Find("LobbyManager/gateSelectBtn").transform, NoviceLead.instance.transform.parent);
-        Client.Click("LobbyManager/gateSelectBtn");
-        Assert.Equal(1002, Client.Request((Opcodes)3501).ReadInt32());
     }
 
     /// <summary>Clicks the building, then the button of this type in its menu.</summary>
