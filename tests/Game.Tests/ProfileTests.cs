@@ -214,6 +214,20 @@ public class ProfileTests
         Assert.Equal("", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
     }
 
+    /// <summary>A used gift code comes back as an error code: its ErrCodePro text shows and the code stays in the box.</summary>
+    [Fact]
+    public void UsedGiftCodeShowsTheErrorText()
+    {
+        EnterLobby("", "on 3007\n3007 3008");
+        ClickSettings();
+        Client.Click("UIRoot/SetupPanel/exchangeBtn");
+        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
+        Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
+
+        Client.Until(() => TextTip() == "Set activity card has use.", "the error text");
+        Assert.Equal("GIFT-2026", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
+    }
+
     /// <summary>K6 Reopen the notices: the lobby shows them once at entry; once closed, the settings' notice button shows them again.</summary>
     [Fact]
     public void ReopenTheNotices()

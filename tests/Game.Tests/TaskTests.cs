@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -168,70 +167,4 @@ public class TaskTests
         Assert.Equal(LabelDescManager.GetStr("Resources_PopView_Lobby@FirstPayPanel_TipsPanel_Sprite_Label"), TextTip());
         Assert.False(five.fiveStarSign.activeSelf);
     }
-
-    /// <summary>K5 Redeem a gift code: the settings panel's exchange input, SET_EXCHANGE_CARD_USE_CMD 3007, the card's text.</summary>
-    [Fact]
-    public void K5_RedeemsAGiftCode()
-    {
-        Client.EnterLobby("on 3007\n3007 0 i:1\n");
-        OpenSetup();
-        Client.Click("UIRoot/SetupPanel/exchangeBtn");
-        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
-        Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
-
-        BinaryReader use = Client.Request((Opcodes)3007);
-        Assert.Equal("GIFT-2026", Singleton<PacketManager>.Instance.GetString(use));
-        Client.Until(() => TextTip() == "Gift code: 50 gold.", "the card's text");
-        Assert.Equal("", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
-    }
-
-    /// <summary>A used gift code comes back as an error code: the ErrCodePro text shows and the input stays.</summary>
-    [Fact]
-    public void UsedGiftCodeShowsTheErrorText()
-    {
-        Client.EnterLobby("on 3007\n3007 3008\n");
-        OpenSetup();
-        Client.Click("UIRoot/SetupPanel/exchangeBtn");
-        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
-        Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
-
-        Client.Until(() => TextTip() == "Set activity card has use.", "the error text");
-        Assert.Equal("GIFT-2026", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
-    }
-
-    /// <summary>
-    /// K6 Read the announcements: the lobby opens them once at entry; closing them with a VIP
-    /// sign-in due opens the VIP sign-in; the settings panel's notice button opens them again.
-    /// </summary>
-    [Fact]
-    public void K6_ReadsTheAnnouncements()
-    {
-        Client.EnterLobby();
-        AnnouncePrefab notice = Tiles<AnnouncePrefab>("UIRoot/Announcement/grid").Single();
-        Assert.Equal("Welcome", notice.Title.text);
-        Assert.Equal("Welcome, my lord!\n  Daily tasks reset at 05:00.", notice.Text.text);
-        Client.Push("104 0 i:1 i:8 i:1");
-        Client.Push("2102 0 i:1");
-        Client.Click("UIRoot/Announcement/CloseBtn");
-        Engine.Frame();
-        Assert.Null(GameObject.Find("UIRoot/Announcement"));
-        Assert.Equal(RegisterManager.RegistState.Vip, Client.Find("UIRoot/RegisterPanel").GetComponent<RegisterManager>().initState);
-
-        OpenSetup();
-        Client.Click("UIRoot/SetupPanel/GonggaoBtn");
-        Engine.Frame();
-        Assert.Equal("Welcome", Tiles<AnnouncePrefab>("UIRoot/Announcement/grid").Single().Title.text);
-    }
-
-    /// <summary>The settings panel (a lobby menu button opens it), with its exchange box's behaviour as the prefab holds it.</summary>
-    static void OpenSetup()
-    {
-        SetupManager prefab = Prefab<SetupManager>("Lobby/SetupPanel");
-        ExchangeScript exchange = prefab.ExchangePanel.AddComponent<ExchangeScript>();
-        exchange.ExchangePanel = prefab.ExchangePanel;
-        exchange.inputLab = prefab.exchangeIn;
-        PopViewManager.CreatePopPanel("Lobby/SetupPanel");
-        Engine.Frame();
-    }
-
 }
