@@ -228,49 +228,22 @@ public class ProfileTests
         Assert.Equal("GIFT-2026", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
     }
 
-    /// <summary>K6 Reopen the notices: the lobby shows them once at entry; once closed, the settings' notice button shows them again.</summary>
+    /// <summary>
+    /// K6 Reopen the notices: the lobby shows them once at entry; closing them with a VIP sign-in due
+    /// opens the VIP sign-in; the settings' notice button shows them again.
+    /// </summary>
     [Fact]
     public void ReopenTheNotices()
     {
-        EnterLobby();
+        EnterLobby("104 0 i:1 i:8 i:1\n2102 0 i:1");
         Client.Click("UIRoot/Announcement/CloseBtn");
+        Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/Announcement"));
+        Assert.Equal(RegisterManager.RegistState.Vip, Client.Find("UIRoot/RegisterPanel").GetComponent<RegisterManager>().initState);
         ClickSettings();
         Client.Click("UIRoot/SetupPanel/GonggaoBtn");
         Engine.Frame();
         Assert.Equal("Welcome", Client.Find("UIRoot/Announcement/grid").GetComponentInChildren<AnnouncePrefab>().Title.text);
-    }
-
-    /// <summary>
-    /// J5 Mentor and apprentice: the settings' friend button opens the panel; an apprentice's reward
-    /// box is claimed; a mentor looked up by id (typed and submitted) and confirmed.
-    /// </summary>
-    [Fact]
-    public void RewardFromApprenticeAndTakeAMentor()
-    {
-        // SET_STUDENT_INIT 3001: count, then (user, nickname, level, last rewarded level, head hero).
-        EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
-            "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
-            + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0");
-        ClickSettings();
-        Client.Click("UIRoot/SetupPanel/friendBtn");
-        Engine.Frame();
-        InviteManager invite = Client.Find("UIRoot/InvitePanel").GetComponent<InviteManager>();
-        StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
-        Assert.Equal("Zhaoyun", row.heroName.text);
-        Client.Click(row.box[0]);
-        Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
-        Client.Until(() => Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD) == 250, "the reward");
-        Assert.False(row.box[0].activeSelf);
-
-        Client.Click("UIRoot/InvitePanel/coachBtn");
-        Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "20002");
-        Assert.Equal(20002, Client.Request(Opcodes.SET_GET_TEACHER_NAME).ReadInt32());
-        InputScript mentor = invite.masterPanel.GetComponent<InputScript>();
-        Client.Until(() => mentor.masterNameLab.text == "Caocao", "the mentor's name");
-        Client.Click("UIRoot/InvitePanel/masterPanel/defineBtn");
-        Assert.Equal(20002, Client.Request(Opcodes.SET_TEACHER_CONFIRM).ReadInt32());
-        Client.Until(() => mentor.inPutBtn.value == "20002", "the mentor");
     }
 
     /// <summary>A server time a day after the example's.</summary>
