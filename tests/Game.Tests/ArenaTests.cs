@@ -49,25 +49,24 @@ public class ArenaTests
         return Client.Find(path).GetComponent<UILabel>().text;
     }
 
-    /// <summary>Opens the arena screen as its lobby button does (the button is scene wiring).</summary>
+    /// <summary>The arena screen through the Lobby menu's arena door.</summary>
     static ArenaInManager OpenArenaIn()
     {
-        PopViewManager.CreatePopPanel("Lobby/ArenaInPanel");
-        Engine.Frame();
+        Client.Click("LobbyManager/menuScrollView/ArenaInPanelBtn");
+        Shown("UIRoot/ArenaInPanel");
         return ArenaInManager.Instance;
     }
 
-    /// <summary>The arena screen's challenge list (its button named as in the prefab, which the screen matches by name).</summary>
+    /// <summary>The arena screen's challenge list.</summary>
     static void OpenArena()
     {
-        ArenaInManager arena = OpenArenaIn();
-        arena.arenaBtn.name = "ChallengeBtn";
-        Click(arena.arenaBtn);
+        OpenArenaIn();
+        Client.Click("UIRoot/ArenaInPanel/ChallengeBtn");
         Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001") != null, "the arena rows");
         Engine.Frame();
     }
 
-    /// <summary>G1 Arena challenge: the rank list, a challenge, the battle confirm and the battle entry.</summary>
+    /// <summary>G1 Arena challenge: the rank list, a challenge, the battle confirm, the battle and its result (ARENA_BATTLE_OVER).</summary>
     [Fact]
     public void ChallengesAPlayerInTheArena()
     {
@@ -94,9 +93,11 @@ public class ArenaTests
         Assert.Equal(20, enter.ReadInt32());
         Assert.Equal(20002, enter.ReadInt32());
         Assert.Equal(19, enter.ReadInt32());
-        Client.Until(() => FightingManager.Instance != null, "the battle");
+        Client.SetUpBattle();
         Assert.Equal(FightingWith.Arena, GlobalModule.Instance.playerFightingWith);
         Assert.Equal("Caocao", GlobalModule.Instance.fightingTargetUserNickName);
+        Client.BattleResult(Opcodes.ARENA_BATTLE_OVER);
+        Shown("UIRoot/WinOfLosePanel");
     }
 
     /// <summary>
@@ -172,10 +173,10 @@ public class ArenaTests
     // nickname, level, gate), power rows (user, nickname, level, power), the VIP levels of the three
     // lists, then hero-score rows (none).
     const string SortInto = "on 2500\n2500 0"
-        + " i:2 i:10001 s:Liubei i:10 i:300 i:1 i:20002 s:Caocao i:12 i:500 i:2"
+        + " i:2 i:20002 s:Caocao i:12 i:500 i:2 i:10001 s:Liubei i:10 i:300 i:1"
         + " i:1 i:20002 s:Caocao i:12 i:1002"
         + " i:2 i:20002 s:Caocao i:12 i:2000 i:10001 s:Liubei i:10 i:1500"
-        + " i:2 i:1 i:3 i:1 i:3 i:2 i:3 i:1 i:0\n";
+        + " i:2 i:3 i:1 i:1 i:3 i:2 i:3 i:1 i:0\n";
 
     static string RowText(Component grid, int row, string label)
     {
@@ -203,7 +204,8 @@ public class ArenaTests
         Engine.Run(0.2f);
         Assert.Equal("Caocao", RowText(rank.sGrid, 0, "nameLab"));
         Assert.Equal("Marquis", RowText(rank.sGrid, 0, "postLab"));
-        Assert.Equal("V1", RowText(rank.sGrid, 0, "vipLab"));
+        Assert.Equal("V3", RowText(rank.sGrid, 0, "vipLab"));
+        Assert.Equal("V1", RowText(rank.sGrid, 1, "vipLab"));
         Assert.Equal("Caocao", Data.mSortDataManager.mSortGateData[0].mNickName);
     }
 
@@ -268,8 +270,8 @@ public class ArenaTests
 
         Client.Click("UIRoot/ArenaInPanel/PlunderPop/fightBtn");
         Client.Request(Opcodes.PLUNDER_BATTLE_START);
-        Client.Until(() => FightingManager.Instance != null, "the battle");
-        BinaryReader over = Client.Request(Opcodes.PLUNDER_BATTLE_OVER);
+        Client.SetUpBattle();
+        BinaryReader over = Client.BattleResult(Opcodes.PLUNDER_BATTLE_OVER);
         Assert.Equal(1, over.ReadInt32());
         Shown("UIRoot/WinOfLosePanel");
         Engine.Run(3);
@@ -304,7 +306,7 @@ public class ArenaTests
         Client.Until(() => arena.plunderProtectTimeLabel.text.EndsWith(TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765007200), "HH:mm:ss")), "the new protection time");
     }
 
-    /// <summary>G5 Rob hero shards: a hero of the player's book, the players who hold its shards, the battle confirm and the battle.</summary>
+    /// <summary>G5 Rob hero shards: a hero of the player's book, the players who hold its shards, the battle confirm, the battle and its result.</summary>
     [Fact]
     public void RobsHeroShardsFromAPlayer()
     {
@@ -314,8 +316,7 @@ public class ArenaTests
         EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:1 i:1 i:101 i:12 i:3 i:0 i:0\n"
             + "on 708\n708 0\non 7101\n7101 0\n");
         ArenaInManager arena = OpenArenaIn();
-        arena.robBtn.name = "ChipPlunderBtn";
-        Click(arena.robBtn);
+        Client.Click("UIRoot/ArenaInPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
 
         RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
@@ -332,8 +333,10 @@ public class ArenaTests
         Shown("UIRoot/EnsureFightingPop");
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         Assert.Equal(20002, Client.Request(Opcodes.CHIP_PLUNDER_START_BATTLE).ReadInt32());
-        Client.Until(() => FightingManager.Instance != null, "the battle");
+        Client.SetUpBattle();
         Assert.Equal(FightingWith.ChipPlunder, GlobalModule.Instance.playerFightingWith);
+        Client.BattleResult(Opcodes.CHIP_PLUNDER_BATTLE_OVER);
+        Shown("UIRoot/WinOfLosePanel");
     }
 
     /// <summary>
@@ -375,8 +378,7 @@ public class ArenaTests
         EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:0\n"
             + "on 7103\n104 0 i:1 i:37 i:5\n7103 0\non 708\n", "104 0 i:1 i:37 i:0");
         ArenaInManager arena = OpenArenaIn();
-        arena.robBtn.name = "ChipPlunderBtn";
-        Click(arena.robBtn);
+        Client.Click("UIRoot/ArenaInPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
         RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
         RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");
