@@ -40,8 +40,7 @@ public class ActivityTests
 
     static void Click(Component c)
     {
-        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
+        Client.Click(c.gameObject);
     }
 
     /// <summary>The activity list (the lobby's activity button), then the button of one activity.</summary>
@@ -52,19 +51,14 @@ public class ActivityTests
         Click(button.enterBtn.transform);
     }
 
-    /// <summary>F1 Advance trial: the lobby's activity button (first entry noted), the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
+    /// <summary>F1 Advance trial: the lobby's activity button, the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
     [Fact]
     public void F1_AdvanceActivity()
     {
         // Activity 1 (advance 1) is open; stage 1 of advance 1 was fought once.
         EnterLobby("4400 0 i:1 i:1\n2700 0 i:1 i:1 i:1 i:1",
             "on 2702\n2702 0\non 2703\n907 0 i:1 i:5 i:3 i:200\n2701 0 i:1 i:1 i:1 i:2\n2703 0 i:1 i:1 i:1");
-        // The lobby's activity menu button is scene wiring: a PopJumpControl opening the activity list.
-        PopJumpControl menuButton = new GameObject("PlotBtn").AddComponent<PopJumpControl>();
-        menuButton.popViewName = PopViewEnum.Lobby_PlotPanel;
-        Engine.Frame();
-        Click(menuButton);
-        Assert.Equal(3, Client.Request((Opcodes)4502).ReadInt32());
+        Client.Click("LobbyManager/PlotBtn");
         Client.Until(() => GameObject.Find("UIRoot/PlotPanel") != null, "the activity list");
         Engine.Frame();
 
@@ -119,6 +113,7 @@ public class ActivityTests
         Client.SetUpBattle();
         BinaryReader over = Client.BattleResult(Opcodes.DEVIL_BATTLE_OVER);
         Assert.Equal(1, over.ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
     /// <summary>The demon gate needs a key: without one the pop-up says so and sends nothing.</summary>
@@ -145,15 +140,12 @@ public class ActivityTests
         return opcode + " 0 i:1 i:1 " + state + " s:\"\" s:\"\"";
     }
 
-    /// <summary>
-    /// The hunt's search / fight / collect button (the label's parent). When it plays the search
-    /// intro, the intro's end runs GoShow (an animation event of the prefab).
-    /// </summary>
+    /// <summary>The hunt's search / fight / collect button (the label's parent), then its search intro played out.</summary>
     static void Press(DetailTreasure detail)
     {
         Engine.Frame();
-        Click(detail.fightingOrSearchLabel.transform.parent);
-        if (detail.backGroundTweenS.gameObject.activeSelf) detail.GoShow();
+        Client.Click(detail.fightingOrSearchLabel.transform.parent.gameObject);
+        Client.Until(() => !detail.backGroundTweenS.gameObject.activeSelf, "the search intro");
     }
 
     /// <summary>F3 Treasure hunt: pick the silver tier (TREASURE_SELECT_SLIVER), search (TREASURE_SEARCH) and meet a monster, fight it (TREASURE_START_BATTLE, the battle, TREASURE_BATTLE_OVER).</summary>
@@ -189,6 +181,7 @@ public class ActivityTests
 
         Client.SetUpBattle();
         Assert.Equal(1, Client.BattleResult(Opcodes.TREASURE_BATTLE_OVER).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
     /// <summary>
@@ -235,11 +228,6 @@ public class ActivityTests
         // (5 not entered, 1 climbing), layer reward, resets bought.
         EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:5 i:0 i:0",
             "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7608 0");
-        // The tower has three floors a layer, each in three difficulties (the prefabs hold three of each).
-        PracticeTowerManager prefab = Resources.Load<GameObject>("PopView/Lobby/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
-        prefab.practiceGateInfoList = prefab.practiceGateInfoList.Take(3).ToArray();
-        PracticeTowerGateSeletInit select = Resources.Load<GameObject>("PopView/Lobby/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>();
-        select.practiceGateInfoList = select.practiceGateInfoList.Take(3).ToArray();
 
         OpenActivity(4);
         Client.Request(Opcodes.PRACTICE_TOWER_ENTER);
@@ -270,8 +258,6 @@ public class ActivityTests
         // Status 2: the climb was lost on floor 2; one free reset left.
         EnterLobby("7604 0 i:0 i:1 i:1 i:1 i:2 i:2 i:0 i:0",
             "on 7609\n7604 0 i:1 i:0 i:0 i:1 i:1 i:1 i:0 i:0\n7609 0");
-        PracticeTowerManager prefab = Resources.Load<GameObject>("PopView/Lobby/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
-        prefab.practiceGateInfoList = prefab.practiceGateInfoList.Take(3).ToArray();
         OpenActivity(4);
         Engine.Frame();
         PracticeTowerManager tower = Client.Find("UIRoot/PlotPanel/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
