@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Root of the team-raid board panel (Lobby/TeamBattleGame) and its static handle: the event
-/// panels over the board and the board map with the players' pieces.
+/// panels over the board, the board map with the players' pieces, and the dice, boss and leave
+/// buttons; it routes the board's server packets to the event panels.
 /// </summary>
 public class TeamBattleGame : MonoBehaviour
 {
@@ -12,9 +13,86 @@ public class TeamBattleGame : MonoBehaviour
 
     public TeamBattleGameMap teamBattleGameMap;
 
+    public GameObject diceBtn;
+
+    public GameObject bossBtn;
+
+    public GameObject leaveBtn;
+
     void Awake()
     {
         instance = this;
+    }
+
+    void Start()
+    {
+        UIEventListener.Get(diceBtn).onClick = OnDiceBtn;
+        UIEventListener.Get(bossBtn).onClick = OnBossBtn;
+        UIEventListener.Get(leaveBtn).onClick = OnLeaveBtn;
+    }
+
+    void OnEnable()
+    {
+        PacketManager.OnReceiveEvent += OnReceive;
+    }
+
+    void OnDisable()
+    {
+        PacketManager.OnReceiveEvent -= OnReceive;
+    }
+
+    /// <summary>The board's events, as the server tells them, open their panels.</summary>
+    void OnReceive(Opcodes opcode)
+    {
+        TeamBattleDataManager data = Singleton<UserDataManager>.Instance.mTeamBattleDataManager;
+        switch (opcode)
+        {
+            case Opcodes.TEAM_BATTLE_QUESTION:
+                teamBattleEvent.ShowDatiPart();
+                break;
+            case Opcodes.TEAM_BATTLE_ANSWER:
+                teamBattleEvent.datiPart.AnswerReward();
+                break;
+            case Opcodes.TEAM_BATTLE_FRONT_OR_BACK:
+                teamBattleEvent.ShowWenhaoPart(1);
+                break;
+            case Opcodes.TEAM_BATTLE_LIFE_CHANGE:
+                teamBattleEvent.ShowWenhaoPart(2);
+                break;
+            case Opcodes.TEAM_BATTLE_LUCKY_BOX_REWARD:
+                teamBattleEvent.ShowBoxPart();
+                break;
+            case (Opcodes)5532: // TEAM_BATTLE_FINISH_LUCKY_BOX
+                teamBattleEvent.boxPart.ShowReward();
+                break;
+            case Opcodes.TEAM_BATTLE_INIT_MONSTER:
+                teamBattleEvent.ShowMonster();
+                break;
+            case Opcodes.TEAM_BATTLE_ACTION_EVENT:
+                if (data.mTeamBattleActionTypeEnum == TeamBattleActionTypeEnum.TeamBattleActionTypeEnumBeatBoss)
+                {
+                    teamBattleEvent.ShowBossPart();
+                }
+                break;
+            case Opcodes.TEAM_BATTLE_GAME_OVER:
+                teamBattleEvent.ShowQuitePart(data.mIsWin);
+                break;
+        }
+    }
+
+    void OnDiceBtn(GameObject btn)
+    {
+        Singleton<SendPacket>.Instance.TEAM_BATTLE_DICE();
+    }
+
+    void OnBossBtn(GameObject btn)
+    {
+        teamBattleEvent.ShowBossPart();
+    }
+
+    void OnLeaveBtn(GameObject btn)
+    {
+        teamBattleEvent.ShowLeavePart();
     }
 
     void OnDestroy()

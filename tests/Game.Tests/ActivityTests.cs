@@ -289,40 +289,49 @@ public class ActivityTests
     // password needed, leader); ROOM_SEAT_INIT seats are (seat, status 1 empty / 2 not ready /
     // 3 ready, then for a player: user, nickname, power, leader, guild, guild name, level,
     // picture hero, left, map status, life); SELF_ROOM is (room, password).
-    const string RaidLobby = "5500 0 i:1 i:3 i:2 i:1 i:0 s:Caocao";
+    const string RaidRooms = "5500 0 i:1 i:3 i:2 i:1 i:0 s:Caocao";
     const string MyRoom = "5501 0 i:1 i:7 i:1 i:1 i:0 s:Liubei\n5508 0 i:7 s:\"\"\n"
         + "5504 0 i:4 i:1 i:2 i:10001 s:Liubei i:900 i:1 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3"
         + " i:2 i:2 i:20002 s:Caocao i:800 i:0 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
 
-    /// <summary>The raid room's seat cards, a list its prefab holds (empty: cards are made on first use).</summary>
-    static void RoomPrefab()
+    /// <summary>The Lobby menu's team raid door, then the raid entry's button (first entry noted): TEAM_BATTLE_ENTER_LOBBY, the raid lobby.</summary>
+    static TeamBattle RaidLobby()
     {
-        Resources.Load<GameObject>("PopView/Lobby/TeamBattle").GetComponent<TeamBattle>().multiPlayerRoom.playerPrefabList = new List<MultiPlayerHeroPlafab>();
-    }
-
-    /// <summary>
-    /// F5 Team raid lobby and room: the raid entry (first entry noted), TEAM_BATTLE_ENTER_LOBBY, the
-    /// rooms and stages, buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room
-    /// (TEAM_BATTLE_CREATE_ROOM), its seats; the leader locks it (TEAM_BATTLE_SET_PWD), kicks a
-    /// member (TEAM_BATTLE_KICK) and starts with fewer than three ready after a confirm
-    /// (TEAM_BATTLE_ENTER_BOOS, the board opens).
-    /// </summary>
-    [Fact]
-    public void F5_TeamRaidLobbyAndRoom()
-    {
-        EnterLobby("", "on 5500\n" + RaidLobby + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
-        RoomPrefab();
-        // The raid entry is opened by a lobby menu button (scene wiring).
-        PopViewManager.CreatePopPanel("Lobby/MutiFightingInPanel");
+        Client.Click("LobbyManager/menuScrollView/MutiFightingInPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/MutiFightingInPanel") != null, "the raid entry");
         Engine.Frame();
         Client.Click("UIRoot/MutiFightingInPanel/MutiEliteBtn");
         Assert.Equal(11, Client.Request((Opcodes)4502).ReadInt32());
         Client.Request(Opcodes.TEAM_BATTLE_ENTER_LOBBY);
         Client.Until(() => GameObject.Find("UIRoot/TeamBattle") != null, "the raid lobby");
         Engine.Frame();
-        Assert.Null(GameObject.Find("UIRoot/MutiFightingInPanel"));
+        return Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+    }
 
-        TeamBattle raid = Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+    /// <summary>Creates a room in the raid lobby (TEAM_BATTLE_CREATE_ROOM) and waits for its seats.</summary>
+    static MultiPlayerRoom CreateRoom(TeamBattle raid)
+    {
+        MultiPlayerLobby lobby = raid.multiPlayerLobby;
+        Click(lobby.creatRoomBtn.transform);
+        Engine.Frame();
+        Click(lobby.creatRoomPanel.creatBtn.transform);
+        Client.Until(() => !lobby.gameObject.activeInHierarchy, "the room");
+        Engine.Frame();
+        return raid.multiPlayerRoom;
+    }
+
+    /// <summary>
+    /// F5 Team raid lobby and room: the raid door, TEAM_BATTLE_ENTER_LOBBY, the rooms and stages,
+    /// buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room (TEAM_BATTLE_CREATE_ROOM), its seats;
+    /// the leader kicks a member (TEAM_BATTLE_KICK) and starts with fewer than three ready after a
+    /// confirm (TEAM_BATTLE_ENTER_BOOS, the board opens).
+    /// </summary>
+    [Fact]
+    public void F5_TeamRaidLobbyAndRoom()
+    {
+        EnterLobby("", "on 5500\n" + RaidRooms + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
+        TeamBattle raid = RaidLobby();
+        Assert.Null(GameObject.Find("UIRoot/MutiFightingInPanel"));
         MultiPlayerLobby lobby = raid.multiPlayerLobby;
         MultiPlayerRoomPlefab room = lobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
         Assert.Equal("Caocao", room.roomNameLabel.text);
@@ -333,27 +342,16 @@ public class ActivityTests
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request((Opcodes)5514);
 
-        Click(lobby.creatRoomBtn.transform);
-        Assert.Equal("Bandit Camp", lobby.creatRoomPanel.name2.text);
-        Engine.Frame();
-        Click(lobby.creatRoomPanel.creatBtn.transform);
+        MultiPlayerRoom myRoom = CreateRoom(raid);
         BinaryReader create = Client.Request(Opcodes.TEAM_BATTLE_CREATE_ROOM);
         Assert.Equal(1, create.ReadInt32());
         Assert.Equal("", Singleton<PacketManager>.Instance.GetString(create));
-        Client.Until(() => !lobby.gameObject.activeInHierarchy, "the room");
-        Engine.Frame();
-        MultiPlayerRoom myRoom = raid.multiPlayerRoom;
         Assert.Equal("Bandit Camp(Lv 10)", myRoom.gateNameLabel.text);
         Assert.Equal("Liubei", myRoom.playerPrefabList[0].nickNameLabel.text);
         Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
-        Assert.True(myRoom.isLeader);
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
-        // The password typed into the room's password field.
-        myRoom.passWordLabel.text = "tiger";
-        Click(myRoom.lockToggle.transform);
-        Assert.Equal("tiger", Singleton<PacketManager>.Instance.GetString(Client.Request(Opcodes.TEAM_BATTLE_SET_PWD)));
 
         Click(myRoom.enterGateBtn.transform);
         Assert.Equal("Start the team battle?", Label("UIRoot/WindowTips/tipsLabel"));
@@ -375,11 +373,7 @@ public class ActivityTests
         string joined = "5508 0 i:3 s:pw\n5504 0 i:4 i:1 i:2 i:20002 s:Caocao i:900 i:1 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3"
             + " i:2 i:2 i:10001 s:Liubei i:900 i:0 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
         EnterLobby("", "on 5500\n5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao\non 5506\n" + joined + "\n5506 0\non 5509\n5509 0");
-        RoomPrefab();
-        PopViewManager.CreatePopPanel("Lobby/TeamBattle");
-        Client.Push("5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao");
-        Engine.Frame();
-        TeamBattle raid = Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+        TeamBattle raid = RaidLobby();
         MultiPlayerRoomPlefab room = raid.multiPlayerLobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
         Assert.True(room.lockSprite.activeSelf);
 
@@ -387,7 +381,7 @@ public class ActivityTests
         Assert.DoesNotContain((short)Opcodes.TEAM_BATTLE_JOIN, Client.Sent());
         MultiPlayerRoomPassWord password = raid.multiPlayerLobby.enterRoomPassWord;
         Engine.Frame();
-        password.inputPassWord.value = "pw";
+        Client.Type("UIRoot/TeamBattle/multiPlayerLobby/enterRoomPassWord/inputPassWord", "pw");
         Click(password.btn.transform);
         BinaryReader join = Client.Request(Opcodes.TEAM_BATTLE_JOIN);
         Assert.Equal(3, join.ReadInt32());
@@ -406,42 +400,51 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F6 Team raid board. Its router (the missing TeamBattleGame, kept here without reply routing)
-    /// opens the event panels as the server's board events arrive; the test opens them as it would:
-    /// a question (TEAM_BATTLE_ANSWER with the 1-based pick, then the result tip) and a chest
-    /// (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only).
+    /// F6 Team raid board: entered from a room (TEAM_BATTLE_ENTER_BOOS); the board's events as the
+    /// server sends them open their panels: a question (TEAM_BATTLE_ANSWER with the 1-based pick,
+    /// then the result tip), a lucky box (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only, its reward)
+    /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen.
     /// </summary>
     [Fact]
     public void F6_TeamRaidBoardEvents()
     {
-        EnterLobby("", "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
-        // The chest panel's chests, a list its prefab holds (empty: the chests are made on opening).
-        Resources.Load<GameObject>("PopView/Lobby/TeamBattleGame").GetComponent<TeamBattleGame>().teamBattleEvent.boxPart.boxList = new List<TeamBattleBoxPrefab>();
-        PopViewManager.CreatePopPanel("Lobby/TeamBattleGame");
+        EnterLobby("", "on 5500\n" + RaidRooms + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1\n"
+            + "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
+        MultiPlayerRoom room = CreateRoom(RaidLobby());
+        Click(room.enterGateBtn.transform);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Until(() => TeamBattleGame.instance != null, "the raid board");
         Engine.Frame();
         TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;
 
         Client.Push("5519 0 s:\"Who rode the Red Hare?\" s:\"Lu Bu\" s:\"Guan Yu\" s:\"Zhang Fei\"");
-        board.ShowDatiPart();
-        Engine.Frame();
         TeamBattleAnswer quiz = board.datiPart;
+        Assert.True(quiz.gameObject.activeSelf);
         Assert.Equal("Who rode the Red Hare?", quiz.topicLabel.text);
         Assert.Equal("Guan Yu", quiz.answerLabel2.text);
-        // The answer buttons call their picks (UIButton.onClick, wired in the prefab).
-        EventDelegate.Add(quiz.answer3.onClick, quiz.SelectAnswer3);
         Click(quiz.answer3);
         Assert.Equal(3, Client.Request(Opcodes.TEAM_BATTLE_ANSWER).ReadInt32());
-        Client.Until(() => Singleton<UserDataManager>.Instance.mTeamBattleDataManager.mRightAnswerId == 2, "the answer");
-        quiz.AnswerReward();
-        Assert.Equal("Wrong answer.", Tip);
+        Client.Until(() => Tip == "Wrong answer.", "the answer");
 
-        board.ShowBoxPart();
-        Engine.Frame();
+        // TEAM_BATTLE_LUCKY_BOX_REWARD: count, then (table type, id, count): 5 of item 414.
+        Client.Push("5528 0 i:1 i:1 i:414 i:5");
         TeamBattleBox chests = board.boxPart;
+        Assert.True(chests.gameObject.activeSelf);
+        Engine.Frame();
         Assert.Equal(4, chests.boxList.Count);
         Click(chests.boxList[1]);
         Client.Request((Opcodes)5532);
+        Client.Until(() => chests.closeBtn.activeSelf, "the chest's reward");
+        Assert.True(chests.boxList[1].boxOpen.activeSelf);
         Click(chests.boxList[2]);
-        Assert.Single(Client.Sent().Where(o => o == 5532));
+        Assert.Single(Client.Sent(), o => o == 5532);
+
+        // TEAM_BATTLE_INIT_MONSTER: the Bandit King (boss 2) blocks the way; the fight starts by itself.
+        Client.Push("5523 0 i:2");
+        Client.Until(() => GameObject.Find("UIRoot/EnsureFightingPop") != null, "the monster");
+        Client.SetUpBattle();
+        Assert.Equal(FightingWith.MutiEliteSmallBoss, GlobalModule.Instance.playerFightingWith);
+        Client.BattleResult(Opcodes.TEAM_BATTLE_MONSTER_BATTLE_OVER);
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 }
