@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// Medal screen (Lobby/MagicPanel): the medal catalogue, the fragments of the selected medal with
 /// the compose button (KIT_BAG_COMPOSE_MAGIC, then the fusion effect), and the list of players to
-/// raid for a fragment (KIT_BAG_MAGIC_CHIP_PLUNDER_LIST). MagicSthengthen derives from it to share
+/// raid for a fragment (KIT_BAG_MAGIC_CHIP_PLUNDER_LIST) and the raid's battle confirm once the
+/// raided player's troop arrives (ARENA_BATTLE_ENEMY). MagicSthengthen derives from it to share
 /// the selected medal with MagicEffect.
 /// </summary>
 public class MagicManager : MonoBehaviour
@@ -146,6 +147,16 @@ public class MagicManager : MonoBehaviour
                 {
                     robingScript.gameObject.SetActive(true);
                     robingScript.Init(Singleton<UserDataManager>.Instance.mMagicDataManager.mArenaShowDataList, this);
+                }
+                break;
+            case Opcodes.ARENA_BATTLE_ENEMY:
+                // A row's rob button asked for the player's troop (RobPlayerItem keeps the player
+                // waiting in troopDataManager): the fragment raid's battle confirm opens.
+                ArenaShowData waitShowData = Singleton<UserDataManager>.Instance.troopDataManager.mWaitShowArenaShowData;
+                if (waitShowData != null)
+                {
+                    PopViewManager.CreatePopPanel("Lobby/EnsureFightingPop").GetComponent<EnsurePopManager>().InitMagicPlunderFighting(waitShowData);
+                    Singleton<UserDataManager>.Instance.troopDataManager.mWaitShowArenaShowData = null;
                 }
                 break;
         }

@@ -402,21 +402,30 @@ public class ArenaTests
     }
 
     /// <summary>
+    /// The medal screen. Its Lobby door (LobbyManager/menuScrollView/MagicPanelBtn, a PopJumpControl
+    /// of Lobby_MagicPanel) comes with the Lobby's doors; until then it is opened here as that door does.
+    /// </summary>
+    static MagicManager OpenMedals()
+    {
+        PopViewManager.CreatePopPanel(PopViewEnum.Lobby_MagicPanel);
+        Shown("UIRoot/MagicPanel");
+        return Client.Find("UIRoot/MagicPanel").GetComponent<MagicManager>();
+    }
+
+    /// <summary>
     /// G5 Rob medal fragments: a fragment of the medal screen asks for the players who hold it
-    /// (KIT_BAG_MAGIC_CHIP_PLUNDER_LIST) and lists them; robbing one asks for the player's troop.
-    /// Nothing in the client opens the battle confirm after that (EnsurePopManager.InitMagicPlunderFighting
-    /// has no caller), so the job ends there.
+    /// (KIT_BAG_MAGIC_CHIP_PLUNDER_LIST) and lists them; robbing one asks for the player's troop,
+    /// then the battle confirm (KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE), the battle and its result.
     /// </summary>
     [Fact]
-    public void ListsThePlayersHoldingAMedalFragment()
+    public void RobsAMedalFragmentFromAPlayer()
     {
         // KIT_BAG_MAGIC_CHIP_PLUNDER_LIST 821: count, then per player: user, nickname, level, power,
         // role hero, chance, fragment, reward, full, repeated hero, hero count, then (seat, hero,
         // level, star, dead, hp change).
         EnterLobby("on 821\n821 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:3 i:501 i:0 i:0 i:0 i:1 i:1 i:101 i:12 i:3 i:0 i:0\n"
-            + "on 708\n708 0\n", "104 0 i:1 i:39 i:3");
-        MagicManager medals = PopViewManager.CreatePopPanel("Lobby/MagicPanel").GetComponent<MagicManager>();
-        Engine.Run(0.2f);
+            + "on 708\n708 0\non 827\n827 0\n", "104 0 i:1 i:39 i:3");
+        MagicManager medals = OpenMedals();
         Assert.Equal("Tiger Medal", medals.curNameLabel.text);
 
         Click(medals.chipItems[0].gameObject);
@@ -431,6 +440,12 @@ public class ArenaTests
 
         Click(row.robBtn);
         Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
-        Assert.Equal("Caocao", Data.troopDataManager.mWaitShowArenaShowData.tNickName);
+        Shown("UIRoot/EnsureFightingPop");
+        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
+        Assert.Equal(20002, Client.Request(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE).ReadInt32());
+        Client.SetUpBattle();
+        Assert.Equal(FightingWith.MagicChipPlunder, GlobalModule.Instance.playerFightingWith);
+        Client.BattleResult(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BATTLE_OVER);
+        Shown("UIRoot/WinOfLosePanel");
     }
 }
