@@ -272,6 +272,27 @@ public class ActivityTests
         Assert.Equal(0, Data.mPracticeDataManager.tRefreshNum);
     }
 
+    /// <summary>G6 The trial tower ranking: the tower's rank button (PRACTICE_TOWER_RANK), the rows in rank order and the tip.</summary>
+    [Fact]
+    public void ShowsTheTowerRanking()
+    {
+        // PRACTICE_TOWER_RANK 7610: count, then (user, nickname, stars, 3 unused).
+        EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0",
+            "on 7610\n7610 0 i:2 i:20002 s:Caocao i:45 i:0 i:0 i:0 i:10001 s:Liubei i:30 i:0 i:0 i:0");
+        OpenActivity(4);
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel") != null, "the tower");
+        Engine.Frame();
+        Client.Click("UIRoot/PlotPanel/PracticeTowerPanel/rankBtn");
+        Client.Request(Opcodes.PRACTICE_TOWER_RANK);
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower") != null, "the ranking");
+        Engine.Frame();
+
+        Assert.Equal("Caocao", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00001/nameLab"));
+        Assert.Equal("45", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00001/starLab"));
+        Assert.Equal("2", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00002/ListLab"));
+        Assert.Contains("50", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/tipsLabel"));
+    }
+
     /// <summary>The tower opens only for a full troop (five heroes): with fewer it says so.</summary>
     [Fact]
     public void TrialTowerNeedsAFullTroop()

@@ -231,24 +231,6 @@ public class ArenaTests
         Assert.Equal(1, rank.TroopScript.gird.transform.childCount);
     }
 
-    /// <summary>G6 The trial tower ranking: the tower's rank button, the rows in rank order and the tip.</summary>
-    [Fact]
-    public void ShowsTheTowerRanking()
-    {
-        // PRACTICE_TOWER_RANK 7610: count, then (user, nickname, stars, 3 unused).
-        EnterLobby("on 7610\n7610 0 i:2 i:20002 s:Caocao i:45 i:0 i:0 i:0 i:10001 s:Liubei i:30 i:0 i:0 i:0\n");
-        PopViewManager.CreatePopPanel("Lobby/PracticeTowerPanel");
-        Engine.Frame();
-        Client.Click("UIRoot/PracticeTowerPanel/rankBtn");
-        Client.Request(Opcodes.PRACTICE_TOWER_RANK);
-        Shown("UIRoot/PracticeTowerPanel/RankOfTower");
-
-        Assert.Equal("Caocao", Text("UIRoot/PracticeTowerPanel/RankOfTower/grid/00001/nameLab"));
-        Assert.Equal("45", Text("UIRoot/PracticeTowerPanel/RankOfTower/grid/00001/starLab"));
-        Assert.Equal("2", Text("UIRoot/PracticeTowerPanel/RankOfTower/grid/00002/ListLab"));
-        Assert.Contains("50", Text("UIRoot/PracticeTowerPanel/RankOfTower/tipsLabel"));
-    }
-
     /// <summary>G4 Plunder another player: the match with its loot, the battle, the result with the gains.</summary>
     [Fact]
     public void PlundersAPlayer()
