@@ -180,8 +180,8 @@ public class DetailTreasure : MonoBehaviour {
     {
         searchBtn.isEnabled = false;
         boxShow.gameObject.SetActive(false);
-        // A search with counts left first plays the background tweens. GoShow is public and is
-        // expected to run from outside after the intro; this path does not call it.
+        // A search with counts left first plays the background tweens; GoShow runs when the
+        // intro ends (backGroundTweenS's onFinished, joined in the view).
         if(fightingOrSearchLabel.text != mBattleText && Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SEARCH_NUM) > 0)
         {
             backGroundTweenS.gameObject.SetActive(true);
