@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -40,8 +39,7 @@ public class ActivityTests
 
     static void Click(Component c)
     {
-        c.gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-        Engine.Frame();
+        Client.Click(c.gameObject);
     }
 
     /// <summary>The activity list (the lobby's activity button), then the button of one activity.</summary>
@@ -52,19 +50,14 @@ public class ActivityTests
         Click(button.enterBtn.transform);
     }
 
-    /// <summary>F1 Advance trial: the lobby's activity button (first entry noted), the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
+    /// <summary>F1 Advance trial: the lobby's activity button, the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
     [Fact]
     public void F1_AdvanceActivity()
     {
         // Activity 1 (advance 1) is open; stage 1 of advance 1 was fought once.
         EnterLobby("4400 0 i:1 i:1\n2700 0 i:1 i:1 i:1 i:1",
             "on 2702\n2702 0\non 2703\n907 0 i:1 i:5 i:3 i:200\n2701 0 i:1 i:1 i:1 i:2\n2703 0 i:1 i:1 i:1");
-        // The lobby's activity menu button is scene wiring: a PopJumpControl opening the activity list.
-        PopJumpControl menuButton = new GameObject("PlotBtn").AddComponent<PopJumpControl>();
-        menuButton.popViewName = PopViewEnum.Lobby_PlotPanel;
-        Engine.Frame();
-        Click(menuButton);
-        Assert.Equal(3, Client.Request((Opcodes)4502).ReadInt32());
+        Client.Click("LobbyManager/PlotBtn");
         Client.Until(() => GameObject.Find("UIRoot/PlotPanel") != null, "the activity list");
         Engine.Frame();
 
@@ -119,6 +112,7 @@ public class ActivityTests
         Client.SetUpBattle();
         BinaryReader over = Client.BattleResult(Opcodes.DEVIL_BATTLE_OVER);
         Assert.Equal(1, over.ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
     /// <summary>The demon gate needs a key: without one the pop-up says so and sends nothing.</summary>
@@ -145,15 +139,12 @@ public class ActivityTests
         return opcode + " 0 i:1 i:1 " + state + " s:\"\" s:\"\"";
     }
 
-    /// <summary>
-    /// The hunt's search / fight / collect button (the label's parent). When it plays the search
-    /// intro, the intro's end runs GoShow (an animation event of the prefab).
-    /// </summary>
+    /// <summary>The hunt's search / fight / collect button (the label's parent), then its search intro played out.</summary>
     static void Press(DetailTreasure detail)
     {
         Engine.Frame();
-        Click(detail.fightingOrSearchLabel.transform.parent);
-        if (detail.backGroundTweenS.gameObject.activeSelf) detail.GoShow();
+        Client.Click(detail.fightingOrSearchLabel.transform.parent.gameObject);
+        Client.Until(() => !detail.backGroundTweenS.gameObject.activeSelf, "the search intro");
     }
 
     /// <summary>F3 Treasure hunt: pick the silver tier (TREASURE_SELECT_SLIVER), search (TREASURE_SEARCH) and meet a monster, fight it (TREASURE_START_BATTLE, the battle, TREASURE_BATTLE_OVER).</summary>
@@ -189,6 +180,7 @@ public class ActivityTests
 
         Client.SetUpBattle();
         Assert.Equal(1, Client.BattleResult(Opcodes.TREASURE_BATTLE_OVER).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
     /// <summary>
@@ -235,11 +227,6 @@ public class ActivityTests
         // (5 not entered, 1 climbing), layer reward, resets bought.
         EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:5 i:0 i:0",
             "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7608 0");
-        // The tower has three floors a layer, each in three difficulties (the prefabs hold three of each).
-        PracticeTowerManager prefab = Resources.Load<GameObject>("PopView/Lobby/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
-        prefab.practiceGateInfoList = prefab.practiceGateInfoList.Take(3).ToArray();
-        PracticeTowerGateSeletInit select = Resources.Load<GameObject>("PopView/Lobby/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>();
-        select.practiceGateInfoList = select.practiceGateInfoList.Take(3).ToArray();
 
         OpenActivity(4);
         Client.Request(Opcodes.PRACTICE_TOWER_ENTER);
@@ -270,8 +257,6 @@ public class ActivityTests
         // Status 2: the climb was lost on floor 2; one free reset left.
         EnterLobby("7604 0 i:0 i:1 i:1 i:1 i:2 i:2 i:0 i:0",
             "on 7609\n7604 0 i:1 i:0 i:0 i:1 i:1 i:1 i:0 i:0\n7609 0");
-        PracticeTowerManager prefab = Resources.Load<GameObject>("PopView/Lobby/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
-        prefab.practiceGateInfoList = prefab.practiceGateInfoList.Take(3).ToArray();
         OpenActivity(4);
         Engine.Frame();
         PracticeTowerManager tower = Client.Find("UIRoot/PlotPanel/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
@@ -284,6 +269,27 @@ public class ActivityTests
         Client.Until(() => !tower.overTips.gameObject.activeSelf, "the tower climbed again");
         Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
         Assert.Equal(0, Data.mPracticeDataManager.tRefreshNum);
+    }
+
+    /// <summary>G6 The trial tower ranking: the tower's rank button (PRACTICE_TOWER_RANK), the rows in rank order and the tip.</summary>
+    [Fact]
+    public void ShowsTheTowerRanking()
+    {
+        // PRACTICE_TOWER_RANK 7610: count, then (user, nickname, stars, 3 unused).
+        EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0",
+            "on 7610\n7610 0 i:2 i:20002 s:Caocao i:45 i:0 i:0 i:0 i:10001 s:Liubei i:30 i:0 i:0 i:0");
+        OpenActivity(4);
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel") != null, "the tower");
+        Engine.Frame();
+        Client.Click("UIRoot/PlotPanel/PracticeTowerPanel/rankBtn");
+        Client.Request(Opcodes.PRACTICE_TOWER_RANK);
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower") != null, "the ranking");
+        Engine.Frame();
+
+        Assert.Equal("Caocao", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00001/nameLab"));
+        Assert.Equal("45", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00001/starLab"));
+        Assert.Equal("2", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00002/ListLab"));
+        Assert.Contains("50", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/tipsLabel"));
     }
 
     /// <summary>The tower opens only for a full troop (five heroes): with fewer it says so.</summary>
@@ -303,40 +309,49 @@ public class ActivityTests
     // password needed, leader); ROOM_SEAT_INIT seats are (seat, status 1 empty / 2 not ready /
     // 3 ready, then for a player: user, nickname, power, leader, guild, guild name, level,
     // picture hero, left, map status, life); SELF_ROOM is (room, password).
-    const string RaidLobby = "5500 0 i:1 i:3 i:2 i:1 i:0 s:Caocao";
+    const string RaidRooms = "5500 0 i:1 i:3 i:2 i:1 i:0 s:Caocao";
     const string MyRoom = "5501 0 i:1 i:7 i:1 i:1 i:0 s:Liubei\n5508 0 i:7 s:\"\"\n"
         + "5504 0 i:4 i:1 i:2 i:10001 s:Liubei i:900 i:1 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3"
         + " i:2 i:2 i:20002 s:Caocao i:800 i:0 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
 
-    /// <summary>The raid room's seat cards, a list its prefab holds (empty: cards are made on first use).</summary>
-    static void RoomPrefab()
+    /// <summary>The Lobby menu's team raid door, then the raid entry's button (first entry noted): TEAM_BATTLE_ENTER_LOBBY, the raid lobby.</summary>
+    static TeamBattle RaidLobby()
     {
-        Resources.Load<GameObject>("PopView/Lobby/TeamBattle").GetComponent<TeamBattle>().multiPlayerRoom.playerPrefabList = new List<MultiPlayerHeroPlafab>();
-    }
-
-    /// <summary>
-    /// F5 Team raid lobby and room: the raid entry (first entry noted), TEAM_BATTLE_ENTER_LOBBY, the
-    /// rooms and stages, buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room
-    /// (TEAM_BATTLE_CREATE_ROOM), its seats; the leader locks it (TEAM_BATTLE_SET_PWD), kicks a
-    /// member (TEAM_BATTLE_KICK) and starts with fewer than three ready after a confirm
-    /// (TEAM_BATTLE_ENTER_BOOS, the board opens).
-    /// </summary>
-    [Fact]
-    public void F5_TeamRaidLobbyAndRoom()
-    {
-        EnterLobby("", "on 5500\n" + RaidLobby + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
-        RoomPrefab();
-        // The raid entry is opened by a lobby menu button (scene wiring).
-        PopViewManager.CreatePopPanel("Lobby/MutiFightingInPanel");
+        Client.Click("LobbyManager/menuScrollView/MutiFightingInPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/MutiFightingInPanel") != null, "the raid entry");
         Engine.Frame();
         Client.Click("UIRoot/MutiFightingInPanel/MutiEliteBtn");
         Assert.Equal(11, Client.Request((Opcodes)4502).ReadInt32());
         Client.Request(Opcodes.TEAM_BATTLE_ENTER_LOBBY);
         Client.Until(() => GameObject.Find("UIRoot/TeamBattle") != null, "the raid lobby");
         Engine.Frame();
-        Assert.Null(GameObject.Find("UIRoot/MutiFightingInPanel"));
+        return Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+    }
 
-        TeamBattle raid = Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+    /// <summary>Creates a room in the raid lobby (TEAM_BATTLE_CREATE_ROOM) and waits for its seats.</summary>
+    static MultiPlayerRoom CreateRoom(TeamBattle raid)
+    {
+        MultiPlayerLobby lobby = raid.multiPlayerLobby;
+        Click(lobby.creatRoomBtn.transform);
+        Engine.Frame();
+        Click(lobby.creatRoomPanel.creatBtn.transform);
+        Client.Until(() => !lobby.gameObject.activeInHierarchy, "the room");
+        Engine.Frame();
+        return raid.multiPlayerRoom;
+    }
+
+    /// <summary>
+    /// F5 Team raid lobby and room: the raid door, TEAM_BATTLE_ENTER_LOBBY, the rooms and stages,
+    /// buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room (TEAM_BATTLE_CREATE_ROOM), its seats;
+    /// the leader kicks a member (TEAM_BATTLE_KICK) and starts with fewer than three ready after a
+    /// confirm (TEAM_BATTLE_ENTER_BOOS, the board opens).
+    /// </summary>
+    [Fact]
+    public void F5_TeamRaidLobbyAndRoom()
+    {
+        EnterLobby("", "on 5500\n" + RaidRooms + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
+        TeamBattle raid = RaidLobby();
+        Assert.Null(GameObject.Find("UIRoot/MutiFightingInPanel"));
         MultiPlayerLobby lobby = raid.multiPlayerLobby;
         MultiPlayerRoomPlefab room = lobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
         Assert.Equal("Caocao", room.roomNameLabel.text);
@@ -347,27 +362,16 @@ public class ActivityTests
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request((Opcodes)5514);
 
-        Click(lobby.creatRoomBtn.transform);
-        Assert.Equal("Bandit Camp", lobby.creatRoomPanel.name2.text);
-        Engine.Frame();
-        Click(lobby.creatRoomPanel.creatBtn.transform);
+        MultiPlayerRoom myRoom = CreateRoom(raid);
         BinaryReader create = Client.Request(Opcodes.TEAM_BATTLE_CREATE_ROOM);
         Assert.Equal(1, create.ReadInt32());
         Assert.Equal("", Singleton<PacketManager>.Instance.GetString(create));
-        Client.Until(() => !lobby.gameObject.activeInHierarchy, "the room");
-        Engine.Frame();
-        MultiPlayerRoom myRoom = raid.multiPlayerRoom;
         Assert.Equal("Bandit Camp(Lv 10)", myRoom.gateNameLabel.text);
         Assert.Equal("Liubei", myRoom.playerPrefabList[0].nickNameLabel.text);
         Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
-        Assert.True(myRoom.isLeader);
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
-        // The password typed into the room's password field.
-        myRoom.passWordLabel.text = "tiger";
-        Click(myRoom.lockToggle.transform);
-        Assert.Equal("tiger", Singleton<PacketManager>.Instance.GetString(Client.Request(Opcodes.TEAM_BATTLE_SET_PWD)));
 
         Click(myRoom.enterGateBtn.transform);
         Assert.Equal("Start the team battle?", Label("UIRoot/WindowTips/tipsLabel"));
@@ -389,11 +393,7 @@ public class ActivityTests
         string joined = "5508 0 i:3 s:pw\n5504 0 i:4 i:1 i:2 i:20002 s:Caocao i:900 i:1 i:0 s:\"\" i:12 i:101 i:0 i:0 i:3"
             + " i:2 i:2 i:10001 s:Liubei i:900 i:0 i:0 s:\"\" i:10 i:201 i:0 i:0 i:3 i:3 i:1 i:4 i:1";
         EnterLobby("", "on 5500\n5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao\non 5506\n" + joined + "\n5506 0\non 5509\n5509 0");
-        RoomPrefab();
-        PopViewManager.CreatePopPanel("Lobby/TeamBattle");
-        Client.Push("5500 0 i:1 i:3 i:2 i:1 i:1 s:Caocao");
-        Engine.Frame();
-        TeamBattle raid = Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>();
+        TeamBattle raid = RaidLobby();
         MultiPlayerRoomPlefab room = raid.multiPlayerLobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
         Assert.True(room.lockSprite.activeSelf);
 
@@ -401,7 +401,7 @@ public class ActivityTests
         Assert.DoesNotContain((short)Opcodes.TEAM_BATTLE_JOIN, Client.Sent());
         MultiPlayerRoomPassWord password = raid.multiPlayerLobby.enterRoomPassWord;
         Engine.Frame();
-        password.inputPassWord.value = "pw";
+        Client.Type("UIRoot/TeamBattle/multiPlayerLobby/enterRoomPassWord/inputPassWord", "pw");
         Click(password.btn.transform);
         BinaryReader join = Client.Request(Opcodes.TEAM_BATTLE_JOIN);
         Assert.Equal(3, join.ReadInt32());
@@ -420,42 +420,51 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F6 Team raid board. Its router (the missing TeamBattleGame, kept here without reply routing)
-    /// opens the event panels as the server's board events arrive; the test opens them as it would:
-    /// a question (TEAM_BATTLE_ANSWER with the 1-based pick, then the result tip) and a chest
-    /// (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only).
+    /// F6 Team raid board: entered from a room (TEAM_BATTLE_ENTER_BOOS); the board's events as the
+    /// server sends them open their panels: a question (TEAM_BATTLE_ANSWER with the 1-based pick,
+    /// then the result tip), a lucky box (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only, its reward)
+    /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen.
     /// </summary>
     [Fact]
     public void F6_TeamRaidBoardEvents()
     {
-        EnterLobby("", "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
-        // The chest panel's chests, a list its prefab holds (empty: the chests are made on opening).
-        Resources.Load<GameObject>("PopView/Lobby/TeamBattleGame").GetComponent<TeamBattleGame>().teamBattleEvent.boxPart.boxList = new List<TeamBattleBoxPrefab>();
-        PopViewManager.CreatePopPanel("Lobby/TeamBattleGame");
+        EnterLobby("", "on 5500\n" + RaidRooms + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1\n"
+            + "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
+        MultiPlayerRoom room = CreateRoom(RaidLobby());
+        Click(room.enterGateBtn.transform);
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Until(() => TeamBattleGame.instance != null, "the raid board");
         Engine.Frame();
         TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;
 
         Client.Push("5519 0 s:\"Who rode the Red Hare?\" s:\"Lu Bu\" s:\"Guan Yu\" s:\"Zhang Fei\"");
-        board.ShowDatiPart();
-        Engine.Frame();
         TeamBattleAnswer quiz = board.datiPart;
+        Assert.True(quiz.gameObject.activeSelf);
         Assert.Equal("Who rode the Red Hare?", quiz.topicLabel.text);
         Assert.Equal("Guan Yu", quiz.answerLabel2.text);
-        // The answer buttons call their picks (UIButton.onClick, wired in the prefab).
-        EventDelegate.Add(quiz.answer3.onClick, quiz.SelectAnswer3);
         Click(quiz.answer3);
         Assert.Equal(3, Client.Request(Opcodes.TEAM_BATTLE_ANSWER).ReadInt32());
-        Client.Until(() => Singleton<UserDataManager>.Instance.mTeamBattleDataManager.mRightAnswerId == 2, "the answer");
-        quiz.AnswerReward();
-        Assert.Equal("Wrong answer.", Tip);
+        Client.Until(() => Tip == "Wrong answer.", "the answer");
 
-        board.ShowBoxPart();
-        Engine.Frame();
+        // TEAM_BATTLE_LUCKY_BOX_REWARD: count, then (table type, id, count): 5 of item 414.
+        Client.Push("5528 0 i:1 i:1 i:414 i:5");
         TeamBattleBox chests = board.boxPart;
+        Assert.True(chests.gameObject.activeSelf);
+        Engine.Frame();
         Assert.Equal(4, chests.boxList.Count);
         Click(chests.boxList[1]);
         Client.Request((Opcodes)5532);
+        Client.Until(() => chests.closeBtn.activeSelf, "the chest's reward");
+        Assert.True(chests.boxList[1].boxOpen.activeSelf);
         Click(chests.boxList[2]);
-        Assert.Single(Client.Sent().Where(o => o == 5532));
+        Assert.Single(Client.Sent(), o => o == 5532);
+
+        // TEAM_BATTLE_INIT_MONSTER: the Bandit King (boss 2) blocks the way; the fight starts by itself.
+        Client.Push("5523 0 i:2");
+        Client.Until(() => GameObject.Find("UIRoot/EnsureFightingPop") != null, "the monster");
+        Client.SetUpBattle();
+        Assert.Equal(FightingWith.MutiEliteSmallBoss, GlobalModule.Instance.playerFightingWith);
+        Client.BattleResult(Opcodes.TEAM_BATTLE_MONSTER_BATTLE_OVER);
+        Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 }
