@@ -384,12 +384,11 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// The medal screen. Its Lobby door (LobbyManager/menuScrollView/MagicPanelBtn, a PopJumpControl
-    /// of Lobby_MagicPanel) comes with the Lobby's doors; until then it is opened here as that door does.
+    /// The medal screen, through its Lobby door (a PopJumpControl of Lobby_MagicPanel).
     /// </summary>
     static MagicManager OpenMedals()
     {
-        PopViewManager.CreatePopPanel(PopViewEnum.Lobby_MagicPanel);
+        Client.Click("LobbyManager/menuScrollView/MagicPanelBtn");
         Shown("UIRoot/MagicPanel");
         return Client.Find("UIRoot/MagicPanel").GetComponent<MagicManager>();
     }

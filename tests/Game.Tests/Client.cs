@@ -154,12 +154,6 @@ public static class Client
         Engine.Frame();
     }
 
-    /// <summary>The view's prefab, as a test sets a value the real prefab holds.</summary>
-    public static T Prefab<T>(string view)
-    {
-        return Resources.Load<GameObject>("PopView/" + view).GetComponent<T>();
-    }
-
     /// <summary>The rows of a list under this path (active ones).</summary>
     public static T[] Tiles<T>(string path)
     {

@@ -6,16 +6,17 @@ public class PopupTests
 {
     /// <summary>
     /// Short of gold, the tip's button closes every open view and opens the VIP panel (GotoVip):
-    /// views opened by path and by PopViewEnum are closed alike, the tip itself closes too.
+    /// views opened by path (the Lobby's mall button) and by PopViewEnum (a menu door) are closed
+    /// alike, the tip itself closes too.
     /// </summary>
     [Fact]
     public void ShortOfGoldTipClosesEveryViewAndOpensVip()
     {
         Client.EnterLobby();
-        GameObject byPath = PopViewManager.CreatePopPanel("Lobby/MallPanel");
-        GameObject byEnum = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_KitbagPop);
+        Client.Click("LobbyManager/troopSettingsBtn");
+        Client.Click("LobbyManager/menuScrollView/IllustrationsBtn");
         Engine.Run(0.5f);
-        Assert.Same(byEnum, Client.Find("UIRoot/KitbagPop"));
+        GameObject byPath = Client.Find("UIRoot/MallPanel"), byEnum = Client.Find("UIRoot/Illustrations");
 
         Assert.False(GlobalModule.Instance.IsGoldEnough(100000));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
