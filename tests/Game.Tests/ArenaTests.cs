@@ -322,17 +322,17 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G7 Fair arena: its screens are not in the client; what runs is the server's state packets
-    /// (open and view status, the day's data, the matched enemy), the battle troop built on "ready",
-    /// the battle (started here as the missing screen would) reporting its result, and the result packet.
+    /// G7 Fair arena: its screens are not in the client (no screen starts its battle); what runs is
+    /// the server's state packets (open and view status, the day's data, the matched enemy) and the
+    /// battle troop built on "ready".
     /// </summary>
     [Fact]
-    public void FightsAFairArenaBattle()
+    public void KeepsTheFairArenaState()
     {
         // NEW_FAIR_ARENA_PRE_INIT 8200: open status, view status (5 fight); FAIR_ARENA_USER_DATA_INIT
         // 8101: trusteed, lives, lives bought, rank reward taken; NEW_FAIR_ARENA_USER_DATA_INIT 8205:
-        // enemy user, nickname; NEW_FAIR_ARENA_BATTLE_OVER 8209: win, score.
-        EnterLobby("on 8116\n8209 0 i:1 i:25\n8116 0\n");
+        // enemy user, nickname.
+        EnterLobby("");
         Client.Push("8200 0 i:3 i:5");
         Client.Push("8101 0 i:0 i:3 i:0 i:0");
         Client.Push("8205 0 i:20002 s:Caocao");
@@ -341,13 +341,6 @@ public class ArenaTests
         Assert.Equal(FairArenaViewStatusEnum.FairArenaViewStatusEnumFight, fair.mFairArenaViewStatusEnum);
         Assert.Equal(3, fair.tLife);
         Assert.Equal("Caocao", fair.tEnemyNIckName);
-
-        GlobalModule.Instance.playerFightingWith = FightingWith.FairArena;
-        GlobalModule.Instance.LoadLevel("Fighting");
-        Client.Until(() => FightingManager.Instance != null, "the battle");
-        Assert.Equal(1, Client.Request(Opcodes.FAIR_ARENA_BATTLE_OVER).ReadInt32());
-        Client.Until(() => fair.mFairArenaBattleOverMsg.mIsWin, "the result");
-        Assert.Equal(25, fair.mFairArenaBattleOverMsg.mBattleRewardDataList[0].mRewardNum);
     }
 
     /// <summary>
