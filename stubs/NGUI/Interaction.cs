@@ -344,6 +344,10 @@ public class UIInput : MonoBehaviour
     public static UIInput current;
 
     public int characterLimit;
+    /// <summary>
+    /// The label that shows the typed text.
+    /// </summary>
+    public UILabel label;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public string defaultText { get; set; } = "";
@@ -359,6 +363,7 @@ public class UIInput : MonoBehaviour
             if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
             if (mValue == v) return;
             mValue = v;
+            if (label != null) label.text = v;
             Run(onChange);
         }
     }

@@ -343,7 +343,8 @@ public class ActivityTests
     /// <summary>
     /// F5 Team raid lobby and room: the raid door, TEAM_BATTLE_ENTER_LOBBY, the rooms and stages,
     /// buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room (TEAM_BATTLE_CREATE_ROOM), its seats;
-    /// the leader kicks a member (TEAM_BATTLE_KICK) and starts with fewer than three ready after a
+    /// the leader kicks a member (TEAM_BATTLE_KICK), locks the room only with a typed password
+    /// (TEAM_BATTLE_SET_PWD) and starts with fewer than three ready after a
     /// confirm (TEAM_BATTLE_ENTER_BOOS, the board opens).
     /// </summary>
     [Fact]
@@ -372,6 +373,11 @@ public class ActivityTests
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
+        Click(myRoom.lockToggle.transform);
+        Assert.DoesNotContain((short)Opcodes.TEAM_BATTLE_SET_PWD, Client.Sent());
+        Client.Type("UIRoot/TeamBattle/multiPlayerRoom/passWordLabel", "1234");
+        Click(myRoom.lockToggle.transform);
+        Assert.Equal("1234", Singleton<PacketManager>.Instance.GetString(Client.Request(Opcodes.TEAM_BATTLE_SET_PWD)));
 
         Click(myRoom.enterGateBtn.transform);
         Assert.Equal("Start the team battle?", Label("UIRoot/WindowTips/tipsLabel"));
