@@ -505,10 +505,7 @@ namespace UnityEngine
                 {
                     if (v == null)
                     {
-                        int n = Fillable(et) ? ArrayFill : 0;
-                        v = f.FieldType.IsArray ? Array.CreateInstance(et, n) : Activator.CreateInstance(f.FieldType);
-                        if (!f.FieldType.IsArray) for (int i = 0; i < n; i++) ((IList)v).Add(null);
-                        f.SetValue(c, v);
+                        f.SetValue(c, v = NewList(f.FieldType, Fillable(et) ? ArrayFill : 0));
                     }
                     IList items = (IList)v;
                     if (Fillable(et))
@@ -527,8 +524,7 @@ namespace UnityEngine
         static Object Child(GameObject parent, string name, Type type)
         {
             Transform t = parent.transform.EngChild(name);
-            if (t == null) return MakeChild(parent, name, type);
-            return type == typeof(GameObject) ? t.gameObject : type == typeof(Transform) ? t : (Object)t.gameObject.EngFindOrAdd(Concrete(type));
+            return t == null ? MakeChild(parent, name, type) : As(t.gameObject, type);
         }
 
         /// <summary>
@@ -542,7 +538,16 @@ namespace UnityEngine
             holder.transform.SetParent(parent.transform, false);
             GameObject child = new GameObject(name, false) { engPlaceholder = true, engDepth = parent.engDepth + 1 };
             child.transform.SetParent(holder.transform, false);
-            return type == typeof(GameObject) ? child : type == typeof(Transform) ? child.transform : (Object)child.EngAdd(Concrete(type));
+            return As(child, type);
+        }
+
+        /// <summary>An array or list of the field's type with n empty elements.</summary>
+        static IList NewList(Type type, int n)
+        {
+            if (type.IsArray) return Array.CreateInstance(type.GetElementType(), n);
+            IList list = (IList)Activator.CreateInstance(type);
+            for (int i = 0; i < n; i++) list.Add(null);
+            return list;
         }
 
         // ---- Instantiate ----
@@ -784,21 +789,15 @@ namespace UnityEngine
             object v;
             Type et = ElementType(type);
             if (value == "null") { v = null; empty.Add((c, member)); }
-            else if (value.StartsWith("#"))
-            {
-                int n = int.Parse(value.Substring(1));
-                v = type.IsArray ? Array.CreateInstance(et, n) : Activator.CreateInstance(type);
-                if (!type.IsArray) for (int i = 0; i < n; i++) ((IList)v).Add(null);
-            }
+            else if (value.StartsWith("#")) v = NewList(type, int.Parse(value.Substring(1)));
             else if (value.StartsWith("@"))
             {
                 string[] refs = value.Split(',');
                 if (et == null) v = As(Ref(root, refs[0]), type);
                 else
                 {
-                    IList list = type.IsArray ? Array.CreateInstance(et, refs.Length) : (IList)Activator.CreateInstance(type);
-                    for (int i = 0; i < refs.Length; i++)
-                        if (type.IsArray) list[i] = As(Ref(root, refs[i]), et); else list.Add(As(Ref(root, refs[i]), et));
+                    IList list = NewList(type, refs.Length);
+                    for (int i = 0; i < refs.Length; i++) list[i] = As(Ref(root, refs[i]), et);
                     v = list;
                 }
             }
@@ -833,9 +832,10 @@ namespace UnityEngine
             return path.Length == 0 || path == "." ? root : At(root, path);
         }
 
-        static object As(GameObject go, Type type)
+        /// <summary>The object itself, its transform, or its component of the type (added on a placeholder).</summary>
+        static Object As(GameObject go, Type type)
         {
-            return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.EngFindOrAdd(Concrete(type));
+            return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (Object)go.EngFindOrAdd(Concrete(type));
         }
 
         static Type FindType(string name)
