@@ -43,6 +43,7 @@ public static class Client
             GameServer.Start(new[] { scriptFile, "--tables", Path.Combine(Root, "stubs/GameServer/tables"), "--list", Path.Combine(Root, "Resources/Table/tableName.txt") });
             Environment.SetEnvironmentVariable("WWW_REDIRECT", "*=127.0.0.1:" + GameServer.HttpPort);
             Engine.Busy = GameServer.Busy;
+            Console.SetError(new FailOnException(Console.Error));
             serverStarted = true;
         }
         string text = File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt")) + "\n" + extra;
@@ -163,5 +164,19 @@ public static class Client
     public static string TextTip()
     {
         return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null;
+    }
+}
+
+/// <summary>The console's error writer: an exception that the engine logs (as the Player prints it) fails the running test.</summary>
+class FailOnException : StringWriter
+{
+    readonly TextWriter inner;
+
+    public FailOnException(TextWriter inner) { this.inner = inner; }
+
+    public override void WriteLine(string value)
+    {
+        inner.WriteLine(value);
+        if (value != null && value.StartsWith("Exception: ")) throw new Xunit.Sdk.XunitException("the engine logged " + value);
     }
 }
