@@ -110,7 +110,8 @@ public class UICamera : MonoBehaviour
     /// <summary>
     /// Host API, the touch screen: a click on go. A placeholder with no click receiver passes the click to
     /// its holder, as a touch on a label reaches the button behind it. The touched object is the last hit;
-    /// it becomes the selection (OnSelect false to the one before, true to it), then gets OnClick.
+    /// it becomes the selection (OnSelect false to the one before, true to it), then gets OnClick. As NGUI's
+    /// Notify, each message reaches only an object that is active then (OnSelect may have hidden the touched one).
     /// </summary>
     public static void Click(GameObject go)
     {
@@ -121,10 +122,15 @@ public class UICamera : MonoBehaviour
         {
             GameObject before = mSelected;
             mSelected = go;
-            if (before != null) before.SendMessage("OnSelect", false, SendMessageOptions.DontRequireReceiver);
-            go.SendMessage("OnSelect", true, SendMessageOptions.DontRequireReceiver);
+            if (before != null) Notify(before, "OnSelect", false);
+            Notify(go, "OnSelect", true);
         }
-        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        Notify(go, "OnClick", null);
+    }
+
+    static void Notify(GameObject go, string message, object value)
+    {
+        if (go.activeInHierarchy) go.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
     }
 
     /// <summary>Host API: a press on from, a drag onto to and the release there (OnDragStart, OnDragEnd over to, OnDrop).</summary>

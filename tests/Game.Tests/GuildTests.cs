@@ -380,7 +380,10 @@ public class GuildTests
         Assert.Equal("+5", Text(enemy + "scoreLabel"));
         Client.Click(enemy + "cityBtn");
         ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
+        Engine.Run(1);
 
+        Assert.Single(Client.Sent(), o => o == (short)Opcodes.ARENA_BATTLE_ENEMY);
+        Assert.Single(Client.Find("UIRoot").GetComponentsInChildren<EnsurePopManager>());
         Assert.Equal(40004, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
         Assert.Equal("Caocao", Text("UIRoot/EnsureFightingPop/chapterLabel"));
         ClickFor(Opcodes.LEAGUE_WAR_START_BATTLE, "UIRoot/EnsureFightingPop/ensureFightingBtn");
