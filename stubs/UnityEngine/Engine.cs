@@ -37,6 +37,7 @@ namespace UnityEngine
         internal static float delta;
         internal static int frames;
         static int tick;
+        static bool inFrame;
 
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
@@ -64,6 +65,7 @@ namespace UnityEngine
                 while (Busy() && waited.ElapsedMilliseconds < 2000) Thread.Sleep(1);
             }
             frames++;
+            inFrame = true;
             delta = deltaSeconds;
             now += deltaSeconds;
             for (int pass = 0; pass < 10 && RunStarts(); pass++) { }
@@ -80,6 +82,7 @@ namespace UnityEngine
             foreach (KeyValuePair<string, AsyncOperation> l in pending) { LoadScene(l.Key); l.Value.engDone = true; }
             objects.RemoveAll(o => o.engDestroyed);
             behaviours.RemoveAll(b => b.engDestroyed);
+            inFrame = false;
         }
 
         /// <summary>
@@ -122,6 +125,7 @@ namespace UnityEngine
             delta = 0;
             frames = 0;
             tick = 0;
+            inFrame = false;
             QuitRequested = false;
             Input.EngReset();
             Screen.width = 1280;
@@ -381,7 +385,9 @@ namespace UnityEngine
             if (y is IEnumerator nested) y = StartCoroutine(co.owner, nested, null);
             if (y is WaitForSeconds w) co.resumeAt = now + w.seconds;
             co.wait = y;
-            co.yieldFrame = frames;
+            // A host's action between two frames (a click) is the next frame's input, as Unity handles
+            // touches in that frame's Update: a yield there resumes in the frame after it.
+            co.yieldFrame = inFrame ? frames : frames + 1;
             co.yieldTick = tick;
         }
 

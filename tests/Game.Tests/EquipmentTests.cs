@@ -225,16 +225,19 @@ public class EquipmentTests
         Assert.Equal("0/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
     }
 
-    /// <summary>C5 Compose gems: from the bag, three Ruby Lv1 and a Polish Scroll become a Ruby Lv2.</summary>
+    /// <summary>C5 Compose gems: the compose screen opened from the bag's sapphire; the ruby picked in its own list,
+    /// three Ruby Lv1 and a Polish Scroll become a Ruby Lv2.</summary>
     [Fact]
     public void ComposesRubiesFromTheBag()
     {
         Client.EnterLobby("on 813\n808 0 i:1 i:1001\n806 0 i:1 i:1002 i:0 i:1\n813 0 i:1002\n");
-        Client.Push("802 0 i:1 i:1001 i:0 i:3");
+        Client.Push("802 0 i:2 i:1001 i:0 i:3 i:1101 i:0 i:1");
         Client.Push("801 0 i:1 i:105 i:1 i:0");
         BagManager bag = OpenBag();
-        Click(bag.Bag4.transform.GetChild(0).gameObject);
+        Click(bag.Bag4.transform.GetChild(1).gameObject);
         Client.Click("UIRoot/KitbagPop/GemCompose");
+        Engine.Run(0.2f);
+        Click(GemCompose.instance.bagGrid.transform.GetChild(0).gameObject);
         Engine.Run(0.2f);
         Assert.Equal("3/3", Client.Find("UIRoot/GemCompose/ComposeDes/GemBeforeNum").GetComponent<UILabel>().text);
         Client.Click("UIRoot/GemCompose/btn");
