@@ -1,14 +1,39 @@
 // Stand-in for Unity's built-in components that src touches (Animator, Camera, colliders,
 // renderers, meshes, particles, audio): plain components holding the state set on them. Nothing is
-// drawn, animated, simulated or heard.
+// drawn, animated, simulated or heard; an animator only sends its clip's events (views.txt "anim" lines).
 namespace UnityEngine
 {
-    /// <summary>Remembers the state last played and its speed.</summary>
+    /// <summary>
+    /// Remembers the state last played and its speed. Nothing moves; the events of the state's clip (views.txt
+    /// "anim" lines) are sent to this object's behaviours when the clip, at speed, reaches their times.
+    /// </summary>
     public class Animator : Behaviour
     {
         string mState;
+        System.Collections.Generic.KeyValuePair<float, string>[] mEvents;
+        float mTime;
+        int mNext;
         public float speed { get; set; } = 1;
-        public void Play(string stateName) { mState = stateName; }
+
+        public void Play(string stateName)
+        {
+            mState = stateName;
+            mEvents = Engine.ClipEvents(stateName);
+            mTime = 0;
+            mNext = 0;
+            if (mEvents != null) Engine.Animate(this);
+        }
+
+        /// <summary>One frame of the clip, while enabled and active; false once its events are all sent (or it is gone).</summary>
+        internal bool EngStep(float delta)
+        {
+            if (this == null || mEvents == null) return false;
+            if (!enabled || !gameObject.activeInHierarchy) return true;
+            mTime += delta * speed;
+            while (mEvents != null && mNext < mEvents.Length && mEvents[mNext].Key <= mTime)
+                gameObject.SendMessage(mEvents[mNext++].Value);
+            return mEvents != null && mNext < mEvents.Length;
+        }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(mState); }
     }
 

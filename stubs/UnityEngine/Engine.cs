@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop (not part of Unity's API): the frame loop with Unity's
-// messages, coroutines, deferred destroys, scene loads from the table <ResourcesPath>/views.txt,
+// messages, coroutines, animators' clip events, deferred destroys, scene loads from the table <ResourcesPath>/views.txt,
 // placeholder filling and Instantiate. Also UnityEngine.Time, which reads the loop's clock.
 using System;
 using System.Collections;
@@ -15,7 +15,7 @@ namespace UnityEngine
     /// Host API of the engine stand-in: a start program or a test runs frames with it.
     /// Table lines (views.txt): "scene Scene Root Comp[,Comp...] [setting ...]" and
     /// "view prefab/path Comp[,Comp...] [setting ...]", each followed by indented lines
-    /// "path/under/root [Comp,...] [setting ...]" (see Set and README).
+    /// "path/under/root [Comp,...] [setting ...]" (see Set and README); "anim State time:Method ..." (a clip's events).
     /// </summary>
     public static class Engine
     {
@@ -27,11 +27,13 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
+        static readonly List<Animator> animating = new List<Animator>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<Type, FieldInfo[]> fillFields = new Dictionary<Type, FieldInfo[]>();
         internal static readonly Dictionary<string, Object> assets = new Dictionary<string, Object>();
         static Dictionary<string, List<Row>> scenes;
         static Dictionary<string, Row> views;
+        static Dictionary<string, KeyValuePair<float, string>[]> clips;
         static string resourcesPath;
         internal static double now;
         internal static float delta;
@@ -49,7 +51,7 @@ namespace UnityEngine
             set { resourcesPath = value; scenes = null; views = null; assets.Clear(); }
         }
 
-        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, LateUpdate, end-of-frame coroutines, destroys, scene loads.</summary>
+        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, animators, LateUpdate, end-of-frame coroutines, destroys, scene loads.</summary>
         /// <summary>
         /// Set by a host that runs a server in the same process: while it returns true (a request is
         /// not answered yet), the next frame waits for it, up to two seconds, as a device would get
@@ -72,6 +74,7 @@ namespace UnityEngine
             Message("FixedUpdate");
             Message("Update");
             RunCoroutines(false);
+            foreach (Animator a in animating.ToArray()) if (!a.EngStep(deltaSeconds)) animating.Remove(a);
             Message("LateUpdate");
             RunCoroutines(true);
             List<KeyValuePair<Object, double>> due = destroys.FindAll(d => d.Value <= now + 1e-6);
@@ -117,6 +120,7 @@ namespace UnityEngine
             coroutines.Clear();
             destroys.Clear();
             loads.Clear();
+            animating.Clear();
             assets.Clear();
             empty.Clear();
             scenes = null;
@@ -415,6 +419,19 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.done);
         }
 
+        // ---- animation clips ----
+
+        /// <summary>The events of the clip that the state plays ("anim" lines of views.txt: time, method), or null.</summary>
+        internal static KeyValuePair<float, string>[] ClipEvents(string state)
+        {
+            ReadTable();
+            KeyValuePair<float, string>[] events;
+            return clips.TryGetValue(state, out events) ? events : null;
+        }
+
+        /// <summary>An animator that plays a clip with events is stepped each frame after the coroutines, as Unity's animators are.</summary>
+        internal static void Animate(Animator a) { if (!animating.Contains(a)) animating.Add(a); }
+
         // ---- placeholders ----
 
         internal static bool CanAdd(Type t)
@@ -666,6 +683,7 @@ namespace UnityEngine
             if (scenes != null) return;
             scenes = new Dictionary<string, List<Row>>();
             views = new Dictionary<string, Row>();
+            clips = new Dictionary<string, KeyValuePair<float, string>[]>();
             string file = ResourcesPath == null ? null : Path.Combine(ResourcesPath, "views.txt");
             if (file == null || !File.Exists(file)) return;
             Row last = null;
@@ -681,6 +699,9 @@ namespace UnityEngine
                     scenes[f[1]].Add(last = MakeRow(f[2], From(f, 3)));
                 }
                 else if (f[0] == "view" && f.Length >= 3) views[f[1]] = last = MakeRow(f[1].Substring(f[1].LastIndexOf('/') + 1), From(f, 2));
+                else if (f[0] == "anim" && f.Length >= 3)
+                    clips[f[1]] = From(f, 2).Select(e => new KeyValuePair<float, string>(
+                        float.Parse(e.Substring(0, e.IndexOf(':')), System.Globalization.CultureInfo.InvariantCulture), e.Substring(e.IndexOf(':') + 1))).ToArray();
                 else Debug.LogError("views.txt: cannot read line: " + raw);
             }
         }

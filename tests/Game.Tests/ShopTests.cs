@@ -231,7 +231,8 @@ public class ShopTests
         Assert.DoesNotContain((short)Opcodes.DAILY_GOODS_DISCOUNT_BUY, Client.Sent());
     }
 
-    /// <summary>I7 Draw from a lucky box: the wine bar's free single draw (LUCKY_BOX_GET_REWARD_ONE 4302), the result panel, the badge.</summary>
+    /// <summary>I7 Draw from a lucky box: the wine bar's free single draw (LUCKY_BOX_GET_REWARD_ONE 4302), the result panel with the drawn
+    /// goods revealed by the chest animation's events, the next draw's price, the badge.</summary>
     [Fact]
     public void I7_DrawsFromALuckyBox()
     {
@@ -246,7 +247,9 @@ public class ShopTests
         ChostScript result = Client.Find("UIRoot/WinePanel/chostScript").GetComponent<ChostScript>();
         Client.Until(() => result.AgainLab.text == LabelDescManager.GetStr("ChostScript_GetOne"), "the result panel");
         Assert.Equal(103, Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mRewardGoodProList.Single().mCard.GetId());
-        Assert.Equal("10000", Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mLuckyBoxDataDic[1].GetPriceOneStr());
+        Client.Until(() => result.BtnObj.activeInHierarchy, "the drawn goods shown and the buttons back");
+        Assert.Equal("Stamina PotionX2", Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Single().name.text);
+        Assert.Equal("10000", result.Price.text);
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
     }
 
