@@ -233,6 +233,7 @@ public class EquipmentTests
         Client.Push("802 0 i:1 i:1001 i:0 i:3");
         Client.Push("801 0 i:1 i:105 i:1 i:0");
         BagManager bag = OpenBag();
+        Client.Click("UIRoot/KitbagPop/Baoshi");
         Click(bag.Bag4.transform.GetChild(0).gameObject);
         Client.Click("UIRoot/KitbagPop/GemCompose");
         Engine.Run(0.2f);

@@ -308,6 +308,7 @@ public class HeroTests
     {
         EnterLobby(extra: "on 812\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:201 i:8", "i:4 i:201 i:1") + "\n804 0 i:1 i:2201 i:5 i:0\n812 0 i:4");
         BagManager bag = OpenBag();
+        Client.Click("UIRoot/KitbagPop/Suipian");
         Click(Row<BagSlot>(bag.Bag3.transform));
         Click(bag.ComposeBtn.transform);
         ItemComposeHero compose = Client.Find("UIRoot/NewHeroCompose").GetComponent<ItemComposeHero>();

@@ -27,6 +27,10 @@ public class ItemTests
         Client.Push(Pouches);
         BagManager bag = OpenBag();
         Click(bag.Bag1.transform.GetChild(0).gameObject);
+        Assert.Equal("Silver Pouch", bag.Title.text);
+        Assert.Equal("5", bag.Number.text);
+        Assert.Equal("5", bag.Money.text);
+        Assert.Equal("Holds 1000 silver.\n", bag.Description.text);
 
         Client.Click("UIRoot/KitbagPop/UseBtn");
         BinaryReader req = Client.Request(Opcodes.KIT_BAG_ITEM_USE);
