@@ -213,12 +213,12 @@ public class GuildTests
         Assert.Equal("5", Client.Find(settings + "lv").GetComponent<UIInput>().value);
         Client.Type(settings + "Annoucement", "Meet at dawn");
         Client.Type(settings + "lv", "8");
-        Client.Click(settings + "toggles_0");
+        Client.Click(settings + "toggles_2");
         ClickFor(Opcodes.LEAGUE_SET_CHANGE, settings + "btn");
 
         BinaryReader set = Client.Request(Opcodes.LEAGUE_SET_CHANGE);
         Assert.Equal("Meet at dawn", Packets.GetString(set));
-        Assert.Equal((int)LeagueEnterConditionEnum.LeagueEnterConditionEveryOne, set.ReadInt32());
+        Assert.Equal((int)LeagueEnterConditionEnum.LeagueEnterConditionNoOne, set.ReadInt32());
         Assert.Equal(8, set.ReadInt32());
         Assert.Null(GameObject.Find("UIRoot/guildManager/GuildSetting"));
         Assert.Equal("Meet at dawn", Text("UIRoot/guildManager/Announcement"));
