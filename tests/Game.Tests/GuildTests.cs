@@ -224,32 +224,35 @@ public class GuildTests
         Assert.Equal("Meet at dawn", Text("UIRoot/guildManager/Announcement"));
     }
 
-    /// <summary>H5 Donate to the guild: the default silver donation is sent; the contribution and funds shown grow.</summary>
+    /// <summary>H5 Donate to the guild: the silver input keeps to what the player owns (5000 of 99999 typed), that is
+    /// sent; the contribution and funds shown grow.</summary>
     [Fact]
     public void Donates()
     {
         // USER_ATTR_CHANGE 104: count, (attribute, value): silver, league contribution, silver donated today.
-        OpenGuild("on 4820\n104 0 i:3 i:3 i:4000 i:21 i:100 i:44 i:1000\n" + League.Replace("i:1500", "i:1600") + "\n"
+        OpenGuild("on 4820\n104 0 i:3 i:3 i:0 i:21 i:100 i:44 i:5000\n" + League.Replace("i:1500", "i:1600") + "\n"
             + "4811 0 i:1 " + Me.Replace("i:300 i:900", "i:400 i:1000") + "\n4820 0");
         Client.Click("UIRoot/guildManager/juanxian");
         string donations = "UIRoot/guildManager/donations/";
         Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 150000), Text(donations + "YouCanDon"));
         Assert.Equal("1000", Client.Find(donations + "SilverLabel").GetComponent<UIInput>().value);
+        Client.Type(donations + "SilverLabel", "99999");
+        Assert.Equal("5000", Client.Find(donations + "SilverLabel").GetComponent<UIInput>().value);
         ClickFor(Opcodes.LEAGUE_DONATE, donations + "SilverBtn");
 
         BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
         Assert.Equal((int)AttrType.ATTR_SILVER, donate.ReadInt32());
-        Assert.Equal(1000, donate.ReadInt32());
+        Assert.Equal(5000, donate.ReadInt32());
         Assert.Equal(LabelDescManager.GetStr("Donations_chengGong"), Client.TextTip());
-        Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 149000), Text(donations + "YouCanDon"));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 145000), Text(donations + "YouCanDon"));
         Assert.Equal("400", Text("UIRoot/guildManager/gongxian"));
         Assert.Equal("1600", Text("UIRoot/guildManager/zijin"));
         Engine.Run(3);
         Assert.Equal("100", Text(donations + "myContribute"));
     }
 
-    /// <summary>A gold donation: text that is no number sends nothing; more gold than the player owns (200) sends what
-    /// he owns.</summary>
+    /// <summary>A gold donation: the gold input reads text that is no number as 0 and more gold than the player owns
+    /// (200) as what he owns, which is sent.</summary>
     [Fact]
     public void DonatesNoMoreGoldThanOwned()
     {
@@ -257,9 +260,9 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/juanxian");
         string donations = "UIRoot/guildManager/donations/";
         Client.Type(donations + "GodLabel", "abc");
-        Client.Click(donations + "GodBtn");
-        Assert.DoesNotContain((short)Opcodes.LEAGUE_DONATE, Client.Sent());
+        Assert.Equal("0", Client.Find(donations + "GodLabel").GetComponent<UIInput>().value);
         Client.Type(donations + "GodLabel", "500");
+        Assert.Equal("200", Client.Find(donations + "GodLabel").GetComponent<UIInput>().value);
         Client.Click(donations + "GodBtn");
 
         BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
