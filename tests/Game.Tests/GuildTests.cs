@@ -395,7 +395,7 @@ public class GuildTests
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
-    /// <summary>H9 Exchange hero shards: the player feeds enough shards for the chosen hero and exchanges them, then
+    /// <summary>H9 Exchange hero shards: the player chooses the third hero on offer, feeds enough shards and exchanges them, then
     /// refreshes the heroes on offer for gold.</summary>
     [Fact]
     public void ExchangesShards()
@@ -407,6 +407,9 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/suipianjitan");
         Engine.Run(1);
         string swap = "UIRoot/DebSwap/";
+        Client.Click(swap + "debrisData_2");
+        Assert.Equal("Xiahou Dun", Text(swap + "debrisData_2/heroName"));
+        Assert.Equal("Xiahou Dun Shard", Text(swap + "debrisChangeManager/heroName"));
         Assert.Equal("Zhao Yun", Text(swap + "grid/chipPrefab(Clone)/ChipName"));
         Assert.Equal("0/8", Text(swap + "grid/chipPrefab(Clone)/Number"));
         for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
@@ -414,7 +417,7 @@ public class GuildTests
         ClickFor(Opcodes.CHIP_EXCHANGE, swap + "exchangeBtn");
 
         BinaryReader exchange = Client.Request(Opcodes.CHIP_EXCHANGE);
-        Assert.Equal(new[] { 2, 1, 2201, 5 }, new[] { exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32() });
+        Assert.Equal(new[] { 3, 1, 2201, 5 }, new[] { exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32() });
         Assert.Equal(290, Leagues.GetSelfLeagueUser().tContribute);
         Assert.Equal(3, Data.mKitBagDataManager.mItemDataList[2201].GetNum());
         Assert.Equal("0/3", Text(swap + "grid/chipPrefab(Clone)/Number"));
