@@ -312,6 +312,22 @@ public class UIToggle : MonoBehaviour
 }
 
 /// <summary>
+/// A prefab's button that calls functionName on target (this object if none) by SendMessage, with this object as the argument, when clicked.
+/// </summary>
+public class UIButtonMessage : MonoBehaviour
+{
+    public GameObject target;
+    public string functionName;
+
+    void OnClick()
+    {
+        if (!enabled || string.IsNullOrEmpty(functionName)) return;
+        if (target == null) target = gameObject;
+        target.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+    }
+}
+
+/// <summary>
 /// Shows the activate objects (and hides the deactivate ones) while the toggle on its object is on.
 /// </summary>
 public class UIToggledObjects : MonoBehaviour

@@ -107,12 +107,14 @@ public class HeroTests
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
     }
 
-    /// <summary>B2 Set up the formation: deploy a hero on an empty seat, then swap two seats by dragging.</summary>
+    /// <summary>B2 Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
+    /// by dragging and close the formation.</summary>
     [Fact]
     public void B2_DeployHeroAndSwapSeats()
     {
         EnterLobby(extra: "on 303\n303 0 i:2 i:1 i:2 i:0 i:0 i:0 i:0 i:0 i:2 i:1 i:0 i:0 i:0 i:0 i:100");
         SelectHeroManager select = OpenHeroHouse();
+        Assert.Equal("1086", Client.Find("UIRoot/SelectHeroPop/FightEffectLabel").GetComponent<UILabel>().text);
 
         Client.Click("UIRoot/SelectHeroPop/dianJiangTai/2");
         Click(select.wuJiangDic[2].shangZhengBtn);
@@ -121,6 +123,7 @@ public class HeroTests
         Assert.Equal(2, seat);
         Assert.Equal(2, Data.troopDataManager.mTroopSeatDataList[2].tHeroId);
         Assert.Equal(new[] { 1, 2 }, select.dianJiangDic.Keys.OrderBy(k => k).ToArray());
+        Assert.Equal("2177", Client.Find("UIRoot/SelectHeroPop/FightEffectLabel").GetComponent<UILabel>().text);
 
         Client.Click("UIRoot/SelectHeroPop/zhengXing");
         Engine.Run(0.2f);
@@ -136,6 +139,8 @@ public class HeroTests
         Assert.Equal("Zhao Yun", troop.position[1].heroName.text);
         Assert.Equal(2, Data.troopDataManager.mTroopSeatDataList[1].tHeroId);
         Assert.Equal(1, Data.troopDataManager.mTroopSeatDataList[2].tHeroId);
+        Client.Click("UIRoot/SelectHeroPop/troopPosition/NineTroopPop(Clone)/CloseBtn");
+        Assert.Null(GameObject.Find("UIRoot/SelectHeroPop/troopPosition/NineTroopPop(Clone)"));
     }
 
     /// <summary>
