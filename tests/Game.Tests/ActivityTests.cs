@@ -271,6 +271,22 @@ public class ActivityTests
         Assert.Equal(0, Data.mPracticeDataManager.tRefreshNum);
     }
 
+    /// <summary>F4 floor reward: a cleared floor's reward box pops on entering the tower; its back button closes it unclaimed.</summary>
+    [Fact]
+    public void TrialTowerFloorRewardBoxCloses()
+    {
+        // Status 3: floor 1's reward (PracticeTowerLayerPro 1) waits to be claimed.
+        EnterLobby("7604 0 i:0 i:1 i:3 i:1 i:3 i:3 i:1 i:0");
+        OpenActivity(4);
+        Engine.Frame();
+        string box = "UIRoot/PlotPanel/PracticeTowerPanel/BoxReward/";
+        Assert.Equal("Silver", Label(box + "grid/rewardGood(Clone)/nameLabel"));
+        Assert.Equal("x1000", Label(box + "grid/rewardGood(Clone)/numLabel"));
+        Client.Click(box + "backBtn");
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/BoxReward"));
+        Assert.DoesNotContain((short)Opcodes.PRACTICE_TOWER_GET_LAYER_REWARD, Client.Sent());
+    }
+
     /// <summary>G6 The trial tower ranking: the tower's rank button (PRACTICE_TOWER_RANK), the rows in rank order and the tip.</summary>
     [Fact]
     public void ShowsTheTowerRanking()
