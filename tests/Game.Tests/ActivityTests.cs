@@ -84,14 +84,15 @@ public class ActivityTests
         Assert.Equal(2, Data.mActivityDataManager.mActivityAdvanceDataList.Single().tAtkNum);
     }
 
-    /// <summary>F2 Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen, DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
+    /// <summary>F2 Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen with its energy (bought: DEVIL_BUY_ENERGY), DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
     [Fact]
     public void F2_DemonBoss()
     {
-        // Activity 2 (devil 1) is open; two demon keys (item 414) in the bag. DEVIL_CHANGE is
-        // (devil, level, attack cd, won, nine hero HPs).
-        EnterLobby("4400 0 i:1 i:2\n801 0 i:1 i:414 i:2 i:0",
-            "on 2804\n2801 0 i:1 i:1 i:1 i:1765003600 i:0 i:800 i:500 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n2804 0\non 2802\n2802 0");
+        // Activity 2 (devil 1) is open; two demon keys (item 414) in the bag, 40 energy (13), the next energy in an
+        // hour (USER_ENERGY_RECOVER). DEVIL_CHANGE is (devil, level, attack cd, won, nine hero HPs).
+        EnterLobby("4400 0 i:1 i:2\n801 0 i:1 i:414 i:2 i:0\n104 0 i:1 i:13 i:40",
+            "on 2804\n2801 0 i:1 i:1 i:1 i:1765003600 i:0 i:800 i:500 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n2804 0\non 2802\n2802 0\n"
+            + "on 121\n121 0 i:1765003600\non 2805\n104 0 i:2 i:5 i:100 i:13 i:50\n2805 0");
         OpenActivity(2);
         Assert.Equal("Demon keys: 2", Label("UIRoot/EnterDemonPanel/keyCountLabel"));
         Client.Click("UIRoot/EnterDemonPanel/enterFightingBtn");
@@ -103,6 +104,12 @@ public class ActivityTests
         Assert.EndsWith("1300/1300", demon.HPLab.text);
         Assert.Equal("LV:1", demon.LVLab.text);
         Assert.Null(GameObject.Find("UIRoot/EnterDemonPanel"));
+        Assert.Equal("Energy: 40/100", Label("UIRoot/PlotPanel/energyInfo/countLabel"));
+        Client.Click("UIRoot/PlotPanel/energyInfo/addCountBtn");
+        Assert.Equal("Spend 100 gold for 10 energy?", Label("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.DEVIL_BUY_ENERGY);
+        Client.Until(() => Label("UIRoot/PlotPanel/energyInfo/countLabel") == "Energy: 50/100", "the bought energy");
         Click(demon.startGame.transform);
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         BinaryReader start = Client.Request(Opcodes.DEVIL_START_BATTLE);
