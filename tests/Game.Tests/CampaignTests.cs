@@ -115,6 +115,7 @@ public class CampaignTests
         Assert.Equal("Mountain Pass", screen.gate.gateNameLabel.text);
         Assert.Equal(stars, screen.gate.stars.Count(s => s.activeSelf));
         Assert.Equal("x100", screen.rewardGoodList.grid.GetComponentInChildren<RewardItem>().numLabel.text);
+        Assert.DoesNotContain(screen.jumpBtnList, b => b.activeInHierarchy);
         Assert.Equal(1, Data.mGateDataManager.mGateDataDic[1002].tIsWin);
         Assert.Equal(1002, Data.mGateDataManager.mGateData.tGateId);
     }
@@ -345,7 +346,7 @@ public class CampaignTests
         Client.Click("FightingManager/quitFightingBtn");
         Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
         ResultScreen();
-        Client.Click("UIRoot/WinOfLosePanel/1Exp");
+        Client.Click("UIRoot/WinOfLosePanel/jumpBtnsParent/1Exp");
         Client.Until(() => GameObject.Find("UIRoot/SelectHeroPop") != null, "the hero house");
     }
 }
