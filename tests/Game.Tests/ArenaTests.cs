@@ -75,6 +75,7 @@ public class ArenaTests
 
         Assert.Equal("Caocao", Text("UIRoot/ArenaInPanel/ArenaPop/grid/000/playerNameLabel"));
         Assert.Equal("Xiahou Dun", Text("UIRoot/ArenaInPanel/ArenaPop/grid/000/heroList_0/nameLabel"));
+        Assert.Single(Client.Find("UIRoot/ArenaInPanel/ArenaPop/grid/000").GetComponentsInChildren<HeroBase>());
         Assert.Equal("Liubei", Text("UIRoot/ArenaInPanel/ArenaPop/grid/001/playerNameLabel"));
         Assert.Equal("20", Text("UIRoot/ArenaInPanel/ArenaPop/currentRanklistLabel"));
         Assert.EndsWith("5/5", Text("UIRoot/ArenaInPanel/ArenaPop/challengeTimeLabel"));
@@ -308,6 +309,7 @@ public class ArenaTests
         Shown("UIRoot/ArenaInPanel/RobingPanel(Clone)");
         RobPlayerItem row = Client.Find("UIRoot/ArenaInPanel/RobingPanel(Clone)").GetComponentInChildren<RobPlayerItem>();
         Assert.Equal("Caocao", row.playerNameLabel.text);
+        Assert.Single(row.GetComponentsInChildren<HeroBase>());
         Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumMedium_robChanceLabel"), row.robChanceLabel.text);
 
         Click(row.robBtn);
@@ -410,6 +412,7 @@ public class ArenaTests
         Engine.Frame();
         RobPlayerItem row = medals.robingScript.grid.GetComponentInChildren<RobPlayerItem>();
         Assert.Equal("Caocao", row.playerNameLabel.text);
+        Assert.Single(row.GetComponentsInChildren<HeroBase>());
         Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumHigh_robChanceLabel"), row.robChanceLabel.text);
 
         Click(row.robBtn);
