@@ -465,6 +465,8 @@ public class ActivityTests
         Client.Until(() => TeamBattleGame.instance != null, "the raid board");
         Engine.Frame();
         TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;
+        Assert.DoesNotContain(new[] { board.wenhaoPart.gameObject, board.datiPart.gameObject, board.boxPart.gameObject,
+            board.bossPart.gameObject, board.quitePart, board.leavePart, board.glass }, g => g.activeSelf);
 
         Client.Push("5519 0 s:\"Who rode the Red Hare?\" s:\"Lu Bu\" s:\"Guan Yu\" s:\"Zhang Fei\"");
         TeamBattleAnswer quiz = board.datiPart;
