@@ -264,6 +264,7 @@ public class EquipmentTests
         Assert.Equal(5003, req.ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/GodWeaponDetailsPanel") != null, "the forged relic's details");
         Assert.Equal("Dragon Blade", Client.Find("UIRoot/GodWeaponDetailsPanel/weaponNameLab").GetComponent<UILabel>().text.Replace("\n", ""));
+        Assert.Equal(3, Client.Find("UIRoot/GodWeaponDetailsPanel").GetComponentsInChildren<GemDes>().Length);
         Assert.Null(GameObject.Find("UIRoot/GodWeaponForfingPanel"));
         Assert.Equal(311, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5003].tEquipProId);
     }
