@@ -358,7 +358,9 @@ public class EquipmentTests
         Client.Click("UIRoot/MagicGoodsPanel/mSthengthenBtn");
         MagicBag bag = Client.Find("UIRoot/MagicStrengthenPanel").GetComponent<MagicBag>();
         Assert.False(bag.mMagicItemDic.ContainsKey(6001));
+        Assert.Empty(bag.GetComponentsInChildren<MagicChipItem>());
         Click(bag.mMagicItemDic[6002].mBtnSelect);
+        Assert.Equal(5, bag.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("consumeSprites")));
         Client.Click("UIRoot/MagicStrengthenPanel/ensureBtn");
 
         BinaryReader req = Client.Request(Opcodes.KIT_BAG_MAGIC_UPGRADE);
