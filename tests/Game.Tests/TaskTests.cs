@@ -79,6 +79,7 @@ public class TaskTests
         Assert.Equal("1", panel.mainTaskNumLabel.text);
 
         DailyBtnScript main = Tiles<DailyBtnScript>("UIRoot/MissionPanel/mGrid").Single();
+        Assert.Equal(3, panel.GetComponentsInChildren<DailyBtnScript>().Length); // the quests' rows, no row template
         Assert.Equal("Rising Lord", main.nameLab.text);
         Click(main.gameObject);
         Assert.True(panel.missionTip.gameObject.activeSelf);
@@ -128,6 +129,7 @@ public class TaskTests
         Assert.Equal("1", panel.dailyTaskNumLabel.text);
 
         DailyBtnScript online = Tiles<DailyBtnScript>("UIRoot/OnLineRewardPanel/mGrid").First(d => d.onlineRewardData.tOnlineRewardProId == 1);
+        Assert.Equal(5, panel.GetComponentsInChildren<DailyBtnScript>().Length); // two online and three newcomer rows, no row template
         Assert.Equal("1000 silver", online.nameLab.text);
         Click(online.gameObject);
         Client.Click("UIRoot/OnLineRewardPanel/missionTip/confirmBtn");
