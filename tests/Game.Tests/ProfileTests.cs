@@ -236,6 +236,8 @@ public class ProfileTests
     public void ReopenTheNotices()
     {
         EnterLobby("104 0 i:1 i:8 i:1\n2102 0 i:1");
+        Assert.Equal("Welcome", Client.Find("UIRoot/Announcement/grid").GetComponentInChildren<AnnouncePrefab>().Title.text);
+        Assert.Null(GameObject.Find("UIRoot/Announcement/prefab"));
         Client.Click("UIRoot/Announcement/CloseBtn");
         Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/Announcement"));
