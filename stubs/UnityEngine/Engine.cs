@@ -765,7 +765,7 @@ namespace UnityEngine
         /// <summary>
         /// One setting "Comp.member=value" of the object go (Comp added if missing). value: null (left empty), #N (an array or
         /// list of N elements), @path[,@path...] (objects under the row's root, "@" the root itself), a resource path for an
-        /// asset field, else a literal. "Comp.event+=[@path:]Target.Method" joins an NGUI event to a method of a component of the row.
+        /// asset field, x,y,z for a Vector3, else a literal. "Comp.event+=[@path:]Target.Method" joins an NGUI event to a method of a component of the row.
         /// </summary>
         static void Set(GameObject go, GameObject root, string comp, string member, string value)
         {
@@ -803,6 +803,7 @@ namespace UnityEngine
             }
             else if (typeof(Object).IsAssignableFrom(type)) v = Resources.Load(value, type);
             else if (type.IsEnum) v = Enum.Parse(type, value);
+            else if (type == typeof(Vector3)) { float[] xyz = Array.ConvertAll(value.Split(','), w => float.Parse(w, System.Globalization.CultureInfo.InvariantCulture)); v = new Vector3(xyz[0], xyz[1], xyz[2]); }
             else v = Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
             if (m is FieldInfo f) f.SetValue(c, v); else ((PropertyInfo)m).SetValue(c, v);
         }

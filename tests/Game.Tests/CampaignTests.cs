@@ -144,14 +144,18 @@ public class CampaignTests
         GateBtn gate = Gate(gates, 1001);
         Assert.True(gate.sweepBtn.activeSelf);
         Assert.False(Gate(gates, 1002).sweepBtn.activeSelf);
+        Assert.Equal(Vector3.zero, gates.sweepPop.transform.localScale);
 
         Click(gate.sweepBtn.transform);
+        Engine.Run(1);
+        Assert.Equal(Vector3.one, gates.sweepPop.transform.localScale);
         Assert.Equal("Yellow Turbans", gates.sweepPop.gateLabel.text);
         Assert.Equal("5", gates.sweepPop.sweep1CostLabel.text);
         Click(gates.sweepPop.sweep1Btn.transform);
         BinaryReader sweep = Client.Request(Opcodes.GATE_SWEEP);
         Assert.Equal(1001, sweep.ReadInt32());
         Assert.Equal(1, sweep.ReadInt32());
+        Client.Until(() => gates.sweepPop.transform.localScale == Vector3.zero, "the sweep popup closed");
 
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
         Assert.Equal(2, Data.mRewardDataManager.mSweepRewardDataList.Count);
@@ -174,6 +178,7 @@ public class CampaignTests
         Assert.Equal(5001, claim.ReadInt32());
         Assert.Equal(1, claim.ReadInt32());
         Client.Until(() => chests.starRewardShow.silverLabel.text == "1000", "the chest's reward");
+        Client.Until(() => chests.starRewardShow.transform.localScale == Vector3.one, "the chest's reward shown");
         Assert.Equal("baoxiang_kong", chests.rewardBtnList[0].boxSprite.spriteName);
         Assert.Equal(1, Data.mGateDataManager.mGateChapterRewardDic[5001].mGateChapterStarInfoArrr[0].tIsGetReward);
     }
@@ -213,8 +218,11 @@ public class CampaignTests
         Assert.Equal("Elite: Tiger Gate", stage.titleLabel.text);
         Assert.Equal("Attempts: 2  Gold attempts: 1", stage.countLabel.text);
 
-        Click(stage.sweepBtn.transform);
         SweepPop sweep = NewEliteManager.Instance.sweepPanel;
+        Assert.Equal(Vector3.zero, sweep.transform.localScale);
+        Click(stage.sweepBtn.transform);
+        Engine.Run(1);
+        Assert.Equal(Vector3.one, sweep.transform.localScale);
         Assert.False(sweep.sweep1Btn.activeSelf);
         Click(sweep.sweep10Btn.transform);
         Assert.Equal(3001, Client.Request(Opcodes.ELITE_SWEEP).ReadInt32());
