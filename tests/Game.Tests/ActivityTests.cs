@@ -467,6 +467,7 @@ public class ActivityTests
         TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;
         Assert.DoesNotContain(new[] { board.wenhaoPart.gameObject, board.datiPart.gameObject, board.boxPart.gameObject,
             board.bossPart.gameObject, board.quitePart, board.leavePart, board.glass }, g => g.activeSelf);
+        Assert.Empty(board.GetComponentsInChildren<UILabel>());
 
         Client.Push("5519 0 s:\"Who rode the Red Hare?\" s:\"Lu Bu\" s:\"Guan Yu\" s:\"Zhang Fei\"");
         TeamBattleAnswer quiz = board.datiPart;
