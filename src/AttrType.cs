@@ -1,8 +1,6 @@
 /// <summary>
 /// Player attributes: the id of each (type, value) pair in USER_ATTR_INIT/CHANGE, of the UserAttrPro
-/// rows and of attribute rewards. Valid ids run from 1 to ATTR_MAX - 1 (UserAttr checks it), so
-/// ATTR_MAX stays last. Silver 3, forage 4, exploit 6 and prestige 7 are fixed by src (mail and
-/// plunder rewards, gold exchange); a new attribute takes ATTR_MAX's number and ATTR_MAX moves up.
+/// rows and of attribute rewards. Valid ids run from 1 to ATTR_MAX - 1 (UserAttr checks it).
 /// </summary>
 public enum AttrType
 {
@@ -20,8 +18,6 @@ public enum AttrType
     ATTR_MUSCLE_BUY_NUM = 12,
     ATTR_ENERGY = 13,
     ATTR_HERO_SOUL = 14,
-    ATTR_HERO_POINT = 15,
-    ATTR_MILITARY = 16,
     ATTR_SPEAK_CARD = 17,
     ATTR_SCORE_BOX = 18,
     ATTR_RUNES_CHIP = 19,

@@ -1,8 +1,5 @@
 /// <summary>
 /// Ids of the IntBasePro table's rows (its first column; GetIntBaseProValue looks them up).
-/// src does not show the ids, so they are numbered from 1 in name order, and the shipped table uses
-/// these numbers. 0 stays free: TipsState treats id 0 as "no setting". A new member takes the next
-/// number.
 /// </summary>
 public enum IntBaseProEnum
 {

@@ -1,8 +1,6 @@
 /// <summary>
 /// Ids of the IntPro table's rows (its first column; DownLoadDataManger keys mIntProList by
-/// them and GetIntProValue looks them up). src does not show the ids, so they are numbered from 1 in
-/// name order, and the shipped table uses these numbers. 0 stays free: TipsState treats id 0 as
-/// "no setting". A new member takes the next number.
+/// them and GetIntProValue looks them up). 0 names no row: TipsState treats id 0 as "no setting".
 /// </summary>
 public enum IntProEnum
 {

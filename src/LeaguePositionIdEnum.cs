@@ -1,5 +1,5 @@
 /// <summary>
-/// Ids of the league position table (LeaguePositionPro.tId), as the guild screens compare them.
+/// Ids of the league position table (LeaguePositionPro.tId).
 /// </summary>
 public enum LeaguePositionIdEnum
 {

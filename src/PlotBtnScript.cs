@@ -125,7 +125,7 @@ public class PlotBtnScript : MonoBehaviour {
 
     public void EnterActivity() {
         PlotManager.Instance.titleLabel.transform.parent.gameObject.SetActive(true);
-        // Any error other than NULL stops entry: the country requirement shows a tip, a devil that
+        // Any error other than PROC_CLIENT_SUCCESS stops entry: the country requirement shows a tip, a devil that
         // needs a key opens the key pop-up, and anything else shows the error code.
         Errcode enumerate = mActivityShowData.IsCanEnter();
         if (enumerate != Errcode.PROC_CLIENT_SUCCESS) {
