@@ -8,15 +8,15 @@ using System.Text;
 /// </summary>
 public static class Encry
 {
-    private static readonly byte[] sKey = SHA256.HashData(Encoding.UTF8.GetBytes("Encry.Key"));
-    private static readonly byte[] sIv = MD5.HashData(Encoding.UTF8.GetBytes("Encry.Iv"));
+    private static readonly byte[] sKey = SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes("Encry.Key"));
+    private static readonly byte[] sIv = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("Encry.Iv"));
 
     public static string Encrypt(string text)
     {
         using (Aes aes = Aes.Create())
         {
-            aes.Key = sKey;
-            return Convert.ToBase64String(aes.EncryptCbc(Encoding.UTF8.GetBytes(text), sIv));
+            byte[] data = Encoding.UTF8.GetBytes(text);
+            return Convert.ToBase64String(aes.CreateEncryptor(sKey, sIv).TransformFinalBlock(data, 0, data.Length));
         }
     }
 
@@ -24,8 +24,8 @@ public static class Encry
     {
         using (Aes aes = Aes.Create())
         {
-            aes.Key = sKey;
-            return Encoding.UTF8.GetString(aes.DecryptCbc(Convert.FromBase64String(text), sIv));
+            byte[] data = Convert.FromBase64String(text);
+            return Encoding.UTF8.GetString(aes.CreateDecryptor(sKey, sIv).TransformFinalBlock(data, 0, data.Length));
         }
     }
 }

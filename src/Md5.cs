@@ -9,7 +9,7 @@ public static class Md5
     /// </summary>
     public static string GetMd5Str(string str)
     {
-        byte[] hash = MD5.HashData(Encoding.UTF8.GetBytes(str));
+        byte[] hash = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(str));
         StringBuilder sb = new StringBuilder(32);
         foreach (byte b in hash)
         {

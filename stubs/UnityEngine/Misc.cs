@@ -1,9 +1,12 @@
-// Stand-in for UnityEngine's static services and small types: Application, Screen, Input,
-// Debug, Random, Network, the Android bridge (no Android here: calls do nothing), attributes
+// Stand-in for UnityEngine's static services and small types: Application, Screen, SystemInfo,
+// Input, Debug, Random, Network, the Android bridge (no Android here: calls do nothing), attributes
 // and enums. Settings come from environment variables: GAME_PLATFORM, GAME_LANGUAGE, GAME_USERDATA.
 using System;
 using System.IO;
 using System.Net;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -64,6 +67,15 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; }
+    }
+
+    /// <summary>This machine: its id is the MD5 of its name; headless there is no graphics device.</summary>
+    public static class SystemInfo
+    {
+        public static string deviceUniqueIdentifier { get { return Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(Environment.MachineName))).ToLowerInvariant(); } }
+        public static string deviceModel { get { return RuntimeInformation.OSArchitecture.ToString(); } }
+        public static string operatingSystem { get { return RuntimeInformation.OSDescription; } }
+        public static string graphicsDeviceName { get { return "Null Device"; } }
     }
 
     /// <summary>Nothing is ever pressed.</summary>
