@@ -20,8 +20,8 @@ public class EquipTrainDataManager
 
     /// <summary>
     /// One entry per evolution material of the equipment (EquipPro.mOfferProList), with the number
-    /// the player owns. The material's card is looked up here when the table left it unset; a
-    /// material whose card is not in the tables is logged and left out.
+    /// the player owns. A material whose card is not in the tables (DownLoadDataManger.CheckData left
+    /// it unset) is left out.
     /// </summary>
     public List<EquipTurnShowData> GetEquipTurnShowDataList(EquipData equipData)
     {
@@ -30,12 +30,7 @@ public class EquipTrainDataManager
         {
             if (offerPro.mCard == null)
             {
-                RewardGoodPro reward = Singleton<UserDataManager>.Instance.downLoadDataManager.CreateRewardPro(offerPro.tTableType, offerPro.tGoodsId, offerPro.tNum);
-                if (reward == null || reward.mCard == null)
-                {
-                    continue;
-                }
-                offerPro.mCard = reward.mCard;
+                continue;
             }
             EquipTurnShowData data = new EquipTurnShowData();
             data.offerPro = offerPro;
