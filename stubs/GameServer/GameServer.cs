@@ -135,7 +135,6 @@ public static class GameServer
     /// <summary>
     /// One reply frame: int32 length (whole frame), int16 opcode, int32 result, then the typed fields.
     /// </summary>
-    /// <summary>One reply frame from a script line.</summary>
     public static byte[] Frame(string line)
     {
         return Frame(Tokens(line.Trim()));

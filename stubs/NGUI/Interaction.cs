@@ -239,7 +239,7 @@ public class UIButton : UIButtonColor
 
 /// <summary>
 /// A check box. Toggles that share a non-zero group are radio buttons: switching one on switches
-/// the others off, and one that is on stays on when clicked unless optionCanBeNone.
+/// the others off, and one that is on stays on when clicked.
 /// A value set before Start is applied at Start, which (as in NGUI) runs onChange once.
 /// </summary>
 public class UIToggle : MonoBehaviour
@@ -252,7 +252,6 @@ public class UIToggle : MonoBehaviour
     public static UIToggle current;
 
     public int group;
-    public bool optionCanBeNone;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mStartsActive;
@@ -265,7 +264,7 @@ public class UIToggle : MonoBehaviour
         set
         {
             if (!mStarted) mStartsActive = value;
-            else if (group == 0 || value || optionCanBeNone) Set(value);
+            else if (group == 0 || value) Set(value);
         }
     }
 
@@ -515,15 +514,8 @@ public class UITooltip : MonoBehaviour
 }
 
 /// <summary>
-/// Plays clipName on this object's Animator when the object is clicked.
+/// Plays an animation when its object is clicked; here nothing is played (src only looks it up).
 /// </summary>
 public class UIPlayAnimation : MonoBehaviour
 {
-    public string clipName;
-
-    void OnClick()
-    {
-        if (!enabled || string.IsNullOrEmpty(clipName) || !NGUITools.IsClickable(gameObject)) return;
-        foreach (Animator a in GetComponents<Animator>()) a.Play(clipName);
-    }
 }

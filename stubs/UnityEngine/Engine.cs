@@ -854,7 +854,6 @@ namespace UnityEngine
     {
         public static float time { get { return (float)Engine.now; } }
         public static float deltaTime { get { return Engine.delta; } }
-        public static float realtimeSinceStartup { get { return (float)Engine.now; } }
         public static int frameCount { get { return Engine.frames; } }
     }
 }

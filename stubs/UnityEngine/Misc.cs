@@ -100,7 +100,6 @@ namespace UnityEngine
     {
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
         public static void Log(object message) { Console.Out.WriteLine(Text(message)); }
-        public static void LogWarning(object message) { Console.Out.WriteLine("Warning: " + Text(message)); }
         public static void LogError(object message) { Console.Error.WriteLine("Error: " + Text(message)); }
         public static void LogException(Exception exception) { Console.Error.WriteLine("Exception: " + exception); }
     }

@@ -39,8 +39,6 @@ namespace UnityEngine
 
         public static void DestroyObject(Object obj) { Engine.Destroy(obj, 0); }
 
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
-
         /// <summary>Deep clone of a GameObject hierarchy (or of the one holding a component).</summary>
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Instantiate(original); }
 
