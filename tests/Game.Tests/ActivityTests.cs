@@ -6,9 +6,9 @@ using Xunit;
 /// <summary>F. Activities and PvE modes: advance trial, demon boss, treasure hunt, trial tower, team raid lobby and room, team raid board.</summary>
 public class ActivityTests
 {
-    // Init packets: every feature entered except the activity screen (3) and the team raid (11),
-    // rankers 1-3 and a full troop of five heroes (HERO_INIT, TROOP_SEAT_INIT layouts).
-    const string Features = "4500 0 i:3 i:3 i:0 i:6 i:1 i:11 i:0";
+    // Init packets: the activity screen (3) and the team raid (11) not entered (FEATURE_ENTER_CHANGE;
+    // the example's others are), rankers 1-3 and a full troop of five heroes (HERO_INIT, TROOP_SEAT_INIT layouts).
+    const string Features = "4501 0 i:2 i:3 i:0 i:11 i:0";
     static readonly string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
         + "200 0 i:5 " + Hero + Hero.Replace("i:1 i:201", "i:2 i:101") + Hero.Replace("i:1 i:201", "i:3 i:102")
         + Hero.Replace("i:1 i:201", "i:4 i:202") + Hero.Replace("i:1 i:201", "i:5 i:301") + "\n"
@@ -16,16 +16,10 @@ public class ActivityTests
         + " i:4 i:4 i:0 i:0 i:0 i:0 i:100 i:5 i:5 i:0 i:0 i:0 i:0 i:100";
     const string Hero = "i:1 i:201 i:8 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0 ";
 
-    /// <summary>
-    /// The Lobby: the example's reply to 123 with the init packets above and init (frames sent
-    /// before USER_ENTER_LOBBY) added, plus extra reply-script entries.
-    /// </summary>
+    /// <summary>The Lobby with the init packets above and init (frames sent before USER_ENTER_LOBBY), plus extra reply-script entries.</summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Troop, init, "101 0", extra));
+        Client.EnterLobby(extra, string.Join("\n", Features, Troop, init));
     }
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }

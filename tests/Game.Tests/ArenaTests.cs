@@ -7,10 +7,9 @@ using static Client;
 /// <summary>G. Arena, PvP and rankings: arena, daily rank reward, lineups, plunder, shard robbing, leaderboards, fair arena.</summary>
 public class ArenaTests
 {
-    // Init packets: FEATURE_ENTER_INIT 4500 (feature, entered): arena, plunder and shard plunder
-    // entered; ILLUSTRACTIONS_INIT 3700: the hero names the player has (Zhao Yun); USER_ATTR_CHANGE
+    // Init packets: ILLUSTRACTIONS_INIT 3700: the hero names the player has (Zhao Yun); USER_ATTR_CHANGE
     // 104: 5 arena, plunder and shard-plunder attempts.
-    const string Init = "4500 0 i:3 i:1 i:1 i:2 i:1 i:12 i:1\n3700 0 i:1 i:201\n104 0 i:3 i:32 i:5 i:34 i:5 i:37 i:5";
+    const string Init = "3700 0 i:1 i:201\n104 0 i:3 i:32 i:5 i:34 i:5 i:37 i:5";
 
     // ARENA_ENTER 700: count, then per player: user id, in ranking list (0/1), nickname, role hero,
     // level, score, battle effect, banneret, ranking, reward silver, prestige, exploit, reward cd,
@@ -25,16 +24,12 @@ public class ArenaTests
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
     /// <summary>
-    /// The Lobby, with the init packets above (and init) added to the example's reply to 123, and the
-    /// extra reply-script entries. The server answers an arena attempt recovery with nothing while the
-    /// attempts are full. The Lobby's arena-screen field (set at run time in the game) gets no live copy.
+    /// The Lobby, with the init packets above (and init) and the extra reply-script entries. The
+    /// server answers an arena attempt recovery with nothing while the attempts are full.
     /// </summary>
     static void EnterLobby(string extra, string init = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + Init + "\n" + init + "\n101 0\non 709\n" + extra);
+        Client.EnterLobby("on 709\n" + extra, Init + "\n" + init);
     }
 
     /// <summary>Waits until the object is in the scene and has had its Start.</summary>

@@ -10,24 +10,15 @@ using Xunit;
 /// </summary>
 public class BattleTests
 {
-    // Init packets (as in CampaignTests): the features entered, gates 1001 and 1002 reached, and
-    // Zhao Yun (hero 1, level 8, spearmen) alone in seat 1. Gate 1002 sets Zhang Liao (gate hero
-    // 10003) in seat 1 and Zhou Tai (10004, no skill) in seat 4 against him.
-    const string Features = "4500 0 i:5 i:6 i:1 i:7 i:1 i:8 i:1 i:9 i:1 i:10 i:1";
-    const string Gates = "400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0";
-    const string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
-        + "200 0 i:1 i:1 i:201 i:8 i:2001 i:1 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0\n"
-        + "300 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:100";
+    // Init packets: CampaignTests' gates and troop. Gate 1002 sets Zhang Liao (gate hero
+    // 10003) in seat 1 and Zhou Tai (10004, no skill) in seat 4 against Zhao Yun.
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
-    /// <summary>The Lobby with the init packets above added to the example's reply to 123, plus extra reply-script entries.</summary>
+    /// <summary>The Lobby with the init packets above, plus extra reply-script entries.</summary>
     static void EnterLobby(string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Gates, Troop, "101 0", "on 402\n402 0", extra));
+        Client.EnterLobby("on 402\n402 0\n" + extra, CampaignTests.Gates + "\n" + CampaignTests.Troop);
     }
 
     /// <summary>

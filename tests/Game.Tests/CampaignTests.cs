@@ -7,28 +7,21 @@ using Xunit;
 /// <summary>E. Campaign and battle: gates and their battles, sweeps, chapter star chests, elite stages, stamina, battle controls, the result screen.</summary>
 public class CampaignTests
 {
-    // Init packets: every gate and elite feature already entered (no "new" markers), gates 1001
+    // Init packets (the example's features are all entered: no "new" markers): gates 1001
     // (won, three stars) and 1002 (reached) of chapter 5001, rankers 1-3, and Zhao Yun (hero 1,
     // level 8, spearmen) in seat 1. Gate is (id, won, attacks, stars); the hero and seat layouts
     // are those of HERO_INIT and TROOP_SEAT_INIT.
-    const string Features = "4500 0 i:5 i:6 i:1 i:7 i:1 i:8 i:1 i:9 i:1 i:10 i:1";
-    const string Gates = "400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0";
-    const string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
+    public const string Gates = "400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0";
+    public const string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
         + "200 0 i:1 i:1 i:201 i:8 i:2001 i:1 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0\n"
         + "300 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:100";
     const string GateIn = "UIRoot/SelectLevelPop/GateInPanel/";
     const string FightPop = "UIRoot/EnsureFightingPop/";
 
-    /// <summary>
-    /// The Lobby: the example's reply to 123 with the init packets above and init (frames sent
-    /// before USER_ENTER_LOBBY) added, plus extra reply-script entries.
-    /// </summary>
+    /// <summary>The Lobby with the init packets above and init (frames sent before USER_ENTER_LOBBY), plus extra reply-script entries.</summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Gates, Troop, init, "101 0", extra));
+        Client.EnterLobby(extra, string.Join("\n", Gates, Troop, init));
     }
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }

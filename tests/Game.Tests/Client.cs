@@ -27,10 +27,12 @@ public static class Client
 
     /// <summary>
     /// A fresh client on a fresh device (no saved prefs), answered by the example reply script
-    /// with the given script lines added after it (an "on N" entry there replaces the example's),
-    /// with the Ini scene loaded.
+    /// with init frames added to its reply to 123 before USER_ENTER_LOBBY (a frame there comes after
+    /// the example's: an init frame of the same opcode replaces what the example's set) and the
+    /// given script lines added after it (an "on N" entry there replaces the example's), with the
+    /// Ini scene loaded.
     /// </summary>
-    public static void Boot(string extra = "")
+    public static void Boot(string extra = "", string init = "")
     {
         string userData = Path.Combine(Path.GetTempPath(), "game-tests-userdata-" + Environment.ProcessId);
         if (Directory.Exists(userData)) Directory.Delete(userData, true);
@@ -46,7 +48,8 @@ public static class Client
             Console.SetError(new FailOnException(Console.Error));
             serverStarted = true;
         }
-        string text = File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt")) + "\n" + extra;
+        string text = File.ReadAllText(Path.Combine(Root, "stubs/GameServer/example.txt"));
+        text = text.Insert(text.IndexOf("\n101 0", text.IndexOf("on 123")), "\n" + init) + "\n" + extra;
         File.WriteAllText(scriptFile, text.Replace("18080", GameServer.HttpPort.ToString()).Replace("18081", GameServer.TcpPort.ToString()));
         GameServer.ReadScript(scriptFile);
 
@@ -65,16 +68,22 @@ public static class Client
         Engine.LoadScene("Ini");
     }
 
-    /// <summary>Boots, logs in with account and password through the login popup and enters the Lobby.</summary>
-    public static void EnterLobby(string extra = "")
+    /// <summary>Boots (as Boot), logs in with account and password through the login popup and enters the game.</summary>
+    public static void EnterGame(string extra = "", string init = "")
     {
-        Boot(extra);
+        Boot(extra, init);
         Until(() => GameObject.Find("UIRoot/LoginPop") != null, "the login popup");
         Type("UIRoot/LoginPop/loginAccount", "player1");
         Type("UIRoot/LoginPop/loginpwd", "secret");
         Click("UIRoot/LoginPop/loginBtn");
         Until(() => MyPlayerPrefs.IsStoreAccountAlias(), "the LOGIN reply");
         Click("LoginManager/enterGameBtn");
+    }
+
+    /// <summary>EnterGame, then the Lobby.</summary>
+    public static void EnterLobby(string extra = "", string init = "")
+    {
+        EnterGame(extra, init);
         Until(() => LobbyManager.Instance != null, "the Lobby");
         Engine.Run(1);
     }
@@ -153,6 +162,21 @@ public static class Client
     {
         UICamera.Click(go);
         Engine.Frame();
+    }
+
+    /// <summary>Clicks the city building (floor), then its menu's button of this type (in the menu's slot: tips1 once another building is clicked while it is open).</summary>
+    public static void ClickBuilding(int floor, BuildingTipsType type = BuildingTipsType.Enter, int slot = 0)
+    {
+        Click("GameSceneManager/Building" + floor);
+        Click(Find("GameSceneManager/switchMenu/tips" + slot + "/grid").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == type).gameObject);
+        Engine.Run(1);
+    }
+
+    /// <summary>The bag: its city building (floor 508), then Enter.</summary>
+    public static BagManager OpenBag()
+    {
+        ClickBuilding(508);
+        return Find("UIRoot/KitbagPop").GetComponent<BagManager>();
     }
 
     /// <summary>The rows of a list under this path (active ones).</summary>

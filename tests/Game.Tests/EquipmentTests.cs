@@ -26,21 +26,6 @@ public class EquipmentTests
         return "300 0 i:1 i:1 i:9001 i:" + weaponId + " i:0 i:0 i:0 i:100";
     }
 
-    /// <summary>A city building (floor), then Enter in its menu.</summary>
-    static void EnterBuilding(int floor)
-    {
-        Client.Click("GameSceneManager/Building" + floor);
-        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
-        Engine.Run(1);
-    }
-
-    /// <summary>The bag (floor 508).</summary>
-    static BagManager OpenBag()
-    {
-        EnterBuilding(508);
-        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
-    }
-
     /// <summary>The medal screen, by the lobby menu's door.</summary>
     static MagicManager OpenMedals()
     {
@@ -55,7 +40,7 @@ public class EquipmentTests
         Client.EnterLobby(extra);
         Client.Push(Hero);
         foreach (string frame in frames) Client.Push(frame);
-        EnterBuilding(506);
+        ClickBuilding(506);
         Client.Click("UIRoot/SelectHeroPop/dianJiangTai/1");
         return Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>();
     }

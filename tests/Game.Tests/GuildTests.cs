@@ -449,9 +449,8 @@ public class GuildTests
     [Fact]
     public void RefusesTheGuildButtonAndABadCreateForm()
     {
-        // The example's login, for a player of level 3.
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        Client.EnterLobby(example.Substring(example.IndexOf("on 123")).Replace("102 0 i:9 i:1 i:10", "102 0 i:9 i:1 i:3"));
+        // The example's login, then level 3 (USER_ATTR_CHANGE).
+        Client.EnterLobby("", "104 0 i:1 i:1 i:3");
         Client.Click(GuildBtn);
         Engine.Run(1);
         Assert.Equal(string.Format(LabelDescManager.GetStr("PopJumpControl_OnClick_GuildIn"), 5), Client.TextTip());

@@ -18,16 +18,10 @@ public class HeroTests
     const string Seats = "300 0 i:2 i:1 i:1 i:0 i:0 i:0 i:0 i:100 i:2 i:0 i:0 i:0 i:0 i:0 i:0";
     const string Items = "801 0 i:2 i:101 i:10 i:0 i:2201 i:45 i:0";
 
-    /// <summary>
-    /// The Lobby, with the init packets above (and init, frames sent before USER_ENTER_LOBBY)
-    /// added to the example's reply to 123, plus extra reply-script entries.
-    /// </summary>
+    /// <summary>The Lobby with the init packets above and init (frames sent before USER_ENTER_LOBBY), plus extra reply-script entries.</summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, Seats, Items, init, "101 0", extra));
+        Client.EnterLobby(extra, string.Join("\n", Rankers, Heroes, Seats, Items, init));
     }
 
     static void Click(Component c)
@@ -43,26 +37,11 @@ public class HeroTests
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
-    /// <summary>A city building (floor), then Enter in its menu.</summary>
-    static void EnterBuilding(int floor)
-    {
-        Client.Click("GameSceneManager/Building" + floor);
-        Client.Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
-        Engine.Run(1);
-    }
-
     /// <summary>The hero house (floor 506).</summary>
     static SelectHeroManager OpenHeroHouse()
     {
-        EnterBuilding(506);
+        Client.ClickBuilding(506);
         return SelectHeroManager.instance;
-    }
-
-    /// <summary>The bag (floor 508).</summary>
-    static BagManager OpenBag()
-    {
-        EnterBuilding(508);
-        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
     }
 
     /// <summary>The hero house, then the detail screen of a hero (seated or in reserve).</summary>
@@ -307,7 +286,7 @@ public class HeroTests
     public void B6_SummonHeroFromShards()
     {
         EnterLobby(extra: "on 812\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:201 i:8", "i:4 i:201 i:1") + "\n804 0 i:1 i:2201 i:5 i:0\n812 0 i:4");
-        BagManager bag = OpenBag();
+        BagManager bag = Client.OpenBag();
         Click(Row<BagSlot>(bag.Bag3.transform));
         Click(bag.ComposeBtn.transform);
         ItemComposeHero compose = Client.Find("UIRoot/NewHeroCompose").GetComponent<ItemComposeHero>();

@@ -7,15 +7,6 @@ using static Client;
 /// <summary>D. Items and bag.</summary>
 public class ItemTests
 {
-    /// <summary>The bag: its city building (floor 508), then Enter in the building's menu.</summary>
-    static BagManager OpenBag()
-    {
-        Client.Click("GameSceneManager/Building508");
-        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
-        Engine.Run(1);
-        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
-    }
-
     /// <summary>Five Silver Pouches (item 104) in the bag.</summary>
     const string Pouches = "801 0 i:1 i:104 i:5 i:0";
 

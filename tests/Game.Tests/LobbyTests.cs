@@ -57,15 +57,7 @@ public class LobbyTests
     public void BuildingButtonOpensItsScreen(int floor, BuildingTipsType type, string screen)
     {
         Client.EnterLobby(StarSoulGate);
-        Action(floor, type);
+        Client.ClickBuilding(floor, type);
         Client.Find("UIRoot/" + screen);
-    }
-
-    /// <summary>Clicks the building, then the button of this type in its menu.</summary>
-    static void Action(int floor, BuildingTipsType type)
-    {
-        Client.Click("GameSceneManager/Building" + floor);
-        Client.Click(Client.Find("GameSceneManager/switchMenu/tips0/grid").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == type).gameObject);
-        Engine.Run(0.5f);
     }
 }

@@ -13,30 +13,10 @@ public class ProfileTests
     const string Heroes = "200 0 i:2 i:1 i:201 i:8 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0"
         + " i:2 i:101 i:5 i:2001 i:1 i:500 i:1000 i:1000 i:100 i:0 i:0 i:0 i:0 i:0 i:600 i:0 i:0 i:0 i:0";
 
-    /// <summary>
-    /// Logs in and enters the game with the example's reply script, the init packets above and
-    /// these (sent before USER_ENTER_LOBBY) added to its reply to 123, and extra reply entries.
-    /// </summary>
-    static void LogInAndEnter(string init, string extra)
-    {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.Boot(string.Join("\n", entry) + "\n" + string.Join("\n", Rankers, Heroes, init, "101 0", extra));
-        Client.Until(() => GameObject.Find("UIRoot/LoginPop") != null, "the login popup");
-        Client.Type("UIRoot/LoginPop/loginAccount", "player1");
-        Client.Type("UIRoot/LoginPop/loginpwd", "secret");
-        Client.Click("UIRoot/LoginPop/loginBtn");
-        Client.Until(() => MyPlayerPrefs.IsStoreAccountAlias(), "the LOGIN reply");
-        Client.Click("LoginManager/enterGameBtn");
-    }
-
-    /// <summary>LogInAndEnter, then the Lobby.</summary>
+    /// <summary>The Lobby with the init packets above and init (frames sent before USER_ENTER_LOBBY), plus extra reply-script entries.</summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        LogInAndEnter(init, extra);
-        Client.Until(() => LobbyManager.Instance != null, "the Lobby");
-        Engine.Run(1);
+        Client.EnterLobby(extra, string.Join("\n", Rankers, Heroes, init));
     }
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
@@ -255,13 +235,6 @@ public class ProfileTests
         return Client.Find("GameSceneManager/Building" + floor).GetComponent<Building>();
     }
 
-    /// <summary>Clicks the building, then its action button of this type in the shared menu's slot (tips0; tips1 once another building is clicked while it is open).</summary>
-    static void Action(int floor, BuildingTipsType type, int slot = 0)
-    {
-        Client.Click("GameSceneManager/Building" + floor);
-        Client.Click(Client.Find("GameSceneManager/switchMenu/tips" + slot + "/grid").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == type).gameObject);
-    }
-
     /// <summary>
     /// L4 Collect building output: the barracks collect through FLOOR_BUILD_GAIN, the mine field
     /// through FIELD_MINE_GAIN; each shows the gain over the building and the lobby's resources.
@@ -272,14 +245,14 @@ public class ProfileTests
         EnterLobby("", "on 511\n505 0 i:502 i:102 i:1 i:" + Later + " i:0\n104 0 i:1 i:4 i:3150\n511 0 i:502 i:150\n"
             + "on 1200\n1201 0 i:509 i:80\n505 0 i:509 i:201 i:1 i:" + Later + " i:0\n104 0 i:1 i:3 i:5080\n1200 0");
         Assert.Equal("Barracks Lv1", Building(502).nameLabel.text);
-        Action(502, BuildingTipsType.Collect);
+        Client.ClickBuilding(502, BuildingTipsType.Collect);
         Assert.Equal("Barracks(Lv1)", Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<LobbyTipsManager>().tipsName.text);
         Assert.Equal(502, Client.Request((Opcodes)511).ReadInt32());
         Client.Until(() => Building(502).gainLabel.text == "+150", "the barracks' gain");
         Assert.Equal(3150, Data.mUserAttr.GetAttr(AttrType.ATTR_FORAGE));
         Assert.False(Building(502).IsCanHarvest());
 
-        Action(509, BuildingTipsType.Collect, 1);
+        Client.ClickBuilding(509, BuildingTipsType.Collect, 1);
         Assert.Equal(509, Client.Request((Opcodes)1200).ReadInt32());
         Client.Until(() => Building(509).gainLabel.text == "+80", "the mine's gain");
         Assert.Equal(5080, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
@@ -298,7 +271,7 @@ public class ProfileTests
         // The speed-up's reply: the barracks at level 2, their builder's cooldown ended (the example's server time), the gold paid.
         EnterLobby("505 0 i:510 i:0 i:1 i:0 i:0", "on 501\non 510\n505 0 i:502 i:102 i:2 i:0 i:0\n504 0 i:1 i:502 i:1765000000\n104 0 i:1 i:5 i:199\n510 0 i:1\n"
             + "on 506\n505 0 i:510 i:202 i:1 i:0 i:0\n506 0 i:510");
-        Action(502, BuildingTipsType.Upgrade);
+        Client.ClickBuilding(502, BuildingTipsType.Upgrade);
         Assert.Equal("10", Client.Find("UIRoot/EnsureUpgradePop").GetComponent<UpgradeOrBuildingPop>().costLabel.text);
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
         Assert.Equal(502, Client.Request((Opcodes)501).ReadInt32());
@@ -310,7 +283,7 @@ public class ProfileTests
         Assert.Equal("1/2", LobbyManager.Instance.workerNumLabel.text);
 
         Client.Click("GameSceneManager/Building502"); // closes its menu
-        Action(502, BuildingTipsType.SpeedUp);
+        Client.ClickBuilding(502, BuildingTipsType.SpeedUp);
         Engine.Frame();
         Assert.Equal("61", Client.Find("UIRoot/EnsureSpeedUpPop").GetComponent<EnsureSpeedUpPop>().priceLabel.text);
         Client.Click("UIRoot/EnsureSpeedUpPop/ensureBtn");
@@ -361,7 +334,7 @@ public class ProfileTests
         EnterLobby();
         Client.Push("504 0 i:1 i:505 i:" + Later);
         Client.Push("504 0 i:2 i:506 i:" + Later);
-        Action(502, BuildingTipsType.Upgrade);
+        Client.ClickBuilding(502, BuildingTipsType.Upgrade);
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
         Assert.Equal("The floor cooldown is at its limit.", TextTip());
 
@@ -421,7 +394,7 @@ public class ProfileTests
     [Fact]
     public void TutorialStartsWithTheLocalBattle()
     {
-        LogInAndEnter("3500 0 i:1001 i:0", "");
+        Client.EnterGame("", string.Join("\n", Rankers, Heroes, "3500 0 i:1001 i:0"));
         Client.Until(() => FightingManager.Instance != null, "the battle");
 
         Assert.Equal(FightingWith.GuideFighting, GlobalModule.Instance.playerFightingWith);

@@ -143,7 +143,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\n");
         Client.Push("104 0 i:1 i:18 i:120");
-        EnterWineBar();
+        ClickBuilding(503); // the wine bar
         Client.Click("UIRoot/WinePanel/scorBoxBtn");
         Client.Click("UIRoot/BoxIntPanel/countryBtn_1");
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
@@ -237,7 +237,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n");
         Client.Push("4300 0 i:0");
-        EnterWineBar();
+        ClickBuilding(503); // the wine bar
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
         Assert.Equal("0", bronze.onePriceLabel.text);
         Click(bronze.oneBtn);
@@ -256,7 +256,7 @@ public class ShopTests
     {
         Client.EnterLobby();
         Client.Push("4300 0 i:0");
-        EnterWineBar();
+        ClickBuilding(503); // the wine bar
         Click(Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000002").tenBtn);
         Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsGoldEnough_ShowTips_lab"), 2520, 200), WindowTip());
         Engine.Run(1);
@@ -372,14 +372,6 @@ public class ShopTests
         Client.Until(() => GameObject.Find("UIRoot/RechargePanel") != null, "the recharge panel");
         Engine.Frame();
         return Client.Find("UIRoot/RechargePanel").GetComponent<RechargeManager>();
-    }
-
-    /// <summary>The wine bar building of the city (floor 503), then the Enter button of its menu.</summary>
-    static void EnterWineBar()
-    {
-        Client.Click("GameSceneManager/Building503");
-        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
-        Engine.Frame();
     }
 
     static string WindowTip()

@@ -12,10 +12,7 @@ public class SocialTests
     /// <summary>The Lobby, with init frames added to the example's reply to 123, and extra reply-script entries.</summary>
     static void EnterLobby(string init, string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + init + "\n101 0\n" + extra);
+        Client.EnterLobby(extra, init);
     }
 
     static MailInfo mailInfo;
