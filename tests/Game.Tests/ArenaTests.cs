@@ -164,11 +164,11 @@ public class ArenaTests
         Assert.False(Client.Find("UIRoot/ArenaInPanel/HeroPop/LevelUpBtn").GetComponent<UIButton>().isEnabled);
     }
 
-    // SORT_INTO 2500: prestige rows (user, nickname, level, score, banneret), gate rows (user,
+    // SORT_INTO 2500: prestige rows (user, nickname, level, score, banneret; unsorted), gate rows (user,
     // nickname, level, gate), power rows (user, nickname, level, power), the VIP levels of the three
     // lists, then hero-score rows (none).
     const string SortInto = "on 2500\n2500 0"
-        + " i:2 i:20002 s:Caocao i:12 i:500 i:2 i:10001 s:Liubei i:10 i:300 i:1"
+        + " i:2 i:10001 s:Liubei i:10 i:300 i:1 i:20002 s:Caocao i:12 i:500 i:2"
         + " i:1 i:20002 s:Caocao i:12 i:1002"
         + " i:2 i:20002 s:Caocao i:12 i:2000 i:10001 s:Liubei i:10 i:1500"
         + " i:2 i:3 i:1 i:1 i:3 i:2 i:3 i:1 i:0\n";
@@ -222,7 +222,7 @@ public class ArenaTests
         Client.Until(() => rank.TroopScript.gird.transform.childCount > 0, "the troop card");
 
         Assert.EndsWith("Caocao", rank.TroopScript.UserName.text);
-        Assert.Equal("Power:" + Data.troopDataManager.GetSumBattleEffect(false), rank.TroopScript.battleEffect.text);
+        Assert.Equal("Power:1220", rank.TroopScript.battleEffect.text); // Xiahou Dun, level 12: hp 610, atk 122, defend 91 and the rates
         Assert.Equal(1, rank.TroopScript.gird.transform.childCount);
     }
 
@@ -305,15 +305,7 @@ public class ArenaTests
         Assert.Equal("Caocao", row.playerNameLabel.text);
         Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumMedium_robChanceLabel"), row.robChanceLabel.text);
 
-        Click(row.robBtn);
-        Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
-        Shown("UIRoot/EnsureFightingPop");
-        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Assert.Equal(20002, Client.Request(Opcodes.CHIP_PLUNDER_START_BATTLE).ReadInt32());
-        Client.SetUpBattle();
-        Assert.Equal(FightingWith.ChipPlunder, GlobalModule.Instance.playerFightingWith);
-        Client.BattleResult(Opcodes.CHIP_PLUNDER_BATTLE_OVER);
-        Shown("UIRoot/WinOfLosePanel");
+        Rob(row, Opcodes.CHIP_PLUNDER_START_BATTLE, FightingWith.ChipPlunder, Opcodes.CHIP_PLUNDER_BATTLE_OVER);
     }
 
     /// <summary>
@@ -407,14 +399,20 @@ public class ArenaTests
         Assert.Equal("Caocao", row.playerNameLabel.text);
         Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumHigh_robChanceLabel"), row.robChanceLabel.text);
 
+        Rob(row, Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE, FightingWith.MagicChipPlunder, Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BATTLE_OVER);
+    }
+
+    /// <summary>Robs the row's player: the player's troop (ARENA_BATTLE_ENEMY), the battle confirm, the battle (its start and result requests) and the result screen.</summary>
+    static void Rob(RobPlayerItem row, Opcodes start, FightingWith with, Opcodes over)
+    {
         Click(row.robBtn);
         Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
         Shown("UIRoot/EnsureFightingPop");
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Assert.Equal(20002, Client.Request(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE).ReadInt32());
+        Assert.Equal(20002, Client.Request(start).ReadInt32());
         Client.SetUpBattle();
-        Assert.Equal(FightingWith.MagicChipPlunder, GlobalModule.Instance.playerFightingWith);
-        Client.BattleResult(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BATTLE_OVER);
+        Assert.Equal(with, GlobalModule.Instance.playerFightingWith);
+        Client.BattleResult(over);
         Shown("UIRoot/WinOfLosePanel");
     }
 }

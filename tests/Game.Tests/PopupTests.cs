@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,7 +25,6 @@ public class PopupTests
 
         Assert.True(byPath == null && byEnum == null);
         Assert.Null(GameObject.Find("UIRoot/WindowTips"));
-        GameObject vip = Client.Find("UIRoot/VipPanel");
-        Assert.Equal(new[] { vip }, PopViewManager.allPopViewList);
+        Assert.Equal(new[] { "Camera", "loading", "sceneLoading", "textTips", "VipPanel" }, Client.Find("UIRoot").transform.Cast<Transform>().Select(t => t.name));
     }
 }
