@@ -2,63 +2,40 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The Lobby's own doors: its menu, its buttons, its mini chat and its city's buildings.</summary>
+/// <summary>The Lobby's own doors that no area test enters by: its buttons, a menu door and the city's buildings.</summary>
 public class LobbyTests
 {
-    /// <summary>GATE_INIT 400: the star-soul gate 1002 won.</summary>
-    const string StarSoulGate = "400 0 i:1 i:1002 i:1 i:1 i:3";
+    /// <summary>
+    /// GATE_INIT 400: the star-soul gate 1002 won; STAR_SOUL_INIT 3600: layer 1, no soul composed;
+    /// SYSTEM_MAIL_INIT 1600: (mail, opened, rule reward, value) the welcome mail, unread.
+    /// </summary>
+    const string Init = "400 0 i:1 i:1002 i:1 i:1 i:3\n3600 0 i:1 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n1600 0 i:1 i:1 i:0 i:0 i:0";
 
-    /// <summary>A door of the Lobby (a menu PopJumpControl, a button LobbyManager joins, the mini chat) opens its screen.</summary>
+    /// <summary>A door of the Lobby (a button LobbyManager joins, a menu PopJumpControl) opens its screen on its own page.</summary>
     [Theory]
-    [InlineData("menuScrollView/SetupPanelBtn", "SetupPanel")]
-    [InlineData("menuScrollView/GuildInBtn", "GuildCreatePanel")] // no guild yet: the create panel
-    [InlineData("menuScrollView/RechargePanelBtn", "RechargePanel")]
-    [InlineData("menuScrollView/ArenaInPanelBtn", "ArenaInPanel")]
-    [InlineData("menuScrollView/MutiFightingInPanelBtn", "MutiFightingInPanel")]
-    [InlineData("menuScrollView/DestinyBtn", "Destiny")]
-    [InlineData("menuScrollView/MagicGodSelectPanelBtn", "MagicGodSelectPanel")]
-    [InlineData("menuScrollView/ChipUpPanelBtn", "ChipUpPanel")]
-    [InlineData("menuScrollView/MailBoxPanelBtn", "MailBoxPanel")]
-    [InlineData("menuScrollView/IllustrationsBtn", "Illustrations")]
-    [InlineData("menuScrollView/OnlineRewardPanelBtn", "OnLineRewardPanel")]
-    [InlineData("menuScrollView/MagicPanelBtn", "MagicPanel")]
-    [InlineData("VipBtn", "VipPanel")]
-    [InlineData("buySliverBtn", "GoldPointPanel")]
-    [InlineData("buyExploitBtn", "GoldPointPanel")]
-    [InlineData("addGoldBtn", "VipPanel")]
-    [InlineData("openChatWindow", "ChatWindowPanel")]
-    public void DoorOpensItsScreen(string door, string screen)
+    [InlineData("VipBtn", "VipPanel/titleLab", "Privileges")]
+    [InlineData("addGoldBtn", "VipPanel/titleLab", "Recharge")]
+    [InlineData("buyExploitBtn", "GoldPointPanel/nameLabel", "Exploit")]
+    [InlineData("menuScrollView/MailBoxPanelBtn", "MailBoxPanel/grid/mailBtnA(Clone)/mailLab_0", "Welcome")]
+    public void DoorOpensItsPage(string door, string label, string text)
     {
-        Client.EnterLobby();
+        Client.EnterLobby(Init);
         Client.Click("LobbyManager/" + door);
         Engine.Run(0.5f);
-        Client.Find("UIRoot/" + screen);
+        Assert.Equal(text, Client.Find("UIRoot/" + label).GetComponent<UILabel>().text);
     }
 
-    /// <summary>The star-soul door opens once the player has won its gate.</summary>
-    [Fact]
-    public void StarSoulDoorOpensAfterItsGate()
-    {
-        Client.EnterLobby(StarSoulGate);
-        Client.Click("LobbyManager/menuScrollView/StarSoulPanelBtn");
-        Engine.Run(0.5f);
-        Client.Find("UIRoot/StarSoulPanel");
-    }
-
-    /// <summary>A click on a building shows its menu; the menu's button opens the building's screen.</summary>
+    /// <summary>A click on a building shows its menu; the menu's button opens the building's screen, showing the label's text.</summary>
     [Theory]
-    [InlineData(506, BuildingTipsType.Enter, "SelectHeroPop")]
-    [InlineData(503, BuildingTipsType.Enter, "WinePanel")]
-    [InlineData(508, BuildingTipsType.Enter, "KitbagPop")]
-    [InlineData(502, BuildingTipsType.Enter, "StarSoulPanel")]
-    [InlineData(503, BuildingTipsType.Store, "StorePanel")]
-    [InlineData(501, BuildingTipsType.Info, "BuildingInfoPop")]
-    [InlineData(501, BuildingTipsType.Upgrade, "EnsureUpgradePop")]
-    public void BuildingButtonOpensItsScreen(int floor, BuildingTipsType type, string screen)
+    [InlineData(502, BuildingTipsType.Enter, "StarSoulPanel/Lay2", "Layer 1")]
+    [InlineData(503, BuildingTipsType.Store, "StorePanel/grid/goods(Clone)/nameLab", "Soul Pill")]
+    [InlineData(501, BuildingTipsType.Info, "BuildingInfoPop/nameLabel", "Main City")]
+    public void BuildingButtonOpensItsScreen(int floor, BuildingTipsType type, string label, string text)
     {
-        Client.EnterLobby(StarSoulGate);
+        Client.EnterLobby(Init);
         Action(floor, type);
-        Client.Find("UIRoot/" + screen);
+        Client.Until(() => GameObject.Find("UIRoot/" + label) != null, label); // the secret shop's goods come with its reply
+        Assert.Equal(text, Client.Find("UIRoot/" + label).GetComponent<UILabel>().text);
     }
 
     /// <summary>Clicks the building, then the button of this type in its menu.</summary>
