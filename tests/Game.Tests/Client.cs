@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -191,7 +192,10 @@ public static class Client
     }
 }
 
-/// <summary>The console's error writer: an exception that the engine logs (as the Player prints it) fails the running test.</summary>
+/// <summary>
+/// The console's error writer: an exception that the engine logs (as the Player prints it), or that the
+/// game's code catches and logs as an error (a reply that UnitySocket could not handle), fails the running test.
+/// </summary>
 class FailOnException : StringWriter
 {
     readonly TextWriter inner;
@@ -201,6 +205,6 @@ class FailOnException : StringWriter
     public override void WriteLine(string value)
     {
         inner.WriteLine(value);
-        if (value != null && value.StartsWith("Exception: ")) throw new Xunit.Sdk.XunitException("the engine logged " + value);
+        if (value != null && (value.StartsWith("Exception: ") || Regex.IsMatch(value, @"^Error: [\w.]+Exception\b"))) throw new Xunit.Sdk.XunitException("the engine logged " + value);
     }
 }
