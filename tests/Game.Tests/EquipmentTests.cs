@@ -107,11 +107,11 @@ public class EquipmentTests
         Assert.Null(Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList[1].mTroopEquipData[EquipType.EQUIP_TYPE_WEAPON].mEquipData);
     }
 
-    /// <summary>C1 rules: a weapon dropped on the armour slot is refused; nothing is sent.</summary>
+    /// <summary>C1 rules: a weapon dropped on the armour slot is refused and nothing is sent; the Leather Armor goes on it and raises the shown defence.</summary>
     [Fact]
     public void AWeaponOnTheArmourSlotIsRefused()
     {
-        HeroShowManger hero = OpenSeatHero("", Equip(803, 301, 5001, 1), Seat(0));
+        HeroShowManger hero = OpenSeatHero("", Equip(803, 301, 5001, 1), Equip(805, 302, 5004, 1), Seat(0));
 
         Client.Click("UIRoot/HeroPop/slot_0");
         Engine.Run(0.2f);
@@ -120,6 +120,15 @@ public class EquipmentTests
 
         Assert.DoesNotContain((short)Opcodes.TROOP_CHANGE_EQUIP, Client.Sent());
         Assert.Null(hero.slot[1].equipData);
+
+        Assert.Equal("88", hero.heroDetai.HeroDef.text);
+        Client.Click("UIRoot/HeroPop/slot_1");
+        Engine.Run(0.2f);
+        UICamera.Drag(hero.Bag.transform.GetChild(0).gameObject, hero.slot[1].gameObject);
+        Engine.Frame();
+        BinaryReader req = Client.Request(Opcodes.TROOP_CHANGE_EQUIP);
+        Assert.Equal(new[] { 1, (int)EquipType.EQUIP_TYPE_DEFEND, 5004 }, new[] { req.ReadInt32(), req.ReadInt32(), req.ReadInt32() });
+        Assert.Equal("118", hero.heroDetai.HeroDef.text);
     }
 
     /// <summary>C2 Level up gear: the equipped weapon's popup, one level for silver.</summary>
@@ -173,7 +182,7 @@ public class EquipmentTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tLv);
     }
 
-    /// <summary>C3 Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills.</summary>
+    /// <summary>C3 Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills; the hero, opened again, wears it.</summary>
     [Fact]
     public void EvolvesTheEquippedWeapon()
     {
@@ -187,6 +196,13 @@ public class EquipmentTests
 
         Assert.Equal("Steel Sword", Client.Find("UIRoot/EquipEvolveSuccess/equipName").GetComponent<UILabel>().text);
         Assert.Equal(305, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tEquipProId);
+
+        Client.Click("UIRoot/EquipEvolveSuccess/back");
+        Client.Click("UIRoot/EquipLevelUp/closeBtn");
+        Client.Click("UIRoot/HeroPop/CloseBtn");
+        Engine.Run(1);
+        Client.Click("UIRoot/SelectHeroPop/dianJiangTai/1");
+        Assert.Equal("equip_305", Client.Find("UIRoot/HeroPop/slot_0/Icon").GetComponent<UISprite>().spriteName);
     }
 
     /// <summary>C4 Socket a gem: the weapon's first socket takes the Ruby Lv1 from the bag.</summary>
