@@ -62,8 +62,9 @@ public class EquipmentTests
 
     /// <summary>
     /// Enters the Lobby with a hero on seat 1, in guild 7 (LEAGUE_INFO, LEAGUE_SELF_INIT: 500
-    /// contribution), lets the server send these frames, and opens the rune screen from the guild
-    /// screen (the lobby menu's guild door, then the guild's tally hall).
+    /// contribution; BOSS_INIT 5200: its boss and war times, later today), lets the server send
+    /// these frames, and opens the rune screen from the guild screen (the lobby menu's guild door,
+    /// then the guild's tally hall).
     /// </summary>
     static RuneGame OpenRunes(string extra, params string[] frames)
     {
@@ -72,6 +73,7 @@ public class EquipmentTests
         Client.Push(Seat(0));
         Client.Push("4800 0 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:\"Hold the pass\" i:2 i:5");
         Client.Push("4801 0 i:10001 s:Liubei i:10 i:101 i:7 i:4001 i:1000 i:500 i:500 i:0 i:0");
+        Client.Push("5200 0 i:2 i:1 i:1765003600 i:1765007200 i:4 i:1765010000 i:1765020000");
         foreach (string frame in frames) Client.Push(frame);
         Client.Click("LobbyManager/menuScrollView/GuildInBtn");
         Client.Until(() => GameObject.Find("UIRoot/guildManager") != null, "the guild screen");
@@ -305,10 +307,11 @@ public class EquipmentTests
     public void DrawsARuneAndLevelsItUp()
     {
         // The player has 500 rune experience (attribute 20).
-        OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
+        RuneGame runes = OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
             + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n", "104 0 i:1 i:20 i:500");
         Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
         Client.Request(Opcodes.RUNES_EXCHANGE);
+        Client.Until(() => runes.runeGamePanel.runesAnima.PrefabList[2].runesNameLabel.text == "Red Orb", "the drawn orbs");
         Client.Until(() => Singleton<UserDataManager>.Instance.mRunesDataManager.mRunesDataList.Count == 1, "the drawn rune");
         Assert.Equal(3, Singleton<UserDataManager>.Instance.mRunesDataManager.mRewardRunesBaseProList.Count);
 
