@@ -264,6 +264,7 @@ public class ActivityTests
         Assert.Equal("Reset", tower.resetOrSweepLabel.text);
 
         Click(tower.reSetOrSweepBtn.transform);
+        Assert.Equal("Reset the tower for 0 gold?", Client.Find("UIRoot/WindowTips/tipsLabel").GetComponent<UILabel>().text);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.PRACTICE_TOWER_REFRESH);
         Client.Until(() => !tower.overTips.gameObject.activeSelf, "the tower climbed again");

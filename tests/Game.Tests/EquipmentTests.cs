@@ -338,7 +338,7 @@ public class EquipmentTests
         Click(runes.runeHero.runesIntroduce.levelUpBtn);
         Engine.Run(0.5f);
 
-        Assert.Equal(LabelDescManager.GetStr("RuneGame_OnLevelUpBtn"), PopViewManager.Instance.textTips.text);
+        Assert.Equal("Not enough rune experience.", PopViewManager.Instance.textTips.text);
         Assert.DoesNotContain((short)Opcodes.RUNES_UP_LV, Client.Sent());
     }
 

@@ -462,7 +462,7 @@ public class GuildTests
         string settings = OpenCreateForm();
         Client.Type(settings + "guildNameInput", "admin");
         Client.Click(settings + "createByGoldBtn");
-        Assert.Equal(LabelDescManager.GetStr("CreateGuildSettingsManager_Tips"), Text("UIRoot/WindowTips/tipsLabel"));
+        Assert.Equal("The guild name contains blocked words.", Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/closeBtn");
         Client.Type(settings + "guildNameInput", "Shu");
         Client.Click(settings + "createBySliverBtn");

@@ -219,6 +219,7 @@ public class ShopTests
         Client.Push("7201 0 i:0 i:1");
         OpenRecharge();
         Client.Click("UIRoot/RechargePanel/mrToggle");
+        Assert.Equal("Needs a VIP level above 0", Client.Find("UIRoot/RechargePanel/meiObj").GetComponent<DailyDiscountManager>().vipLimitLab.text);
         Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
         Assert.Equal(LabelDescManager.GetStr("DailyDiscount_ShowTip_VipNotConform"), TextTip());
 

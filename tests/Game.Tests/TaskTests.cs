@@ -164,7 +164,7 @@ public class TaskTests
         Client.Click("UIRoot/RegisterPanel/fiveStarEvaluate/goBtn");
         Client.Request(Opcodes.FIVE_STAR_REWARD);
         Client.Until(() => five.btnLabel.text == LabelDescManager.GetStr("FiveStarEvaluate_ChangeBtn_ylq"), "the claimed button");
-        Assert.Equal(LabelDescManager.GetStr("Resources_PopView_Lobby@FirstPayPanel_TipsPanel_Sprite_Label"), TextTip());
+        Assert.Equal("Reward claimed.", TextTip());
         Assert.False(five.fiveStarSign.activeSelf);
     }
 }
