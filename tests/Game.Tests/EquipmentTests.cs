@@ -140,6 +140,7 @@ public class EquipmentTests
         HeroShowManger hero = OpenSeatHero("on 1400\n" + Equip(805, 301, 5001, 2) + "\n1400 0\n", Equip(803, 301, 5001, 1), Seat(5001));
 
         Client.Click("UIRoot/HeroPop/slot_0");
+        Assert.Equal("Attack+50→60\n", Client.Find("UIRoot/EquipLevelUp/levelUpPart/equipAtk").GetComponent<UILabel>().text);
         Client.Click("UIRoot/EquipLevelUp/levelUpPart/ConfirmBtn");
         Assert.Equal(5001, Client.Request(Opcodes.EQUIP_UP_LV).ReadInt32());
         Client.Until(() => hero.slot[0].levelText.text == "LV2", "the slot at level 2");

@@ -535,6 +535,7 @@ public class HeroTests
 
         Click(star.position[1]);
         Assert.Equal("Star of Valor", star.tip.SoulName.text);
+        Assert.Equal("Attack+50", star.tip.EffectLabel[0].text);
         Click(star.tip.ComposeBtn.transform);
         Engine.Run(1);
 
