@@ -31,8 +31,8 @@ public class SocialTests
 
     /// <summary>
     /// J1 Read mail and take its attachments: the lobby badge counts a system mail and an arena
-    /// defence mail, the box lists both; the system mail opens, shows its detail and is claimed; the
-    /// arena mail shows its own detail (no claim).
+    /// defence mail, the box lists both; the system mail opens, shows its detail and is claimed (its row
+    /// and detail go); the arena mail shows its own detail (no claim).
     /// </summary>
     [Fact]
     public void ReadsMailsAndTakesTheAttachments()
@@ -63,6 +63,10 @@ public class SocialTests
         Assert.Equal(1, Client.Request(Opcodes.SYSTEM_MAIL_GET_REWARD).ReadInt32());
         Client.Until(() => Data.mSystemMailManager.mSystemMailList.Count == 0, "the claim");
         Assert.Equal(300, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+        Engine.Frame();
+        Assert.False(mailInfo.gameObject.activeSelf);
+        Assert.Empty(Tiles<MailBtnAScript>("UIRoot/MailBoxPanel/grid"));
+        arena = Tiles<MailBtnBScript>("UIRoot/MailBoxPanel/grid").Single();
 
         Click(arena.gameObject);
         Assert.Equal("Caocao defeated you in the arena.", mailInfo.contentLab.text.Trim());
@@ -70,7 +74,7 @@ public class SocialTests
         Assert.False(mailInfo.receiveBtn.activeSelf);
     }
 
-    /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail gone when the server takes it.</summary>
+    /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail and its row gone when the server takes it.</summary>
     [Fact]
     public void RepliesToAGmMail()
     {
@@ -91,6 +95,9 @@ public class SocialTests
         Assert.Equal("Yes, thank you.", Singleton<PacketManager>.Instance.GetString(reply));
         Client.Until(() => !mailInfo.playerInputPanel.activeSelf, "the reply's answer");
         Assert.Empty(Data.mSystemMailManager.mGmSystemMailList);
+        Engine.Frame();
+        Assert.False(mailInfo.gameObject.activeSelf);
+        Assert.Empty(Tiles<MailBtnAScript>("UIRoot/MailBoxPanel/grid"));
     }
 
     /// <summary>
