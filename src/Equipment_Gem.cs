@@ -18,7 +18,6 @@ public class Equipment_Gem : MonoBehaviour
     public Dictionary<GemTypeEnum, GemData> gemDict = new Dictionary<GemTypeEnum, GemData>();
 
     private EquipData equipData;
-    private GemData detailGem;
     private Equipment_Gem_GemPosition detailPosition;
 
     void Start()
@@ -75,7 +74,6 @@ public class Equipment_Gem : MonoBehaviour
             gemDetail.SetActive(false);
             return;
         }
-        detailGem = gemData;
         detailPosition = position;
         gemNameLabel.text = gemData.GetName();
         gemDescLabel.text = gemData.mGemPro.GetDesc();
@@ -85,9 +83,29 @@ public class Equipment_Gem : MonoBehaviour
     void RemoveGem(GameObject sender)
     {
         Singleton<SendPacket_Song>.Instance.EQUIP_REMOVE_GEM(equipData.GetId(), detailPosition.positionId);
-        gemDict.Remove(detailGem.mGemPro.tGemTypeId);
-        detailPosition.RemoveGem();
-        gemDetail.SetActive(false);
-        InitGemNum();
+    }
+
+    void OnEnable()
+    {
+        PacketManager.OnReceiveEvent += OnReceive;
+    }
+
+    void OnDisable()
+    {
+        PacketManager.OnReceiveEvent -= OnReceive;
+    }
+
+    /// <summary>
+    /// The server has changed the gear (KIT_BAG_EQUIP_CHANGE) before it answers the removal: the
+    /// emptied socket lets go of its gem, the sockets are read again, and so is the hero's detail.
+    /// </summary>
+    void OnReceive(Opcodes opCode)
+    {
+        if (opCode == Opcodes.EQUIP_REMOVE_GEM)
+        {
+            detailPosition.RemoveGem();
+            Init(equipData);
+            HeroShowManger.instance.InitHeroDetail();
+        }
     }
 }

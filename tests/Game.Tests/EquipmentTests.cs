@@ -227,11 +227,13 @@ public class EquipmentTests
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList.ContainsKey(1001));
     }
 
-    /// <summary>C4 Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM.</summary>
+    /// <summary>C4 Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM; the server's answer empties the socket and lowers the hero's attack.</summary>
     [Fact]
     public void TakesTheRubyOffTheWeapon()
     {
-        OpenSeatHero("", Equip(803, 301, 5001, 1, 1001), Seat(5001));
+        HeroShowManger hero = OpenSeatHero("on 1403\n" + Equip(805, 301, 5001, 1) + "\n806 0 i:1 i:1001 i:0 i:1\n1403 0\n",
+            Equip(803, 301, 5001, 1, 1001), Seat(5001));
+        Assert.Equal("218", hero.heroDetai.HeroAtk.text);
 
         Client.Click("UIRoot/HeroPop/slot_0");
         Assert.Equal("1/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
@@ -241,7 +243,9 @@ public class EquipmentTests
 
         BinaryReader req = Client.Request((Opcodes)1403);
         Assert.Equal(new[] { 5001, 1 }, new[] { req.ReadInt32(), req.ReadInt32() });
-        Assert.Equal("0/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
+        UILabel gems = Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>();
+        Client.Until(() => gems.text == "0/2", "the emptied socket");
+        Assert.Equal("168", hero.heroDetai.HeroAtk.text);
     }
 
     /// <summary>C5 Compose gems: from the bag, three Ruby Lv1 and a Polish Scroll become a Ruby Lv2.</summary>
