@@ -49,7 +49,16 @@ public class MagicSthengthen : MagicManager
     protected override void Start()
     {
         UIEventListener.Get(ensureBtn).onClick = Ensure;
+        UIEventListener.Get(closeBtn).onClick = Close;
         mMagicSthenthenEffect.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The bag beside it joins no close button in Strengthen mode; the panel closes here.
+    /// </summary>
+    void Close(GameObject sender)
+    {
+        PopViewManager.ClosePopPanel(gameObject);
     }
 
     protected override void OnEnable()

@@ -369,7 +369,7 @@ public class EquipmentTests
         Assert.Equal(new[] { 1, 1, 6001 }, new[] { unwear.ReadInt32(), unwear.ReadInt32(), unwear.ReadInt32() });
     }
 
-    /// <summary>C8 Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag.</summary>
+    /// <summary>C8 Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag, then close the strengthen panel.</summary>
     [Fact]
     public void StrengthensTheWornMedal()
     {
@@ -388,6 +388,10 @@ public class EquipmentTests
         UILabel level = bag.GetComponent<MagicSthengthen>().levelLabel;
         Client.Until(() => level.text == "LV:2", "the strengthened medal's level");
         Assert.False(Singleton<UserDataManager>.Instance.mMagicDataManager.mMagicDataList.ContainsKey(6002));
+
+        Client.Click("UIRoot/MagicStrengthenPanel/closeBtn");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel"));
     }
 
     /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its two shards.</summary>
