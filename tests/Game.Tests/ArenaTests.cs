@@ -7,10 +7,9 @@ using static Client;
 /// <summary>G. Arena, PvP and rankings: arena, daily rank reward, lineups, plunder, shard robbing, leaderboards, fair arena.</summary>
 public class ArenaTests
 {
-    // Init packets: FEATURE_ENTER_INIT 4500 (feature, entered): arena, plunder and shard plunder
-    // entered; ILLUSTRACTIONS_INIT 3700: the hero names the player has (Zhao Yun); USER_ATTR_CHANGE
+    // Init packets: ILLUSTRACTIONS_INIT 3700: the hero names the player has (Zhao Yun); USER_ATTR_CHANGE
     // 104: 5 arena, plunder and shard-plunder attempts.
-    const string Init = "4500 0 i:3 i:1 i:1 i:2 i:1 i:12 i:1\n3700 0 i:1 i:201\n104 0 i:3 i:32 i:5 i:34 i:5 i:37 i:5";
+    const string Init = "3700 0 i:1 i:201\n104 0 i:3 i:32 i:5 i:34 i:5 i:37 i:5";
 
     // ARENA_ENTER 700: count, then per player: user id, in ranking list (0/1), nickname, role hero,
     // level, score, battle effect, banneret, ranking, reward silver, prestige, exploit, reward cd,
@@ -25,16 +24,12 @@ public class ArenaTests
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
     /// <summary>
-    /// The Lobby, with the init packets above (and init) added to the example's reply to 123, and the
-    /// extra reply-script entries. The server answers an arena attempt recovery with nothing while the
-    /// attempts are full. The Lobby's arena-screen field (set at run time in the game) gets no live copy.
+    /// The Lobby, with the init packets above (and init) and the extra reply-script entries. The
+    /// server answers an arena attempt recovery with nothing while the attempts are full.
     /// </summary>
     static void EnterLobby(string extra, string init = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + Init + "\n" + init + "\n101 0\non 709\n" + extra);
+        Client.EnterLobby("on 709\n" + extra, Init + "\n" + init);
     }
 
     /// <summary>Waits until the object is in the scene and has had its Start.</summary>
@@ -169,11 +164,11 @@ public class ArenaTests
         Assert.False(Client.Find("UIRoot/ArenaInPanel/HeroPop/LevelUpBtn").GetComponent<UIButton>().isEnabled);
     }
 
-    // SORT_INTO 2500: prestige rows (user, nickname, level, score, banneret), gate rows (user,
+    // SORT_INTO 2500: prestige rows (user, nickname, level, score, banneret; unsorted), gate rows (user,
     // nickname, level, gate), power rows (user, nickname, level, power), the VIP levels of the three
     // lists, then hero-score rows (none).
     const string SortInto = "on 2500\n2500 0"
-        + " i:2 i:20002 s:Caocao i:12 i:500 i:2 i:10001 s:Liubei i:10 i:300 i:1"
+        + " i:2 i:10001 s:Liubei i:10 i:300 i:1 i:20002 s:Caocao i:12 i:500 i:2"
         + " i:1 i:20002 s:Caocao i:12 i:1002"
         + " i:2 i:20002 s:Caocao i:12 i:2000 i:10001 s:Liubei i:10 i:1500"
         + " i:2 i:3 i:1 i:1 i:3 i:2 i:3 i:1 i:0\n";
@@ -227,7 +222,7 @@ public class ArenaTests
         Client.Until(() => rank.TroopScript.gird.transform.childCount > 0, "the troop card");
 
         Assert.EndsWith("Caocao", rank.TroopScript.UserName.text);
-        Assert.Equal("Power:" + Data.troopDataManager.GetSumBattleEffect(false), rank.TroopScript.battleEffect.text);
+        Assert.Equal("Power:1220", rank.TroopScript.battleEffect.text); // Xiahou Dun, level 12: hp 610, atk 122, defend 91 and the rates
         Assert.Equal(1, rank.TroopScript.gird.transform.childCount);
     }
 
@@ -310,15 +305,7 @@ public class ArenaTests
         Assert.Equal("Caocao", row.playerNameLabel.text);
         Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumMedium_robChanceLabel"), row.robChanceLabel.text);
 
-        Click(row.robBtn);
-        Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
-        Shown("UIRoot/EnsureFightingPop");
-        Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Assert.Equal(20002, Client.Request(Opcodes.CHIP_PLUNDER_START_BATTLE).ReadInt32());
-        Client.SetUpBattle();
-        Assert.Equal(FightingWith.ChipPlunder, GlobalModule.Instance.playerFightingWith);
-        Client.BattleResult(Opcodes.CHIP_PLUNDER_BATTLE_OVER);
-        Shown("UIRoot/WinOfLosePanel");
+        Rob(row, Opcodes.CHIP_PLUNDER_START_BATTLE, FightingWith.ChipPlunder, Opcodes.CHIP_PLUNDER_BATTLE_OVER);
     }
 
     /// <summary>
@@ -412,14 +399,20 @@ public class ArenaTests
         Assert.Equal("Caocao", row.playerNameLabel.text);
         Assert.Equal(LabelDescManager.GetStr("RobPlayerItem_Init_ChipPlunserRateEnumHigh_robChanceLabel"), row.robChanceLabel.text);
 
+        Rob(row, Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE, FightingWith.MagicChipPlunder, Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BATTLE_OVER);
+    }
+
+    /// <summary>Robs the row's player: the player's troop (ARENA_BATTLE_ENEMY), the battle confirm, the battle (its start and result requests) and the result screen.</summary>
+    static void Rob(RobPlayerItem row, Opcodes start, FightingWith with, Opcodes over)
+    {
         Click(row.robBtn);
         Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
         Shown("UIRoot/EnsureFightingPop");
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Assert.Equal(20002, Client.Request(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE).ReadInt32());
+        Assert.Equal(20002, Client.Request(start).ReadInt32());
         Client.SetUpBattle();
-        Assert.Equal(FightingWith.MagicChipPlunder, GlobalModule.Instance.playerFightingWith);
-        Client.BattleResult(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BATTLE_OVER);
+        Assert.Equal(with, GlobalModule.Instance.playerFightingWith);
+        Client.BattleResult(over);
         Shown("UIRoot/WinOfLosePanel");
     }
 }
