@@ -47,8 +47,9 @@ public class EquipmentTests
 
     /// <summary>
     /// Enters the Lobby with a hero on seat 1, in guild 7 (LEAGUE_INFO, LEAGUE_SELF_INIT: 500
-    /// contribution), lets the server send these frames, and opens the rune screen from the guild
-    /// screen (the lobby menu's guild door, then the guild's tally hall).
+    /// contribution; BOSS_INIT 5200: its boss and war times, later today), lets the server send
+    /// these frames, and opens the rune screen from the guild screen (the lobby menu's guild door,
+    /// then the guild's tally hall).
     /// </summary>
     static RuneGame OpenRunes(string extra, params string[] frames)
     {
@@ -57,6 +58,7 @@ public class EquipmentTests
         Client.Push(Seat(0));
         Client.Push("4800 0 i:7 s:Shu i:2 i:900 i:3 s:Liubei i:12 i:1500 s:\"Hold the pass\" i:2 i:5");
         Client.Push("4801 0 i:10001 s:Liubei i:10 i:101 i:7 i:4001 i:1000 i:500 i:500 i:0 i:0");
+        Client.Push("5200 0 i:2 i:1 i:1765003600 i:1765007200 i:4 i:1765010000 i:1765020000");
         foreach (string frame in frames) Client.Push(frame);
         Client.Click("LobbyManager/menuScrollView/GuildInBtn");
         Client.Until(() => GameObject.Find("UIRoot/guildManager") != null, "the guild screen");
@@ -92,11 +94,11 @@ public class EquipmentTests
         Assert.Null(Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList[1].mTroopEquipData[EquipType.EQUIP_TYPE_WEAPON].mEquipData);
     }
 
-    /// <summary>C1 rules: a weapon dropped on the armour slot is refused; nothing is sent.</summary>
+    /// <summary>C1 rules: a weapon dropped on the armour slot is refused and nothing is sent; the Leather Armor goes on it and raises the shown defence.</summary>
     [Fact]
     public void AWeaponOnTheArmourSlotIsRefused()
     {
-        HeroShowManger hero = OpenSeatHero("", Equip(803, 301, 5001, 1), Seat(0));
+        HeroShowManger hero = OpenSeatHero("", Equip(803, 301, 5001, 1), Equip(805, 302, 5004, 1), Seat(0));
 
         Client.Click("UIRoot/HeroPop/slot_0");
         Engine.Run(0.2f);
@@ -105,6 +107,15 @@ public class EquipmentTests
 
         Assert.DoesNotContain((short)Opcodes.TROOP_CHANGE_EQUIP, Client.Sent());
         Assert.Null(hero.slot[1].equipData);
+
+        Assert.Equal("88", hero.heroDetai.HeroDef.text);
+        Client.Click("UIRoot/HeroPop/slot_1");
+        Engine.Run(0.2f);
+        UICamera.Drag(hero.Bag.transform.GetChild(0).gameObject, hero.slot[1].gameObject);
+        Engine.Frame();
+        BinaryReader req = Client.Request(Opcodes.TROOP_CHANGE_EQUIP);
+        Assert.Equal(new[] { 1, (int)EquipType.EQUIP_TYPE_DEFEND, 5004 }, new[] { req.ReadInt32(), req.ReadInt32(), req.ReadInt32() });
+        Assert.Equal("118", hero.heroDetai.HeroDef.text);
     }
 
     /// <summary>C2 Level up gear: the equipped weapon's popup, one level for silver.</summary>
@@ -114,6 +125,7 @@ public class EquipmentTests
         HeroShowManger hero = OpenSeatHero("on 1400\n" + Equip(805, 301, 5001, 2) + "\n1400 0\n", Equip(803, 301, 5001, 1), Seat(5001));
 
         Client.Click("UIRoot/HeroPop/slot_0");
+        Assert.Equal("Attack+50→60\n", Client.Find("UIRoot/EquipLevelUp/levelUpPart/equipAtk").GetComponent<UILabel>().text);
         Client.Click("UIRoot/EquipLevelUp/levelUpPart/ConfirmBtn");
         Assert.Equal(5001, Client.Request(Opcodes.EQUIP_UP_LV).ReadInt32());
         Client.Until(() => hero.slot[0].levelText.text == "LV2", "the slot at level 2");
@@ -158,7 +170,7 @@ public class EquipmentTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tLv);
     }
 
-    /// <summary>C3 Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills.</summary>
+    /// <summary>C3 Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills; the hero, opened again, wears it.</summary>
     [Fact]
     public void EvolvesTheEquippedWeapon()
     {
@@ -172,6 +184,13 @@ public class EquipmentTests
 
         Assert.Equal("Steel Sword", Client.Find("UIRoot/EquipEvolveSuccess/equipName").GetComponent<UILabel>().text);
         Assert.Equal(305, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tEquipProId);
+
+        Client.Click("UIRoot/EquipEvolveSuccess/back");
+        Client.Click("UIRoot/EquipLevelUp/closeBtn");
+        Client.Click("UIRoot/HeroPop/CloseBtn");
+        Engine.Run(1);
+        Client.Click("UIRoot/SelectHeroPop/dianJiangTai/1");
+        Assert.Equal("equip_305", Client.Find("UIRoot/HeroPop/slot_0/Icon").GetComponent<UISprite>().spriteName);
     }
 
     /// <summary>C4 Socket a gem: the weapon's first socket takes the Ruby Lv1 from the bag.</summary>
@@ -193,11 +212,13 @@ public class EquipmentTests
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList.ContainsKey(1001));
     }
 
-    /// <summary>C4 Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM.</summary>
+    /// <summary>C4 Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM; the server's answer empties the socket and lowers the hero's attack.</summary>
     [Fact]
     public void TakesTheRubyOffTheWeapon()
     {
-        OpenSeatHero("", Equip(803, 301, 5001, 1, 1001), Seat(5001));
+        HeroShowManger hero = OpenSeatHero("on 1403\n" + Equip(805, 301, 5001, 1) + "\n806 0 i:1 i:1001 i:0 i:1\n1403 0\n",
+            Equip(803, 301, 5001, 1, 1001), Seat(5001));
+        Assert.Equal("218", hero.heroDetai.HeroAtk.text);
 
         Client.Click("UIRoot/HeroPop/slot_0");
         Assert.Equal("1/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
@@ -207,7 +228,9 @@ public class EquipmentTests
 
         BinaryReader req = Client.Request((Opcodes)1403);
         Assert.Equal(new[] { 5001, 1 }, new[] { req.ReadInt32(), req.ReadInt32() });
-        Assert.Equal("0/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
+        UILabel gems = Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>();
+        Client.Until(() => gems.text == "0/2", "the emptied socket");
+        Assert.Equal("168", hero.heroDetai.HeroAtk.text);
     }
 
     /// <summary>C5 Compose gems: from the bag, three Ruby Lv1 and a Polish Scroll become a Ruby Lv2.</summary>
@@ -276,10 +299,11 @@ public class EquipmentTests
     public void DrawsARuneAndLevelsItUp()
     {
         // The player has 500 rune experience (attribute 20).
-        OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
+        RuneGame runes = OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
             + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n", "104 0 i:1 i:20 i:500");
         Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
         Client.Request(Opcodes.RUNES_EXCHANGE);
+        Client.Until(() => runes.runeGamePanel.runesAnima.PrefabList[2].runesNameLabel.text == "Red Orb", "the drawn orbs");
         Client.Until(() => Singleton<UserDataManager>.Instance.mRunesDataManager.mRunesDataList.Count == 1, "the drawn rune");
         Assert.Equal(3, Singleton<UserDataManager>.Instance.mRunesDataManager.mRewardRunesBaseProList.Count);
 
@@ -306,7 +330,7 @@ public class EquipmentTests
         Click(runes.runeHero.runesIntroduce.levelUpBtn);
         Engine.Run(0.5f);
 
-        Assert.Equal(LabelDescManager.GetStr("RuneGame_OnLevelUpBtn"), PopViewManager.Instance.textTips.text);
+        Assert.Equal("Not enough rune experience.", PopViewManager.Instance.textTips.text);
         Assert.DoesNotContain((short)Opcodes.RUNES_UP_LV, Client.Sent());
     }
 
@@ -332,7 +356,7 @@ public class EquipmentTests
         Assert.Equal(new[] { 1, 1, 6001 }, new[] { unwear.ReadInt32(), unwear.ReadInt32(), unwear.ReadInt32() });
     }
 
-    /// <summary>C8 Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag.</summary>
+    /// <summary>C8 Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag, then close the strengthen panel.</summary>
     [Fact]
     public void StrengthensTheWornMedal()
     {
@@ -353,6 +377,10 @@ public class EquipmentTests
         UILabel level = bag.GetComponent<MagicSthengthen>().levelLabel;
         Client.Until(() => level.text == "LV:2", "the strengthened medal's level");
         Assert.False(Singleton<UserDataManager>.Instance.mMagicDataManager.mMagicDataList.ContainsKey(6002));
+
+        Client.Click("UIRoot/MagicStrengthenPanel/closeBtn");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel"));
     }
 
     /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its two shards.</summary>
