@@ -792,7 +792,7 @@ namespace UnityEngine
         /// <summary>
         /// One setting "Comp.member=value" of the object go (Comp added if missing). value: null (left empty), #N (an array or
         /// list of N elements), @path[,@path...] (objects under the row's root, "@" the root itself), a resource path for an
-        /// asset field, else a literal. "Comp.event+=[@path:]Target.Method" joins an NGUI event to a method of a component of the row.
+        /// asset field, x,y,z for a Vector3, else a literal. "Comp.event+=[@path:]Target.Method" joins an NGUI event to a method of a component of the row.
         /// </summary>
         static void Set(GameObject go, GameObject root, string comp, string member, string value)
         {
@@ -830,6 +830,7 @@ namespace UnityEngine
             }
             else if (typeof(Object).IsAssignableFrom(type)) v = Resources.Load(value, type);
             else if (type.IsEnum) v = Enum.Parse(type, value);
+            else if (type == typeof(Vector3)) { float[] xyz = Array.ConvertAll(value.Split(','), w => float.Parse(w, System.Globalization.CultureInfo.InvariantCulture)); v = new Vector3(xyz[0], xyz[1], xyz[2]); }
             else v = Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
             if (m is FieldInfo f) f.SetValue(c, v); else ((PropertyInfo)m).SetValue(c, v);
         }
@@ -881,7 +882,6 @@ namespace UnityEngine
     {
         public static float time { get { return (float)Engine.now; } }
         public static float deltaTime { get { return Engine.delta; } }
-        public static float realtimeSinceStartup { get { return (float)Engine.now; } }
         public static int frameCount { get { return Engine.frames; } }
     }
 }

@@ -6,9 +6,9 @@ using Xunit;
 /// <summary>F. Activities and PvE modes: advance trial, demon boss, treasure hunt, trial tower, team raid lobby and room, team raid board.</summary>
 public class ActivityTests
 {
-    // Init packets: every feature entered except the activity screen (3) and the team raid (11),
-    // rankers 1-3 and a full troop of five heroes (HERO_INIT, TROOP_SEAT_INIT layouts).
-    const string Features = "4500 0 i:3 i:3 i:0 i:6 i:1 i:11 i:0";
+    // Init packets: the activity screen (3) and the team raid (11) not entered (FEATURE_ENTER_CHANGE;
+    // the example's others are), rankers 1-3 and a full troop of five heroes (HERO_INIT, TROOP_SEAT_INIT layouts).
+    const string Features = "4501 0 i:2 i:3 i:0 i:11 i:0";
     static readonly string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
         + "200 0 i:5 " + Hero + Hero.Replace("i:1 i:201", "i:2 i:101") + Hero.Replace("i:1 i:201", "i:3 i:102")
         + Hero.Replace("i:1 i:201", "i:4 i:202") + Hero.Replace("i:1 i:201", "i:5 i:301") + "\n"
@@ -16,16 +16,10 @@ public class ActivityTests
         + " i:4 i:4 i:0 i:0 i:0 i:0 i:100 i:5 i:5 i:0 i:0 i:0 i:0 i:100";
     const string Hero = "i:1 i:201 i:8 i:2001 i:3 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0 ";
 
-    /// <summary>
-    /// The Lobby: the example's reply to 123 with the init packets above and init (frames sent
-    /// before USER_ENTER_LOBBY) added, plus extra reply-script entries.
-    /// </summary>
+    /// <summary>The Lobby with the init packets above and init (frames sent before USER_ENTER_LOBBY), plus extra reply-script entries.</summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Troop, init, "101 0", extra));
+        Client.EnterLobby(extra, string.Join("\n", Features, Troop, init));
     }
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
@@ -84,14 +78,15 @@ public class ActivityTests
         Assert.Equal(2, Data.mActivityDataManager.mActivityAdvanceDataList.Single().tAtkNum);
     }
 
-    /// <summary>F2 Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen, DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
+    /// <summary>F2 Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen with its energy (bought: DEVIL_BUY_ENERGY), DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
     [Fact]
     public void F2_DemonBoss()
     {
-        // Activity 2 (devil 1) is open; two demon keys (item 414) in the bag. DEVIL_CHANGE is
-        // (devil, level, attack cd, won, nine hero HPs).
-        EnterLobby("4400 0 i:1 i:2\n801 0 i:1 i:414 i:2 i:0",
-            "on 2804\n2801 0 i:1 i:1 i:1 i:1765003600 i:0 i:800 i:500 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n2804 0\non 2802\n2802 0");
+        // Activity 2 (devil 1) is open; two demon keys (item 414) in the bag, 40 energy (13), the next energy in an
+        // hour (USER_ENERGY_RECOVER). DEVIL_CHANGE is (devil, level, attack cd, won, nine hero HPs).
+        EnterLobby("4400 0 i:1 i:2\n801 0 i:1 i:414 i:2 i:0\n104 0 i:1 i:13 i:40",
+            "on 2804\n2801 0 i:1 i:1 i:1 i:1765003600 i:0 i:800 i:500 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n2804 0\non 2802\n2802 0\n"
+            + "on 121\n121 0 i:1765003600\non 2805\n104 0 i:2 i:5 i:100 i:13 i:50\n2805 0");
         OpenActivity(2);
         Assert.Equal("Demon keys: 2", Label("UIRoot/EnterDemonPanel/keyCountLabel"));
         Client.Click("UIRoot/EnterDemonPanel/enterFightingBtn");
@@ -103,6 +98,12 @@ public class ActivityTests
         Assert.EndsWith("1300/1300", demon.HPLab.text);
         Assert.Equal("LV:1", demon.LVLab.text);
         Assert.Null(GameObject.Find("UIRoot/EnterDemonPanel"));
+        Assert.Equal("Energy: 40/100", Label("UIRoot/PlotPanel/energyInfo/countLabel"));
+        Client.Click("UIRoot/PlotPanel/energyInfo/addCountBtn");
+        Assert.Equal("Spend 100 gold for 10 energy?", Label("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.DEVIL_BUY_ENERGY);
+        Client.Until(() => Label("UIRoot/PlotPanel/energyInfo/countLabel") == "Energy: 50/100", "the bought energy");
         Click(demon.startGame.transform);
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         BinaryReader start = Client.Request(Opcodes.DEVIL_START_BATTLE);
@@ -264,11 +265,28 @@ public class ActivityTests
         Assert.Equal("Reset", tower.resetOrSweepLabel.text);
 
         Click(tower.reSetOrSweepBtn.transform);
+        Assert.Equal("Reset the tower for 0 gold?", Client.Find("UIRoot/WindowTips/tipsLabel").GetComponent<UILabel>().text);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.PRACTICE_TOWER_REFRESH);
         Client.Until(() => !tower.overTips.gameObject.activeSelf, "the tower climbed again");
         Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
         Assert.Equal(0, Data.mPracticeDataManager.tRefreshNum);
+    }
+
+    /// <summary>F4 floor reward: a cleared floor's reward box pops on entering the tower; its back button closes it unclaimed.</summary>
+    [Fact]
+    public void TrialTowerFloorRewardBoxCloses()
+    {
+        // Status 3: floor 1's reward (PracticeTowerLayerPro 1) waits to be claimed.
+        EnterLobby("7604 0 i:0 i:1 i:3 i:1 i:3 i:3 i:1 i:0");
+        OpenActivity(4);
+        Engine.Frame();
+        string box = "UIRoot/PlotPanel/PracticeTowerPanel/BoxReward/";
+        Assert.Equal("Silver", Label(box + "grid/rewardGood(Clone)/nameLabel"));
+        Assert.Equal("x1000", Label(box + "grid/rewardGood(Clone)/numLabel"));
+        Client.Click(box + "backBtn");
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/BoxReward"));
+        Assert.DoesNotContain((short)Opcodes.PRACTICE_TOWER_GET_LAYER_REWARD, Client.Sent());
     }
 
     /// <summary>G6 The trial tower ranking: the tower's rank button (PRACTICE_TOWER_RANK), the rows in rank order and the tip.</summary>
@@ -442,6 +460,9 @@ public class ActivityTests
         Client.Until(() => TeamBattleGame.instance != null, "the raid board");
         Engine.Frame();
         TeamBattleEvent board = TeamBattleGame.instance.teamBattleEvent;
+        Assert.DoesNotContain(new[] { board.wenhaoPart.gameObject, board.datiPart.gameObject, board.boxPart.gameObject,
+            board.bossPart.gameObject, board.quitePart, board.leavePart, board.glass }, g => g.activeSelf);
+        Assert.Empty(board.GetComponentsInChildren<UILabel>());
 
         Client.Push("5519 0 s:\"Who rode the Red Hare?\" s:\"Lu Bu\" s:\"Guan Yu\" s:\"Zhang Fei\"");
         TeamBattleAnswer quiz = board.datiPart;

@@ -7,28 +7,21 @@ using Xunit;
 /// <summary>E. Campaign and battle: gates and their battles, sweeps, chapter star chests, elite stages, stamina, battle controls, the result screen.</summary>
 public class CampaignTests
 {
-    // Init packets: every gate and elite feature already entered (no "new" markers), gates 1001
+    // Init packets (the example's features are all entered: no "new" markers): gates 1001
     // (won, three stars) and 1002 (reached) of chapter 5001, rankers 1-3, and Zhao Yun (hero 1,
     // level 8, spearmen) in seat 1. Gate is (id, won, attacks, stars); the hero and seat layouts
     // are those of HERO_INIT and TROOP_SEAT_INIT.
-    const string Features = "4500 0 i:5 i:6 i:1 i:7 i:1 i:8 i:1 i:9 i:1 i:10 i:1";
-    const string Gates = "400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0";
-    const string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
+    public const string Gates = "400 0 i:2 i:1001 i:1 i:1 i:3 i:1002 i:0 i:0 i:0";
+    public const string Troop = "1100 0 i:3 i:1 i:1 i:1 i:1 i:2 i:1 i:1 i:1 i:3 i:1 i:1 i:1\n"
         + "200 0 i:1 i:1 i:201 i:8 i:2001 i:1 i:500 i:1000 i:1000 i:110 i:0 i:0 i:0 i:1 i:5 i:900 i:0 i:0 i:0 i:0\n"
         + "300 0 i:1 i:1 i:1 i:0 i:0 i:0 i:0 i:100";
     const string GateIn = "UIRoot/SelectLevelPop/GateInPanel/";
     const string FightPop = "UIRoot/EnsureFightingPop/";
 
-    /// <summary>
-    /// The Lobby: the example's reply to 123 with the init packets above and init (frames sent
-    /// before USER_ENTER_LOBBY) added, plus extra reply-script entries.
-    /// </summary>
+    /// <summary>The Lobby with the init packets above and init (frames sent before USER_ENTER_LOBBY), plus extra reply-script entries.</summary>
     static void EnterLobby(string init = "", string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + string.Join("\n", Features, Gates, Troop, init, "101 0", extra));
+        Client.EnterLobby(extra, string.Join("\n", Gates, Troop, init));
     }
 
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
@@ -115,6 +108,7 @@ public class CampaignTests
         Assert.Equal("Mountain Pass", screen.gate.gateNameLabel.text);
         Assert.Equal(stars, screen.gate.stars.Count(s => s.activeSelf));
         Assert.Equal("x100", screen.rewardGoodList.grid.GetComponentInChildren<RewardItem>().numLabel.text);
+        Assert.DoesNotContain(screen.jumpBtnList, b => b.activeInHierarchy);
         Assert.Equal(1, Data.mGateDataManager.mGateDataDic[1002].tIsWin);
         Assert.Equal(1002, Data.mGateDataManager.mGateData.tGateId);
     }
@@ -143,14 +137,18 @@ public class CampaignTests
         GateBtn gate = Gate(gates, 1001);
         Assert.True(gate.sweepBtn.activeSelf);
         Assert.False(Gate(gates, 1002).sweepBtn.activeSelf);
+        Assert.Equal(Vector3.zero, gates.sweepPop.transform.localScale);
 
         Click(gate.sweepBtn.transform);
+        Engine.Run(1);
+        Assert.Equal(Vector3.one, gates.sweepPop.transform.localScale);
         Assert.Equal("Yellow Turbans", gates.sweepPop.gateLabel.text);
         Assert.Equal("5", gates.sweepPop.sweep1CostLabel.text);
         Click(gates.sweepPop.sweep1Btn.transform);
         BinaryReader sweep = Client.Request(Opcodes.GATE_SWEEP);
         Assert.Equal(1001, sweep.ReadInt32());
         Assert.Equal(1, sweep.ReadInt32());
+        Client.Until(() => gates.sweepPop.transform.localScale == Vector3.zero, "the sweep popup closed");
 
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
         Assert.Equal(2, Data.mRewardDataManager.mSweepRewardDataList.Count);
@@ -173,6 +171,7 @@ public class CampaignTests
         Assert.Equal(5001, claim.ReadInt32());
         Assert.Equal(1, claim.ReadInt32());
         Client.Until(() => chests.starRewardShow.silverLabel.text == "1000", "the chest's reward");
+        Client.Until(() => chests.starRewardShow.transform.localScale == Vector3.one, "the chest's reward shown");
         Assert.Equal("baoxiang_kong", chests.rewardBtnList[0].boxSprite.spriteName);
         Assert.Equal(1, Data.mGateDataManager.mGateChapterRewardDic[5001].mGateChapterStarInfoArrr[0].tIsGetReward);
     }
@@ -212,8 +211,11 @@ public class CampaignTests
         Assert.Equal("Elite: Tiger Gate", stage.titleLabel.text);
         Assert.Equal("Attempts: 2  Gold attempts: 1", stage.countLabel.text);
 
-        Click(stage.sweepBtn.transform);
         SweepPop sweep = NewEliteManager.Instance.sweepPanel;
+        Assert.Equal(Vector3.zero, sweep.transform.localScale);
+        Click(stage.sweepBtn.transform);
+        Engine.Run(1);
+        Assert.Equal(Vector3.one, sweep.transform.localScale);
         Assert.False(sweep.sweep1Btn.activeSelf);
         Click(sweep.sweep10Btn.transform);
         Assert.Equal(3001, Client.Request(Opcodes.ELITE_SWEEP).ReadInt32());
@@ -345,7 +347,7 @@ public class CampaignTests
         Client.Click("FightingManager/quitFightingBtn");
         Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
         ResultScreen();
-        Client.Click("UIRoot/WinOfLosePanel/1Exp");
+        Client.Click("UIRoot/WinOfLosePanel/jumpBtnsParent/1Exp");
         Client.Until(() => GameObject.Find("UIRoot/SelectHeroPop") != null, "the hero house");
     }
 }

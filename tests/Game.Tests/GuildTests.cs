@@ -213,43 +213,46 @@ public class GuildTests
         Assert.Equal("5", Client.Find(settings + "lv").GetComponent<UIInput>().value);
         Client.Type(settings + "Annoucement", "Meet at dawn");
         Client.Type(settings + "lv", "8");
-        Client.Click(settings + "toggles_0");
+        Client.Click(settings + "toggles_2");
         ClickFor(Opcodes.LEAGUE_SET_CHANGE, settings + "btn");
 
         BinaryReader set = Client.Request(Opcodes.LEAGUE_SET_CHANGE);
         Assert.Equal("Meet at dawn", Packets.GetString(set));
-        Assert.Equal((int)LeagueEnterConditionEnum.LeagueEnterConditionEveryOne, set.ReadInt32());
+        Assert.Equal((int)LeagueEnterConditionEnum.LeagueEnterConditionNoOne, set.ReadInt32());
         Assert.Equal(8, set.ReadInt32());
         Assert.Null(GameObject.Find("UIRoot/guildManager/GuildSetting"));
         Assert.Equal("Meet at dawn", Text("UIRoot/guildManager/Announcement"));
     }
 
-    /// <summary>H5 Donate to the guild: the default silver donation is sent; the contribution and funds shown grow.</summary>
+    /// <summary>H5 Donate to the guild: the silver input keeps to what the player owns (5000 of 99999 typed), that is
+    /// sent; the contribution and funds shown grow.</summary>
     [Fact]
     public void Donates()
     {
         // USER_ATTR_CHANGE 104: count, (attribute, value): silver, league contribution, silver donated today.
-        OpenGuild("on 4820\n104 0 i:3 i:3 i:4000 i:21 i:100 i:44 i:1000\n" + League.Replace("i:1500", "i:1600") + "\n"
+        OpenGuild("on 4820\n104 0 i:3 i:3 i:0 i:21 i:100 i:44 i:5000\n" + League.Replace("i:1500", "i:1600") + "\n"
             + "4811 0 i:1 " + Me.Replace("i:300 i:900", "i:400 i:1000") + "\n4820 0");
         Client.Click("UIRoot/guildManager/juanxian");
         string donations = "UIRoot/guildManager/donations/";
         Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 150000), Text(donations + "YouCanDon"));
         Assert.Equal("1000", Client.Find(donations + "SilverLabel").GetComponent<UIInput>().value);
+        Client.Type(donations + "SilverLabel", "99999");
+        Assert.Equal("5000", Client.Find(donations + "SilverLabel").GetComponent<UIInput>().value);
         ClickFor(Opcodes.LEAGUE_DONATE, donations + "SilverBtn");
 
         BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
         Assert.Equal((int)AttrType.ATTR_SILVER, donate.ReadInt32());
-        Assert.Equal(1000, donate.ReadInt32());
+        Assert.Equal(5000, donate.ReadInt32());
         Assert.Equal(LabelDescManager.GetStr("Donations_chengGong"), Client.TextTip());
-        Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 149000), Text(donations + "YouCanDon"));
+        Assert.Equal(string.Format(LabelDescManager.GetStr("Donations_juanXian"), 145000), Text(donations + "YouCanDon"));
         Assert.Equal("400", Text("UIRoot/guildManager/gongxian"));
         Assert.Equal("1600", Text("UIRoot/guildManager/zijin"));
         Engine.Run(3);
         Assert.Equal("100", Text(donations + "myContribute"));
     }
 
-    /// <summary>A gold donation: text that is no number sends nothing; more gold than the player owns (200) sends what
-    /// he owns.</summary>
+    /// <summary>A gold donation: the gold input reads text that is no number as 0 and more gold than the player owns
+    /// (200) as what he owns, which is sent.</summary>
     [Fact]
     public void DonatesNoMoreGoldThanOwned()
     {
@@ -257,9 +260,9 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/juanxian");
         string donations = "UIRoot/guildManager/donations/";
         Client.Type(donations + "GodLabel", "abc");
-        Client.Click(donations + "GodBtn");
-        Assert.DoesNotContain((short)Opcodes.LEAGUE_DONATE, Client.Sent());
+        Assert.Equal("0", Client.Find(donations + "GodLabel").GetComponent<UIInput>().value);
         Client.Type(donations + "GodLabel", "500");
+        Assert.Equal("200", Client.Find(donations + "GodLabel").GetComponent<UIInput>().value);
         Client.Click(donations + "GodBtn");
 
         BinaryReader donate = Client.Request(Opcodes.LEAGUE_DONATE);
@@ -395,7 +398,7 @@ public class GuildTests
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
-    /// <summary>H9 Exchange hero shards: the player feeds enough shards for the chosen hero and exchanges them, then
+    /// <summary>H9 Exchange hero shards: the player chooses the third hero on offer, feeds enough shards and exchanges them, then
     /// refreshes the heroes on offer for gold.</summary>
     [Fact]
     public void ExchangesShards()
@@ -407,6 +410,9 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/suipianjitan");
         Engine.Run(1);
         string swap = "UIRoot/DebSwap/";
+        Client.Click(swap + "debrisData_2");
+        Assert.Equal("Xiahou Dun", Text(swap + "debrisData_2/heroName"));
+        Assert.Equal("Xiahou Dun Shard", Text(swap + "debrisChangeManager/heroName"));
         Assert.Equal("Zhao Yun", Text(swap + "grid/chipPrefab(Clone)/ChipName"));
         Assert.Equal("0/8", Text(swap + "grid/chipPrefab(Clone)/Number"));
         for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
@@ -414,7 +420,7 @@ public class GuildTests
         ClickFor(Opcodes.CHIP_EXCHANGE, swap + "exchangeBtn");
 
         BinaryReader exchange = Client.Request(Opcodes.CHIP_EXCHANGE);
-        Assert.Equal(new[] { 2, 1, 2201, 5 }, new[] { exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32() });
+        Assert.Equal(new[] { 3, 1, 2201, 5 }, new[] { exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32() });
         Assert.Equal(290, Leagues.GetSelfLeagueUser().tContribute);
         Assert.Equal(3, Data.mKitBagDataManager.mItemDataList[2201].GetNum());
         Assert.Equal("0/3", Text(swap + "grid/chipPrefab(Clone)/Number"));
@@ -452,9 +458,8 @@ public class GuildTests
     [Fact]
     public void RefusesTheGuildButtonAndABadCreateForm()
     {
-        // The example's login, for a player of level 3.
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        Client.EnterLobby(example.Substring(example.IndexOf("on 123")).Replace("102 0 i:9 i:1 i:10", "102 0 i:9 i:1 i:3"));
+        // The example's login, then level 3 (USER_ATTR_CHANGE).
+        Client.EnterLobby("", "104 0 i:1 i:1 i:3");
         Client.Click(GuildBtn);
         Engine.Run(1);
         Assert.Equal(string.Format(LabelDescManager.GetStr("PopJumpControl_OnClick_GuildIn"), 5), Client.TextTip());
@@ -465,7 +470,7 @@ public class GuildTests
         string settings = OpenCreateForm();
         Client.Type(settings + "guildNameInput", "admin");
         Client.Click(settings + "createByGoldBtn");
-        Assert.Equal(LabelDescManager.GetStr("CreateGuildSettingsManager_Tips"), Text("UIRoot/WindowTips/tipsLabel"));
+        Assert.Equal("The guild name contains blocked words.", Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/closeBtn");
         Client.Type(settings + "guildNameInput", "Shu");
         Client.Click(settings + "createBySliverBtn");

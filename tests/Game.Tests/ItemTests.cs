@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 using static Client;
@@ -7,15 +6,6 @@ using static Client;
 /// <summary>D. Items and bag.</summary>
 public class ItemTests
 {
-    /// <summary>The bag: its city building (floor 508), then Enter in the building's menu.</summary>
-    static BagManager OpenBag()
-    {
-        Client.Click("GameSceneManager/Building508");
-        Click(Client.Find("GameSceneManager/switchMenu").GetComponentsInChildren<BtnTips>().First(b => b.tipsType == BuildingTipsType.Enter).gameObject);
-        Engine.Run(1);
-        return Client.Find("UIRoot/KitbagPop").GetComponent<BagManager>();
-    }
-
     /// <summary>Five Silver Pouches (item 104) in the bag.</summary>
     const string Pouches = "801 0 i:1 i:104 i:5 i:0";
 
@@ -27,6 +17,10 @@ public class ItemTests
         Client.Push(Pouches);
         BagManager bag = OpenBag();
         Click(bag.Bag1.transform.GetChild(0).gameObject);
+        Assert.Equal("Silver Pouch", bag.Title.text);
+        Assert.Equal("5", bag.Number.text);
+        Assert.Equal("5", bag.Money.text);
+        Assert.Equal("Holds 1000 silver.\n", bag.Description.text);
 
         Client.Click("UIRoot/KitbagPop/UseBtn");
         BinaryReader req = Client.Request(Opcodes.KIT_BAG_ITEM_USE);

@@ -12,10 +12,7 @@ public class SocialTests
     /// <summary>The Lobby, with init frames added to the example's reply to 123, and extra reply-script entries.</summary>
     static void EnterLobby(string init, string extra = "")
     {
-        string example = File.ReadAllText(Path.Combine(Client.Root, "stubs/GameServer/example.txt"));
-        string[] entry = example.Substring(example.IndexOf("on 123")).Split('\n');
-        entry = entry.TakeWhile((l, i) => i == 0 || !l.StartsWith("on ")).Where(l => !l.StartsWith("101 ")).ToArray();
-        Client.EnterLobby(string.Join("\n", entry) + "\n" + init + "\n101 0\n" + extra);
+        Client.EnterLobby(extra, init);
     }
 
     static MailInfo mailInfo;
@@ -31,8 +28,8 @@ public class SocialTests
 
     /// <summary>
     /// J1 Read mail and take its attachments: the lobby badge counts a system mail and an arena
-    /// defence mail, the box lists both; the system mail opens, shows its detail and is claimed; the
-    /// arena mail shows its own detail (no claim).
+    /// defence mail, the box lists both; the system mail opens, shows its detail and is claimed (its row
+    /// and detail go); the arena mail shows its own detail (no claim).
     /// </summary>
     [Fact]
     public void ReadsMailsAndTakesTheAttachments()
@@ -63,6 +60,10 @@ public class SocialTests
         Assert.Equal(1, Client.Request(Opcodes.SYSTEM_MAIL_GET_REWARD).ReadInt32());
         Client.Until(() => Data.mSystemMailManager.mSystemMailList.Count == 0, "the claim");
         Assert.Equal(300, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
+        Engine.Frame();
+        Assert.False(mailInfo.gameObject.activeSelf);
+        Assert.Empty(Tiles<MailBtnAScript>("UIRoot/MailBoxPanel/grid"));
+        arena = Tiles<MailBtnBScript>("UIRoot/MailBoxPanel/grid").Single();
 
         Click(arena.gameObject);
         Assert.Equal("Caocao defeated you in the arena.", mailInfo.contentLab.text.Trim());
@@ -70,7 +71,7 @@ public class SocialTests
         Assert.False(mailInfo.receiveBtn.activeSelf);
     }
 
-    /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail gone when the server takes it.</summary>
+    /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail and its row gone when the server takes it.</summary>
     [Fact]
     public void RepliesToAGmMail()
     {
@@ -91,6 +92,9 @@ public class SocialTests
         Assert.Equal("Yes, thank you.", Singleton<PacketManager>.Instance.GetString(reply));
         Client.Until(() => !mailInfo.playerInputPanel.activeSelf, "the reply's answer");
         Assert.Empty(Data.mSystemMailManager.mGmSystemMailList);
+        Engine.Frame();
+        Assert.False(mailInfo.gameObject.activeSelf);
+        Assert.Empty(Tiles<MailBtnAScript>("UIRoot/MailBoxPanel/grid"));
     }
 
     /// <summary>
@@ -215,6 +219,8 @@ public class SocialTests
         Assert.False(row.box[0].activeSelf);
 
         Click(invite.coachBtn);
+        Click(mentor.defineBtn);
+        Assert.Equal("Look up a mentor by ID first.", Client.TextTip());
         Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "20002");
         Assert.Equal(20002, Client.Request(Opcodes.SET_GET_TEACHER_NAME).ReadInt32());
         Client.Until(() => mentor.masterNameLab.text == "Caocao", "the mentor's name");

@@ -79,6 +79,7 @@ public class TaskTests
         Assert.Equal("1", panel.mainTaskNumLabel.text);
 
         DailyBtnScript main = Tiles<DailyBtnScript>("UIRoot/MissionPanel/mGrid").Single();
+        Assert.Equal(3, panel.GetComponentsInChildren<DailyBtnScript>().Length); // the quests' rows, no row template
         Assert.Equal("Rising Lord", main.nameLab.text);
         Click(main.gameObject);
         Assert.True(panel.missionTip.gameObject.activeSelf);
@@ -128,6 +129,7 @@ public class TaskTests
         Assert.Equal("1", panel.dailyTaskNumLabel.text);
 
         DailyBtnScript online = Tiles<DailyBtnScript>("UIRoot/OnLineRewardPanel/mGrid").First(d => d.onlineRewardData.tOnlineRewardProId == 1);
+        Assert.Equal(5, panel.GetComponentsInChildren<DailyBtnScript>().Length); // two online and three newcomer rows, no row template
         Assert.Equal("1000 silver", online.nameLab.text);
         Click(online.gameObject);
         Client.Click("UIRoot/OnLineRewardPanel/missionTip/confirmBtn");
@@ -164,7 +166,7 @@ public class TaskTests
         Client.Click("UIRoot/RegisterPanel/fiveStarEvaluate/goBtn");
         Client.Request(Opcodes.FIVE_STAR_REWARD);
         Client.Until(() => five.btnLabel.text == LabelDescManager.GetStr("FiveStarEvaluate_ChangeBtn_ylq"), "the claimed button");
-        Assert.Equal(LabelDescManager.GetStr("Resources_PopView_Lobby@FirstPayPanel_TipsPanel_Sprite_Label"), TextTip());
+        Assert.Equal("Reward claimed.", TextTip());
         Assert.False(five.fiveStarSign.activeSelf);
     }
 }
