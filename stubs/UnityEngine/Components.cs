@@ -34,6 +34,7 @@ namespace UnityEngine
                 gameObject.SendMessage(mEvents[mNext++].Value);
             return mEvents != null && mNext < mEvents.Length;
         }
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(mState); }
     }
 
