@@ -51,7 +51,6 @@ namespace UnityEngine
             set { resourcesPath = value; scenes = null; views = null; assets.Clear(); }
         }
 
-        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, animators, LateUpdate, end-of-frame coroutines, destroys, scene loads.</summary>
         /// <summary>
         /// Set by a host that runs a server in the same process: while it returns true (a request is
         /// not answered yet), the next frame waits for it, up to two seconds, as a device would get
@@ -59,6 +58,7 @@ namespace UnityEngine
         /// </summary>
         public static Func<bool> Busy;
 
+        /// <summary>One frame: pending Starts, FixedUpdate, Update, coroutines, animators, LateUpdate, end-of-frame coroutines, destroys, scene loads.</summary>
         public static void Frame(float deltaSeconds = 1f / 30)
         {
             if (Busy != null)
