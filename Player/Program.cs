@@ -8,8 +8,9 @@
 //   toggle <path>         clicks a UIToggle
 //   drag <from> <to>      presses the first object, drags it onto the second and drops it there
 //   key <KeyCode>         the key goes down for one frame (Escape: a device's Back key)
-//   dump [path]           prints the active objects under the path (or the whole scene) with
-//                         their labels' texts, sprite names and toggle/input values
+//   dump [path]           prints the active objects under the path (or the whole scene) that the
+//                         screen shows (not scaled to nothing) with their labels' texts, sprite
+//                         names and toggle/input values
 //   wait <seconds>        lets the game run that long before the next command
 //   quit                  Application.Quit
 using System;
@@ -124,10 +125,10 @@ static class Program
         return found.Length > 0 ? found[0] : null;
     }
 
-    /// <summary>Prints t as name (its path step) and its active children; a holder prints as the object it holds.</summary>
+    /// <summary>Prints t as name (its path step) and its active children; a holder prints as the object it holds. An object scaled to nothing shows nothing.</summary>
     static void Dump(Transform t, string name, int depth, StringBuilder text)
     {
-        if (!t.gameObject.activeSelf) return;
+        if (!t.gameObject.activeSelf || t.localScale == Vector3.zero) return;
         if (Engine.IsHolder(t.gameObject))
         {
             for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), name, depth, text);
