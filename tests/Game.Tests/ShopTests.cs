@@ -233,11 +233,13 @@ public class ShopTests
     }
 
     /// <summary>I7 Draw from a lucky box: the wine bar's free single draw (LUCKY_BOX_GET_REWARD_ONE 4302), the result panel with the drawn
-    /// goods revealed by the chest animation's events, the next draw's price, the badge.</summary>
+    /// goods revealed by the chest animation's events, the next draw's price, the badge; then ten draws (LUCKY_BOX_GET_REWARD_TEN 4303)
+    /// whose second good is a hero: its card shows, and the other goods follow once it is closed.</summary>
     [Fact]
     public void I7_DrawsFromALuckyBox()
     {
-        Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n");
+        Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n"
+            + "on 4303\n4304 0 i:10 i:1 i:103 i:2 i:1 i:4 i:101 i:1 i:3" + string.Concat(Enumerable.Repeat(" i:1 i:103 i:1 i:1", 8)) + "\n4303 0\n");
         Client.Push("4300 0 i:0");
         ClickBuilding(503); // the wine bar
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
@@ -252,6 +254,20 @@ public class ShopTests
         Assert.Equal("Stamina PotionX2", Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Single().name.text);
         Assert.Equal("10000", result.Price.text);
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
+
+        Client.Click("UIRoot/WinePanel/chostScript/okBtn");
+        Client.Push("104 0 i:1 i:3 i:100000");
+        Click(bronze.tenBtn);
+        Client.Request(Opcodes.LUCKY_BOX_GET_REWARD_TEN);
+        Client.Until(() => result.tipsScript.gameObject.activeInHierarchy, "the hero's card");
+        Assert.Equal("Xiahou Dun", result.tipsScript.nameLabel.text);
+        Assert.Equal(2, Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Length);
+        Engine.Run(3);
+        Assert.False(result.BtnObj.activeInHierarchy);
+        Click(result.tipsScript.closeBtn);
+        Client.Until(() => result.BtnObj.activeInHierarchy, "the other goods shown and the buttons back");
+        Assert.Equal(10, Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Length);
+        Assert.Equal("90000", result.Price.text);
     }
 
     /// <summary>Ten draws from the gold box cost more gold than the player has: the gold tip, and nothing is sent.</summary>
