@@ -285,14 +285,17 @@ public class ShopTests
 
     /// <summary>
     /// I8 Recharge: a pay row of the VIP panel asks for an order (PAY_GET_ORDER_ID 2003); an order
-    /// that passes the integrity check sends nothing more; the credit arriving later (PAY_BUY) shows its tip.
+    /// that passes the integrity check sends nothing more; the credit arriving later (PAY_BUY) shows its tip. The recharge page shows
+    /// no VIP level's page, the privileges page only the player's level's page and no pay row.
     /// </summary>
     [Fact]
     public void I8_RechargeAsksForAnOrderAndShowsTheCredit()
     {
         Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500116") + "\n");
         Client.Click("LobbyManager/payAndVipPanel");
-        GemManager row = Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
+        VipManager vip = Client.Find("UIRoot/VipPanel").GetComponent<VipManager>();
+        Assert.Empty(vip.GetComponentsInChildren<VipScript>()); // the recharge page shows no VIP level's page
+        GemManager row = Tiles<GemManager>("UIRoot/VipPanel/addFloor/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
         Click(row.gameObject);
 
         Assert.Equal(1, Client.Request(Opcodes.PAY_GET_ORDER_ID).ReadInt32());
@@ -304,6 +307,11 @@ public class ShopTests
         Client.Push("2000 0 i:1");
         Assert.Equal(LabelDescManager.GetStr("PacketManager_PAY_BUY_payok"), WindowTip());
         Assert.Equal(PayFirstStatusEnum.PAY_FIRST_STATUS_HAS_PAY_NOT_REWARD, Singleton<UserDataManager>.Instance.mPaymentDataManager.GetPayFirstStatus());
+
+        Client.Click("UIRoot/WindowTips/closeBtn");
+        Client.Click("UIRoot/VipPanel/rechargeBtn"); // the privileges page: the player's level's page only, no pay rows
+        Assert.Equal("VIP 0\n2 stamina buys a day\n", vip.GetComponentsInChildren<VipScript>().Single().DescriptionLab.text);
+        Assert.Empty(vip.GetComponentsInChildren<GemManager>());
     }
 
     /// <summary>An order whose checksum does not match is reported as USER_INVALID 119.</summary>
@@ -312,7 +320,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500117") + "\n");
         Client.Click("LobbyManager/payAndVipPanel");
-        Click(Tiles<GemManager>("UIRoot/VipPanel/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1).gameObject);
+        Click(Tiles<GemManager>("UIRoot/VipPanel/addFloor/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1).gameObject);
         Client.Request((Opcodes)119);
     }
 
