@@ -374,9 +374,12 @@ public class ShopTests
         Client.Push("4100 0 i:1767591000 i:0");
         RechargeManager recharge = OpenRecharge();
         Assert.Equal("1", recharge.singleLab.text);
+        Assert.False(recharge.missionTip.gameObject.activeSelf); // the claim popup waits for a row's click
         Client.Click("UIRoot/RechargePanel/dToggle");
         DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/dGrid").Single();
         Assert.Equal("Recharge 6 once", single.nameLab.text);
+        Assert.Equal("X1000", single.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
+        Assert.False(single.GoBtn.activeSelf);
         Click(single.gameObject);
         Client.Click("UIRoot/RechargePanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.PAY_ONE_REWARD_GET).ReadInt32());

@@ -81,6 +81,8 @@ public class TaskTests
         DailyBtnScript main = Tiles<DailyBtnScript>("UIRoot/MissionPanel/mGrid").Single();
         Assert.Equal(3, panel.GetComponentsInChildren<DailyBtnScript>().Length); // the quests' rows, no row template
         Assert.Equal("Rising Lord", main.nameLab.text);
+        Assert.Equal("X1000", main.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
+        Assert.False(main.GoBtn.activeSelf); // only an unfinished daily quest shows Go
         Click(main.gameObject);
         Assert.True(panel.missionTip.gameObject.activeSelf);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
@@ -89,6 +91,7 @@ public class TaskTests
 
         DailyBtnScript exchange = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 3);
         Assert.Equal("Exchange gold once.(0/1)", exchange.explanLab.text);
+        Assert.True(exchange.GoBtn.activeSelf);
         DailyBtnScript daily = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 1);
         Click(daily.gameObject);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
@@ -131,6 +134,8 @@ public class TaskTests
         DailyBtnScript online = Tiles<DailyBtnScript>("UIRoot/OnLineRewardPanel/mGrid").First(d => d.onlineRewardData.tOnlineRewardProId == 1);
         Assert.Equal(5, panel.GetComponentsInChildren<DailyBtnScript>().Length); // two online and three newcomer rows, no row template
         Assert.Equal("1000 silver", online.nameLab.text);
+        Assert.Equal("X1000", online.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
+        Assert.False(online.GoBtn.activeSelf);
         Click(online.gameObject);
         Client.Click("UIRoot/OnLineRewardPanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.ONLINE_REWARD_GET).ReadInt32());
