@@ -162,6 +162,7 @@ public class NewHonorManager : MonoBehaviour
     {
         if (opCode == Opcodes.PRESTIGE_SHOP_BUY)
         {
+            GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("NewHonorManager_OnReceive_ShowTextTips"));
             ShowPrestige();
         }
     }

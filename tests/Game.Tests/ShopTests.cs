@@ -115,7 +115,7 @@ public class ShopTests
         Assert.Equal(new[] { 3 }, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList.Keys.ToArray());
     }
 
-    /// <summary>I4 Spend prestige in the arena's prestige shop: a good's button, the quantity dialog, PRESTIGE_SHOP_BUY 3802.</summary>
+    /// <summary>I4 Spend prestige in the arena's prestige shop: a good's button, the quantity dialog, PRESTIGE_SHOP_BUY 3802, the bought tip.</summary>
     [Fact]
     public void I4_BuysWithPrestige()
     {
@@ -134,6 +134,7 @@ public class ShopTests
         Assert.Equal(1, buy.ReadInt32());
         Assert.Equal(1, buy.ReadInt32());
         Client.Until(() => good.mCostPrestige.text == "100(1/5)", "the good's count");
+        Assert.Equal("Exchange complete.", TextTip());
         Assert.Equal("150", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
     }
 
