@@ -381,6 +381,8 @@ public class GuildTests
         Assert.Equal("2", Text("UIRoot/GuildWar/enemyTotalLivesLabel"));
         Assert.Equal("LV:12   Caocao", Text(enemy + "nameLabel"));
         Assert.Equal("+5", Text(enemy + "scoreLabel"));
+        // one row a pair, and no row template beside the grid
+        Assert.Single(Client.Find("UIRoot/GuildWar").GetComponentsInChildren<GuildWarCityPair>());
         Client.Click(enemy + "cityBtn");
         ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
         Engine.Run(1);
