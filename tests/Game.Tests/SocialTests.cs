@@ -107,14 +107,19 @@ public class SocialTests
         // SYSTEM_MAIL_GM_REWARD 1613: count, then (time, opened, title, text, reward count, rewards).
         EnterLobby("1613 0 i:1 i:1764980000 i:0 s:Refund s:\"Tell us your order number.\" i:0");
         Click(OpenMailBox()[0].gameObject);
+        // the reply's input shows only with its panel
+        Assert.False(mailInfo.playerInput.gameObject.activeInHierarchy);
         Click(mailInfo.receiveBtn);
-        Click(mailInfo.confirmBtn);
+        Click("UIRoot/MailBoxPanel/CenterObj/playerInputPanel/confirmBtn");
         Engine.Run(0.5f);
         Assert.DoesNotContain((short)1611, Client.Sent());
         Assert.Equal(LabelDescManager.GetStr("MailInfo_UserInput_Invalid"), PopViewManager.Instance.textTips.text);
+        Click("UIRoot/MailBoxPanel/CenterObj/playerInputPanel/inputPanelClose");
+        Assert.False(mailInfo.playerInput.gameObject.activeInHierarchy);
 
-        mailInfo.playerInput.value = "Order 42";
-        Click(mailInfo.confirmBtn);
+        Click(mailInfo.receiveBtn);
+        Type("UIRoot/MailBoxPanel/CenterObj/playerInputPanel/playerInput", "Order 42");
+        Click("UIRoot/MailBoxPanel/CenterObj/playerInputPanel/confirmBtn");
         BinaryReader reply = Client.Request(Opcodes.SYSTEM_MAIL_CUSTOM_RESPONSE);
         Assert.Equal(1764980000, reply.ReadInt32());
         Assert.Equal("Order 42", Singleton<PacketManager>.Instance.GetString(reply));
