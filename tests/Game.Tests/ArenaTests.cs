@@ -24,12 +24,12 @@ public class ArenaTests
     static UserDataManager Data { get { return Singleton<UserDataManager>.Instance; } }
 
     /// <summary>
-    /// The Lobby, with the init packets above (and init) and the extra reply-script entries. The
-    /// server answers an arena attempt recovery with nothing while the attempts are full.
+    /// The Lobby, with the init packets above (and init) and the extra reply-script entries (the
+    /// example's answers an arena attempt recovery with nothing, as the attempts are full).
     /// </summary>
     static void EnterLobby(string extra, string init = "")
     {
-        Client.EnterLobby("on 709\n" + extra, Init + "\n" + init);
+        Client.EnterLobby(extra, Init + "\n" + init);
     }
 
     /// <summary>Waits until the object is in the scene and has had its Start.</summary>
@@ -75,6 +75,9 @@ public class ArenaTests
         Assert.Equal("20", Text("UIRoot/ArenaInPanel/ArenaPop/currentRanklistLabel"));
         Assert.EndsWith("5/5", Text("UIRoot/ArenaInPanel/ArenaPop/challengeTimeLabel"));
         Assert.Equal(20, Data.mArenaDataManager.mSelfArenaRankId);
+        // full attempts: the screen asks their recovery once, and the unanswered request is not repeated
+        Engine.Run(1);
+        Assert.Single(Client.Sent(), o => o == (short)Opcodes.ARENA_ATK_NUM_RECOVER);
 
         Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
         BinaryReader start = Client.Request(Opcodes.ARENA_START_BATTLE);
