@@ -299,6 +299,8 @@ public class ArenaTests
         ArenaInManager arena = OpenArenaIn();
         Client.Click("UIRoot/ArenaInPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
+        Assert.Equal("Attempts:5/5", Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel"));
+        Assert.Equal("Protected:00:00:00", Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel"));
 
         RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
         RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");
@@ -337,13 +339,14 @@ public class ArenaTests
 
     /// <summary>
     /// G5 buying shard-plunder attempts: with none left, a hero of the book and a row's rob button
-    /// both offer to buy (10 gold) and send nothing else; the row's buy goes on to the fight.
+    /// both offer to buy (10 gold) and send nothing else; the row's buy goes on to the fight. The
+    /// screen's protection is bought too (an hour: CHIP_PLUNDER_BUY_CD, attribute 38).
     /// </summary>
     [Fact]
     public void BuysShardPlunderAttemptsWhenNoneAreLeft()
     {
         EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:0\n"
-            + "on 7103\n104 0 i:1 i:37 i:5\n7103 0\non 708\n", "104 0 i:1 i:37 i:0");
+            + "on 7103\n104 0 i:1 i:37 i:5\n7103 0\non 708\non 7104\n104 0 i:1 i:38 i:1765003600\n7104 0\n", "104 0 i:1 i:37 i:0");
         ArenaInManager arena = OpenArenaIn();
         Client.Click("UIRoot/ArenaInPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
@@ -354,7 +357,7 @@ public class ArenaTests
         Assert.Equal(string.Format(LabelDescManager.GetStr("RobManager_BuyPlunderCountEnsure"), 10), Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.CHIP_PLUNDER_BUY_ATK_NUM);
-        Client.Until(() => Data.mUserAttr.GetAttr(AttrType.ATTR_CHIP_PLUNDER_NUM) == 5, "the attempts");
+        Client.Until(() => Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel") == "Attempts:5/5", "the attempts");
         Assert.DoesNotContain((short)Opcodes.CHIP_PLUNDER_GET_LIST, Client.Sent());
 
         Click(zhaoYun.gameObject);
@@ -366,6 +369,12 @@ public class ArenaTests
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(20002, Client.Request(Opcodes.ARENA_BATTLE_ENEMY).ReadInt32());
         Assert.Equal(2, Client.Sent().Count(o => o == (short)Opcodes.CHIP_PLUNDER_BUY_ATK_NUM));
+
+        Client.Click("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/addCountBtn");
+        Assert.Equal("Spend 10 gold for shard protection?", Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request((Opcodes)7104); // CHIP_PLUNDER_BUY_CD (no Opcodes member)
+        Client.Until(() => Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel") == "Protected:" + TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765003600), "HH:mm:ss"), "the protection time");
     }
 
     /// <summary>
@@ -390,11 +399,21 @@ public class ArenaTests
         // role hero, chance, fragment, reward, full, repeated hero, hero count, then (seat, hero,
         // level, star, dead, hp change).
         EnterLobby("on 821\n821 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:3 i:501 i:0 i:0 i:0 i:1 i:1 i:101 i:12 i:3 i:0 i:0\n"
-            + "on 708\n708 0\non 827\n827 0\n", "104 0 i:1 i:39 i:3");
+            + "on 708\n708 0\non 827\n827 0\non 829\n104 0 i:1 i:40 i:1765003600\n829 0\n", "104 0 i:1 i:39 i:3");
         MagicManager medals = OpenMedals();
         Assert.Equal("Tiger Medal", medals.curNameLabel.text);
+        // the fragments' protection: none, then an hour bought (KIT_BAG_MAGIC_CHIP_PLUNDER_BUG_CD, attribute 40)
+        Assert.Equal("00:00:00", Text("UIRoot/MagicPanel/magicChipProtectInfo/timeLabel"));
+        Client.Click("UIRoot/MagicPanel/magicChipProtectInfo/addCountBtn");
+        Assert.Equal("Spend 10 gold for protection?", Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BUG_CD);
+        Client.Until(() => Text("UIRoot/MagicPanel/magicChipProtectInfo/timeLabel") == TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765003600), "HH:mm:ss"), "the protection time");
 
+        // robbing while protected asks first
         Click(medals.chipItems[0].gameObject);
+        Assert.Equal(LabelDescManager.GetStr("PlunderInManager_ProtectTips"), Text("UIRoot/WindowTips/tipsLabel"));
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         BinaryReader list = Client.Request(Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_LIST);
         Assert.Equal(601, list.ReadInt32());
         Assert.Equal(501, list.ReadInt32());
