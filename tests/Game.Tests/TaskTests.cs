@@ -85,6 +85,9 @@ public class TaskTests
         Assert.False(main.GoBtn.activeSelf); // only an unfinished daily quest shows Go
         Click(main.gameObject);
         Assert.True(panel.missionTip.gameObject.activeSelf);
+        Transform tip = panel.missionTip.transform; // the quest's reward tile, no empty template or list beside it
+        Assert.Equal("grid confirmBtn Back title", string.Join(" ", Enumerable.Range(0, tip.childCount).Select(i => tip.GetChild(i).name)));
+        Assert.Equal("X1000", tip.GetComponentsInChildren<GoodsScript>().Single().numLab.text);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
         Assert.Equal(1, Client.Request(Opcodes.TASK_MAIN_GET_REWARD).ReadInt32());
         Client.Until(() => !main.gameObject.activeSelf, "the claimed row hidden");
