@@ -213,6 +213,7 @@ public class CampaignTests
 
         SweepPop sweep = NewEliteManager.Instance.sweepPanel;
         Assert.Equal(Vector3.zero, sweep.transform.localScale);
+        Assert.Equal(Vector3.zero, NewEliteManager.Instance.eliteListManager.sweepPop.transform.localScale);
         Click(stage.sweepBtn.transform);
         Engine.Run(1);
         Assert.Equal(Vector3.one, sweep.transform.localScale);
