@@ -240,9 +240,12 @@ public class ActivityTests
 
         Click(tower.practiceGateInfoList[0]);
         Assert.Equal("Floor 1", Label("UIRoot/SelectPracticeLevelPanel/levelShowLabel"));
-        Click(Client.Find("UIRoot/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>().practiceGateInfoList[2]);
+        PracticeGateSelect hard = Client.Find("UIRoot/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>().practiceGateInfoList[2];
+        Assert.Equal("Hard", hard.modelLabel.text);
+        Click(hard);
         Assert.Equal("Tower Guard", GlobalModule.Instance.fightingTargetUserNickName);
         Engine.Frame();
+        Assert.Equal("Hard", Label("UIRoot/EnsureFightingPop/gateLabel"));
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         Assert.Equal(5, Client.Request(Opcodes.PRACTICE_TOWER_START_BATTLE).ReadInt32());
 
@@ -282,8 +285,9 @@ public class ActivityTests
         OpenActivity(4);
         Engine.Frame();
         string box = "UIRoot/PlotPanel/PracticeTowerPanel/BoxReward/";
-        Assert.Equal("Silver", Label(box + "grid/rewardGood(Clone)/nameLabel"));
-        Assert.Equal("x1000", Label(box + "grid/rewardGood(Clone)/numLabel"));
+        Assert.Equal("Silver", Label(box + "grid/RewardItem(Clone)/nameLabel"));
+        Assert.Equal("x1000", Label(box + "grid/RewardItem(Clone)/numLabel"));
+        Assert.Null(GameObject.Find(box + "rewardGood"));
         Client.Click(box + "backBtn");
         Assert.Null(GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/BoxReward"));
         Assert.DoesNotContain((short)Opcodes.PRACTICE_TOWER_GET_LAYER_REWARD, Client.Sent());
