@@ -392,6 +392,7 @@ public class ActivityTests
         Assert.Equal("Bandit Camp(Lv 10)", myRoom.gateNameLabel.text);
         Assert.Equal("Liubei", myRoom.playerPrefabList[0].nickNameLabel.text);
         Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
+        Assert.False(myRoom.playerPrefabList[0].buttonLabel.gameObject.activeInHierarchy);
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
