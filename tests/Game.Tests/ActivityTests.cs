@@ -474,7 +474,10 @@ public class ActivityTests
         Assert.True(quiz.gameObject.activeSelf);
         Assert.Equal("Who rode the Red Hare?", quiz.topicLabel.text);
         Assert.Equal("Guan Yu", quiz.answerLabel2.text);
+        Assert.DoesNotContain(new[] { quiz.answergou1, quiz.answergou2, quiz.answergou3 }, s => s.gameObject.activeSelf);
         Click(quiz.answer3);
+        Assert.True(quiz.answergou3.gameObject.activeSelf);
+        Assert.False(quiz.answergou1.gameObject.activeSelf);
         Assert.Equal(3, Client.Request(Opcodes.TEAM_BATTLE_ANSWER).ReadInt32());
         Client.Until(() => Tip == "Wrong answer.", "the answer");
 
