@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Root of the team-raid board panel (Lobby/TeamBattleGame) and its static handle: the event
 /// panels over the board, the board map with the players' pieces, and the dice, boss and leave
-/// buttons; it routes the board's server packets to the event panels.
+/// buttons; it routes the board's server packets to the event panels and, once the board is left,
+/// goes back to the raid's rooms.
 /// </summary>
 public class TeamBattleGame : MonoBehaviour
 {
@@ -76,6 +77,12 @@ public class TeamBattleGame : MonoBehaviour
                 break;
             case Opcodes.TEAM_BATTLE_GAME_OVER:
                 teamBattleEvent.ShowQuitePart(data.mIsWin);
+                break;
+            case Opcodes.TEAM_BATTLE_EXIT:
+            case Opcodes.TEAM_BATTLE_ENTER_LOBBY:
+                // Left the board (the leave question's yes, the end panel's quit): back at the raid's rooms.
+                PopViewManager.CreatePopPanel("Lobby/TeamBattle");
+                PopViewManager.ClosePopPanel(this.gameObject);
                 break;
         }
     }

@@ -452,7 +452,8 @@ public class ActivityTests
     /// F6 Team raid board: entered from a room (TEAM_BATTLE_ENTER_BOOS); the board's events as the
     /// server sends them open their panels: a question (TEAM_BATTLE_ANSWER with the 1-based pick,
     /// then the result tip), a lucky box (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only, its reward)
-    /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen.
+    /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen; back on the
+    /// board, its leave question's yes (TEAM_BATTLE_EXIT) closes it and the raid's rooms show.
     /// </summary>
     [Fact]
     public void F6_TeamRaidBoardEvents()
@@ -501,5 +502,19 @@ public class ActivityTests
         Assert.Equal(FightingWith.MutiEliteSmallBoss, GlobalModule.Instance.playerFightingWith);
         Client.BattleResult(Opcodes.TEAM_BATTLE_MONSTER_BATTLE_OVER);
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+
+        // Back on the board after the fight, the player leaves it (TEAM_BATTLE_EXIT): the raid's rooms show again.
+        Engine.Frame();
+        Client.Click("UIRoot/WinOfLosePanel/backBtn");
+        Client.Until(() => TeamBattleGame.instance != null, "the board again");
+        Engine.Frame();
+        board = TeamBattleGame.instance.teamBattleEvent;
+        Client.Click(TeamBattleGame.instance.leaveBtn);
+        Assert.True(board.leavePart.activeSelf);
+        Client.Click(board.yesBtn);
+        Client.Request(Opcodes.TEAM_BATTLE_EXIT);
+        Client.Until(() => GameObject.Find("UIRoot/TeamBattleGame") == null, "the board left");
+        Engine.Frame();
+        Assert.Equal("Caocao", Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>().multiPlayerLobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>().roomNameLabel.text);
     }
 }
