@@ -240,9 +240,12 @@ public class ActivityTests
 
         Click(tower.practiceGateInfoList[0]);
         Assert.Equal("Floor 1", Label("UIRoot/SelectPracticeLevelPanel/levelShowLabel"));
-        Click(Client.Find("UIRoot/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>().practiceGateInfoList[2]);
+        PracticeGateSelect hard = Client.Find("UIRoot/SelectPracticeLevelPanel").GetComponent<PracticeTowerGateSeletInit>().practiceGateInfoList[2];
+        Assert.Equal("Hard", hard.modelLabel.text);
+        Click(hard);
         Assert.Equal("Tower Guard", GlobalModule.Instance.fightingTargetUserNickName);
         Engine.Frame();
+        Assert.Equal("Hard", Label("UIRoot/EnsureFightingPop/gateLabel"));
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         Assert.Equal(5, Client.Request(Opcodes.PRACTICE_TOWER_START_BATTLE).ReadInt32());
 
@@ -282,8 +285,9 @@ public class ActivityTests
         OpenActivity(4);
         Engine.Frame();
         string box = "UIRoot/PlotPanel/PracticeTowerPanel/BoxReward/";
-        Assert.Equal("Silver", Label(box + "grid/rewardGood(Clone)/nameLabel"));
-        Assert.Equal("x1000", Label(box + "grid/rewardGood(Clone)/numLabel"));
+        Assert.Equal("Silver", Label(box + "grid/RewardItem(Clone)/nameLabel"));
+        Assert.Equal("x1000", Label(box + "grid/RewardItem(Clone)/numLabel"));
+        Assert.Null(GameObject.Find(box + "rewardGood"));
         Client.Click(box + "backBtn");
         Assert.Null(GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/BoxReward"));
         Assert.DoesNotContain((short)Opcodes.PRACTICE_TOWER_GET_LAYER_REWARD, Client.Sent());
@@ -388,6 +392,7 @@ public class ActivityTests
         Assert.Equal("Bandit Camp(Lv 10)", myRoom.gateNameLabel.text);
         Assert.Equal("Liubei", myRoom.playerPrefabList[0].nickNameLabel.text);
         Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
+        Assert.False(myRoom.playerPrefabList[0].buttonLabel.gameObject.activeInHierarchy);
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
@@ -447,7 +452,8 @@ public class ActivityTests
     /// F6 Team raid board: entered from a room (TEAM_BATTLE_ENTER_BOOS); the board's events as the
     /// server sends them open their panels: a question (TEAM_BATTLE_ANSWER with the 1-based pick,
     /// then the result tip), a lucky box (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only, its reward)
-    /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen.
+    /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen; back on the
+    /// board, its leave question's yes (TEAM_BATTLE_EXIT) closes it and the raid's rooms show.
     /// </summary>
     [Fact]
     public void F6_TeamRaidBoardEvents()
@@ -469,7 +475,10 @@ public class ActivityTests
         Assert.True(quiz.gameObject.activeSelf);
         Assert.Equal("Who rode the Red Hare?", quiz.topicLabel.text);
         Assert.Equal("Guan Yu", quiz.answerLabel2.text);
+        Assert.DoesNotContain(new[] { quiz.answergou1, quiz.answergou2, quiz.answergou3 }, s => s.gameObject.activeSelf);
         Click(quiz.answer3);
+        Assert.True(quiz.answergou3.gameObject.activeSelf);
+        Assert.False(quiz.answergou1.gameObject.activeSelf);
         Assert.Equal(3, Client.Request(Opcodes.TEAM_BATTLE_ANSWER).ReadInt32());
         Client.Until(() => Tip == "Wrong answer.", "the answer");
 
@@ -493,5 +502,19 @@ public class ActivityTests
         Assert.Equal(FightingWith.MutiEliteSmallBoss, GlobalModule.Instance.playerFightingWith);
         Client.BattleResult(Opcodes.TEAM_BATTLE_MONSTER_BATTLE_OVER);
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+
+        // Back on the board after the fight, the player leaves it (TEAM_BATTLE_EXIT): the raid's rooms show again.
+        Engine.Frame();
+        Client.Click("UIRoot/WinOfLosePanel/backBtn");
+        Client.Until(() => TeamBattleGame.instance != null, "the board again");
+        Engine.Frame();
+        board = TeamBattleGame.instance.teamBattleEvent;
+        Client.Click(TeamBattleGame.instance.leaveBtn);
+        Assert.True(board.leavePart.activeSelf);
+        Client.Click(board.yesBtn);
+        Client.Request(Opcodes.TEAM_BATTLE_EXIT);
+        Client.Until(() => GameObject.Find("UIRoot/TeamBattleGame") == null, "the board left");
+        Engine.Frame();
+        Assert.Equal("Caocao", Client.Find("UIRoot/TeamBattle").GetComponent<TeamBattle>().multiPlayerLobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>().roomNameLabel.text);
     }
 }
