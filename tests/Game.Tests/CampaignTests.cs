@@ -85,6 +85,7 @@ public class CampaignTests
         EnterLobby(extra: GateWon);
         LevelListManager gates = OpenChapter();
         Assert.Equal("Chapter 1: The Rebellion", gates.chapterLabel.text);
+        Assert.Equal(gates.grid.GetComponentsInChildren<GateBtn>().Length, gates.GetComponentsInChildren<GateBtn>().Length); // the stages' rows, no row template
         Assert.True(Gate(gates, 1001).passSprite.gameObject.activeSelf);
         GateBtn gate = Gate(gates, 1002);
         Assert.Equal("Mountain Pass", gate.titleLabel.text);
@@ -210,6 +211,7 @@ public class CampaignTests
         GateBtn stage = EliteStage();
         Assert.Equal("Elite: Tiger Gate", stage.titleLabel.text);
         Assert.Equal("Attempts: 2  Gold attempts: 1", stage.countLabel.text);
+        Assert.Single(NewEliteManager.Instance.eliteListManager.GetComponentsInChildren<GateBtn>()); // the stage's row, no row template
 
         SweepPop sweep = NewEliteManager.Instance.sweepPanel;
         Assert.Equal(Vector3.zero, sweep.transform.localScale);
