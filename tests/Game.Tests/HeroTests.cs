@@ -457,7 +457,8 @@ public class HeroTests
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
 
-        DestinyGift wine = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 106);
+        DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
+        Assert.Equal("Wine Jar", wine.name.text);
         Assert.Equal("2", wine.num.text);
         Click(wine.buyBtn.transform);
         Engine.Run(2);
@@ -487,9 +488,9 @@ public class HeroTests
     [Fact]
     public void B11_NoGiftSendsNothing()
     {
-        EnterLobby(Fate);
+        EnterLobby(Fate.Substring(0, Fate.LastIndexOf('\n')));
         DestinyManager destiny = OpenDestiny();
-        DestinyGift jar = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 6);
+        DestinyGift jar = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Click(jar.buyBtn.transform);
 
         Assert.Equal("You have no gifts. Buy some in the shop?", Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text);
