@@ -386,17 +386,19 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel"));
     }
 
-    /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its two shards.</summary>
+    /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its three shards; the fusion lays them out in its first three slots.</summary>
     [Fact]
     public void ComposesAMedalFromItsShards()
     {
-        Client.EnterLobby("on 822\n818 0 i:2 i:501 i:1 i:502 i:1\n815 0 i:1 i:601 i:6003 i:1 i:0 i:0\n822 0\n");
-        Client.Push("816 0 i:2 i:501 i:1 i:502 i:1");
+        Client.EnterLobby("on 822\n818 0 i:3 i:501 i:1 i:502 i:1 i:503 i:1\n815 0 i:1 i:601 i:6003 i:1 i:0 i:0\n822 0\n");
+        Client.Push("816 0 i:3 i:501 i:1 i:502 i:1 i:503 i:1");
         MagicManager screen = OpenMedals();
         Assert.Equal("Tiger Medal", screen.curNameLabel.text);
         Client.Click("UIRoot/MagicPanel/composeBtn");
 
         Assert.Equal(601, Client.Request(Opcodes.KIT_BAG_COMPOSE_MAGIC).ReadInt32());
+        Client.Until(() => screen.magicEffect.gameObject.activeSelf, "the fusion effect");
+        Assert.Equal(new[] { true, true, true, false, false }, screen.magicEffect.mMagicChipItems.Take(5).Select(c => c.gameObject.activeSelf));
         Client.Until(() => Singleton<UserDataManager>.Instance.mMagicDataManager.mMagicDataList.ContainsKey(6003), "the composed medal");
         Client.Until(() => !screen.magicEffect.gameObject.activeSelf, "the fusion effect to end");
         Assert.False(screen.composeBtn.activeSelf);
