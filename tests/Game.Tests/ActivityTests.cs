@@ -392,6 +392,7 @@ public class ActivityTests
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
         Click(myRoom.lockToggle.transform);
+        Assert.Equal("Please enter a password.", Tip);
         Assert.DoesNotContain((short)Opcodes.TEAM_BATTLE_SET_PWD, Client.Sent());
         Client.Type("UIRoot/TeamBattle/multiPlayerRoom/passWordLabel", "1234");
         Click(myRoom.lockToggle.transform);
@@ -472,6 +473,11 @@ public class ActivityTests
         Click(quiz.answer3);
         Assert.Equal(3, Client.Request(Opcodes.TEAM_BATTLE_ANSWER).ReadInt32());
         Client.Until(() => Tip == "Wrong answer.", "the answer");
+
+        // TEAM_BATTLE_FRONT_OR_BACK: a ? tile moves the piece two steps on.
+        Client.Push("5526 0 i:2");
+        Assert.True(board.wenhaoPart.gameObject.activeSelf);
+        Assert.Equal("Steps +2", board.wenhaoPart.descLabel.text + " " + board.wenhaoPart.valueLabel.text);
 
         // TEAM_BATTLE_LUCKY_BOX_REWARD: count, then (table type, id, count): 5 of item 414.
         Client.Push("5528 0 i:1 i:1 i:414 i:5");

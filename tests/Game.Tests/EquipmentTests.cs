@@ -320,6 +320,7 @@ public class EquipmentTests
 
         Assert.Equal(7001, Client.Request(Opcodes.RUNES_UP_LV).ReadInt32());
         Client.Until(() => bag.runesIntroduce.nameLabel.text == "Tiger Tally of Might LV2", "the rune at level 2");
+        Assert.Equal("The rune levelled up.", Client.TextTip());
     }
 
     /// <summary>Levelling a rune with no rune experience is refused with a tip, and nothing is sent.</summary>

@@ -193,7 +193,7 @@ public class GuildTests
         Assert.Null(GameObject.Find("UIRoot/guildManager/Detail"));
 
         Client.Click("UIRoot/guildManager/members/tuichu");
-        Assert.Equal(string.Format(LabelDescManager.GetStr("GuildMember_LeaderQuitTips"), "01"), Text("UIRoot/WindowTips/tipsLabel"));
+        Assert.Equal("Disband the guild? You cannot join another guild for 01 hour(s).", Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request((Opcodes)4812); // LEAGUE_EXIT
         Engine.Run(1);
@@ -411,6 +411,7 @@ public class GuildTests
         Engine.Run(1);
         string swap = "UIRoot/DebSwap/";
         Client.Click(swap + "debrisData_2");
+        Assert.Equal(new[] { "Select", "Selected" }, new[] { Text(swap + "debrisData_1/checkLab"), Text(swap + "debrisData_2/checkLab") });
         Assert.Equal("Xiahou Dun", Text(swap + "debrisData_2/heroName"));
         Assert.Equal("Xiahou Dun Shard", Text(swap + "debrisChangeManager/heroName"));
         Assert.Equal("Zhao Yun", Text(swap + "grid/chipPrefab(Clone)/ChipName"));

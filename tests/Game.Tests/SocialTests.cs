@@ -221,6 +221,8 @@ public class SocialTests
         Click(invite.coachBtn);
         Click(mentor.defineBtn);
         Assert.Equal("Look up a mentor by ID first.", Client.TextTip());
+        Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "Caocao");
+        Assert.Equal("Please enter a numeric ID.", Client.TextTip());
         Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "20002");
         Assert.Equal(20002, Client.Request(Opcodes.SET_GET_TEACHER_NAME).ReadInt32());
         Client.Until(() => mentor.masterNameLab.text == "Caocao", "the mentor's name");
