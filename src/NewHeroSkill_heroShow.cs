@@ -43,14 +43,18 @@ public class NewHeroSkill_heroShow : MonoBehaviour
     }
 
     /// <summary>
-    /// A slot that cannot take a skill yet (locked, or the slot before it empty) says why.
+    /// A slot that cannot take a skill yet does nothing; a locked one says what opens it (an open
+    /// slot whose slot before it is empty has no such condition).
     /// </summary>
     void OnSlotClick(GameObject sender)
     {
         HeroSkillData slot = heroData.mHeroSkillDataManager.mHeroSkillDataList[int.Parse(sender.name)];
         if (!slot.IsCanChange())
         {
-            GlobalModule.Instance.ShowTextTips(slot.GetOpenConditionStr());
+            if (!slot.IsOpen())
+            {
+                GlobalModule.Instance.ShowTextTips(slot.GetOpenConditionStr());
+            }
             return;
         }
         HeroShowManger.instance.ShowSelectSkillHero(slot);

@@ -357,6 +357,11 @@ public class HeroTests
         Engine.Frame();
         Client.Click("UIRoot/HeroPop/SKillList/changeBtn");
         Engine.Frame();
+        // Slot 2 is open but slot 1 is empty: no tip; slot 3 is locked: what opens it.
+        Client.Click("UIRoot/HeroPop/NewSkillChange/2");
+        Assert.Null(Tip);
+        Client.Click("UIRoot/HeroPop/NewSkillChange/3");
+        Assert.Equal("Not open", Tip);
         Client.Click("UIRoot/HeroPop/NewSkillChange/1");
         NewHeroSkill_selectSkill givers = Popup<NewHeroSkill_selectSkill>("HeroPop/NewSkillSelectHero");
         Assert.Equal(1, givers.grid.transform.childCount);
