@@ -357,6 +357,11 @@ public class HeroTests
         Engine.Frame();
         Client.Click("UIRoot/HeroPop/SKillList/changeBtn");
         Engine.Frame();
+        // Slot 2 is open but slot 1 is empty: no tip; slot 3 is locked: what opens it.
+        Client.Click("UIRoot/HeroPop/NewSkillChange/2");
+        Assert.Null(Tip);
+        Client.Click("UIRoot/HeroPop/NewSkillChange/3");
+        Assert.Equal("Not open", Tip);
         Client.Click("UIRoot/HeroPop/NewSkillChange/1");
         NewHeroSkill_selectSkill givers = Popup<NewHeroSkill_selectSkill>("HeroPop/NewSkillSelectHero");
         Assert.Equal(1, givers.grid.transform.childCount);
@@ -457,7 +462,8 @@ public class HeroTests
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
 
-        DestinyGift wine = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 106);
+        DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
+        Assert.Equal("Wine Jar", wine.name.text);
         Assert.Equal("2", wine.num.text);
         Click(wine.buyBtn.transform);
         Engine.Run(2);
@@ -487,9 +493,9 @@ public class HeroTests
     [Fact]
     public void B11_NoGiftSendsNothing()
     {
-        EnterLobby(Fate);
+        EnterLobby(Fate.Substring(0, Fate.LastIndexOf('\n')));
         DestinyManager destiny = OpenDestiny();
-        DestinyGift jar = destiny.giftGrid.GetComponentsInChildren<DestinyGift>().First(g => g.shopPro.tId == 6);
+        DestinyGift jar = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Click(jar.buyBtn.transform);
 
         Assert.Equal("You have no gifts. Buy some in the shop?", Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text);
