@@ -129,14 +129,15 @@ namespace UnityEngine
         public string guid { get { return id; } }
     }
 
-    /// <summary>Java object on Android. There is no Android here: calls do nothing and return default.</summary>
+    /// <summary>Java object on Android. There is no Android here: calls do nothing and return default, or a plain Java object as this one.</summary>
     public class AndroidJavaObject : IDisposable
     {
-        public FieldType GetStatic<FieldType>(string fieldName) { return default(FieldType); }
+        public FieldType GetStatic<FieldType>(string fieldName) { return Nothing<FieldType>(); }
         public void Call(string methodName, params object[] args) { }
-        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Nothing<ReturnType>(); }
         public void CallStatic(string methodName, params object[] args) { }
-        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return default(ReturnType); }
+        public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Nothing<ReturnType>(); }
+        static T Nothing<T>() { return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T); }
         public void Dispose() { }
     }
 

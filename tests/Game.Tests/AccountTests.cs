@@ -196,6 +196,33 @@ public class AccountTests
     }
 
     /// <summary>
+    /// A5 through a channel SDK reached by the Android bridge (Mi, TorreTor, Wandoujia), not signed in:
+    /// Wandoujia's start waits for its SDK's init answer; the others' login screen and Enter ask the SDK
+    /// for its sign-in and send nothing.
+    /// </summary>
+    [Theory]
+    [InlineData(PlatEnum.PlatEnumMi)]
+    [InlineData(PlatEnum.PlatEnumTorreTor)]
+    [InlineData(PlatEnum.PlatWdj)]
+    public void ChannelBridgeLoginNotSignedIn(PlatEnum plat)
+    {
+        Client.Boot();
+        Config.Instance.jsConfig.targetPlat = plat;
+        Config.Instance.jsConfig.configVersionCodeList.Add(new ConfigVersionInfo(plat, 1, 1));
+        Engine.Run(2);
+        if (plat == PlatEnum.PlatWdj)
+        {
+            Assert.Null(GameObject.Find("LoginManager"));
+            return;
+        }
+        WaitFor("LoginManager/enterGameBtn");
+        Client.Click("LoginManager/enterGameBtn");
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/LoginPop"));
+        Assert.DoesNotContain((short)12, Client.Sent());
+    }
+
+    /// <summary>
     /// A6 Pick a server from the server list: the server button asks for the list; it opens on the
     /// recent servers with the next server's opening countdown; a page button shows that page;
     /// choosing a server sets the name and status and remembers it.
