@@ -1,4 +1,6 @@
-// Stand-in for the Baidu game SDK bridge: nobody is signed in and payments never complete.
+// Stand-in for the Baidu game SDK bridge: its init finishes at once (the bridge goes on to the
+// game's start, GlobalModule.LoadErrCodeCor, as the other SDKs' init callbacks do), nobody is signed
+// in and payments never complete.
 
 public static class BdGameSdk
 {
@@ -7,7 +9,11 @@ public static class BdGameSdk
     /// </summary>
     public static bool isLogin;
 
-    public static void BdInit() { SdkCalls.Record("BdGameSdk.BdInit"); }
+    public static void BdInit()
+    {
+        SdkCalls.Record("BdGameSdk.BdInit");
+        GlobalModule.Instance.LoadErrCodeCor();
+    }
 
     public static void BdLogin() { SdkCalls.Record("BdGameSdk.BdLogin"); }
 

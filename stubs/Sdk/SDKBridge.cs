@@ -1,5 +1,6 @@
-// Stand-in for the generic platform SDK bridge (the Oppo platform): nobody is signed in and
-// payments never complete.
+// Stand-in for the generic platform SDK bridge (the Oppo platform): its init finishes at once (the
+// bridge goes on to the game's start, GlobalModule.LoadErrCodeCor, as the other SDKs' init callbacks
+// do), nobody is signed in and payments never complete.
 
 public class SDKBridge
 {
@@ -11,7 +12,11 @@ public class SDKBridge
     public bool isLogin;
     public string userId;
 
-    public void InitSdk(string param) { SdkCalls.Record("SDKBridge.InitSdk", param); }
+    public void InitSdk(string param)
+    {
+        SdkCalls.Record("SDKBridge.InitSdk", param);
+        GlobalModule.Instance.LoadErrCodeCor();
+    }
 
     public void LoginSdk(string param) { SdkCalls.Record("SDKBridge.LoginSdk", param); }
 

@@ -1,8 +1,14 @@
-// Stand-in for the 91 (NdCom) SDK bridge: nobody is signed in and payments never complete.
+// Stand-in for the 91 (NdCom) SDK bridge: its init finishes at once (the bridge goes on to the
+// game's start, GlobalModule.LoadErrCodeCor, as the other SDKs' init callbacks do), nobody is signed
+// in and payments never complete.
 
 public static class SdkConector
 {
-    public static void NdInit() { SdkCalls.Record("SdkConector.NdInit"); }
+    public static void NdInit()
+    {
+        SdkCalls.Record("SdkConector.NdInit");
+        GlobalModule.Instance.LoadErrCodeCor();
+    }
 
     public static void NdLogin() { SdkCalls.Record("SdkConector.NdLogin"); }
 

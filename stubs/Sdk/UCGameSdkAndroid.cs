@@ -1,9 +1,14 @@
-// Stand-in for the UC game SDK's Android bridge: nobody is signed in (empty session id) and
-// payments never complete.
+// Stand-in for the UC game SDK's Android bridge: its init finishes at once (the SDK tells
+// GlobalModule by a Unity message), nobody is signed in (empty session id) and payments never complete.
+using UnityEngine;
 
 public static class UCGameSdkAndroid
 {
-    public static void Init() { SdkCalls.Record("UCGameSdkAndroid.Init"); }
+    public static void Init()
+    {
+        SdkCalls.Record("UCGameSdkAndroid.Init");
+        GameObject.Find("GlobalModule").SendMessage("ucg_sdk_msg_init_fin", "{\"isSuccess\":\"1\"}");
+    }
 
     public static void login(bool allowUserLogin, string gameUserName) { SdkCalls.Record("UCGameSdkAndroid.login", allowUserLogin, gameUserName); }
 

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's static services and small types: Application, Screen, SystemInfo,
-// Input, Debug, Random, Network, the Android bridge (no Android here: calls do nothing), attributes
-// and enums. Settings come from environment variables: GAME_PLATFORM, GAME_LANGUAGE, GAME_USERDATA.
+// Input, Debug, Random, Network, the Android bridge (no Android here: calls do nothing, but the
+// Wandoujia SDK's init reports that it finished), attributes and enums. Settings come from environment variables: GAME_PLATFORM, GAME_LANGUAGE, GAME_USERDATA.
 using System;
 using System.IO;
 using System.Net;
@@ -129,11 +129,17 @@ namespace UnityEngine
         public string guid { get { return id; } }
     }
 
-    /// <summary>Java object on Android. There is no Android here: calls do nothing and return default, or a plain Java object as this one.</summary>
+    /// <summary>
+    /// Java object on Android. There is no Android here: calls do nothing and return default, or a plain Java object as this one.
+    /// The Wandoujia SDK's init ("wdjInit") finishes at once: its Java side tells GlobalModule by a Unity message.
+    /// </summary>
     public class AndroidJavaObject : IDisposable
     {
         public FieldType GetStatic<FieldType>(string fieldName) { return Nothing<FieldType>(); }
-        public void Call(string methodName, params object[] args) { }
+        public void Call(string methodName, params object[] args)
+        {
+            if (methodName == "wdjInit") GameObject.Find("GlobalModule").SendMessage("WdjInitSuccess", "");
+        }
         public ReturnType Call<ReturnType>(string methodName, params object[] args) { return Nothing<ReturnType>(); }
         public void CallStatic(string methodName, params object[] args) { }
         public ReturnType CallStatic<ReturnType>(string methodName, params object[] args) { return Nothing<ReturnType>(); }

@@ -196,29 +196,30 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A5 through a channel SDK reached by the Android bridge (Mi, TorreTor, Wandoujia), not signed in:
-    /// Wandoujia's start waits for its SDK's init answer; the others' login screen and Enter ask the SDK
-    /// for its sign-in and send nothing.
+    /// A5 through a channel SDK (Mi, TorreTor and Wandoujia by the Android bridge; 91, Baidu, UC, Oppo),
+    /// not signed in: the start of those that init their SDK first goes on when the SDK reports its init;
+    /// the login screen and Enter ask the SDK for its sign-in (Oppo: by account) and send nothing.
     /// </summary>
     [Theory]
     [InlineData(PlatEnum.PlatEnumMi)]
     [InlineData(PlatEnum.PlatEnumTorreTor)]
     [InlineData(PlatEnum.PlatWdj)]
+    [InlineData(PlatEnum.PlatEnumIOS91)]
+    [InlineData(PlatEnum.PlatEnumBDY)]
+    [InlineData(PlatEnum.PlatEnumUC)]
+    [InlineData(PlatEnum.PlatEnumOppo)]
     public void ChannelBridgeLoginNotSignedIn(PlatEnum plat)
     {
         Client.Boot();
         Config.Instance.jsConfig.targetPlat = plat;
         Config.Instance.jsConfig.configVersionCodeList.Add(new ConfigVersionInfo(plat, 1, 1));
+        Config.Instance.jsConfig.configVersionCodeList.Add(new ConfigVersionInfo(PlatEnum.PlatEnumBDY, 1, 1)); // 91 reads Baidu's
         Engine.Run(2);
-        if (plat == PlatEnum.PlatWdj)
-        {
-            Assert.Null(GameObject.Find("LoginManager"));
-            return;
-        }
         WaitFor("LoginManager/enterGameBtn");
         Client.Click("LoginManager/enterGameBtn");
         Engine.Run(1);
-        Assert.Null(GameObject.Find("UIRoot/LoginPop"));
+        // Oppo logs in by account, as the plain platform: its login screen opens the account popup
+        Assert.Equal(plat == PlatEnum.PlatEnumOppo, GameObject.Find("UIRoot/LoginPop") != null);
         Assert.DoesNotContain((short)12, Client.Sent());
     }
 
