@@ -387,7 +387,7 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel"));
     }
 
-    /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its three shards; the fusion lays them out in its first three slots.</summary>
+    /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its three shards; the fusion lays them out in the first three of its five slots.</summary>
     [Fact]
     public void ComposesAMedalFromItsShards()
     {
@@ -399,7 +399,11 @@ public class EquipmentTests
 
         Assert.Equal(601, Client.Request(Opcodes.KIT_BAG_COMPOSE_MAGIC).ReadInt32());
         Client.Until(() => screen.magicEffect.gameObject.activeSelf, "the fusion effect");
-        Assert.Equal(new[] { true, true, true, false, false }, screen.magicEffect.mMagicChipItems.Take(5).Select(c => c.gameObject.activeSelf));
+        MagicEffect effect = screen.magicEffect;
+        bool[] firstThree = { true, true, true, false, false };
+        Assert.Equal(firstThree, effect.mMagicChipItems.Select(c => c.gameObject.activeSelf));
+        Assert.Equal(firstThree, effect.mRotateObjs.Select(r => r.gameObject.activeSelf));
+        Assert.Equal(firstThree, effect.mLights.Select(l => l.activeSelf));
         Client.Until(() => Singleton<UserDataManager>.Instance.mMagicDataManager.mMagicDataList.ContainsKey(6003), "the composed medal");
         Client.Until(() => !screen.magicEffect.gameObject.activeSelf, "the fusion effect to end");
         Assert.False(screen.composeBtn.activeSelf);
