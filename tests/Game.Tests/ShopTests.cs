@@ -296,6 +296,8 @@ public class ShopTests
         Client.Click("LobbyManager/payAndVipPanel");
         VipManager vip = Client.Find("UIRoot/VipPanel").GetComponent<VipManager>();
         Assert.Empty(vip.GetComponentsInChildren<VipScript>()); // the recharge page shows no VIP level's page
+        Assert.Null(GameObject.Find("UIRoot/VipPanel/payBuyBtn")); // nor the rows' templates
+        Assert.Null(GameObject.Find("UIRoot/VipPanel/VipInstructions"));
         GemManager row = Tiles<GemManager>("UIRoot/VipPanel/addFloor/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
         Click(row.gameObject);
 
