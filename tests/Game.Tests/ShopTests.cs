@@ -126,6 +126,10 @@ public class ShopTests
         Engine.Frame();
         Client.Click("UIRoot/ArenaInPanel/ShopBtn");
         Assert.Equal("250", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
+        // a button a category, each with its name and its two sprites
+        HonorShowTypeBtn[] types = Tiles<HonorShowTypeBtn>("UIRoot/ArenaInPanel/HonorPop");
+        Assert.Equal(new[] { "Hot", "Equipment", "Gems" }, types.Select(t => t.mUILabel.text));
+        Assert.All(types, t => Assert.Equal(new[] { "ItemBtn", "ItemBtn_s" }, t.GetComponentsInChildren<UISprite>().Select(s => s.spriteName)));
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
         Click(good.gameObject);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
