@@ -376,6 +376,8 @@ public class ActivityTests
         TeamBattle raid = RaidLobby();
         Assert.Null(GameObject.Find("UIRoot/MutiFightingInPanel"));
         MultiPlayerLobby lobby = raid.multiPlayerLobby;
+        Assert.True(lobby.gameObject.activeSelf);
+        Assert.DoesNotContain(new[] { raid.multiPlayerRoom.gameObject, lobby.creatRoomPanel.gameObject, lobby.enterRoomPassWord.gameObject }, g => g.activeSelf);
         MultiPlayerRoomPlefab room = lobby.roomGrid.GetComponentInChildren<MultiPlayerRoomPlefab>();
         Assert.Equal("Caocao", room.roomNameLabel.text);
         Assert.Equal("Players: 2/3", room.playerNumLabel.text);
@@ -390,6 +392,8 @@ public class ActivityTests
         Assert.Equal(1, create.ReadInt32());
         Assert.Equal("", Singleton<PacketManager>.Instance.GetString(create));
         Assert.Equal("Bandit Camp(Lv 10)", myRoom.gateNameLabel.text);
+        Assert.False(lobby.creatRoomPanel.gameObject.activeInHierarchy);
+        Assert.False(myRoom.checkPlayer.gameObject.activeSelf);
         Assert.Equal("Liubei", myRoom.playerPrefabList[0].nickNameLabel.text);
         Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
         Assert.False(myRoom.playerPrefabList[0].buttonLabel.gameObject.activeInHierarchy);
