@@ -458,7 +458,8 @@ public class ActivityTests
     /// server sends them open their panels: a question (TEAM_BATTLE_ANSWER with the 1-based pick,
     /// then the result tip), a lucky box (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only, its reward)
     /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen; back on the
-    /// board, its leave question's yes (TEAM_BATTLE_EXIT) closes it and the raid's rooms show.
+    /// board, the lost raid's end panel (TEAM_BATTLE_GAME_OVER) with its rewards, then the leave
+    /// question's yes (TEAM_BATTLE_EXIT) closes it and the raid's rooms show.
     /// </summary>
     [Fact]
     public void F6_TeamRaidBoardEvents()
@@ -513,12 +514,21 @@ public class ActivityTests
         Client.BattleResult(Opcodes.TEAM_BATTLE_MONSTER_BATTLE_OVER);
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
 
-        // Back on the board after the fight, the player leaves it (TEAM_BATTLE_EXIT): the raid's rooms show again.
+        // Back on the board after the fight, the raid is lost (TEAM_BATTLE_GAME_OVER 0) with the rewards of the
+        // boss beaten (TEAM_BATTLE_BOSS_HP: event 1, boss 2, beaten; TEAM_BATTLE_REWARD_CHANGE: 5 of item 414):
+        // the end panel shows them, and no reward template. The player leaves the board (TEAM_BATTLE_EXIT): the raid's rooms show again.
         Engine.Frame();
         Client.Click("UIRoot/WinOfLosePanel/backBtn");
         Client.Until(() => TeamBattleGame.instance != null, "the board again");
         Engine.Frame();
         board = TeamBattleGame.instance.teamBattleEvent;
+        Client.Push("5533 0 i:1 i:1 i:2 i:3 i:1 i:1 i:0" + string.Concat(Enumerable.Repeat(" i:0", 10)));
+        Client.Push("5543 0 i:1 i:1 i:1 i:1 i:414 i:5 i:0");
+        Client.Push("5537 0 i:0");
+        Assert.True(board.quitePart.activeSelf);
+        Engine.Frame();
+        Assert.Equal(new[] { "The raid failed.", "Demon KeyX5" }, board.quitePart.GetComponentsInChildren<UILabel>().Select(l => l.text));
+        Assert.Null(GameObject.Find("UIRoot/TeamBattleGame/teamBattleEvent/quitePart/rewardPrefab"));
         Client.Click(TeamBattleGame.instance.leaveBtn);
         Assert.True(board.leavePart.activeSelf);
         Client.Click(board.yesBtn);
