@@ -306,9 +306,17 @@ public class EquipmentTests
             + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n", "104 0 i:1 i:20 i:500");
         Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
         Client.Request(Opcodes.RUNES_EXCHANGE);
-        Client.Until(() => runes.runeGamePanel.runesAnima.PrefabList[2].runesNameLabel.text == "Red Orb", "the drawn orbs");
+        RunesAnima orbs = runes.runeGamePanel.runesAnima;
+        Client.Until(() => orbs.PrefabList[2].runesNameLabel.text == "Red Orb", "the drawn orbs");
         Client.Until(() => Singleton<UserDataManager>.Instance.mRunesDataManager.mRunesDataList.Count == 1, "the drawn rune");
         Assert.Equal(3, Singleton<UserDataManager>.Instance.mRunesDataManager.mRewardRunesBaseProList.Count);
+        // The three equal orbs burst, shrink, fly together and merge; the tip shows once the merged orbs have shrunk,
+        // and a tap on the background collects them.
+        Client.Until(() => runes.runeGamePanel.runesTips.gameObject.activeInHierarchy, "the tip after the merge");
+        Client.Click("UIRoot/TigerRune/runeGamePanel/runesAnima/bgClip");
+        Client.Until(() => !orbs.PrefabList.Any(o => o.gameObject.activeSelf), "the orbs collected");
+        Assert.False(runes.runeGamePanel.runesTips.gameObject.activeInHierarchy);
+        Assert.False(orbs.bgClip.activeSelf);
 
         Client.Click("UIRoot/TigerRune/runeBagBtn");
         RuneHero bag = Client.Find("UIRoot/TigerRune/RuneBag").GetComponent<RuneHero>();
