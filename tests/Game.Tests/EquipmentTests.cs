@@ -297,13 +297,15 @@ public class EquipmentTests
         Assert.Equal(312, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5002].tEquipProId);
     }
 
-    /// <summary>C7 Tiger runes: a draw brings the Tiger Tally of Might into the rune bag, where it is levelled up with rune experience.</summary>
+    /// <summary>C7 Tiger runes: a draw brings the Tiger Tally of Might into the rune bag, where it is levelled up with rune
+    /// experience and worn on the hero's first rune seat.</summary>
     [Fact]
     public void DrawsARuneAndLevelsItUp()
     {
-        // The player has 500 rune experience (attribute 20).
+        // The player has 500 rune experience (attribute 20). RUNES_TROOP_CHANGE 4907: troop seat 1's eight rune ids.
         RuneGame runes = OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
-            + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n", "104 0 i:1 i:20 i:500");
+            + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n"
+            + "on 4909\n4907 0 i:1 i:1 i:7001 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n4909 0\n", "104 0 i:1 i:20 i:500");
         Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
         Client.Request(Opcodes.RUNES_EXCHANGE);
         RunesAnima orbs = runes.runeGamePanel.runesAnima;
@@ -328,21 +330,44 @@ public class EquipmentTests
 
         Assert.Equal(7001, Client.Request(Opcodes.RUNES_UP_LV).ReadInt32());
         Client.Until(() => bag.runesIntroduce.nameLabel.text == "Tiger Tally of Might LV2", "the rune at level 2");
+
+        Assert.Equal("Equip", bag.runesIntroduce.upDownLabel.text);
+        Click(bag.runesIntroduce.upDownBtn);
+        BinaryReader equip = Client.Request(Opcodes.RUNES_CHANGE_TROOP);
+        Assert.Equal(new[] { 1, 1, 7001 }, new[] { equip.ReadInt32(), equip.ReadInt32(), equip.ReadInt32() });
+        Client.Until(() => bag.myRuneList[0].mRune.runeLabel.text == "Tiger Tally of Might LV2", "the rune on the first seat");
+        Assert.Equal("0 / ", bag.runesNumLabel.text.Substring(0, 4));
+        Assert.False(bag.runesIntroduce.gameObject.activeSelf);
     }
 
     /// <summary>Levelling a rune with no rune experience is refused with a tip, and nothing is sent.</summary>
     [Fact]
     public void LevellingARuneWithoutExperienceIsRefused()
     {
-        RuneGame runes = OpenRunes("", "4902 0 i:1 i:7001 i:801 i:1 i:0");
+        // The Tiger Tally of Guard is worn on troop seat 1's second rune seat.
+        RuneGame runes = OpenRunes("", "4902 0 i:2 i:7001 i:801 i:1 i:0 i:7002 i:802 i:1 i:0", "4907 0 i:1 i:1 i:0 i:7002 i:0 i:0 i:0 i:0 i:0 i:0");
         Client.Click("UIRoot/TigerRune/runeBagBtn");
         Engine.Frame();
+        Assert.Equal("Tiger Tally of Guard LV1", runes.runeHero.myRuneList[1].mRune.runeLabel.text);
+        Assert.Equal("1 / ", runes.runeHero.runesNumLabel.text.Substring(0, 4));
         Click(runes.runeHero.runesGrid.transform.GetChild(0).gameObject);
         Click(runes.runeHero.runesIntroduce.levelUpBtn);
         Engine.Run(0.5f);
 
         Assert.Equal("Not enough rune experience.", PopViewManager.Instance.textTips.text);
         Assert.DoesNotContain((short)Opcodes.RUNES_UP_LV, Client.Sent());
+    }
+
+    /// <summary>C7 The hero screen's rune button shows the runes the hero wears on its eight seats, those above the player's level locked.</summary>
+    [Fact]
+    public void ShowsTheRunesAHeroWears()
+    {
+        OpenSeatHero("", Seat(0), "4902 0 i:1 i:7002 i:802 i:1 i:0", "4907 0 i:1 i:1 i:0 i:7002 i:0 i:0 i:0 i:0 i:0 i:0");
+        Client.Click("UIRoot/HeroPop/checkRunesBtn");
+        CheckHeroRunes seats = Client.Find("UIRoot/HeroPop/HeroRunesTips").GetComponent<CheckHeroRunes>();
+        Assert.Equal("Tiger Tally of Guard LV1", seats.myRuneList[1].mRune.runeLabel.text);
+        Assert.Equal(new[] { "", "", "", "40Lv to open", "50Lv to open", "60Lv to open", "70Lv to open", "80Lv to open" },
+            seats.GetComponentsInChildren<HeroRune>().Select(s => s.openLvLabel.text));
     }
 
     /// <summary>C8 Medals: wear the Tiger Medal from the bag on the hero's attack slot, then take it off in its detail popup.</summary>
