@@ -350,6 +350,7 @@ public class EquipmentTests
         Engine.Frame();
         Assert.Equal("Tiger Tally of Guard LV1", runes.runeHero.myRuneList[1].mRune.runeLabel.text);
         Assert.Equal("1 / ", runes.runeHero.runesNumLabel.text.Substring(0, 4));
+        Assert.False(runes.runeHero.runesIntroduce.gameObject.activeSelf);
         Click(runes.runeHero.runesGrid.transform.GetChild(0).gameObject);
         Click(runes.runeHero.runesIntroduce.levelUpBtn);
         Engine.Run(0.5f);

@@ -451,6 +451,8 @@ public class GuildTests
         Assert.Equal("20", Text("UIRoot/TigerRune/RuneShop/bgSprite/Sprite/chipNumLabel"));
         Assert.Equal(LabelDescManager.GetStr("RuneGame_RunesBuy"), Client.TextTip());
         Assert.Equal(801, Data.mRunesDataManager.mRunesDataList.Find(o => o.tRunesId == 501).mRunesPro.tRunesId);
+        // No other label still shows the shards before the buy.
+        Assert.DoesNotContain(Client.Find("UIRoot/TigerRune").GetComponentsInChildren<UILabel>(), l => l.text == "120");
     }
 
     /// <summary>Refused before anything is sent: the guild button below the guild level shows the level needed; in the
