@@ -84,6 +84,8 @@ public class HeroTests
         Assert.EndsWith("Zhao Yun", show.heroName.text);
         Assert.Equal("LV 8", show.heroLevel.text);
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
+        // the cards, the stars and the bag's rows are copies of their prefabs: no bare template shows
+        Assert.All(new[] { "SelectHeroPop/HeroPerfab", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
     }
 
     /// <summary>B2 Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
@@ -217,6 +219,7 @@ public class HeroTests
         Assert.Equal("Xiahou Dun", success.heroName.text);
         Assert.Equal(before.GetAdditionData(60, star).atk.ToString(), success.tongshuaiBefore.text);
         Assert.Equal(after.GetAdditionData(60, star).atk.ToString(), success.tongshuaiAfter.text);
+        Assert.Null(GameObject.Find("UIRoot/HeroEvolveSuccess/xingxing")); // the stars, no bare star template
     }
 
     /// <summary>B4 rules: a hero below its top level can't evolve: the ErrCodePro text, nothing sent.</summary>
@@ -252,6 +255,8 @@ public class HeroTests
         Assert.Equal(2, Data.heroDataManager.heroDataList[1].mOfficerStarPro.tId);
         Assert.Equal("25/" + Data.downLoadDataManager.mOfficerStarProList[3].tUplvNeedExp, promotion.chipNumber.text);
         Assert.Equal("Zhao Yun", Client.Find("UIRoot/GetHeroPop").GetComponent<GetHeroManager>().heroName.text);
+        Assert.Null(GameObject.Find("UIRoot/GetHeroPop/xingxing")); // the stars, no bare star template
+        Assert.Null(GameObject.Find("UIRoot/PromotionPop/xingxing"));
     }
 
     /// <summary>B5b Raise a hero's stars by feeding shards (the lobby's star-up button).</summary>
@@ -365,6 +370,7 @@ public class HeroTests
         Client.Click("UIRoot/HeroPop/NewSkillChange/1");
         NewHeroSkill_selectSkill givers = Popup<NewHeroSkill_selectSkill>("HeroPop/NewSkillSelectHero");
         Assert.Equal(1, givers.grid.transform.childCount);
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/NewSkillSelectHero/heroPrefab")); // the giver's row, no bare row template
         Assert.StartsWith("Lu Bu Lv20 Whirlwind", Row<UILabel>(givers.grid).text);
         Click(Row<UILabel>(givers.grid));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
@@ -437,6 +443,8 @@ public class HeroTests
         Engine.Frame();
         heroInformation info = book.transform.parent.GetComponentsInChildren<heroInformation>().First(h => h.manager == book);
         Assert.Equal("Zhao Yun", info.heroName.text);
+        Assert.Null(GameObject.Find("UIRoot/" + info.name + "/prefab")); // the grades and stars, no bare templates
+        Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingPrefab"));
         Assert.False(book.gameObject.activeSelf);
     }
 
