@@ -58,6 +58,7 @@ public class ProfileTests
         Engine.Frame();
         HeroPhotoScript[] cells = setup.headPhotoPanel.GetComponentsInChildren<HeroPhotoScript>();
         Assert.Single(cells);
+        Assert.Null(GameObject.Find("UIRoot/SetupPanel/headPhotoPanel/heroObj")); // the hero's cell, no bare cell template
         Client.Click(cells[0].gameObject);
 
         Assert.Equal(201, Client.Request((Opcodes)3000).ReadInt32());

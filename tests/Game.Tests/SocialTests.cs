@@ -216,6 +216,8 @@ public class SocialTests
         Assert.Equal("Zhaoyun", row.heroName.text);
         Assert.Equal("20", row.heroLv.text);
         Assert.Equal("50", invite.money[0].text);
+        Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroCase")); // the apprentice's row, no bare row or slot template
+        Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroLock"));
         Assert.True(row.box[0].activeSelf);
         Click(row.box[0]);
         Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
