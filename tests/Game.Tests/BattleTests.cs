@@ -118,6 +118,8 @@ public class BattleTests
         Addition defenceUp = new Addition(2, AddWay.Proportion, 2, AdditionType.AddDefend);
         zhouTai.BeAddBuff(attackUp);
         zhaoYun.BeAddBuff(defenceUp);
+        Assert.Equal(new[] { "AddDefend_add" }, zhaoYun.rankerLeader.stateIconGrid.GetComponentsInChildren<UISprite>().Select(s => s.spriteName));
+        Assert.Null(GameObject.Find("FightingManager/" + zhaoYun.name + "/stateIconGrid/iconPrefab")); // the buff's icon, no bare icon template
 
         int lost = NextHit(zhouTai, zhaoYun);
         Assert.Equal(1, battle.Round);
