@@ -86,6 +86,8 @@ public class CampaignTests
         LevelListManager gates = OpenChapter();
         Assert.Equal("Chapter 1: The Rebellion", gates.chapterLabel.text);
         Assert.Equal(gates.grid.GetComponentsInChildren<GateBtn>().Length, gates.GetComponentsInChildren<GateBtn>().Length); // the stages' rows, no row template
+        Assert.DoesNotContain(GateManager.Instance.chapterListManger.GetComponentsInChildren<Transform>(), t => t.name == "chapterPrefab"); // the chapters' buttons only
+        Assert.DoesNotContain(gates.grid.GetComponentsInChildren<Transform>(), t => t.name == "itemPrefab"); // no reward icon template in a row
         Assert.True(Gate(gates, 1001).passSprite.gameObject.activeSelf);
         GateBtn gate = Gate(gates, 1002);
         Assert.Equal("Mountain Pass", gate.titleLabel.text);
