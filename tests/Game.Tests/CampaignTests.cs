@@ -155,6 +155,10 @@ public class CampaignTests
 
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
         Assert.Equal(2, Data.mRewardDataManager.mSweepRewardDataList.Count);
+        // the fight's card, then the total block with its reward: no card, block or reward template
+        Engine.Run(2);
+        Assert.Equal("x50", Label("UIRoot/SweepResultPanel/parent/SweepOver(Clone)/list/parent/RewardItem(Clone)/numLabel"));
+        Assert.DoesNotContain(Client.Find("UIRoot/SweepResultPanel").GetComponentsInChildren<Transform>(), t => t.name == "sweepPrefab" || t.name == "sweepOverPrefab" || t.name == "prefab");
         Assert.Equal(55, Data.mUserAttr.GetAttr(AttrType.ATTR_MUSCLE));
     }
 
