@@ -111,6 +111,7 @@ public class CampaignTests
         Assert.Equal("Mountain Pass", screen.gate.gateNameLabel.text);
         Assert.Equal(stars, screen.gate.stars.Count(s => s.activeSelf));
         Assert.Equal("x100", screen.rewardGoodList.grid.GetComponentInChildren<RewardItem>().numLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/WinOfLosePanel/rewardGoodList/itemPrefab"));
         Assert.DoesNotContain(screen.jumpBtnList, b => b.activeInHierarchy);
         Assert.Equal(1, Data.mGateDataManager.mGateDataDic[1002].tIsWin);
         Assert.Equal(1002, Data.mGateDataManager.mGateData.tGateId);
