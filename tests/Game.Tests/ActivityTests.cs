@@ -57,10 +57,12 @@ public class ActivityTests
 
         PlotBtnScript advance = Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<PlotBtnScript>().First(b => b.mActivityShowData.mActivityPro.tId == 1);
         Assert.Equal("Advance Trial", advance.nameLab.text);
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/plotBtn")); // the activities' buttons, no template
         Click(advance.enterBtn.transform);
         PlotBtn2Script stage = Client.Find("UIRoot/PlotPanel/AdvancePanel").GetComponentsInChildren<PlotBtn2Script>().Single();
         Assert.Equal("Advance: Hulao", stage.nameLab.text);
         Assert.EndsWith("2/3", stage.timeLab.text);
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/AdvancePanel/plotBtn2"));
 
         Click(stage.enterBtn.transform);
         Assert.Equal("Advance Trial", Label("UIRoot/EnsureFightingPop/chapterLabel"));
@@ -162,6 +164,7 @@ public class ActivityTests
         TreasureManager treasure = Client.Find("UIRoot/PlotPanel/TreasurePanel").GetComponent<TreasureManager>();
         TreasureElement tier = treasure.treasureGrid.GetComponentInChildren<TreasureElement>();
         Assert.Equal("1000 silver", tier.needMoneyLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/TreasurePanel/treasurePrefab"));
         Click(tier.searchBtn.transform);
         Assert.Equal(1, Client.Request(Opcodes.TREASURE_SELECT_SLIVER).ReadInt32());
 
@@ -212,6 +215,8 @@ public class ActivityTests
         Assert.Equal("Silver+150", detail.boxShow.transform.parent.GetComponentsInChildren<UILabel>().Last().text);
         Press(detail);
         Assert.Equal("400", detail.getReward.moneyLabel.text);
+        // the hunt's reward, found silver and collect popup show no item or label template, nor a list of the popup's own
+        Assert.DoesNotContain(detail.GetComponentsInChildren<Transform>(), t => new[] { "rewardPrefab", "getMoneyLabel", "prefab", "gblist_0" }.Contains(t.name));
         Engine.Frame();
         Click(detail.getReward.confirmBtn.transform);
         Assert.Equal(1, Client.Request(Opcodes.TREASURE_GET_REWARD).ReadInt32());
@@ -312,6 +317,7 @@ public class ActivityTests
         Assert.Equal("45", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00001/starLab"));
         Assert.Equal("2", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/grid/00002/ListLab"));
         Assert.Contains("50", Label("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/tipsLabel"));
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel/RankOfTower/RankShow"));
     }
 
     /// <summary>The tower opens only for a full troop (five heroes): with fewer it says so.</summary>
