@@ -154,6 +154,7 @@ public class ShopTests
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
         BoxIntScript hero = Tiles<BoxIntScript>("UIRoot/BoxIntPanel/grids_1").Single();
         Assert.Equal("Guan Yu", hero.nameLab.text);
+        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj")); // the heroes only, no template
         Click(hero.gameObject);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
