@@ -388,6 +388,7 @@ public class ActivityTests
         Assert.Equal("Caocao", room.roomNameLabel.text);
         Assert.Equal("Players: 2/3", room.playerNumLabel.text);
         Assert.Equal("Rewards of Bandit Camp", lobby.gateRewardTittle.text);
+        Assert.DoesNotContain(lobby.GetComponentsInChildren<Transform>(), t => t.name == "roomPrefab" || t.name == "gatePrefab" || t.name == "rewardPrefab"); // the rows only
         Click(lobby.addChallengeNum.transform);
         Assert.Equal("Spend 10 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
@@ -505,6 +506,7 @@ public class ActivityTests
         Assert.True(chests.gameObject.activeSelf);
         Engine.Frame();
         Assert.Equal(4, chests.boxList.Count);
+        Assert.Null(GameObject.Find("UIRoot/TeamBattleGame/teamBattleEvent/boxPart/boxPrefab")); // the four chests, no template
         Click(chests.boxList[1]);
         Client.Request((Opcodes)5532);
         Client.Until(() => chests.closeBtn.activeSelf, "the chest's reward");
