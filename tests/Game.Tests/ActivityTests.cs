@@ -57,7 +57,7 @@ public class ActivityTests
 
         PlotBtnScript advance = Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<PlotBtnScript>().First(b => b.mActivityShowData.mActivityPro.tId == 1);
         Assert.Equal("Advance Trial", advance.nameLab.text);
-        Assert.Null(GameObject.Find("UIRoot/PlotPanel/plotBtn")); // the activities' buttons, no template
+        Assert.DoesNotContain(Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<Transform>(), t => t.name == "plotBtn" || t.name == "plotBtn2"); // the activities' buttons, no template
         Click(advance.enterBtn.transform);
         PlotBtn2Script stage = Client.Find("UIRoot/PlotPanel/AdvancePanel").GetComponentsInChildren<PlotBtn2Script>().Single();
         Assert.Equal("Advance: Hulao", stage.nameLab.text);
