@@ -86,6 +86,8 @@ public class CampaignTests
         LevelListManager gates = OpenChapter();
         Assert.Equal("Chapter 1: The Rebellion", gates.chapterLabel.text);
         Assert.Equal(gates.grid.GetComponentsInChildren<GateBtn>().Length, gates.GetComponentsInChildren<GateBtn>().Length); // the stages' rows, no row template
+        Assert.DoesNotContain(GateManager.Instance.chapterListManger.GetComponentsInChildren<Transform>(), t => t.name == "chapterPrefab"); // the chapters' buttons only
+        Assert.DoesNotContain(gates.grid.GetComponentsInChildren<Transform>(), t => t.name == "itemPrefab"); // no reward icon template in a row
         Assert.True(Gate(gates, 1001).passSprite.gameObject.activeSelf);
         GateBtn gate = Gate(gates, 1002);
         Assert.Equal("Mountain Pass", gate.titleLabel.text);
@@ -109,6 +111,7 @@ public class CampaignTests
         Assert.Equal("Mountain Pass", screen.gate.gateNameLabel.text);
         Assert.Equal(stars, screen.gate.stars.Count(s => s.activeSelf));
         Assert.Equal("x100", screen.rewardGoodList.grid.GetComponentInChildren<RewardItem>().numLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/WinOfLosePanel/rewardGoodList/itemPrefab"));
         Assert.DoesNotContain(screen.jumpBtnList, b => b.activeInHierarchy);
         Assert.Equal(1, Data.mGateDataManager.mGateDataDic[1002].tIsWin);
         Assert.Equal(1002, Data.mGateDataManager.mGateData.tGateId);
@@ -153,6 +156,10 @@ public class CampaignTests
 
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
         Assert.Equal(2, Data.mRewardDataManager.mSweepRewardDataList.Count);
+        // the fight's card, then the total block with its reward: no card, block or reward template
+        Engine.Run(2);
+        Assert.Equal("x50", Label("UIRoot/SweepResultPanel/parent/SweepOver(Clone)/list/parent/RewardItem(Clone)/numLabel"));
+        Assert.DoesNotContain(Client.Find("UIRoot/SweepResultPanel").GetComponentsInChildren<Transform>(), t => t.name == "sweepPrefab" || t.name == "sweepOverPrefab" || t.name == "prefab");
         Assert.Equal(55, Data.mUserAttr.GetAttr(AttrType.ATTR_MUSCLE));
     }
 
