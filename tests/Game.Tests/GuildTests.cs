@@ -416,9 +416,10 @@ public class GuildTests
         Assert.Equal(new[] { "Select", "Selected" }, new[] { Text(swap + "debrisData_1/checkLab"), Text(swap + "debrisData_2/checkLab") });
         Assert.Equal("Xiahou Dun", Text(swap + "debrisData_2/heroName"));
         Assert.Equal("Xiahou Dun Shard", Text(swap + "debrisChangeManager/heroName"));
-        Assert.Equal("Zhao Yun", Text(swap + "grid/chipPrefab(Clone)/ChipName"));
-        Assert.Equal("0/8", Text(swap + "grid/chipPrefab(Clone)/Number"));
-        for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
+        Assert.Equal("Zhao Yun", Text(swap + "grid/debrisPrefab(Clone)/ChipName"));
+        Assert.Null(GameObject.Find(swap + "chipPrefab")); // the shard rows only, no row template
+        Assert.Equal("0/8", Text(swap + "grid/debrisPrefab(Clone)/Number"));
+        for (int i = 0; i < 5; i++) Client.Click(swap + "grid/debrisPrefab(Clone)");
         Assert.Equal("5/5", Text(swap + "barLab"));
         ClickFor(Opcodes.CHIP_EXCHANGE, swap + "exchangeBtn");
 
@@ -426,7 +427,7 @@ public class GuildTests
         Assert.Equal(new[] { 3, 1, 2201, 5 }, new[] { exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32(), exchange.ReadInt32() });
         Assert.Equal(290, Leagues.GetSelfLeagueUser().tContribute);
         Assert.Equal(3, Data.mKitBagDataManager.mItemDataList[2201].GetNum());
-        Assert.Equal("0/3", Text(swap + "grid/chipPrefab(Clone)/Number"));
+        Assert.Equal("0/3", Text(swap + "grid/debrisPrefab(Clone)/Number"));
 
         Client.Click(swap + "reFreshBtn");
         ClickFor(Opcodes.CHIP_EXCHANGE_REFRESH, "UIRoot/WindowTips/ensureQuitBtn");
@@ -523,14 +524,14 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/suipianjitan");
         Engine.Run(1);
         string swap = "UIRoot/DebSwap/";
-        for (int i = 0; i < 4; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
+        for (int i = 0; i < 4; i++) Client.Click(swap + "grid/debrisPrefab(Clone)");
         Client.Click(swap + "exchangeBtn");
         Assert.Equal("4/5", Text(swap + "barLab"));
-        Client.Click(swap + "grid/chipPrefab(Clone)");
+        Client.Click(swap + "grid/debrisPrefab(Clone)");
         ClickFor(Opcodes.CHIP_EXCHANGE, swap + "exchangeBtn");
         Engine.Run(2.5f);
 
-        for (int i = 0; i < 5; i++) Client.Click(swap + "grid/chipPrefab(Clone)");
+        for (int i = 0; i < 5; i++) Client.Click(swap + "grid/debrisPrefab(Clone)");
         Client.Click(swap + "exchangeBtn");
         Assert.Equal("The chip exchange is at its limit.", Client.TextTip());
         Assert.Single(System.Array.FindAll(Client.Sent(), o => o == (short)Opcodes.CHIP_EXCHANGE));

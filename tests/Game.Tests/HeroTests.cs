@@ -265,6 +265,7 @@ public class HeroTests
         Click(chipUp.selectHeroBtn.transform);
         Engine.Run(0.2f);
         ChipSelectHero picker = chipUp.selectHeroPanel.GetComponent<ChipSelectHero>();
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel/prefab")); // the heroes, no row template
         Click(picker.grid.transform.GetChild(0));
         Assert.Equal("Zhao Yun", chipUp.heroName.text);
 
@@ -273,6 +274,7 @@ public class HeroTests
         Engine.Run(1);
         int added = chipUp.Experience / Data.downLoadDataManager.mHeroNameProList[201].tStarEatSelfExp;
         Assert.Equal(added + "/45", shards.Number.text);
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/chipPrefab") ?? GameObject.Find("UIRoot/ChipUpPanel/ChipNum")); // rows and gain labels, no templates
         Click(chipUp.confirmBtn.transform);
 
         int hero;
@@ -297,6 +299,7 @@ public class HeroTests
         Click(bag.ComposeBtn.transform);
         ItemComposeHero compose = Client.Find("UIRoot/NewHeroCompose").GetComponent<ItemComposeHero>();
         Assert.Equal(1, compose.grid.transform.childCount);
+        Assert.Null(GameObject.Find("UIRoot/NewHeroCompose/prefab")); // the colour's row, no row template
         HeroComposePosition zhaoYun = Row<HeroComposePosition>(compose.grid);
         Assert.Equal("[00FF00]45[-]/40", zhaoYun.Num.text);
 

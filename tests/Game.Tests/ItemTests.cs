@@ -21,6 +21,7 @@ public class ItemTests
         Assert.Equal("5", bag.Number.text);
         Assert.Equal("5", bag.Money.text);
         Assert.Equal("Holds 1000 silver.\n", bag.Description.text);
+        Assert.Null(GameObject.Find("UIRoot/KitbagPop/Prefab")); // the items' slots only, no slot template
 
         Client.Click("UIRoot/KitbagPop/UseBtn");
         BinaryReader req = Client.Request(Opcodes.KIT_BAG_ITEM_USE);
