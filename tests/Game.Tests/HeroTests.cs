@@ -84,6 +84,7 @@ public class HeroTests
         Assert.EndsWith("Zhao Yun", show.heroName.text);
         Assert.Equal("LV 8", show.heroLevel.text);
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
     }
 
     /// <summary>B2 Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
@@ -436,10 +437,12 @@ public class HeroTests
         Assert.Equal(new[] { "Zhao Yun", "Guan Yu" }, Enumerable.Range(0, 2).Select(i => Row<IllustrationHero>(book.shuGrid.transform, i).nameLabel.text));
         Assert.Equal(1, Data.mIllustrationsDataManager.mIllustrationsDataDic[201].tIsOpen);
         Assert.Equal(0, Data.mIllustrationsDataManager.mIllustrationsDataDic[202].tIsOpen);
+        Assert.Null(GameObject.Find("UIRoot/Illustrations/prefab")); // the cards, no card template
         Click(Row<IllustrationHero>(book.shuGrid.transform));
         Engine.Frame();
         heroInformation info = book.transform.parent.GetComponentsInChildren<heroInformation>().First(h => h.manager == book);
         Assert.Equal("Zhao Yun", info.heroName.text);
+        Assert.False(info.mFriendChipShowManager.friengList.activeInHierarchy); // the bonds' rows, no row template
         Assert.False(book.gameObject.activeSelf);
     }
 
@@ -464,6 +467,7 @@ public class HeroTests
         DestinyManager destiny = OpenDestiny();
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
+        Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates
 
         DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Assert.Equal("Wine Jar", wine.name.text);
@@ -529,6 +533,7 @@ public class HeroTests
 
         Click(star.position[1]);
         Assert.Equal("Star of Valor", star.tip.SoulName.text);
+        Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/tip/prefab")); // the sources' stages, no row template
         Assert.Equal("Attack+50", star.tip.EffectLabel[0].text);
         Click(star.tip.ComposeBtn.transform);
         Engine.Run(1);
