@@ -249,6 +249,7 @@ public class EquipmentTests
         Click(GemCompose.instance.bagGrid.transform.GetChild(0).gameObject);
         Engine.Run(0.2f);
         Assert.Equal("3/3", Client.Find("UIRoot/GemCompose/ComposeDes/GemBeforeNum").GetComponent<UILabel>().text);
+        Assert.Null(GameObject.Find("UIRoot/GemCompose/IconPrefab") ?? GameObject.Find("UIRoot/GemCompose/selectPrefab")); // the gems and choices, no templates
         Client.Click("UIRoot/GemCompose/btn");
 
         Assert.Equal(1001, Client.Request(Opcodes.KIT_BAG_GEM_COMPOSE).ReadInt32());
@@ -266,7 +267,9 @@ public class EquipmentTests
         Client.Push("801 0 i:2 i:107 i:5 i:0 i:101 i:3 i:0");
         Client.Click("LobbyManager/menuScrollView/MagicGodSelectPanelBtn");
         Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/MagicGodSelectPanel/mWaiSelectItem")); // the relics' rows, no row template
         Client.Click("UIRoot/MagicGodSelectPanel/mGrid/mWaiSelectItem(Clone)/mForgingBtn");
+        Assert.Null(GameObject.Find("UIRoot/GodWeaponForfingPanel/mGodWeaponChipItem"));
         Assert.Equal("5/5", Client.Find("UIRoot/GodWeaponForfingPanel/mGodWeaponMatItem_0/mNumLab").GetComponent<UILabel>().text);
         Client.Click("UIRoot/GodWeaponForfingPanel/mForgingBtn");
 
@@ -371,6 +374,7 @@ public class EquipmentTests
         Client.Click("UIRoot/MagicGoodsPanel/mSthengthenBtn");
         MagicBag bag = Client.Find("UIRoot/MagicStrengthenPanel").GetComponent<MagicBag>();
         Assert.False(bag.mMagicItemDic.ContainsKey(6001));
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mMagicBagItem")); // the medals' rows, no row template
         Assert.Empty(bag.GetComponentsInChildren<MagicChipItem>());
         Click(bag.mMagicItemDic[6002].mBtnSelect);
         Assert.Equal(5, bag.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("consumeSprites")));
@@ -395,6 +399,7 @@ public class EquipmentTests
         Client.Push("816 0 i:3 i:501 i:1 i:502 i:1 i:503 i:1");
         MagicManager screen = OpenMedals();
         Assert.Equal("Tiger Medal", screen.curNameLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/MagicPanel/magicItemPrefab")); // the catalogue's medals, no template
         Client.Click("UIRoot/MagicPanel/composeBtn");
 
         Assert.Equal(601, Client.Request(Opcodes.KIT_BAG_COMPOSE_MAGIC).ReadInt32());
