@@ -246,7 +246,9 @@ public class EquipmentTests
         Click(bag.Bag4.transform.GetChild(1).gameObject);
         Client.Click("UIRoot/KitbagPop/GemCompose");
         Engine.Run(0.2f);
+        Assert.DoesNotContain(GemCompose.instance.bagGrid.GetComponentsInChildren<GemIcon>(), g => g.jinbian.gameObject.activeSelf); // no gem picked yet
         Click(GemCompose.instance.bagGrid.transform.GetChild(0).gameObject);
+        Assert.Single(GemCompose.instance.bagGrid.GetComponentsInChildren<GemIcon>(), g => g.jinbian.gameObject.activeSelf);
         Engine.Run(0.2f);
         Assert.Equal("3/3", Client.Find("UIRoot/GemCompose/ComposeDes/GemBeforeNum").GetComponent<UILabel>().text);
         Assert.Null(GameObject.Find("UIRoot/GemCompose/IconPrefab") ?? GameObject.Find("UIRoot/GemCompose/selectPrefab")); // the gems and choices, no templates
