@@ -376,7 +376,7 @@ public class EquipmentTests
         Client.Click("UIRoot/MagicGoodsPanel/mSthengthenBtn");
         MagicBag bag = Client.Find("UIRoot/MagicStrengthenPanel").GetComponent<MagicBag>();
         Assert.False(bag.mMagicItemDic.ContainsKey(6001));
-        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mMagicBagItem")); // the medals' rows, no row template
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mMagicBagItem") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/magicItemPrefab")); // the medals' rows, no templates
         Assert.Empty(bag.GetComponentsInChildren<MagicChipItem>());
         Click(bag.mMagicItemDic[6002].mBtnSelect);
         Assert.Equal(5, bag.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("consumeSprites")));
