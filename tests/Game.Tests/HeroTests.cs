@@ -86,6 +86,7 @@ public class HeroTests
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
         // the cards, the stars and the bag's rows are copies of their prefabs: no bare template shows
         Assert.All(new[] { "SelectHeroPop/HeroPerfab", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
     }
 
     /// <summary>B2 Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
@@ -270,6 +271,7 @@ public class HeroTests
         Click(chipUp.selectHeroBtn.transform);
         Engine.Run(0.2f);
         ChipSelectHero picker = chipUp.selectHeroPanel.GetComponent<ChipSelectHero>();
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel/prefab")); // the heroes, no row template
         Click(picker.grid.transform.GetChild(0));
         Assert.Equal("Zhao Yun", chipUp.heroName.text);
 
@@ -278,6 +280,7 @@ public class HeroTests
         Engine.Run(1);
         int added = chipUp.Experience / Data.downLoadDataManager.mHeroNameProList[201].tStarEatSelfExp;
         Assert.Equal(added + "/45", shards.Number.text);
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/chipPrefab") ?? GameObject.Find("UIRoot/ChipUpPanel/ChipNum")); // rows and gain labels, no templates
         Click(chipUp.confirmBtn.transform);
 
         int hero;
@@ -302,6 +305,7 @@ public class HeroTests
         Click(bag.ComposeBtn.transform);
         ItemComposeHero compose = Client.Find("UIRoot/NewHeroCompose").GetComponent<ItemComposeHero>();
         Assert.Equal(1, compose.grid.transform.childCount);
+        Assert.Null(GameObject.Find("UIRoot/NewHeroCompose/prefab")); // the colour's row, no row template
         HeroComposePosition zhaoYun = Row<HeroComposePosition>(compose.grid);
         Assert.Equal("[00FF00]45[-]/40", zhaoYun.Num.text);
 
@@ -439,12 +443,14 @@ public class HeroTests
         Assert.Equal(new[] { "Zhao Yun", "Guan Yu" }, Enumerable.Range(0, 2).Select(i => Row<IllustrationHero>(book.shuGrid.transform, i).nameLabel.text));
         Assert.Equal(1, Data.mIllustrationsDataManager.mIllustrationsDataDic[201].tIsOpen);
         Assert.Equal(0, Data.mIllustrationsDataManager.mIllustrationsDataDic[202].tIsOpen);
+        Assert.Null(GameObject.Find("UIRoot/Illustrations/prefab")); // the cards, no card template
         Click(Row<IllustrationHero>(book.shuGrid.transform));
         Engine.Frame();
         heroInformation info = book.transform.parent.GetComponentsInChildren<heroInformation>().First(h => h.manager == book);
         Assert.Equal("Zhao Yun", info.heroName.text);
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/prefab")); // the grades and stars, no bare templates
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingPrefab"));
+        Assert.False(info.mFriendChipShowManager.friengList.activeInHierarchy); // the bonds' rows, no row template
         Assert.False(book.gameObject.activeSelf);
     }
 
@@ -469,6 +475,7 @@ public class HeroTests
         DestinyManager destiny = OpenDestiny();
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
+        Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates
 
         DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Assert.Equal("Wine Jar", wine.name.text);
@@ -534,6 +541,7 @@ public class HeroTests
 
         Click(star.position[1]);
         Assert.Equal("Star of Valor", star.tip.SoulName.text);
+        Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/tip/prefab")); // the sources' stages, no row template
         Assert.Equal("Attack+50", star.tip.EffectLabel[0].text);
         Click(star.tip.ComposeBtn.transform);
         Engine.Run(1);
