@@ -244,6 +244,8 @@ public class AccountTests
         Assert.Equal("Recommended", list.areaLab.text);
         Assert.Matches("^Opens in (01:00:00|00:59:..)$", list.serverTimeLabel.text);
         Assert.Equal("Server 1", Client.Find("LoginManager/serverListPop/serversGrid/0000").GetComponent<ServerInfo>().serverName.text);
+        Assert.Null(GameObject.Find("LoginManager/serverListPop/ServerBtn")); // no button templates
+        Assert.Null(GameObject.Find("LoginManager/serverListPop/classListBtn"));
 
         Client.Click("LoginManager/serverListPop/classListGrid/0001Server");
         Assert.Equal("Servers 1 - 10", list.areaLab.text);

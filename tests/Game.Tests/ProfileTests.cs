@@ -249,6 +249,7 @@ public class ProfileTests
         Assert.Equal("Barracks Lv1", Building(502).nameLabel.text);
         Client.ClickBuilding(502, BuildingTipsType.Collect);
         Assert.Equal("Barracks(Lv1)", Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<LobbyTipsManager>().tipsName.text);
+        Assert.Null(GameObject.Find("GameSceneManager/switchMenu/tips0/tipsBtn")); // the menu's buttons, no button template
         Assert.Equal(502, Client.Request((Opcodes)511).ReadInt32());
         Client.Until(() => Building(502).gainLabel.text == "+150", "the barracks' gain");
         Assert.Equal(3150, Data.mUserAttr.GetAttr(AttrType.ATTR_FORAGE));
