@@ -83,7 +83,8 @@ public class ItemTests
         Client.Push("801 0 i:1 i:102 i:1 i:0");
         Client.Click("LobbyManager/LuckyBox");
         Engine.Frame();
-        Client.Click("UIRoot/LuckyBoxPanel/chestGrid/chestPrefab(Clone)/enterBtn");
+        Assert.Null(GameObject.Find("UIRoot/LuckyBoxPanel/chestPrefab")); // the chests, no chest template
+        Client.Click("UIRoot/LuckyBoxPanel/chestGrid/ChestBtnScript(Clone)/enterBtn");
         LuckGame wheel = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>().mLuckGame;
         Assert.Equal("Bronze Chest", wheel.chestName.text);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");

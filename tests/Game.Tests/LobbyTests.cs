@@ -27,7 +27,7 @@ public class LobbyTests
     /// <summary>A click on a building shows its menu; the menu's button opens the building's screen, showing the label's text.</summary>
     [Theory]
     [InlineData(502, BuildingTipsType.Enter, "StarSoulPanel/Lay2", "Layer 1")]
-    [InlineData(503, BuildingTipsType.Store, "StorePanel/grid/goods(Clone)/nameLab", "Soul Pill")]
+    [InlineData(503, BuildingTipsType.Store, "StorePanel/grid/StoreGoodsScript(Clone)/nameLab", "Soul Pill")]
     [InlineData(501, BuildingTipsType.Info, "BuildingInfoPop/nameLabel", "Main City")]
     public void BuildingButtonOpensItsScreen(int floor, BuildingTipsType type, string label, string text)
     {
@@ -35,5 +35,6 @@ public class LobbyTests
         Client.ClickBuilding(floor, type);
         Client.Until(() => GameObject.Find("UIRoot/" + label) != null, label); // the secret shop's goods come with its reply
         Assert.Equal(text, Client.Find("UIRoot/" + label).GetComponent<UILabel>().text);
+        Assert.Null(GameObject.Find("UIRoot/StorePanel/goods")); // the secret shop shows no goods template
     }
 }

@@ -15,6 +15,7 @@ public class ShopTests
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
+        Assert.Null(GameObject.Find("UIRoot/MallPanel/propsCom")); // the tiles, no tile template
         Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         Click(tile.buyBtn);
         Assert.Equal("Price:20", Client.Find("UIRoot/BuyEnsurePanel/priceLab").GetComponent<UILabel>().text);
@@ -96,6 +97,7 @@ public class ShopTests
         Client.Request(Opcodes.SECRET_SHOP_ENTER);
         Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 2, "the goods grid");
         Engine.Frame();
+        Assert.Null(GameObject.Find("UIRoot/MallPanel/StorePanel/goods")); // the goods, no goods template
         Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/MallPanel/StorePanel/timeLab").GetComponent<UILabel>().text);
 
         StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").First(g => g.priceLab.text == "2000");
@@ -130,6 +132,10 @@ public class ShopTests
         HonorShowTypeBtn[] types = Tiles<HonorShowTypeBtn>("UIRoot/ArenaInPanel/HonorPop");
         Assert.Equal(new[] { "Hot", "Equipment", "Gems" }, types.Select(t => t.mUILabel.text));
         Assert.All(types, t => Assert.Equal(new[] { "ItemBtn", "ItemBtn_s" }, t.GetComponentsInChildren<UISprite>().Select(s => s.spriteName)));
+        // the sub-categories: the all button (its label's own text) and the category's one; the goods; no templates
+        Assert.Equal(new[] { "All", "All" }, Tiles<HonorSelectShowType2>("UIRoot/ArenaInPanel/HonorPop").Select(b => b.mName.text));
+        Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/type2BtnPrefab"));
+        Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/goodsPrefab"));
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
         Click(good.gameObject);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
@@ -179,6 +185,7 @@ public class ShopTests
         Assert.Equal(3, buy.ReadInt32());
         Assert.Equal(1, buy.ReadInt32());
         Client.Until(() => Tiles<GoldPointHistoryElem>("UIRoot/GoldPointPanel/historyGrid").Length == 1, "the history row");
+        Assert.Null(GameObject.Find("UIRoot/GoldPointPanel/historyElemPrefab")); // no row template
         Assert.Equal("10", Tiles<GoldPointHistoryElem>("UIRoot/GoldPointPanel/historyGrid")[0].usedGoldNumLabel.text);
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mGoldExchangeDataManager.mGoldExchangeDataDic[3].tBuyNum);
         Assert.Equal(string.Format(LabelDescManager.GetStr("GoldPointManager_InfoChange_canUsedTimeLabel"), 2, 3), panel.canUsedTimeLabel.text);
@@ -248,6 +255,7 @@ public class ShopTests
         Client.Push("4300 0 i:0");
         ClickBuilding(503); // the wine bar
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
+        Assert.Null(GameObject.Find("UIRoot/WinePanel/box")); // the boxes, no box template
         Assert.Equal("0", bronze.onePriceLabel.text);
         Click(bronze.oneBtn);
 
@@ -257,6 +265,7 @@ public class ShopTests
         Assert.Equal(103, Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mRewardGoodProList.Single().mCard.GetId());
         Client.Until(() => result.BtnObj.activeInHierarchy, "the drawn goods shown and the buttons back");
         Assert.Equal("Stamina PotionX2", Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Single().name.text);
+        Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript/goods")); // the chest shows no goods template
         Assert.Equal("10000", result.Price.text);
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
 
