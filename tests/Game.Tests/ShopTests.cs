@@ -215,6 +215,7 @@ public class ShopTests
 
         Client.Click("UIRoot/RechargePanel/exToggle");
         GoodsExchangeList row = Tiles<GoodsExchangeList>("UIRoot/RechargePanel/exObj/exGrid")[0];
+        Assert.Null(GameObject.Find("UIRoot/RechargePanel/exObj/exListPrefab")); // no row template
         string attempts = LabelDescManager.GetStr("RobManager_InitGrid_robChance");
         Assert.Equal(attempts + "3/3", row.buyNumLab.text);
         Click(row.exchangeBtn);

@@ -17,6 +17,7 @@ public class TaskTests
         Assert.Equal("1", panel.SignNum.text);
         RewardBtnScript today = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => b.RotationSprite.activeSelf);
         Assert.Equal("x1000", today.NumLab.text);
+        Assert.Null(GameObject.Find("UIRoot/RegisterPanel/RewardBtn")); // the days' rows, no row template
         Click(today.gameObject);
 
         Client.Request(Opcodes.SIGN_IN_GET_REWARD);
