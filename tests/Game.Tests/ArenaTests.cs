@@ -198,6 +198,7 @@ public class ArenaTests
         Assert.Equal("2000", RowText(rank.zGrid, 0, "attLab"));
         Assert.Equal("2", RowText(rank.zGrid, 1, "numLab"));
         Assert.Equal("2", rank.nameLab.text);
+        Assert.All(new[] { "sObj", "jObj", "zObj" }, t => Assert.Null(GameObject.Find("UIRoot/RankingPanel/" + t))); // no row templates
 
         Client.Click("UIRoot/RankingPanel/toggle0");
         Engine.Run(0.2f);
@@ -228,6 +229,7 @@ public class ArenaTests
         Assert.EndsWith("Caocao", rank.TroopScript.UserName.text);
         Assert.Equal("Power:1220", rank.TroopScript.battleEffect.text); // Xiahou Dun, level 12: hp 610, atk 122, defend 91 and the rates
         Assert.Equal(1, rank.TroopScript.gird.transform.childCount);
+        Assert.Null(GameObject.Find("UIRoot/RankingPanel/TroopScript/prefab")); // no head template
     }
 
     /// <summary>G4 Plunder another player: the match with its loot, the battle, the result with the gains.</summary>
@@ -304,6 +306,7 @@ public class ArenaTests
 
         RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
         RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");
+        Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/RobPanel/prefab")); // the heroes, no hero template
         Click(zhaoYun.gameObject);
         Assert.Equal(201, Client.Request(Opcodes.CHIP_PLUNDER_GET_LIST).ReadInt32());
         Shown("UIRoot/ArenaInPanel/RobingPanel(Clone)");
