@@ -119,10 +119,12 @@ public class GuildTests
         string row = "UIRoot/GuildCreatePanel/GuildListPanel/page0/000000";
         Assert.Equal("Shu", Text(row + "/nameLabel"));
         Assert.Equal("12/25", Text(row + "/memberCountLabel"));
+        Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel/GuildListPanel/page0/guildElemPrefab")); // no row template
         ClickFor(Opcodes.LEAGUE_GET_OTHER_USER_INFO, row);
         Assert.Equal(7, Client.Request(Opcodes.LEAGUE_GET_OTHER_USER_INFO).ReadInt32());
         Assert.Equal("Shu", Text("UIRoot/GuildCreatePanel/GuildListPanel/GuildInfoPanel/guildNameLabel"));
         Assert.Equal("Guanyu", Leagues.mOtherLeagueUserList[0].tNickName);
+        Assert.Null(GameObject.Find("UIRoot/GuildCreatePanel/GuildListPanel/GuildInfoPanel/guildGuildMemeberElemPrefab")); // no member row template
         ClickFor(Opcodes.LEAGUE_REQ_ENTER, row + "/enterBtn");
 
         Assert.Equal(7, Client.Request(Opcodes.LEAGUE_REQ_ENTER).ReadInt32());
@@ -138,7 +140,7 @@ public class GuildTests
     static void OpenMembers(string extra, params string[] frames)
     {
         OpenGuild("on 4805\n4805 0 i:2 " + Me + " " + Guanyu + "\n" + extra, frames);
-        Client.Until(() => GameObject.Find("UIRoot/guildManager/members/grid/prefab(Clone)") != null, "the member list");
+        Client.Until(() => GameObject.Find("UIRoot/guildManager/members/grid/MemberPrefab(Clone)") != null, "the member list");
         Engine.Run(1);
     }
 
@@ -154,11 +156,12 @@ public class GuildTests
         Assert.Equal("1", Text("UIRoot/guildManager/members/requestCountLabel"));
         Client.Click("UIRoot/guildManager/members/shenqing");
         string applications = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/";
-        Assert.Equal("Zhangfei", Text(applications + "page0/mGrid/prefab(Clone)/name"));
+        Assert.Equal("Zhangfei", Text(applications + "page0/mGrid/ApplicationPrefab(Clone)/name"));
+        Assert.Null(GameObject.Find(applications + "page0/prefab")); // no row template
         Client.Click(applications + "tongyi");
         Assert.Equal(LabelDescManager.GetStr("GuildApplication_AgreeRequestListNoSelectUser"), Client.TextTip());
         Assert.DoesNotContain((short)Opcodes.LEAGUE_AGREE_REQ, Client.Sent());
-        Client.Click(applications + "page0/mGrid/prefab(Clone)/toggle");
+        Client.Click(applications + "page0/mGrid/ApplicationPrefab(Clone)/toggle");
         ClickFor(Opcodes.LEAGUE_AGREE_REQ, applications + "tongyi");
 
         BinaryReader agree = Client.Request(Opcodes.LEAGUE_AGREE_REQ);
@@ -175,12 +178,14 @@ public class GuildTests
     public void PromotesKicksAndLeaves()
     {
         OpenMembers("on 4817\n4811 0 i:1 " + Guanyu.Replace("i:4001", "i:3001") + "\n4817 0");
-        string row = "UIRoot/guildManager/members/grid/prefab(Clone)";
+        string row = "UIRoot/guildManager/members/grid/MemberPrefab(Clone)";
         Assert.Equal("Guanyu", Text(row + "/mingchen"));
+        Assert.Null(GameObject.Find("UIRoot/guildManager/members/prefab")); // no row template
         ClickFor(Opcodes.LEAGUE_USER_TROOP, row);
         Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_USER_TROOP).ReadInt32());
         Assert.Equal(LabelDescManager.GetStr("guildManager_Application_nicheng") + " Guanyu", Text("UIRoot/guildManager/Detail/UserName"));
         Assert.NotNull(GameObject.Find("UIRoot/guildManager/Detail/shengzhi"));
+        Assert.Null(GameObject.Find("UIRoot/guildManager/Detail/prefab")); // no head template
         Assert.Null(GameObject.Find("UIRoot/guildManager/Detail/jiangzhi"));
         Client.Click("UIRoot/guildManager/Detail/shengzhi");
         ClickFor(Opcodes.LEAGUE_POSITION_UP, "UIRoot/WindowTips/ensureQuitBtn");
@@ -319,6 +324,7 @@ public class GuildTests
         Assert.Equal("Warlord Lu Bu", Text(boss + "page0/bossNameLabel"));
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choosed_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
         Assert.False(Client.Find(boss + "startFightingBtn").GetComponent<UIButton>().isEnabled);
+        Assert.Null(GameObject.Find(boss + "unOpenInfo/rewardPrefab")); // no reward template
         Client.Click(boss + "rightBtn");
         Assert.Equal("Yellow Turban Chief", Text(boss + "page1/bossNameLabel"));
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choose_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
@@ -342,6 +348,7 @@ public class GuildTests
         string boss = "UIRoot/GuildBossPanel/";
         Assert.Equal("1700/" + Leagues.mLeagueSelectBossData.mLeagueBossPro.GetTotalHp(), Text(boss + "bloodLabel"));
         Assert.Equal(string.Format(LabelDescManager.GetStr("GuildBossFightingLog_SelfBattleValue"), 300), Text(boss + "log/selfResultLabel"));
+        Assert.Null(GameObject.Find(boss + "log/resultPrefab")); // no row template
         Client.Click(boss + "startFightingBtn");
         Assert.Equal(string.Format(LabelDescManager.GetStr("GuildBossManager_ChallengeCountNotEnough"), 10, 1), Text("UIRoot/WindowTips/tipsLabel"));
         ClickFor(Opcodes.LEAGUE_BOSS_BUY_ATK, "UIRoot/WindowTips/ensureQuitBtn");
