@@ -311,6 +311,8 @@ public class EquipmentTests
         RuneGame runes = OpenRunes("on 4900\n4904 0 i:3 i:1001 i:1001 i:1001 i:0\n4901 0 i:1 i:7001 i:801 i:1 i:0\n4903 0 i:1 i:7001 i:801 i:1 i:0\n4900 0\n"
             + "on 4910\n4903 0 i:1 i:7001 i:801 i:2 i:0\n104 0 i:1 i:20 i:400\n4910 0\n"
             + "on 4909\n4907 0 i:1 i:1 i:7001 i:0 i:0 i:0 i:0 i:0 i:0 i:0\n4909 0\n", "104 0 i:1 i:20 i:500");
+        // the reels show their cells, no bare templates, and the quick draw's stop button only with its panel
+        Assert.All(new[] { "scrollPart1/runesPrefab", "quickRunesPrefab", "quickRunesStopBtn", "popLabel1" }, t => Assert.Null(GameObject.Find("UIRoot/TigerRune/runeGamePanel/" + t)));
         Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
         Client.Request(Opcodes.RUNES_EXCHANGE);
         RunesAnima orbs = runes.runeGamePanel.runesAnima;
