@@ -96,6 +96,7 @@ public class BattleTests
         RankerAnimManager[] soldiers = zhaoYun.rankerRoot.GetComponentsInChildren<RankerAnimManager>();
         Assert.Equal(3, soldiers.Length);
         Assert.Equal(soldiers[2].transform, zhaoYun.flag.transform.parent.parent);
+        Assert.Null(GameObject.Find("FightingManager/" + zhaoYun.name + "/rankerLeader")); // the squad's own leader, no bare duplicate
 
         Assert.Equal(1002, Client.BattleResult(Opcodes.GATE_WIN).ReadInt32());
         Assert.NotEmpty(battle.heroTexManager.selfHeroTexShow.Concat(battle.heroTexManager.enemyHeroTexShow).SelectMany(s => s.mutiTexManager.heroTexList));
