@@ -84,8 +84,8 @@ public class HeroTests
         Assert.EndsWith("Zhao Yun", show.heroName.text);
         Assert.Equal("LV 8", show.heroLevel.text);
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
-        // the cards, the stars and the bag's rows are copies of their prefabs: no bare template shows
-        Assert.All(new[] { "SelectHeroPop/HeroPerfab", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
+        // the cards (laid out by the seat and reserve rows, the grids), the stars and the bag's rows are copies of their prefabs: no bare template shows
+        Assert.All(new[] { "SelectHeroPop/HeroPerfab", "SelectHeroPop/grid_0", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
         Assert.Null(GameObject.Find("UIRoot/HeroPop/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
     }
 
