@@ -207,6 +207,7 @@ public class HeroTests
         Client.Click("UIRoot/HeroPop/EvolutionBtn");
         HeroEvolveManager evolve = Popup<HeroEvolveManager>("HeroEvolve");
         Assert.EndsWith("4000", evolve.Cost.text);
+        Assert.All(new[] { "prefab1", "Step1/EvolvePosition(Clone)/equipment_Evolve" }, t => Assert.Null(GameObject.Find("UIRoot/HeroEvolve/" + t))); // the cost slot, no bare template or gear part in it
 
         Click(evolve.EvolveBtn);
         Engine.Run(1);
