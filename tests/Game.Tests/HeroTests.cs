@@ -451,6 +451,7 @@ public class HeroTests
         Assert.Equal("Zhao Yun", info.heroName.text);
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/prefab")); // the grades and stars, no bare templates
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingPrefab"));
+        Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingList_6")); // six star slots, as the stars go up to 6
         Assert.False(info.mFriendChipShowManager.friengList.activeInHierarchy); // the bonds' rows, no row template
         Assert.False(book.gameObject.activeSelf);
     }
