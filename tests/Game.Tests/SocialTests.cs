@@ -215,7 +215,7 @@ public class SocialTests
         StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
         Assert.Equal("Zhaoyun", row.heroName.text);
         Assert.Equal("20", row.heroLv.text);
-        Assert.Equal("50", invite.money[0].text);
+        Assert.Equal(new[] { "50", "100" }, invite.money.Select(m => m.text)); // a label per reward tier, none empty
         Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroCase")); // the apprentice's row, no bare row or slot template
         Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroLock"));
         Assert.True(row.box[0].activeSelf);
