@@ -477,7 +477,7 @@ public class HeroTests
         DestinyManager destiny = OpenDestiny();
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
-        Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates
+        Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab", "illustrationHero" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates, no bare hero card
 
         DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Assert.Equal("Wine Jar", wine.name.text);
