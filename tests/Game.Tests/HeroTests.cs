@@ -269,10 +269,11 @@ public class HeroTests
         Client.Click("LobbyManager/chipUpBtn");
         Engine.Run(0.2f);
         ChipUpManager chipUp = ChipUpManager.instance;
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel")); // no hero picker before the pick
         Click(chipUp.selectHeroBtn.transform);
         Engine.Run(0.2f);
         ChipSelectHero picker = chipUp.selectHeroPanel.GetComponent<ChipSelectHero>();
-        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel/prefab")); // the heroes, no row template
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/" + picker.name + "/prefab")); // the heroes, no row template
         Click(picker.grid.transform.GetChild(0));
         Assert.Equal("Zhao Yun", chipUp.heroName.text);
 
