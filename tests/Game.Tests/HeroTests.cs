@@ -84,8 +84,8 @@ public class HeroTests
         Assert.EndsWith("Zhao Yun", show.heroName.text);
         Assert.Equal("LV 8", show.heroLevel.text);
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
-        // the cards, the stars and the bag's rows are copies of their prefabs: no bare template shows
-        Assert.All(new[] { "SelectHeroPop/HeroPerfab", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
+        // the cards (laid out by the seat and reserve rows, the grids), the stars and the bag's rows are copies of their prefabs: no bare template shows
+        Assert.All(new[] { "SelectHeroPop/HeroPerfab", "SelectHeroPop/grid_0", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
         Assert.Null(GameObject.Find("UIRoot/HeroPop/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
     }
 
@@ -207,6 +207,7 @@ public class HeroTests
         Client.Click("UIRoot/HeroPop/EvolutionBtn");
         HeroEvolveManager evolve = Popup<HeroEvolveManager>("HeroEvolve");
         Assert.EndsWith("4000", evolve.Cost.text);
+        Assert.All(new[] { "prefab1", "Step1/EvolvePosition(Clone)/equipment_Evolve" }, t => Assert.Null(GameObject.Find("UIRoot/HeroEvolve/" + t))); // the cost slot, no bare template or gear part in it
 
         Click(evolve.EvolveBtn);
         Engine.Run(1);
@@ -268,10 +269,11 @@ public class HeroTests
         Client.Click("LobbyManager/chipUpBtn");
         Engine.Run(0.2f);
         ChipUpManager chipUp = ChipUpManager.instance;
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel")); // no hero picker before the pick
         Click(chipUp.selectHeroBtn.transform);
         Engine.Run(0.2f);
         ChipSelectHero picker = chipUp.selectHeroPanel.GetComponent<ChipSelectHero>();
-        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel/prefab")); // the heroes, no row template
+        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/" + picker.name + "/prefab")); // the heroes, no row template
         Click(picker.grid.transform.GetChild(0));
         Assert.Equal("Zhao Yun", chipUp.heroName.text);
 
@@ -450,6 +452,7 @@ public class HeroTests
         Assert.Equal("Zhao Yun", info.heroName.text);
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/prefab")); // the grades and stars, no bare templates
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingPrefab"));
+        Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingList_6")); // six star slots, as the stars go up to 6
         Assert.False(info.mFriendChipShowManager.friengList.activeInHierarchy); // the bonds' rows, no row template
         Assert.False(book.gameObject.activeSelf);
     }
@@ -475,7 +478,7 @@ public class HeroTests
         DestinyManager destiny = OpenDestiny();
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
-        Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates
+        Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab", "illustrationHero" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates, no bare hero card
 
         DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Assert.Equal("Wine Jar", wine.name.text);
