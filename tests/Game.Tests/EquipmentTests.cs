@@ -329,6 +329,7 @@ public class EquipmentTests
         RuneHero bag = Client.Find("UIRoot/TigerRune/RuneBag").GetComponent<RuneHero>();
         Engine.Frame();
         Assert.Equal("1 / ", bag.runesNumLabel.text.Substring(0, 4));
+        Assert.Null(GameObject.Find("UIRoot/TigerRune/RuneBag/runesPrefab") ?? GameObject.Find("UIRoot/TigerRune/bagRuneExpLabel")); // the bag's runes, no template
         Click(bag.runesGrid.transform.GetChild(0).gameObject);
         Assert.Equal("Tiger Tally of Might LV1", bag.runesIntroduce.nameLabel.text);
         Click(bag.runesIntroduce.levelUpBtn);

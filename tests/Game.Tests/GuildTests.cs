@@ -157,7 +157,7 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/members/shenqing");
         string applications = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/";
         Assert.Equal("Zhangfei", Text(applications + "page0/mGrid/ApplicationPrefab(Clone)/name"));
-        Assert.Null(GameObject.Find(applications + "page0/prefab")); // no row template
+        Assert.Null(GameObject.Find(applications + "page0/prefab") ?? GameObject.Find(applications + "prefab")); // no row template
         Client.Click(applications + "tongyi");
         Assert.Equal(LabelDescManager.GetStr("GuildApplication_AgreeRequestListNoSelectUser"), Client.TextTip());
         Assert.DoesNotContain((short)Opcodes.LEAGUE_AGREE_REQ, Client.Sent());
@@ -452,7 +452,8 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/hufuguan");
         Engine.Run(1);
         Client.Click("UIRoot/TigerRune/runeShopBtn");
-        string item = "UIRoot/TigerRune/RuneShop/runeGrid/shopPrefab(Clone)/";
+        string item = "UIRoot/TigerRune/RuneShop/runeGrid/RuneShopItem(Clone)/";
+        Assert.Null(GameObject.Find("UIRoot/TigerRune/shopPrefab") ?? GameObject.Find("UIRoot/TigerRune/RuneShop/runeChipLabel")); // the runes and the shop's own shards label only
         Assert.Equal("Tiger Tally of Might", Text(item + "nameLabel"));
         Assert.Equal("100", Text(item + "needChipLabel"));
         Assert.Equal("120", Text("UIRoot/TigerRune/RuneShop/bgSprite/Sprite/chipNumLabel"));

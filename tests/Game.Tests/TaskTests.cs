@@ -167,6 +167,7 @@ public class TaskTests
         Engine.Run(0.5f);
         FiveStarEvaluate five = Client.Find("UIRoot/RegisterPanel/fiveStarEvaluate").GetComponent<FiveStarEvaluate>();
         Assert.Equal(LabelDescManager.GetStr("FiveStarEvaluate_ChangeBtn_qwwxpj"), five.btnLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/RegisterPanel/fiveStarEvaluate/rewardPrefab")); // the reward's items, no template
         Client.Click("UIRoot/RegisterPanel/fiveStarEvaluate/goBtn");
 
         Client.Request(Opcodes.FIVE_STAR_CLICK);
