@@ -199,6 +199,7 @@ public class ArenaTests
         Assert.Equal("2", RowText(rank.zGrid, 1, "numLab"));
         Assert.Equal("2", rank.nameLab.text);
         Assert.All(new[] { "sObj", "jObj", "zObj" }, t => Assert.Null(GameObject.Find("UIRoot/RankingPanel/" + t))); // no row templates
+        Assert.False(rank.TroopScript.gameObject.activeSelf); // no lineup card before a player is clicked
 
         Client.Click("UIRoot/RankingPanel/toggle0");
         Engine.Run(0.2f);

@@ -85,8 +85,9 @@ public class ItemTests
         Client.Click("LobbyManager/LuckyBox");
         Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/LuckyBoxPanel/chestPrefab")); // the chests, no chest template
-        Client.Click("UIRoot/LuckyBoxPanel/chestGrid/ChestBtnScript(Clone)/enterBtn");
         LuckGame wheel = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>().mLuckGame;
+        Assert.False(wheel.gameObject.activeSelf); // the wheel shows once a chest is entered
+        Client.Click("UIRoot/LuckyBoxPanel/chestGrid/ChestBtnScript(Clone)/enterBtn");
         Assert.Equal("Bronze Chest", wheel.chestName.text);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 
