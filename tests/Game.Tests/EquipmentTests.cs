@@ -413,6 +413,7 @@ public class EquipmentTests
         Assert.False(bag.mMagicItemDic.ContainsKey(6001));
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mMagicBagItem") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/magicItemPrefab")); // the medals' rows, no templates
         Assert.Empty(bag.GetComponentsInChildren<MagicChipItem>());
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/curNameLabel") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/composeBtn")); // nor the medal screen's chosen medal
         Click(bag.mMagicItemDic[6002].mBtnSelect);
         Assert.Equal(5, bag.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("consumeSprites")));
         Client.Click("UIRoot/MagicStrengthenPanel/ensureBtn");

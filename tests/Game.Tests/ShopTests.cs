@@ -160,7 +160,7 @@ public class ShopTests
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
         BoxIntScript hero = Tiles<BoxIntScript>("UIRoot/BoxIntPanel/grids_1").Single();
         Assert.Equal("Guan Yu", hero.nameLab.text);
-        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj")); // the heroes only, no template
+        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj") ?? GameObject.Find("UIRoot/BoxIntPanel/countryBtn_4")); // the heroes and the four countries' tabs, no template
         Click(hero.gameObject);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
