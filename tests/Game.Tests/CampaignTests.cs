@@ -159,6 +159,7 @@ public class CampaignTests
         // the fight's card, then the total block with its reward: no card, block or reward template
         Engine.Run(2);
         Assert.Equal("x50", Label("UIRoot/SweepResultPanel/parent/SweepOver(Clone)/list/parent/RewardItem(Clone)/numLabel"));
+        Assert.Equal("No items.", Label("UIRoot/SweepResultPanel/parent/SweepItem(Clone)/list/textLabel")); // the fight gave silver only
         Assert.DoesNotContain(Client.Find("UIRoot/SweepResultPanel").GetComponentsInChildren<Transform>(), t => t.name == "sweepPrefab" || t.name == "sweepOverPrefab" || t.name == "prefab");
         Assert.Equal(55, Data.mUserAttr.GetAttr(AttrType.ATTR_MUSCLE));
     }
