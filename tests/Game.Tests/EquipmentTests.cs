@@ -331,6 +331,7 @@ public class EquipmentTests
         RuneHero bag = Client.Find("UIRoot/TigerRune/RuneBag").GetComponent<RuneHero>();
         Engine.Frame();
         Assert.Equal("1 / ", bag.runesNumLabel.text.Substring(0, 4));
+        Assert.Null(GameObject.Find("UIRoot/TigerRune/RuneBag/runesPrefab") ?? GameObject.Find("UIRoot/TigerRune/bagRuneExpLabel")); // the bag's runes, no template
         Click(bag.runesGrid.transform.GetChild(0).gameObject);
         Assert.Equal("Tiger Tally of Might LV1", bag.runesIntroduce.nameLabel.text);
         Click(bag.runesIntroduce.levelUpBtn);
@@ -414,6 +415,7 @@ public class EquipmentTests
         Assert.False(bag.mMagicItemDic.ContainsKey(6001));
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mMagicBagItem") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/magicItemPrefab")); // the medals' rows, no templates
         Assert.Empty(bag.GetComponentsInChildren<MagicChipItem>());
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/curNameLabel") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/composeBtn")); // nor the medal screen's chosen medal
         Click(bag.mMagicItemDic[6002].mBtnSelect);
         Assert.Equal(5, bag.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("consumeSprites")));
         Client.Click("UIRoot/MagicStrengthenPanel/ensureBtn");
