@@ -125,10 +125,10 @@ static class Program
         return found.Length > 0 ? found[0] : null;
     }
 
-    /// <summary>Prints t as name (its path step) and its active children; a holder prints as the object it holds. An object scaled to nothing shows nothing.</summary>
+    /// <summary>Prints t as name (its path step) and its active children; a holder prints as the object it holds. An object scaled to nothing, or a panel faded out, shows nothing.</summary>
     static void Dump(Transform t, string name, int depth, StringBuilder text)
     {
-        if (!t.gameObject.activeSelf || t.localScale == Vector3.zero) return;
+        if (!t.gameObject.activeSelf || t.localScale == Vector3.zero || Existing<UIPanel>(t)?.alpha == 0) return;
         if (Engine.IsHolder(t.gameObject))
         {
             for (int i = 0; i < t.childCount; i++) Dump(t.GetChild(i), name, depth, text);
