@@ -294,6 +294,7 @@ public class HeroTests
         Engine.Run(1);
         Assert.Equal(2, Data.heroDataManager.heroDataList[1].mOfficerStarPro.tId);
         Assert.Equal(Color.white, chipUp.star[1].color);
+        Assert.Equal(6, chipUp.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("star_"))); // a star a level, up to six
     }
 
     /// <summary>B6 Summon a hero from shards: the bag's compose button, the colour picked, the new hero shown.</summary>
