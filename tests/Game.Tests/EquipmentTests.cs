@@ -376,6 +376,7 @@ public class EquipmentTests
         Client.Click("UIRoot/HeroPop/checkRunesBtn");
         CheckHeroRunes seats = Client.Find("UIRoot/HeroPop/HeroRunesTips").GetComponent<CheckHeroRunes>();
         Assert.Equal("Tiger Tally of Guard LV1", seats.myRuneList[1].mRune.runeLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroRunesTips/runesPrefab")); // the seats only: the tips make no rune rows
         Assert.Equal(new[] { "", "", "", "40Lv to open", "50Lv to open", "60Lv to open", "70Lv to open", "80Lv to open" },
             seats.GetComponentsInChildren<HeroRune>().Select(s => s.openLvLabel.text));
     }
