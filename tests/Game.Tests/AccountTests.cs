@@ -270,6 +270,7 @@ public class AccountTests
         Client.Click("LoginManager/enterGameBtn");
         Client.Until(() => GameObject.Find("RoleSelectionManager") != null, "the role screen");
         RoleSelectionManager role = GameObject.Find("RoleSelectionManager").GetComponent<RoleSelectionManager>();
+        Assert.Equal(3, role.GetComponentsInChildren<UIToggle>().Length); // the three factions, no fourth toggle
         Engine.Run(0.5f);
         Assert.Equal("Zhaoyun", role.nameInput.value);
         // Its own check: an empty name sends nothing and shows a tip.

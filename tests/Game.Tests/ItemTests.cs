@@ -85,9 +85,11 @@ public class ItemTests
         Client.Click("LobbyManager/LuckyBox");
         Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/LuckyBoxPanel/chestPrefab")); // the chests, no chest template
-        LuckGame wheel = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>().mLuckGame;
+        LuckyBoxManager box = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>();
+        LuckGame wheel = box.mLuckGame;
         Assert.False(wheel.gameObject.activeSelf); // the wheel shows once a chest is entered
-        Client.Click("UIRoot/LuckyBoxPanel/chestGrid/ChestBtnScript(Clone)/enterBtn");
+        Client.Click("UIRoot/LuckyBoxPanel/mOutBox/chestGrid/ChestBtnScript(Clone)/enterBtn");
+        Assert.False(box.chestGrid.gameObject.activeInHierarchy); // in place of the chest list
         Assert.Equal("Bronze Chest", wheel.chestName.text);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 

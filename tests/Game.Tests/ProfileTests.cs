@@ -187,12 +187,12 @@ public class ProfileTests
         EnterLobby("", "on 3007\n3007 0 i:1");
         ClickSettings();
         Client.Click("UIRoot/SetupPanel/exchangeBtn");
-        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
+        Client.Type("UIRoot/SetupPanel/ExchangePanel/exchangeIn", "GIFT-2026");
         Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
 
         Assert.Equal("GIFT-2026", Singleton<PacketManager>.Instance.GetString(Client.Request((Opcodes)3007)));
         Client.Until(() => TextTip() == "Gift code: 50 gold.", "the card's text");
-        Assert.Equal("", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
+        Assert.Equal("", Client.Find("UIRoot/SetupPanel/ExchangePanel/exchangeIn").GetComponent<UIInput>().value);
     }
 
     /// <summary>A used gift code comes back as an error code: its ErrCodePro text shows and the code stays in the box.</summary>
@@ -202,11 +202,11 @@ public class ProfileTests
         EnterLobby("", "on 3007\n3007 3008");
         ClickSettings();
         Client.Click("UIRoot/SetupPanel/exchangeBtn");
-        Client.Type("UIRoot/SetupPanel/exchangeIn", "GIFT-2026");
+        Client.Type("UIRoot/SetupPanel/ExchangePanel/exchangeIn", "GIFT-2026");
         Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
 
         Client.Until(() => TextTip() == "Set activity card has use.", "the error text");
-        Assert.Equal("GIFT-2026", Client.Find("UIRoot/SetupPanel/exchangeIn").GetComponent<UIInput>().value);
+        Assert.Equal("GIFT-2026", Client.Find("UIRoot/SetupPanel/ExchangePanel/exchangeIn").GetComponent<UIInput>().value);
     }
 
     /// <summary>
@@ -257,6 +257,7 @@ public class ProfileTests
         Assert.False(Building(502).IsCanHarvest());
 
         Client.ClickBuilding(509, BuildingTipsType.Collect, 1);
+        Assert.Equal(0, Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<UIPanel>().alpha); // the barracks' menu faded out
         Assert.Equal(509, Client.Request((Opcodes)1200).ReadInt32());
         Client.Until(() => Building(509).gainLabel.text == "+80", "the mine's gain");
         Assert.Equal(5080, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
@@ -287,6 +288,8 @@ public class ProfileTests
         Assert.Equal("1/2", LobbyManager.Instance.workerNumLabel.text);
 
         Client.Click("GameSceneManager/Building502"); // closes its menu
+        Engine.Run(1);
+        Assert.Equal(0, Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<UIPanel>().alpha);
         Client.ClickBuilding(502, BuildingTipsType.SpeedUp);
         Engine.Frame();
         Assert.Equal("61", Client.Find("UIRoot/EnsureSpeedUpPop").GetComponent<EnsureSpeedUpPop>().priceLabel.text);

@@ -70,7 +70,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 1003\n804 0 i:1 i:102 i:1 i:0\n104 0 i:1 i:5 i:140\n1003 0 i:4\n");
         Client.Click("LobbyManager/LuckyBox");
-        ChestBtnScript chest = Tiles<ChestBtnScript>("UIRoot/LuckyBoxPanel/chestGrid").Single();
+        ChestBtnScript chest = Tiles<ChestBtnScript>("UIRoot/LuckyBoxPanel/mOutBox/chestGrid").Single();
         Click(chest.enterBtn);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 
@@ -329,7 +329,12 @@ public class ShopTests
         Client.Click("UIRoot/WindowTips/closeBtn");
         Client.Click("UIRoot/VipPanel/rechargeBtn"); // the privileges page: the player's level's page only, no pay rows
         Assert.Equal("VIP 0\n2 stamina buys a day\n", vip.GetComponentsInChildren<VipScript>().Single().DescriptionLab.text);
+        Assert.Null(GameObject.Find("UIRoot/VipPanel/vipFloor/vipGrid/VipInstructions(Clone)/mScrollView")); // the page is its own scroll view
         Assert.Empty(vip.GetComponentsInChildren<GemManager>());
+        Client.Click("UIRoot/VipPanel/rightBtn"); // VIP 0's text slides out to the left, VIP 1's in from the right
+        Engine.Run(1.5f);
+        Assert.Equal(new Vector3(-1000, 128, 0), vip.vipScriptList[0].DescriptionLab.transform.localPosition);
+        Assert.Equal(new Vector3(0, 128, 0), vip.vipScriptList[1].DescriptionLab.transform.localPosition);
     }
 
     /// <summary>An order whose checksum does not match is reported as USER_INVALID 119.</summary>
