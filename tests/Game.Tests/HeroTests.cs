@@ -529,7 +529,7 @@ public class HeroTests
         return StarSoulManager.instace;
     }
 
-    /// <summary>B12 Compose star souls: a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
+    /// <summary>B12 Compose star souls: a composed soul's effects; a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
     [Fact]
     public void B12_ComposeStarSoul()
     {
@@ -542,7 +542,10 @@ public class HeroTests
         Assert.StartsWith("1/1", star.layLabel.text);
         Assert.True(star.position[0].isOpen);
         Assert.True(star.position[1].light.activeSelf);
+        Assert.False(star.tip.gameObject.activeSelf || star.tip2.gameObject.activeSelf); // the tips wait for a click
 
+        Click(star.position[0]); // a composed soul: its effects
+        Assert.Equal(new[] { "Attack+50", "HP+200" }, star.tip2.EffectLabel.Select(l => l.text));
         Click(star.position[1]);
         Assert.Equal("Star of Valor", star.tip.SoulName.text);
         Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/tip/prefab")); // the sources' stages, no row template
