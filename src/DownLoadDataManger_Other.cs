@@ -81,6 +81,16 @@ public partial class DownLoadDataManger : MonoBehaviour {
             p.tBGDown = strSplit[index++].Trim();
 
             p.tFirstRewardProId = int.Parse(strSplit[index++].Trim());
+            // The stage's rewards are its reward rule's (loaded before this table); the stage is a
+            // drop stage of each item among them.
+            if (mRuleRewardProList.ContainsKey(p.tRuleId)) {
+                p.mRewardGoodList = mRuleRewardProList[p.tRuleId].mRewardGoodProList;
+            }
+            foreach (RewardGoodPro r in p.mRewardGoodList) {
+                if (r.mCard is ItemPro) {
+                    ((ItemPro)r.mCard).mGetGateProList.Add(p);
+                }
+            }
 
             // A duplicate id is logged, then the later row replaces the earlier one.
             if (gateProList.ContainsKey(p.tId)) {

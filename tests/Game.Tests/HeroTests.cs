@@ -529,7 +529,7 @@ public class HeroTests
         return StarSoulManager.instace;
     }
 
-    /// <summary>B12 Compose star souls: a composed soul's effects; a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
+    /// <summary>B12 Compose star souls: a composed soul's effects; a need's drop stage swept; a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
     [Fact]
     public void B12_ComposeStarSoul()
     {
@@ -537,7 +537,7 @@ public class HeroTests
         string souls = "3600 0 i:1 i:1 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0";
         // Gate 1002 (which opens star souls) won.
         EnterLobby(souls + "\n400 0 i:1 i:1002 i:1 i:1 i:3\n804 0 i:2 i:3001 i:1 i:0 i:105 i:1 i:0",
-            "on 3601\n" + souls.Replace("i:1 i:1 i:0", "i:1 i:1 i:1") + "\n807 0 i:2 i:3001 i:105\n804 0 i:1 i:101 i:9 i:0\n3601 0");
+            "on 403\n404 0 i:2 i:1 i:5 i:3 i:50 i:1 i:5 i:3 i:50\n403 0\non 3601\n" + souls.Replace("i:1 i:1 i:0", "i:1 i:1 i:1") + "\n807 0 i:2 i:3001 i:105\n804 0 i:1 i:101 i:9 i:0\n3601 0");
         StarSoulManager star = OpenStarSouls();
         Assert.StartsWith("1/1", star.layLabel.text);
         Assert.True(star.position[0].isOpen);
@@ -550,6 +550,13 @@ public class HeroTests
         Assert.Equal("Star of Valor", star.tip.SoulName.text);
         Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/tip/prefab")); // the sources' stages, no row template
         Assert.Equal("Attack+50", star.tip.EffectLabel[0].text);
+        Click(star.tip.SoulEffect[1]); // the Soul Pills' drop stage, swept ten times (60 stamina)
+        StarGate stage = Row<StarGate>(star.tip.grid);
+        Assert.Equal("Mountain Pass", stage.chapterName.text);
+        Click(stage.btn.transform);
+        int gate;
+        Assert.Equal(10, Request(Opcodes.GATE_SWEEP, out gate).ReadInt32());
+        Assert.Equal(1002, gate);
         Click(star.tip.ComposeBtn.transform);
         Engine.Run(1);
 
