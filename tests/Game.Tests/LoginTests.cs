@@ -20,6 +20,13 @@ public class LoginTests
         Assert.Equal("Liubei", Singleton<UserDataManager>.Instance.mUserAttr.tNickName);
         Assert.Equal(5000, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
         Assert.Equal("player1", PlayerPrefs.GetString("AccountAlias"));
+        Assert.Equal("Liubei", Client.Find("LobbyManager/nameLabel").GetComponent<UILabel>().text);
+        Assert.Equal("5000", Client.Find("LobbyManager/sliverInfo/currentNumLabel").GetComponent<UILabel>().text);
+        // no label that nothing fills, no count beside its hidden badge, no daily tip off the mission door
+        Assert.Null(GameObject.Find("LobbyManager/silverLabel"));
+        Assert.Null(GameObject.Find("LobbyManager/mailNumLab") ?? GameObject.Find("LobbyManager/mailNumSprite/mailNumLab"));
+        Assert.Null(GameObject.Find("LobbyManager/menuScrollView/SetupPanelBtn/DailyTip"));
+        Assert.Null(GameObject.Find("LobbyManager/lobbyMenuToggleList_0"));
     }
 
     /// <summary>The login popup's own check: an empty password sends nothing and shows a tip.</summary>
