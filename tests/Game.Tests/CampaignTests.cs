@@ -83,7 +83,11 @@ public class CampaignTests
     public void E1_FightACampaignGate()
     {
         EnterLobby(extra: GateWon);
-        LevelListManager gates = OpenChapter();
+        OpenGateIn("MainLineBtn");
+        LevelListManager gates = GateManager.Instance.levelListManager;
+        Assert.False(gates.gameObject.activeSelf); // the chapter list alone until a chapter is picked
+        Assert.Equal(Vector3.zero, gates.starRewardManager.starRewardShow.transform.localScale); // a chest's reward grows from nothing
+        Client.Click(GateIn + "GatePanel/chapterListManger/grid/5001");
         Assert.Equal("Chapter 1: The Rebellion", gates.chapterLabel.text);
         Assert.Equal(gates.grid.GetComponentsInChildren<GateBtn>().Length, gates.GetComponentsInChildren<GateBtn>().Length); // the stages' rows, no row template
         Assert.DoesNotContain(GateManager.Instance.chapterListManger.GetComponentsInChildren<Transform>(), t => t.name == "chapterPrefab"); // the chapters' buttons only
