@@ -101,6 +101,7 @@ public class CampaignTests
         Assert.Equal("Chapter 1: The Rebellion", Label(FightPop + "chapterLabel"));
         Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
         Assert.Equal("5", Label(FightPop + "muscleNumLabel"));
+        Assert.Null(GameObject.Find(FightPop + "rewardShow/itemPrefab")); // the rewards' items only, no template
         Client.Click(FightPop + "ensureFightingBtn");
         Assert.Equal(1002, Client.Request(Opcodes.GATE_START_BATTLE).ReadInt32());
 
