@@ -242,6 +242,7 @@ public class ActivityTests
         Assert.Equal("Defeat all enemies.", tower.conditionsLabel.text);
         Assert.Equal("Floor 2", tower.practiceGateInfoList[1].gateLabel.text);
         Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
+        Assert.Equal(3, tower.practiceGateInfoList[1].stars.Count(s => s.activeInHierarchy)); // a floor's three stars
 
         Click(tower.practiceGateInfoList[0]);
         Assert.Equal("Floor 1", Label("UIRoot/SelectPracticeLevelPanel/levelShowLabel"));
