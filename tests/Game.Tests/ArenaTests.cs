@@ -78,8 +78,9 @@ public class ArenaTests
         // full attempts: the screen asks their recovery once, and the unanswered request is not repeated
         Engine.Run(1);
         Assert.Single(Client.Sent(), o => o == (short)Opcodes.ARENA_ATK_NUM_RECOVER);
+        Assert.Equal("Gate", Client.Find("UIRoot/ArenaInPanel/ArenaPop/grid/000").GetComponent<ArenaPlayerItem>().fightingBtn.tag); // the guide's mark on the row's button
 
-        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/FightingBtn");
         BinaryReader start = Client.Request(Opcodes.ARENA_START_BATTLE);
         Assert.Equal(20, start.ReadInt32());
         Assert.Equal(20002, start.ReadInt32());
@@ -109,7 +110,7 @@ public class ArenaTests
         EnterLobby(ArenaEnter(1765003600) + "on 704\n104 0 i:1 i:32 i:5\n704 0\n", "104 0 i:2 i:32 i:0 i:5 i:5");
         OpenArena();
 
-        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/FightingBtn");
         Assert.Equal("Spend 10 gold for more challenges?", Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Engine.Run(0.5f);
@@ -119,7 +120,7 @@ public class ArenaTests
         Engine.Run(0.5f);
 
         Client.Push("104 0 i:1 i:5 i:200");
-        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/fightingBtn");
+        Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/FightingBtn");
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.ARENA_BUY_ATK_NUM);
         BinaryReader start = Client.Request(Opcodes.ARENA_START_BATTLE);
