@@ -326,6 +326,8 @@ public class CampaignTests
 
         Click(battle.quitFightingBtn.transform);
         Assert.Equal("Leave the battle? It counts as a loss.", Label("UIRoot/EnsureQuitPanel/tipsLabel"));
+        Assert.Equal("OK", Label("UIRoot/EnsureQuitPanel/ensureQuitBtn/buttonNameLabel"));
+        Assert.DoesNotContain(Client.Find("UIRoot/EnsureQuitPanel").GetComponentsInChildren<UILabel>(), l => l.text == "");
         Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
         BinaryReader result = Client.BattleResult(Opcodes.GATE_WIN);
         Assert.Equal(1002, result.ReadInt32());

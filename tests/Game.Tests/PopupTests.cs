@@ -20,6 +20,8 @@ public class PopupTests
         GameObject byPath = Client.Find("UIRoot/MallPanel"), byEnum = Client.Find("UIRoot/Illustrations");
 
         Assert.False(GlobalModule.Instance.IsGoldEnough(100000));
+        Assert.Equal("OK", Client.Find("UIRoot/WindowTips/ensureQuitBtn/buttonNameLabel").GetComponent<UILabel>().text);
+        Assert.DoesNotContain(Client.Find("UIRoot/WindowTips").GetComponentsInChildren<UILabel>(), l => l.text == "");
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Engine.Run(0.5f);
 
