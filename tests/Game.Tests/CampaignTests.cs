@@ -83,7 +83,11 @@ public class CampaignTests
     public void E1_FightACampaignGate()
     {
         EnterLobby(extra: GateWon);
-        LevelListManager gates = OpenChapter();
+        OpenGateIn("MainLineBtn");
+        LevelListManager gates = GateManager.Instance.levelListManager;
+        Assert.False(gates.gameObject.activeSelf); // the chapter list alone until a chapter is picked
+        Assert.Equal(Vector3.zero, gates.starRewardManager.starRewardShow.transform.localScale); // a chest's reward grows from nothing
+        Client.Click(GateIn + "GatePanel/chapterListManger/grid/5001");
         Assert.Equal("Chapter 1: The Rebellion", gates.chapterLabel.text);
         Assert.Equal(gates.grid.GetComponentsInChildren<GateBtn>().Length, gates.GetComponentsInChildren<GateBtn>().Length); // the stages' rows, no row template
         Assert.DoesNotContain(GateManager.Instance.chapterListManger.GetComponentsInChildren<Transform>(), t => t.name == "chapterPrefab"); // the chapters' buttons only
@@ -97,6 +101,7 @@ public class CampaignTests
         Assert.Equal("Chapter 1: The Rebellion", Label(FightPop + "chapterLabel"));
         Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
         Assert.Equal("5", Label(FightPop + "muscleNumLabel"));
+        Assert.Null(GameObject.Find(FightPop + "rewardShow/itemPrefab")); // the rewards' items only, no template
         Client.Click(FightPop + "ensureFightingBtn");
         Assert.Equal(1002, Client.Request(Opcodes.GATE_START_BATTLE).ReadInt32());
 
@@ -321,6 +326,8 @@ public class CampaignTests
 
         Click(battle.quitFightingBtn.transform);
         Assert.Equal("Leave the battle? It counts as a loss.", Label("UIRoot/EnsureQuitPanel/tipsLabel"));
+        Assert.Equal("OK", Label("UIRoot/EnsureQuitPanel/ensureQuitBtn/buttonNameLabel"));
+        Assert.DoesNotContain(Client.Find("UIRoot/EnsureQuitPanel").GetComponentsInChildren<UILabel>(), l => l.text == "");
         Client.Click("UIRoot/EnsureQuitPanel/ensureQuitBtn");
         BinaryReader result = Client.BattleResult(Opcodes.GATE_WIN);
         Assert.Equal(1002, result.ReadInt32());
