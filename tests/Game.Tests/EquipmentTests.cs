@@ -331,7 +331,8 @@ public class EquipmentTests
         RuneHero bag = Client.Find("UIRoot/TigerRune/RuneBag").GetComponent<RuneHero>();
         Engine.Frame();
         Assert.Equal("1 / ", bag.runesNumLabel.text.Substring(0, 4));
-        Assert.Null(GameObject.Find("UIRoot/TigerRune/RuneBag/runesPrefab") ?? GameObject.Find("UIRoot/TigerRune/bagRuneExpLabel")); // the bag's runes, no template
+        Assert.Null(GameObject.Find("UIRoot/TigerRune/RuneBag/runesPrefab") ?? GameObject.Find("UIRoot/TigerRune/bagRuneExpLabel") ?? GameObject.Find("UIRoot/TigerRune/RuneBag/xingxing")); // the bag's runes, no template
+        Assert.DoesNotContain(bag.myRuneList, s => s.mRune.equiped.activeInHierarchy); // nothing worn, no seat marked
         Click(bag.runesGrid.transform.GetChild(0).gameObject);
         Assert.Equal("Tiger Tally of Might LV1", bag.runesIntroduce.nameLabel.text);
         Click(bag.runesIntroduce.levelUpBtn);
@@ -379,6 +380,9 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroRunesTips/runesPrefab")); // the seats only: the tips make no rune rows
         Assert.Equal(new[] { "", "", "", "40Lv to open", "50Lv to open", "60Lv to open", "70Lv to open", "80Lv to open" },
             seats.GetComponentsInChildren<HeroRune>().Select(s => s.openLvLabel.text));
+        Client.Click("UIRoot/HeroPop/HeroRunesTips/myRuneList_1/mRune");
+        Assert.Equal("Tiger Tally of Guard LV1", seats.runesIntroduce.nameLabel.text);
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroRunesTips/RunesIntroduce/bagRunes")); // the detail holds the seat's own tile
     }
 
     /// <summary>C8 Medals: wear the Tiger Medal from the bag on the hero's attack slot, then take it off in its detail popup.</summary>
