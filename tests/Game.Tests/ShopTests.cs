@@ -371,6 +371,7 @@ public class ShopTests
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
         Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
         Assert.Equal("1", recharge.firstLab.text);
+        Assert.Equal(new[] { "X1", "X10000", "X10", "X1" }, first.num.Select(l => l.text)); // the table's four rewards, no empty slot
         Client.Click("UIRoot/RechargePanel/firstPay/buyBtn");
 
         Client.Request(Opcodes.PAY_FIRST_GET_REWARD);
