@@ -380,6 +380,7 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroRunesTips/runesPrefab")); // the seats only: the tips make no rune rows
         Assert.Equal(new[] { "", "", "", "40Lv to open", "50Lv to open", "60Lv to open", "70Lv to open", "80Lv to open" },
             seats.GetComponentsInChildren<HeroRune>().Select(s => s.openLvLabel.text));
+        Assert.DoesNotContain(seats.myRuneList, s => s.mRune.equiped.activeInHierarchy);
         Client.Click("UIRoot/HeroPop/HeroRunesTips/myRuneList_1/mRune");
         Assert.Equal("Tiger Tally of Guard LV1", seats.runesIntroduce.nameLabel.text);
         Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroRunesTips/RunesIntroduce/bagRunes")); // the detail holds the seat's own tile
