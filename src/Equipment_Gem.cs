@@ -97,7 +97,8 @@ public class Equipment_Gem : MonoBehaviour
 
     /// <summary>
     /// The server has changed the gear (KIT_BAG_EQUIP_CHANGE) before it answers the removal: the
-    /// emptied socket lets go of its gem, the sockets are read again, and so is the hero's detail.
+    /// emptied socket lets go of its gem, the sockets and the inlay part are read again, and so is
+    /// the hero's detail.
     /// </summary>
     void OnReceive(Opcodes opCode)
     {
@@ -105,6 +106,7 @@ public class Equipment_Gem : MonoBehaviour
         {
             detailPosition.RemoveGem();
             Init(equipData);
+            GetComponentInParent<EquipmentManager>().gemPart.Init(equipData);
             HeroShowManger.instance.InitHeroDetail();
         }
     }

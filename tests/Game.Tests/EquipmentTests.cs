@@ -87,11 +87,20 @@ public class EquipmentTests
         Assert.Equal(5001, Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList[1].mTroopEquipData[EquipType.EQUIP_TYPE_WEAPON].mEquipData.tEquipId);
 
         Client.Click("UIRoot/HeroPop/slot_0");
+        Assert.Null(GameObject.Find("UIRoot/EquipLevelUp/mySlotEquip"));
         Client.Click("UIRoot/EquipLevelUp/offBtn");
         req = Client.Request(Opcodes.TROOP_CHANGE_EQUIP);
         Assert.Equal(new[] { 1, (int)EquipType.EQUIP_TYPE_WEAPON, 0 }, new[] { req.ReadInt32(), req.ReadInt32(), req.ReadInt32() });
         Assert.Equal("", hero.slot[0].Icon.spriteName);
+        Assert.False(hero.slot[0].IsCanEvoLab.gameObject.activeInHierarchy);
+        Assert.False(hero.slot[0].CanFillNumber.gameObject.activeInHierarchy);
         Assert.Null(Singleton<UserDataManager>.Instance.troopDataManager.mTroopSeatDataList[1].mTroopEquipData[EquipType.EQUIP_TYPE_WEAPON].mEquipData);
+
+        Client.Click("UIRoot/HeroPop/slot_0");
+        Engine.Run(0.2f);
+        Client.Click(hero.Bag.transform.GetChild(0).gameObject);
+        Client.Find("UIRoot/EquipShow");
+        Assert.Null(GameObject.Find("UIRoot/EquipShow/mySlotEquip"));
     }
 
     /// <summary>C1 rules: a weapon dropped on the armour slot is refused and nothing is sent; the Leather Armor goes on it and raises the shown defence.</summary>
@@ -222,15 +231,17 @@ public class EquipmentTests
 
         Client.Click("UIRoot/HeroPop/slot_0");
         Assert.Equal("1/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text);
+        Assert.Null(GameObject.Find("UIRoot/EquipLevelUp/gemSockets/gemDetail"));
         Client.Click("UIRoot/EquipLevelUp/gemSockets/gemPositions_0");
-        Assert.Equal("Ruby Lv1", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNameLabel").GetComponent<UILabel>().text);
-        Client.Click("UIRoot/EquipLevelUp/gemSockets/removeBtn");
+        Assert.Equal("Ruby Lv1", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemDetail/gemNameLabel").GetComponent<UILabel>().text);
+        Client.Click("UIRoot/EquipLevelUp/gemSockets/gemDetail/removeBtn");
 
         BinaryReader req = Client.Request((Opcodes)1403);
         Assert.Equal(new[] { 5001, 1 }, new[] { req.ReadInt32(), req.ReadInt32() });
         UILabel gems = Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>();
         Client.Until(() => gems.text == "0/2", "the emptied socket");
         Assert.Equal("168", hero.heroDetai.HeroAtk.text);
+        Assert.Equal("1/1", Client.Find("UIRoot/EquipLevelUp/gemPart/GemPosition_0/gemNum").GetComponent<UILabel>().text);
     }
 
     /// <summary>C5 Compose gems: the compose screen opened from the bag's sapphire; the ruby picked in its own list,
