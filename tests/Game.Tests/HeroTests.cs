@@ -261,11 +261,11 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/PromotionPop/xingxing"));
     }
 
-    /// <summary>B5b Raise a hero's stars by feeding shards (the lobby's star-up button).</summary>
+    /// <summary>B5b Raise a hero's stars by feeding shards (the lobby's star-up button): from four stars to the top, six.</summary>
     [Fact]
     public void B5b_StarUpByFeedingShards()
     {
-        EnterLobby(extra: "on 209\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:5 i:900", "i:2 i:0 i:900") + "\n804 0 i:1 i:2201 i:30 i:0\n104 0 i:1 i:3 i:4000\n209 0");
+        EnterLobby("201 0 i:1 " + ZhaoYun.Replace("i:1 i:5 i:900", "i:4 i:0 i:900"), "on 209\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:5 i:900", "i:6 i:0 i:900") + "\n804 0 i:1 i:2201 i:15 i:0\n104 0 i:1 i:3 i:4000\n209 0");
         Client.Click("LobbyManager/chipUpBtn");
         Engine.Run(0.2f);
         ChipUpManager chipUp = ChipUpManager.instance;
@@ -278,10 +278,10 @@ public class HeroTests
         Assert.Equal("Zhao Yun", chipUp.heroName.text);
 
         ChipUpPrefab shards = chipUp.grid.GetComponentsInChildren<ChipUpPrefab>().First();
-        Click(shards);
+        for (int i = 0; i < 4; i++) Click(shards); // 10 a click; past five stars the fourth finds six full
         Engine.Run(1);
-        int added = chipUp.Experience / Data.downLoadDataManager.mHeroNameProList[201].tStarEatSelfExp;
-        Assert.Equal(added + "/45", shards.Number.text);
+        Assert.Equal("30/45", shards.Number.text);
+        Assert.Equal("1/1", chipUp.barText.text);
         Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/chipPrefab") ?? GameObject.Find("UIRoot/ChipUpPanel/ChipNum")); // rows and gain labels, no templates
         Click(chipUp.confirmBtn.transform);
 
@@ -290,10 +290,10 @@ public class HeroTests
         Assert.Equal(1, hero);
         Assert.Equal(1, r.ReadInt32());
         Assert.Equal(2201, r.ReadInt32());
-        Assert.Equal(added, r.ReadInt32());
+        Assert.Equal(30, r.ReadInt32()); // the count the row shows
         Engine.Run(1);
-        Assert.Equal(2, Data.heroDataManager.heroDataList[1].mOfficerStarPro.tId);
-        Assert.Equal(Color.white, chipUp.star[1].color);
+        Assert.Equal(6, Data.heroDataManager.heroDataList[1].mOfficerStarPro.tId);
+        Assert.Equal(Color.white, chipUp.star[5].color);
         Assert.Equal(6, chipUp.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("star_"))); // a star a level, up to six
     }
 
@@ -454,6 +454,8 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/prefab")); // the grades and stars, no bare templates
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingPrefab"));
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingList_6")); // six star slots, as the stars go up to 6
+        for (int i = 0; i < 6; i++) Click(info.AddBtn);
+        Assert.EndsWith(" " + (Row<IllustrationHero>(book.shuGrid.transform).data.tAtk + Data.downLoadDataManager.mOfficerStarProList[6].tAtkIncRate), info.wuli.text); // six stars' growth
         Assert.False(info.mFriendChipShowManager.friengList.activeInHierarchy); // the bonds' rows, no row template
         Assert.False(book.gameObject.activeSelf);
     }
