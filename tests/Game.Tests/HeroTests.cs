@@ -369,9 +369,9 @@ public class HeroTests
         Engine.Frame();
         Client.Click("UIRoot/HeroPop/SKillList/changeBtn");
         Engine.Frame();
-        // Slot 2 is open but slot 1 is empty: no tip; slot 3 is locked: what opens it.
+        // A blue hero has slot 1 open; slots 2 and 3 are locked: what opens them.
         Client.Click("UIRoot/HeroPop/NewSkillChange/2");
-        Assert.Null(Tip);
+        Assert.Equal("Opens at gold grade", Tip);
         Client.Click("UIRoot/HeroPop/NewSkillChange/3");
         Assert.Equal("Not open", Tip);
         Client.Click("UIRoot/HeroPop/NewSkillChange/1");
