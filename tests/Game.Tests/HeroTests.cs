@@ -343,6 +343,25 @@ public class HeroTests
         Assert.Equal(new[] { 2 }, select.wuJiangDic.Keys.ToArray());
     }
 
+    /// <summary>B7 Dismiss a hero from its details: the popup shows its four skills (main and three slots), the confirm sends HERO_SEND.</summary>
+    [Fact]
+    public void B7_DismissFromDetails()
+    {
+        EnterLobby(extra: "on 205\n204 0 i:1 i:3\n205 0");
+        OpenHero(3);
+        Client.Click("UIRoot/HeroPop/sellBtn");
+        SellHeroManager sell = Popup<SellHeroManager>("SellHeroPop");
+        Assert.Equal(new[] { "Slash", "", "", "" }, sell.heroSkillText.Select(l => l.text));
+        Assert.Null(GameObject.Find("UIRoot/SellHeroPop/heroSkillPic_4")); // no bare placeholder skill
+        Click(sell.confirmBtn);
+        Engine.Run(1);
+
+        int hero;
+        Request(Opcodes.HERO_SEND, out hero);
+        Assert.Equal(3, hero);
+        Assert.Null(GameObject.Find("UIRoot/SellHeroPop"));
+    }
+
     /// <summary>B7 rules: a hero whose skill is lent to another can't be sold: the tip, no sell popup, nothing sent.</summary>
     [Fact]
     public void B7_LentSkillHeroCantBeSold()
