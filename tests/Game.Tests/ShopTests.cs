@@ -258,10 +258,12 @@ public class ShopTests
         ClickBuilding(503); // the wine bar
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
         Assert.Null(GameObject.Find("UIRoot/WinePanel/box")); // the boxes, no box template
+        Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript") ?? GameObject.Find("UIRoot/WinePanel/chostPanel")); // nor a result before a draw
         Assert.Equal("0", bronze.onePriceLabel.text);
         Click(bronze.oneBtn);
 
         Assert.Equal(1, Client.Request(Opcodes.LUCKY_BOX_GET_REWARD_ONE).ReadInt32());
+        Client.Until(() => GameObject.Find("UIRoot/WinePanel/chostScript") != null, "the result chest");
         ChostScript result = Client.Find("UIRoot/WinePanel/chostScript").GetComponent<ChostScript>();
         Client.Until(() => result.AgainLab.text == LabelDescManager.GetStr("ChostScript_GetOne"), "the result panel");
         Assert.Equal(103, Singleton<UserDataManager>.Instance.mLuckyBoxDataManager.mRewardGoodProList.Single().mCard.GetId());
@@ -271,7 +273,7 @@ public class ShopTests
         Assert.Equal("10000", result.Price.text);
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
 
-        Client.Click("UIRoot/WinePanel/chostScript/okBtn");
+        Click(result.okBtn);
         Client.Push("104 0 i:1 i:3 i:100000");
         Click(bronze.tenBtn);
         Client.Request(Opcodes.LUCKY_BOX_GET_REWARD_TEN);
@@ -279,7 +281,7 @@ public class ShopTests
         Assert.Equal("Xiahou Dun", result.tipsScript.nameLabel.text);
         Assert.Equal(2, Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Length);
         Engine.Run(3);
-        Assert.False(result.BtnObj.activeInHierarchy);
+        Assert.False(result.againBtn.activeInHierarchy || result.okBtn.activeInHierarchy);
         Click(result.tipsScript.closeBtn);
         Client.Until(() => result.BtnObj.activeInHierarchy, "the other goods shown and the buttons back");
         Assert.Equal(10, Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Length);
