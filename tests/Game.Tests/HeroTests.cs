@@ -247,6 +247,7 @@ public class HeroTests
         PromotionShow promotion = Client.Find("UIRoot/PromotionPop").GetComponent<PromotionShow>();
         int need = Data.downLoadDataManager.mOfficerStarProList[2].tUplvNeedExp;
         Assert.Equal("45/" + need, promotion.chipNumber.text);
+        Assert.Equal("Banneret", promotion.guanJueLaber.text); // the title star 2 asks for
 
         Click(promotion.confirmBtn);
         Engine.Run(1);

@@ -133,7 +133,7 @@ public class ShopTests
         Assert.Equal(new[] { "Hot", "Equipment", "Gems" }, types.Select(t => t.mUILabel.text));
         Assert.All(types, t => Assert.Equal(new[] { "ItemBtn", "ItemBtn_s" }, t.GetComponentsInChildren<UISprite>().Select(s => s.spriteName)));
         // the sub-categories: the all button (its label's own text) and the category's one; the goods; no templates
-        Assert.Equal(new[] { "All", "All" }, Tiles<HonorSelectShowType2>("UIRoot/ArenaInPanel/HonorPop").Select(b => b.mName.text));
+        Assert.Equal(new[] { "All", "Items" }, Tiles<HonorSelectShowType2>("UIRoot/ArenaInPanel/HonorPop").Select(b => b.mName.text));
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/type2BtnPrefab"));
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/goodsPrefab"));
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
@@ -255,7 +255,9 @@ public class ShopTests
         Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n"
             + "on 4303\n4304 0 i:10 i:1 i:103 i:2 i:1 i:4 i:101 i:1 i:3" + string.Concat(Enumerable.Repeat(" i:1 i:103 i:1 i:1", 8)) + "\n4303 0\n");
         Client.Push("4300 0 i:0");
+        Client.Push("104 0 i:1 i:8 i:1"); // VIP 1: the skip toggle shows, the animation not skipped
         ClickBuilding(503); // the wine bar
+        Assert.Equal("[00FF00]Skip animation: off", Client.Find("UIRoot/WinePanel/ShowAminBtn/aminSwitchLab").GetComponent<UILabel>().text);
         GoldBoxScript bronze = Tiles<GoldBoxScript>("UIRoot/WinePanel/gird").First(b => b.name == "00000001");
         Assert.Null(GameObject.Find("UIRoot/WinePanel/box")); // the boxes, no box template
         Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript") ?? GameObject.Find("UIRoot/WinePanel/chostPanel")); // nor a result before a draw
