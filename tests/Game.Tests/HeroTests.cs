@@ -171,6 +171,9 @@ public class HeroTests
         Assert.Equal("LV 9", Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroLevel.text);
         Assert.Equal("9", SelectHeroManager.instance.dianJiangDic[1].heroLevel.text);
         Assert.NotNull(levelUp.trans.transform.FindChild("LevelUpPanel(Clone)"));
+        // the Lobby's team-power popup counts up to the new total
+        string power = Data.troopDataManager.GetSumBattleEffect(true).ToString();
+        Client.Until(() => GameObject.Find("LobbyManager/BattaleEffectShow/showPanel/number/valueLabel")?.GetComponent<UILabel>().text == power, "the team power " + power);
 
         // Closing the level-up and the hero screen leaves the hero house working: a reserve hero opens.
         Client.Click("UIRoot/HeroLevelUp/backGroud");
