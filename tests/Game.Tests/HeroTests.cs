@@ -79,6 +79,10 @@ public class HeroTests
         Assert.Equal(new[] { 2, 3 }, select.wuJiangDic.Keys.OrderBy(k => k).ToArray());
         Assert.Equal("8", select.dianJiangDic[1].heroLevel.text);
         Assert.EndsWith("Zhao Yun", select.dianJiangDic[1].heroName.text);
+        // the use and decompose buttons wait for their modes, the glow lights only the empty seat (heroes wait); no unused check mark
+        Assert.All(new[] { "1/CheckSprite", "1/shangZhengBtn", "1/fenjieBtn", "zb3/light" }, t => Assert.Null(GameObject.Find("UIRoot/SelectHeroPop/dianJiangTai/" + t)));
+        Assert.All(select.wuJiangDic.Values, p => Assert.False(p.shangZhengBtn.gameObject.activeSelf || p.fenjieBtn.activeSelf || p.light.activeSelf));
+        Assert.True(Client.Find("UIRoot/SelectHeroPop/dianJiangTai/2").GetComponent<HeroPosition>().light.activeSelf);
 
         HeroShowManger show = OpenHero(1);
         Assert.EndsWith("Zhao Yun", show.heroName.text);
@@ -86,7 +90,13 @@ public class HeroTests
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
         // the cards (laid out by the seat and reserve rows, the grids), the stars and the bag's rows are copies of their prefabs: no bare template shows
         Assert.All(new[] { "SelectHeroPop/HeroPerfab", "SelectHeroPop/grid_0", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
-        Assert.Null(GameObject.Find("UIRoot/HeroPop/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
+        // no duplicate tween manager, no unused label or medal detail, no arena player name, no slot glow (no gear in the bag); the lists wait for their buttons
+        Assert.All(new[] { "bagTweenManager", "heroExprience", "heroHead", "FriendChipBtn", "mMagicGoodsDetail", "playerNameLabel", "SKillList", "HeroDetailList", "slot_0/Laber", "slot_0/light", "mSlotMagic_0/light", "mSlotMagic_0/CanFillNumber" },
+            t => Assert.Null(GameObject.Find("UIRoot/HeroPop/" + t)));
+        Assert.NotNull(GameObject.Find("UIRoot/HeroPop/NextBtn")); // a seated hero's way to the next seat
+        Client.Click("UIRoot/HeroPop/DetailBtn");
+        Assert.True(show.heroDetai.gameObject.activeInHierarchy);
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroDetailList/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
     }
 
     /// <summary>B2 Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
@@ -111,6 +121,7 @@ public class HeroTests
         Engine.Run(0.2f);
         TrooperManager troop = Client.Find("UIRoot/SelectHeroPop/troopPosition/NineTroopPop(Clone)").GetComponent<TrooperManager>();
         Assert.Equal("Zhao Yun", troop.position[0].heroName.text);
+        Assert.Null(GameObject.Find("UIRoot/SelectHeroPop/troopPosition/NineTroopPop(Clone)/position_0/pic")); // no unused picture
         UICamera.Drag(troop.position[0].gameObject, troop.position[1].gameObject);
         Engine.Run(0.5f);
 
@@ -157,6 +168,7 @@ public class HeroTests
         HeroLevelUpManager levelUp = Popup<HeroLevelUpManager>("HeroLevelUp");
         Assert.Contains("800", levelUp.store.text);
         Assert.EndsWith("80", levelUp.need.text);
+        Assert.All(new[] { "CheckSprite", "shangZhengBtn", "fenjieBtn", "light" }, t => Assert.Null(GameObject.Find("UIRoot/HeroLevelUp/heroDetail/" + t))); // the card, no hero house buttons
 
         Click(levelUp.LevelUpBtn);
         Engine.Run(1);
@@ -207,7 +219,7 @@ public class HeroTests
         Client.Click("UIRoot/HeroPop/EvolutionBtn");
         HeroEvolveManager evolve = Popup<HeroEvolveManager>("HeroEvolve");
         Assert.EndsWith("4000", evolve.Cost.text);
-        Assert.All(new[] { "prefab1", "Step1/EvolvePosition(Clone)/equipment_Evolve" }, t => Assert.Null(GameObject.Find("UIRoot/HeroEvolve/" + t))); // the cost slot, no bare template or gear part in it
+        Assert.All(new[] { "prefab1", "Step1/EvolvePosition(Clone)/equipment_Evolve", "Tip" }, t => Assert.Null(GameObject.Find("UIRoot/HeroEvolve/" + t))); // the cost slot, no bare template or gear part in it
 
         Click(evolve.EvolveBtn);
         Engine.Run(1);
@@ -221,7 +233,7 @@ public class HeroTests
         Assert.Equal("Xiahou Dun", success.heroName.text);
         Assert.Equal(before.GetAdditionData(60, star).atk.ToString(), success.tongshuaiBefore.text);
         Assert.Equal(after.GetAdditionData(60, star).atk.ToString(), success.tongshuaiAfter.text);
-        Assert.Null(GameObject.Find("UIRoot/HeroEvolveSuccess/xingxing")); // the stars, no bare star template
+        Assert.Null(GameObject.Find("UIRoot/HeroEvolveSuccess/xingxing") ?? GameObject.Find("UIRoot/HeroEvolveSuccess/SkillEnable")); // no bare star template, no unused label
     }
 
     /// <summary>B4 rules: a hero below its top level can't evolve: the ErrCodePro text, nothing sent.</summary>
@@ -270,13 +282,14 @@ public class HeroTests
         Client.Click("LobbyManager/chipUpBtn");
         Engine.Run(0.2f);
         ChipUpManager chipUp = ChipUpManager.instance;
-        Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/selectHeroPanel")); // no hero picker before the pick
+        Assert.All(new[] { "selectHeroPanel", "usedBack", "usedLab" }, t => Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/" + t))); // no hero picker, no own-shards note before the pick
         Click(chipUp.selectHeroBtn.transform);
         Engine.Run(0.2f);
         ChipSelectHero picker = chipUp.selectHeroPanel.GetComponent<ChipSelectHero>();
         Assert.Null(GameObject.Find("UIRoot/ChipUpPanel/" + picker.name + "/prefab")); // the heroes, no row template
         Click(picker.grid.transform.GetChild(0));
         Assert.Equal("Zhao Yun", chipUp.heroName.text);
+        Assert.True(chipUp.usedLab.gameObject.activeInHierarchy);
 
         ChipUpPrefab shards = chipUp.grid.GetComponentsInChildren<ChipUpPrefab>().First();
         for (int i = 0; i < 4; i++) Click(shards); // 10 a click; past five stars the fourth finds six full
@@ -354,6 +367,7 @@ public class HeroTests
         SellHeroManager sell = Popup<SellHeroManager>("SellHeroPop");
         Assert.Equal(new[] { "Slash", "", "", "" }, sell.heroSkillText.Select(l => l.text));
         Assert.Null(GameObject.Find("UIRoot/SellHeroPop/heroSkillPic_4")); // no bare placeholder skill
+        Assert.Null(GameObject.Find("UIRoot/HeroPop/NextBtn")); // a reserve hero has no next seat
         Click(sell.confirmBtn);
         Engine.Run(1);
 
@@ -467,6 +481,7 @@ public class HeroTests
         Assert.Equal(1, Data.mIllustrationsDataManager.mIllustrationsDataDic[201].tIsOpen);
         Assert.Equal(0, Data.mIllustrationsDataManager.mIllustrationsDataDic[202].tIsOpen);
         Assert.Null(GameObject.Find("UIRoot/Illustrations/prefab")); // the cards, no card template
+        Assert.False(Row<IllustrationHero>(book.shuGrid.transform).loveLabel.gameObject.activeInHierarchy); // no affinity level in the handbook
         Click(Row<IllustrationHero>(book.shuGrid.transform));
         Engine.Frame();
         heroInformation info = book.transform.parent.GetComponentsInChildren<heroInformation>().First(h => h.manager == book);
@@ -474,6 +489,7 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/prefab")); // the grades and stars, no bare templates
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingPrefab"));
         Assert.Null(GameObject.Find("UIRoot/" + info.name + "/xingList_6")); // six star slots, as the stars go up to 6
+        Assert.Null(GameObject.Find("UIRoot/" + info.name + "/friendList") ?? GameObject.Find("UIRoot/" + info.name + "/listGrid")); // no unused list
         for (int i = 0; i < 6; i++) Click(info.AddBtn);
         Assert.EndsWith(" " + (Row<IllustrationHero>(book.shuGrid.transform).data.tAtk + Data.downLoadDataManager.mOfficerStarProList[6].tAtkIncRate), info.wuli.text); // six stars' growth
         Assert.False(info.mFriendChipShowManager.friengList.activeInHierarchy); // the bonds' rows, no row template
