@@ -349,6 +349,8 @@ public class ActivityTests
         Client.Click("LobbyManager/menuScrollView/MutiFightingInPanelBtn");
         Client.Until(() => GameObject.Find("UIRoot/MutiFightingInPanel") != null, "the raid entry");
         Engine.Frame();
+        Client.Click("UIRoot/MutiFightingInPanel/FragMentsBattleBtn");
+        Assert.Equal(LabelDescManager.GetStr("PlunderInManager_NotOpen"), Tip);
         Client.Click("UIRoot/MutiFightingInPanel/MutiEliteBtn");
         Assert.Equal(11, Client.Request((Opcodes)4502).ReadInt32());
         Client.Request(Opcodes.TEAM_BATTLE_ENTER_LOBBY);

@@ -97,6 +97,7 @@ public class GuildTests
         Assert.Equal("2", Text("UIRoot/guildManager/gonghuidengji"));
         Assert.Equal("12/25", Text("UIRoot/guildManager/chengyuanshu"));
         Assert.Matches(@"^\d\d:\d\d:\d\d$", Text("UIRoot/guildManager/leagueBossTimeOutLabel"));
+        Assert.Null(GameObject.Find("UIRoot/guildManager/jinriduizhan")); // no label the code never fills
         Assert.Equal(7, Leagues.GetSelfLeagueUser().tLeagueId);
     }
 
@@ -154,6 +155,7 @@ public class GuildTests
         OpenMembers("on 4819\n4803 0 i:0\n4811 0 i:1 i:30003 s:Zhangfei i:12 i:203 i:7 i:4001 i:800 i:0 i:0 i:0\n4819 0",
             "4803 0 i:1 i:30003 s:Zhangfei i:12 i:800");
         Assert.Equal("1", Text("UIRoot/guildManager/members/requestCountLabel"));
+        Assert.Null(GameObject.Find("UIRoot/guildManager/requestCountLabel")); // the one badge, on the member tab
         Client.Click("UIRoot/guildManager/members/shenqing");
         string applications = "UIRoot/guildManager/guildApplicationTrans/GuildApplication/";
         Assert.Equal("Zhangfei", Text(applications + "page0/mGrid/ApplicationPrefab(Clone)/name"));
@@ -288,6 +290,7 @@ public class GuildTests
         string row = "UIRoot/MissionPanel/gGrid/001";
         Assert.Equal("Donation", Text(row + "/nameLab"));
         Assert.Equal("Donate once.(1/1)", Text(row + "/explanLab"));
+        Assert.Null(GameObject.Find("UIRoot/MissionPanel/leagueTaskNumLabel") ?? GameObject.Find(row + "/numLab")); // no empty labels
         Client.Click(row);
         Assert.Equal(LabelDescManager.GetStr("MissionManager_ShowTip_missionTip") + "Donation", Text("UIRoot/MissionPanel/missionTip/title"));
         ClickFor(Opcodes.LEAGUE_TASK_GET_REWARD, "UIRoot/MissionPanel/missionTip/confirmBtn");
@@ -390,6 +393,10 @@ public class GuildTests
         Assert.Equal("+5", Text(enemy + "scoreLabel"));
         // one row a pair, and no row template beside the grid
         Assert.Single(Client.Find("UIRoot/GuildWar").GetComponentsInChildren<GuildWarCityPair>());
+        // the war log and its close button show once the log button is on
+        Assert.Null(GameObject.Find("UIRoot/GuildWar/battleLogLabel") ?? GameObject.Find("UIRoot/GuildWar/CloseInfoBtn"));
+        Client.Click("UIRoot/GuildWar/battleLogBtn");
+        Assert.NotNull(GameObject.Find("UIRoot/GuildWar/battleLogLabel"));
         Client.Click(enemy + "cityBtn");
         ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
         Engine.Run(1);
@@ -419,6 +426,7 @@ public class GuildTests
         Client.Click("UIRoot/guildManager/suipianjitan");
         Engine.Run(1);
         string swap = "UIRoot/DebSwap/";
+        Assert.Equal(new[] { "Select", "Selected", "Select" }, new[] { Text(swap + "debrisData_0/checkLab"), Text(swap + "debrisData_1/checkLab"), Text(swap + "debrisData_2/checkLab") });
         Client.Click(swap + "debrisData_2");
         Assert.Equal(new[] { "Select", "Selected" }, new[] { Text(swap + "debrisData_1/checkLab"), Text(swap + "debrisData_2/checkLab") });
         Assert.Equal("Xiahou Dun", Text(swap + "debrisData_2/heroName"));
@@ -451,6 +459,7 @@ public class GuildTests
         OpenGuild("on 4911\n104 0 i:1 i:19 i:20\n4903 0 i:1 i:501 i:801 i:1 i:0\n4911 0", "104 0 i:1 i:19 i:120");
         Client.Click("UIRoot/guildManager/hufuguan");
         Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/TigerRune/runeGamePanel/donations")); // until a draw lacks contribution
         Client.Click("UIRoot/TigerRune/runeShopBtn");
         string item = "UIRoot/TigerRune/RuneShop/runeGrid/RuneShopItem(Clone)/";
         Assert.Null(GameObject.Find("UIRoot/TigerRune/shopPrefab") ?? GameObject.Find("UIRoot/TigerRune/RuneShop/runeChipLabel")); // the runes and the shop's own shards label only
@@ -506,6 +515,9 @@ public class GuildTests
         OpenCreate();
         ClickFor(Opcodes.LEAGUE_GET_LIST, "UIRoot/GuildCreatePanel/joinGuildBtn");
         string panel = "UIRoot/GuildCreatePanel/GuildListPanel/";
+        Assert.Null(GameObject.Find(panel + "rewardBack") ?? GameObject.Find(panel + "rewardLabel")); // the rewards' note waits for its button
+        Client.Click(panel + "rewardBtn");
+        Assert.Equal(LabelDescManager.GetStr("GuildListManager_rewardBack").Replace("|", "\n"), Text(panel + "rewardBack/rewardLabel"));
         Client.Type(panel + "guildIdInput", "Wei");
         Client.Click(panel + "searchBtn");
         Assert.Equal(LabelDescManager.GetStr("GuildListPageControl_Input_ErrorTips"), Client.TextTip());
