@@ -258,6 +258,8 @@ public class UIToggle : MonoBehaviour
     public static UIToggle current;
 
     public int group;
+    /// <summary>A toggle of a group may be switched off, leaving none of the group on.</summary>
+    public bool optionCanBeNone;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
     bool mStartsActive;
@@ -270,7 +272,7 @@ public class UIToggle : MonoBehaviour
         set
         {
             if (!mStarted) mStartsActive = value;
-            else if (group == 0 || value) Set(value);
+            else if (group == 0 || value || optionCanBeNone) Set(value);
         }
     }
 

@@ -397,6 +397,8 @@ public class GuildTests
         Assert.Null(GameObject.Find("UIRoot/GuildWar/battleLogLabel") ?? GameObject.Find("UIRoot/GuildWar/CloseInfoBtn"));
         Client.Click("UIRoot/GuildWar/battleLogBtn");
         Assert.NotNull(GameObject.Find("UIRoot/GuildWar/battleLogLabel"));
+        Client.Click("UIRoot/GuildWar/CloseInfoBtn");
+        Assert.Null(GameObject.Find("UIRoot/GuildWar/battleLogLabel"));
         Client.Click(enemy + "cityBtn");
         ClickFor(Opcodes.ARENA_BATTLE_ENEMY, enemy + "fightingBtn");
         Engine.Run(1);
