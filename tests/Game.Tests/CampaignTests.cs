@@ -270,7 +270,7 @@ public class CampaignTests
     [Fact]
     public void E5_BuyStamina()
     {
-        EnterLobby(extra: "on 113\n104 0 i:3 i:11 i:120 i:12 i:1 i:5 i:190\n113 0\non 112\n112 0 i:1765000300");
+        EnterLobby("104 0 i:1 i:11 i:60", "on 113\n104 0 i:3 i:11 i:120 i:12 i:1 i:5 i:190\n113 0\non 112\n112 0 i:1765000300");
         Client.Request(Opcodes.USER_MUSCLE_RECOVER);
         Client.Until(() => Data.mUserAttr.tMuscleCd == 1765000300, "the stamina timer");
         Assert.Equal("60/69", LobbyManager.Instance.muscleLabel.text);

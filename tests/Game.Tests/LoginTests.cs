@@ -20,6 +20,10 @@ public class LoginTests
         Assert.Equal("Liubei", Singleton<UserDataManager>.Instance.mUserAttr.tNickName);
         Assert.Equal(5000, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
         Assert.Equal("player1", PlayerPrefs.GetString("AccountAlias"));
+        // full stamina: the Lobby asks no recovery
+        Assert.Equal("69/69", LobbyManager.Instance.muscleLabel.text);
+        Engine.Run(2);
+        Assert.DoesNotContain((short)Opcodes.USER_MUSCLE_RECOVER, Client.Sent());
     }
 
     /// <summary>The login popup's own check: an empty password sends nothing and shows a tip.</summary>

@@ -51,7 +51,7 @@ public class ProfileTests
         SetupManager setup = ClickSettings();
         Assert.Equal("Liubei", setup.nameLab.text);
         Assert.Equal("ID:10001", setup.IDLab.text);
-        Assert.Equal("Stamina: 60/69", setup.muscleLab.text);
+        Assert.Equal("Stamina: 69/69", setup.muscleLab.text);
         Assert.Equal("hero_101", setup.ImgReturn());
 
         Client.Click("UIRoot/SetupPanel/replaceBtn");

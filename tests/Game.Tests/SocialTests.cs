@@ -194,15 +194,16 @@ public class SocialTests
 
     /// <summary>
     /// J5 Mentor and apprentice: the settings' friend button opens the panel; an apprentice row with
-    /// its reward box claimed; a mentor looked up by id and confirmed; an apprentice let go.
+    /// its reward box claimed and the next tier's box shown; a mentor looked up by id and confirmed; an
+    /// apprentice let go.
     /// </summary>
     [Fact]
     public void TakesAMentorAndRewardsFromAnApprentice()
     {
         // SET_STUDENT_INIT 3001: count, then (user, nickname, level, last rewarded level, head hero);
         // SET_STUDENT_CHANGE 3002 the same; SET_GET_TEACHER_NAME 3003: nickname.
-        EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:20 i:0 i:201",
-            "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:20 i:10 i:201\n3005 0\n"
+        EnterLobby("3001 0 i:1 i:30003 s:Zhaoyun i:35 i:0 i:201",
+            "on 3005\n104 0 i:1 i:5 i:250\n3002 0 i:1 i:30003 s:Zhaoyun i:35 i:15 i:201\n3005 0\n"
             + "on 3003\n3003 0 s:Caocao\non 3004\n104 0 i:1 i:24 i:20002\n3004 0\n");
         Client.Click("LobbyManager/menuScrollView/SetupPanelBtn");
         Client.Until(() => GameObject.Find("UIRoot/SetupPanel") != null, "the settings");
@@ -214,16 +215,18 @@ public class SocialTests
 
         StudentScript row = invite.grid.GetComponentInChildren<StudentScript>();
         Assert.Equal("Zhaoyun", row.heroName.text);
-        Assert.Equal("20", row.heroLv.text);
-        Assert.Equal(new[] { "50", "100" }, invite.money.Select(m => m.text)); // a label per reward tier, none empty
+        Assert.Equal("35", row.heroLv.text);
+        Assert.Equal(new[] { "50", "100", "150", "200" }, invite.money.Select(m => m.text)); // a label per reward tier, none empty
+        Assert.Equal("60Lv", invite.Lv[3].text);
         Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroCase")); // the apprentice's row, no bare row or slot template
         Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroLock"));
         Assert.True(row.box[0].activeSelf);
         Click(row.box[0]);
         Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
-        Client.Until(() => Data.mSetDataManager.mStudentDataList[30003].tGetRewardLv == 10, "the reward");
+        Client.Until(() => Data.mSetDataManager.mStudentDataList[30003].tGetRewardLv == 15, "the reward");
         Assert.Equal(250, Data.mUserAttr.GetAttr(AttrType.ATTR_GOLD));
         Assert.False(row.box[0].activeSelf);
+        Assert.True(row.box[1].activeSelf); // the next tier (30) is claimable
 
         Click(invite.coachBtn);
         Click(mentor.defineBtn);
