@@ -181,12 +181,14 @@ public class GuildTests
         string row = "UIRoot/guildManager/members/grid/MemberPrefab(Clone)";
         Assert.Equal("Guanyu", Text(row + "/mingchen"));
         Assert.Null(GameObject.Find("UIRoot/guildManager/members/prefab")); // no row template
+        Assert.Null(GameObject.Find("UIRoot/guildManager/members/tanhePanel")); // the impeach panel waits for its button
         ClickFor(Opcodes.LEAGUE_USER_TROOP, row);
         Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_USER_TROOP).ReadInt32());
         Assert.Equal(LabelDescManager.GetStr("guildManager_Application_nicheng") + " Guanyu", Text("UIRoot/guildManager/Detail/UserName"));
         Assert.NotNull(GameObject.Find("UIRoot/guildManager/Detail/shengzhi"));
         Assert.Null(GameObject.Find("UIRoot/guildManager/Detail/prefab")); // no head template
         Assert.Null(GameObject.Find("UIRoot/guildManager/Detail/jiangzhi"));
+        Assert.False(Client.Find("UIRoot/guildManager/Detail").GetComponent<GuildMemberDetail>().jiangzhiLabel.gameObject.activeInHierarchy); // with its button
         Client.Click("UIRoot/guildManager/Detail/shengzhi");
         ClickFor(Opcodes.LEAGUE_POSITION_UP, "UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(20002, Client.Request(Opcodes.LEAGUE_POSITION_UP).ReadInt32());

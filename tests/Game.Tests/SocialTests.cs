@@ -69,6 +69,7 @@ public class SocialTests
         Assert.Equal("Caocao defeated you in the arena.", mailInfo.contentLab.text.Trim());
         Assert.Equal("Arena Defense", mailInfo.titleLab.text);
         Assert.False(mailInfo.receiveBtn.activeSelf);
+        Assert.False(mailInfo.receiveLab.gameObject.activeInHierarchy); // the claim label goes with its button
     }
 
     /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail and its row gone when the server takes it.</summary>
