@@ -68,7 +68,7 @@ public class ShopTests
     [Fact]
     public void I2_QuickBuysAMissingKeyAndRetries()
     {
-        Client.EnterLobby("on 1003\n804 0 i:1 i:102 i:1 i:0\n104 0 i:1 i:5 i:140\n1003 0 i:4\n");
+        Client.EnterLobby("on 1003\n804 0 i:1 i:102 i:1 i:0\n104 0 i:1 i:5 i:140\n1003 0 i:4\non 1800\n"); // the box opening is not answered
         Client.Click("LobbyManager/LuckyBox");
         ChestBtnScript chest = Tiles<ChestBtnScript>("UIRoot/LuckyBoxPanel/chestGrid").Single();
         Click(chest.enterBtn);
