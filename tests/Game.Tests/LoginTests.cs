@@ -27,6 +27,10 @@ public class LoginTests
         Assert.Null(GameObject.Find("LobbyManager/mailNumLab") ?? GameObject.Find("LobbyManager/mailNumSprite/mailNumLab"));
         Assert.Null(GameObject.Find("LobbyManager/menuScrollView/SetupPanelBtn/DailyTip"));
         Assert.Null(GameObject.Find("LobbyManager/lobbyMenuToggleList_0"));
+        // full stamina: the Lobby asks no recovery
+        Assert.Equal("69/69", LobbyManager.Instance.muscleLabel.text);
+        Engine.Run(2);
+        Assert.DoesNotContain((short)Opcodes.USER_MUSCLE_RECOVER, Client.Sent());
     }
 
     /// <summary>The login popup's own check: an empty password sends nothing and shows a tip.</summary>
