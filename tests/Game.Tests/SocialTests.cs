@@ -53,6 +53,7 @@ public class SocialTests
         Assert.Equal("Welcome, my lord!", mailInfo.contentLab.text.Trim());
         Assert.Equal("Court", mailInfo.fromLab.text);
         Assert.Equal(2, mailInfo.scrollView.GetComponentsInChildren<MailReward>().Length);
+        Assert.All(new[] { "rewardA", "rewardB" }, t => Assert.Null(GameObject.Find("UIRoot/MailBoxPanel/CenterObj/" + t))); // no bare reward row templates
         Assert.Equal("1", LobbyManager.Instance.mailNumLab.text);
         Assert.Equal(1, Data.mSystemMailManager.mSystemMailList[1].tIsOpen);
 
@@ -218,6 +219,7 @@ public class SocialTests
         Assert.Equal(new[] { "50", "100" }, invite.money.Select(m => m.text)); // a label per reward tier, none empty
         Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroCase")); // the apprentice's row, no bare row or slot template
         Assert.Null(GameObject.Find("UIRoot/InvitePanel/heroLock"));
+        Assert.False(invite.tipsObj.activeSelf); // the tips wait for a click
         Assert.True(row.box[0].activeSelf);
         Click(row.box[0]);
         Assert.Equal(30003, Client.Request(Opcodes.SET_GET_STUDENT_REWARD).ReadInt32());
@@ -226,6 +228,7 @@ public class SocialTests
         Assert.False(row.box[0].activeSelf);
 
         Click(invite.coachBtn);
+        Assert.Null(GameObject.Find("UIRoot/InvitePanel/masterPanel/titleLab")); // no empty title in the mentor lookup
         Click(mentor.defineBtn);
         Assert.Equal("Look up a mentor by ID first.", Client.TextTip());
         Client.Type("UIRoot/InvitePanel/masterPanel/inPutBtn", "Caocao");

@@ -18,6 +18,7 @@ public class TaskTests
         RewardBtnScript today = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => b.RotationSprite.activeSelf);
         Assert.Equal("x1000", today.NumLab.text);
         Assert.Null(GameObject.Find("UIRoot/RegisterPanel/RewardBtn")); // the days' rows, no row template
+        Assert.DoesNotContain(today.GetComponentsInChildren<UILabel>(), l => l.text == ""); // no VIP multiplier text on a normal day
         Click(today.gameObject);
 
         Client.Request(Opcodes.SIGN_IN_GET_REWARD);
@@ -81,8 +82,10 @@ public class TaskTests
 
         DailyBtnScript main = Tiles<DailyBtnScript>("UIRoot/MissionPanel/mGrid").Single();
         Assert.Equal(3, panel.GetComponentsInChildren<DailyBtnScript>().Length); // the quests' rows, no row template
+        Assert.All(new[] { "leagueTaskNumLabel", "dLabel", "mlabel" }, t => Assert.Null(GameObject.Find("UIRoot/MissionPanel/" + t))); // no empty count or hint
         Assert.Equal("Rising Lord", main.nameLab.text);
         Assert.Equal("X1000", main.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
+        Assert.DoesNotContain(main.GetComponentsInChildren<UILabel>(), l => l.text == ""); // no empty number label
         Assert.False(main.GoBtn.activeSelf); // only an unfinished daily quest shows Go
         Click(main.gameObject);
         Assert.True(panel.missionTip.gameObject.activeSelf);
@@ -137,6 +140,7 @@ public class TaskTests
 
         DailyBtnScript online = Tiles<DailyBtnScript>("UIRoot/OnLineRewardPanel/mGrid").First(d => d.onlineRewardData.tOnlineRewardProId == 1);
         Assert.Equal(5, panel.GetComponentsInChildren<DailyBtnScript>().Length); // two online and three newcomer rows, no row template
+        Assert.Null(GameObject.Find("UIRoot/OnLineRewardPanel/leagueTaskNumLabel")); // no guild-quest count
         Assert.Equal("1000 silver", online.nameLab.text);
         Assert.Equal("X1000", online.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
         Assert.False(online.GoBtn.activeSelf);
