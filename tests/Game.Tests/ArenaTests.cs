@@ -201,10 +201,12 @@ public class ArenaTests
         Assert.Equal("2", rank.nameLab.text);
         Assert.All(new[] { "sObj", "jObj", "zObj" }, t => Assert.Null(GameObject.Find("UIRoot/RankingPanel/" + t))); // no row templates
         Assert.False(rank.TroopScript.gameObject.activeSelf); // no lineup card before a player is clicked
+        Assert.All(new[] { "sGrid", "jGrid" }, g => Assert.Null(GameObject.Find("UIRoot/RankingPanel/" + g))); // the power tab's list alone
 
         Client.Click("UIRoot/RankingPanel/toggle0");
         Engine.Run(0.2f);
         Assert.Equal("Caocao", RowText(rank.sGrid, 0, "nameLab"));
+        Assert.Null(GameObject.Find("UIRoot/RankingPanel/zGrid")); // the prestige tab's list in its place
         Assert.Equal("Marquis", RowText(rank.sGrid, 0, "postLab"));
         Assert.Equal("V3", RowText(rank.sGrid, 0, "vipLab"));
         Assert.Equal("V1", RowText(rank.sGrid, 1, "vipLab"));
