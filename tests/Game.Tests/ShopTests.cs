@@ -19,6 +19,8 @@ public class ShopTests
         Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         Click(tile.buyBtn);
         Assert.Equal("Price:20", Client.Find("UIRoot/BuyEnsurePanel/priceLab").GetComponent<UILabel>().text);
+        Assert.Equal("1", Client.Find("UIRoot/BuyEnsurePanel/numInput/label").GetComponent<UILabel>().text); // the count shows
+        Assert.Null(GameObject.Find("UIRoot/BuyEnsurePanel/moneySprite")); // no empty price icon beside mMoneySprite
         Client.Click("UIRoot/BuyEnsurePanel/AddBtn");
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
 
