@@ -44,6 +44,14 @@ public class ArenaTests
         return Client.Find(path).GetComponent<UILabel>().text;
     }
 
+    /// <summary>Shown as the Player's dump lists it: active, not scaled to nothing, not in a panel faded out.</summary>
+    static bool Shows(GameObject go)
+    {
+        for (Transform t = go.transform; t != null; t = t.parent)
+            if (!t.gameObject.activeSelf || t.localScale == Vector3.zero || t.GetComponent<UIPanel>()?.alpha == 0) return false;
+        return true;
+    }
+
     /// <summary>The arena screen through the Lobby menu's arena door.</summary>
     static ArenaInManager OpenArenaIn()
     {
@@ -56,7 +64,7 @@ public class ArenaTests
     static void OpenArena()
     {
         OpenArenaIn();
-        Client.Click("UIRoot/ArenaInPanel/ChallengeBtn");
+        Client.Click("UIRoot/ArenaInPanel/centerPanel/ChallengeBtn");
         Client.Until(() => GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001") != null, "the arena rows");
         Engine.Frame();
     }
@@ -79,6 +87,10 @@ public class ArenaTests
         Engine.Run(1);
         Assert.Single(Client.Sent(), o => o == (short)Opcodes.ARENA_ATK_NUM_RECOVER);
         Assert.Equal("Gate", Client.Find("UIRoot/ArenaInPanel/ArenaPop/grid/000").GetComponent<ArenaPlayerItem>().fightingBtn.tag); // the guide's mark on the row's button
+        ArenaInManager arena = ArenaInManager.Instance;
+        Assert.True(Shows(arena.timeLabel.gameObject) && Shows(arena.buyCountBtn)); // the challenges with their list, not the menu's doors and plunder counts
+        Assert.False(Shows(arena.PlunderBtn) || Shows(arena.plunderCountLabel.gameObject));
+        Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/areanTime"));
 
         Client.Click("UIRoot/ArenaInPanel/ArenaPop/grid/000/FightingBtn");
         BinaryReader start = Client.Request(Opcodes.ARENA_START_BATTLE);
@@ -169,6 +181,31 @@ public class ArenaTests
         Assert.False(Client.Find("UIRoot/ArenaInPanel/HeroPop/LevelUpBtn").GetComponent<UIButton>().isEnabled);
     }
 
+    /// <summary>
+    /// G6 The arena ranking: its door lists the ranked players (ARENA_ENTER's ranked rows); the back
+    /// button fades each door's screen out (ranking, plunder, shard raid) and shows the menu again.
+    /// </summary>
+    [Fact]
+    public void TheArenaDoorsGoBackToTheMenu()
+    {
+        EnterLobby("on 700\n700 0 i:1 i:30003 i:1 s:Sunquan i:101 i:15 i:900 i:5000 i:2 i:1 i:1000 i:50 i:0 i:0 i:0\n"
+            + "on 2300\n2301 0 s:Caocao i:12 i:500 i:2 i:300 i:200 i:40 i:30\n2300 0\n");
+        ArenaInManager arena = OpenArenaIn();
+        foreach (string door in new[] { "RankingBtn ArenaRankingPop", "centerPanel/PlunderBtn PlunderPop", "centerPanel/ChipPlunderBtn RobPanel" })
+        {
+            Client.Click("UIRoot/ArenaInPanel/" + door.Split(' ')[0]);
+            Engine.Run(1);
+            GameObject screen = Client.Find("UIRoot/ArenaInPanel/" + door.Split(' ')[1]);
+            Assert.True(Shows(screen) && !Shows(arena.PlunderBtn), door);
+            Client.Click("UIRoot/ArenaInPanel/backBtn");
+            Engine.Run(1);
+            Assert.False(Shows(screen), door);
+            Assert.True(Shows(arena.PlunderBtn), door);
+        }
+        Assert.Equal("Sunquan", Text("UIRoot/ArenaInPanel/ArenaRankingPop/grid2/000/playerNameLabel"));
+        Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/ArenaRankingPop/areanTime"));
+    }
+
     // SORT_INTO 2500: prestige rows (user, nickname, level, score, banneret; unsorted), gate rows (user,
     // nickname, level, gate), power rows (user, nickname, level, power), the VIP levels of the three
     // lists, then hero-score rows (none).
@@ -244,6 +281,7 @@ public class ArenaTests
             + "on 2305\n104 0 i:2 i:3 i:5500 i:34 i:4\n2305 0 i:1 i:500 i:15 i:70\n");
         ArenaInManager arena = OpenArenaIn();
         Assert.Equal("5/5", arena.plunderCountLabel.text);
+        Assert.False(Shows(arena.timeLabel.gameObject)); // the arena challenges show with their list only
 
         Click(arena.PlunderBtn);
         Client.Request(Opcodes.PLUNDER_ENTER);
@@ -301,7 +339,7 @@ public class ArenaTests
         EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:1 i:1 i:101 i:12 i:3 i:0 i:0\n"
             + "on 708\n708 0\non 7101\n7101 0\n");
         ArenaInManager arena = OpenArenaIn();
-        Client.Click("UIRoot/ArenaInPanel/ChipPlunderBtn");
+        Client.Click("UIRoot/ArenaInPanel/centerPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
         Assert.Equal("Attempts:5/5", Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel"));
         Assert.Equal("Protected:00:00:00", Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel"));
@@ -353,7 +391,7 @@ public class ArenaTests
         EnterLobby("on 7100\n7100 0 i:1 i:20002 s:Caocao i:12 i:2000 i:101 i:2 i:2201 i:100 i:0 i:0 i:0 i:0\n"
             + "on 7103\n104 0 i:1 i:37 i:5\n7103 0\non 708\non 7104\n104 0 i:1 i:38 i:1765003600\n7104 0\n", "104 0 i:1 i:37 i:0");
         ArenaInManager arena = OpenArenaIn();
-        Client.Click("UIRoot/ArenaInPanel/ChipPlunderBtn");
+        Client.Click("UIRoot/ArenaInPanel/centerPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
         RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
         RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");

@@ -128,10 +128,10 @@ public class ShopTests
         Engine.Frame();
         Client.Click("UIRoot/ArenaInPanel/ShopBtn");
         Assert.Equal("250", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
-        // a button a category, each with its name and its two sprites
+        // a button a category, each with its name and its sprite (chosen or not)
         HonorShowTypeBtn[] types = Tiles<HonorShowTypeBtn>("UIRoot/ArenaInPanel/HonorPop");
         Assert.Equal(new[] { "Hot", "Equipment", "Gems" }, types.Select(t => t.mUILabel.text));
-        Assert.All(types, t => Assert.Equal(new[] { "ItemBtn", "ItemBtn_s" }, t.GetComponentsInChildren<UISprite>().Select(s => s.spriteName)));
+        Assert.Equal(new[] { "ItemBtn_s", "ItemBtn", "ItemBtn" }, types.Select(t => t.GetComponentsInChildren<UISprite>().Single().spriteName)); // the chosen one's sprite, the others' normal one
         // the sub-categories: the all button (its label's own text) and the category's one; the goods; no templates
         Assert.Equal(new[] { "All", "Items" }, Tiles<HonorSelectShowType2>("UIRoot/ArenaInPanel/HonorPop").Select(b => b.mName.text));
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/type2BtnPrefab"));
