@@ -433,6 +433,9 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mMagicBagItem") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/magicItemPrefab")); // the medals' rows, no templates
         Assert.Empty(bag.GetComponentsInChildren<MagicChipItem>());
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/curNameLabel") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/composeBtn")); // nor the medal screen's chosen medal
+        Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel/mHaveMagicNum") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/mQuitBagBtn") ?? GameObject.Find("UIRoot/MagicStrengthenPanel/mCloseBtn")); // nor the bag's Normal-mode count and close buttons
+        Assert.DoesNotContain(bag.mMagicItemDic[6002].GetComponentsInChildren<UILabel>(), l => l.text == ""); // a material row: no wearer label,
+        Assert.Null(bag.mMagicItemDic[6002].mSthengthenBtn); // its select button only
         Click(bag.mMagicItemDic[6002].mBtnSelect);
         Assert.Equal(5, bag.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("consumeSprites")));
         Client.Click("UIRoot/MagicStrengthenPanel/ensureBtn");
