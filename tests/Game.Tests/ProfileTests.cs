@@ -256,10 +256,12 @@ public class ProfileTests
         Assert.Equal(3150, Data.mUserAttr.GetAttr(AttrType.ATTR_FORAGE));
         Assert.False(Building(502).IsCanHarvest());
 
+        Assert.False(Building(509).gainLabel.gameObject.activeSelf || Building(509).levelUpEffect.activeSelf); // neither shows before a gain or level-up
         Client.ClickBuilding(509, BuildingTipsType.Collect, 1);
         Assert.Equal(0, Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<UIPanel>().alpha); // the barracks' menu faded out
         Assert.Equal(509, Client.Request((Opcodes)1200).ReadInt32());
         Client.Until(() => Building(509).gainLabel.text == "+80", "the mine's gain");
+        Assert.True(Building(509).gainLabel.gameObject.activeSelf);
         Assert.Equal(5080, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
         Client.Until(() => LobbyManager.Instance.sliverInfo.currentNumLabel.text == "5080", "the lobby's silver");
     }
