@@ -48,7 +48,7 @@ public class ArenaTests
     static bool Shows(GameObject go)
     {
         for (Transform t = go.transform; t != null; t = t.parent)
-            if (!t.gameObject.activeSelf || t.localScale == Vector3.zero || t.GetComponent<UIPanel>()?.alpha == 0) return false;
+            if (!t.gameObject.activeSelf || t.localScale == Vector3.zero || t.gameObject.GetComponents<UIPanel>().Any(p => p.alpha == 0)) return false;
         return true;
     }
 
@@ -189,14 +189,16 @@ public class ArenaTests
     public void TheArenaDoorsGoBackToTheMenu()
     {
         EnterLobby("on 700\n700 0 i:1 i:30003 i:1 s:Sunquan i:101 i:15 i:900 i:5000 i:2 i:1 i:1000 i:50 i:0 i:0 i:0\n"
-            + "on 2300\n2301 0 s:Caocao i:12 i:500 i:2 i:300 i:200 i:40 i:30\n2300 0\n");
+            + "on 2300\n2301 0 s:Caocao i:12 i:500 i:2 i:300 i:200 i:40 i:30\n2300 0\n", "4500 0 i:13 i:1 i:0" + string.Concat(Enumerable.Range(2, 12).Select(f => " i:" + f + " i:1"))); // the arena not entered yet: its door's new mark
         ArenaInManager arena = OpenArenaIn();
+        Assert.True(Shows(arena.arenaNewSprite));
         foreach (string door in new[] { "RankingBtn ArenaRankingPop", "centerPanel/PlunderBtn PlunderPop", "centerPanel/ChipPlunderBtn RobPanel" })
         {
             Client.Click("UIRoot/ArenaInPanel/" + door.Split(' ')[0]);
-            Engine.Run(1);
-            GameObject screen = Client.Find("UIRoot/ArenaInPanel/" + door.Split(' ')[1]);
-            Assert.True(Shows(screen) && !Shows(arena.PlunderBtn), door);
+            string path = "UIRoot/ArenaInPanel/" + door.Split(' ')[1];
+            Client.Until(() => GameObject.Find(path) != null && Shows(GameObject.Find(path)) && !Shows(arena.PlunderBtn), door); // the door's screen in place of the menu
+            GameObject screen = GameObject.Find(path);
+            Assert.False(Shows(arena.arenaNewSprite), door);
             Client.Click("UIRoot/ArenaInPanel/backBtn");
             Engine.Run(1);
             Assert.False(Shows(screen), door);
