@@ -135,6 +135,7 @@ public class ShopTests
         // the sub-categories: the all button (its label's own text) and the category's one; the goods; no templates
         Assert.Equal(new[] { "All", "Items" }, Tiles<HonorSelectShowType2>("UIRoot/ArenaInPanel/HonorPop").Select(b => b.mName.text));
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/type2BtnPrefab"));
+        Assert.Empty(Tiles<UISprite>("UIRoot/ArenaInPanel/HonorPop/type2Grid")); // their names only, no bare hook sprite
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/HonorPop/goodsPrefab"));
         HonorGoodsBtn good = Tiles<HonorGoodsBtn>("UIRoot/ArenaInPanel/HonorPop/goodsGrid").First(g => g.mCostPrestige.text == "100(0/5)");
         Click(good.gameObject);
