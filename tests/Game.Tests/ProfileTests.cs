@@ -323,6 +323,7 @@ public class ProfileTests
     public void EndedCooldownFinishesTheUpgrade()
     {
         EnterLobby("", "on 503\n505 0 i:502 i:102 i:2 i:0 i:0\n504 0 i:1 i:0 i:0\n503 0 i:502 i:1");
+        Assert.False(Building(502).levelUpEffect.activeSelf || Building(502).gainLabel.gameObject.activeSelf); // neither shows before a gain or level-up
         Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 1));
         Client.Push("501 0 i:1");
         Assert.NotEqual("", Building(502).buildingCDTime);
