@@ -57,12 +57,14 @@ public class ActivityTests
 
         PlotBtnScript advance = Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<PlotBtnScript>().First(b => b.mActivityShowData.mActivityPro.tId == 1);
         Assert.Equal("Advance Trial", advance.nameLab.text);
-        Assert.DoesNotContain(Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<Transform>(), t => t.name == "plotBtn" || t.name == "plotBtn2"); // the activities' buttons, no template
+        Assert.Equal("Activities", Label("UIRoot/PlotPanel/titleLabel"));
+        Assert.DoesNotContain(Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<Transform>(), t => new[] { "plotBtn", "plotBtn2", "titleLab", "currentObj" }.Contains(t.name)); // the activities' buttons, no template
         Click(advance.enterBtn.transform);
         PlotBtn2Script stage = Client.Find("UIRoot/PlotPanel/AdvancePanel").GetComponentsInChildren<PlotBtn2Script>().Single();
         Assert.Equal("Advance: Hulao", stage.nameLab.text);
         Assert.EndsWith("2/3", stage.timeLab.text);
         Assert.Null(GameObject.Find("UIRoot/PlotPanel/AdvancePanel/plotBtn2"));
+        Assert.Null(GameObject.Find("UIRoot/PlotPanel/AdvancePanel/TitleLab"));
 
         Click(stage.enterBtn.transform);
         Assert.Equal("Advance Trial", Label("UIRoot/EnsureFightingPop/chapterLabel"));
@@ -518,6 +520,7 @@ public class ActivityTests
         // TEAM_BATTLE_INIT_MONSTER: the Bandit King (boss 2) blocks the way; the fight starts by itself.
         Client.Push("5523 0 i:2");
         Client.Until(() => GameObject.Find("UIRoot/EnsureFightingPop") != null, "the monster");
+        Assert.Equal("10", Label("UIRoot/EnsureFightingPop/comeIntimeLabel")); // the fight's countdown
         Client.SetUpBattle();
         Assert.Equal(FightingWith.MutiEliteSmallBoss, GlobalModule.Instance.playerFightingWith);
         Client.BattleResult(Opcodes.TEAM_BATTLE_MONSTER_BATTLE_OVER);

@@ -97,6 +97,9 @@ public class BattleTests
         Assert.Equal(3, soldiers.Length);
         Assert.Equal(soldiers[2].transform, zhaoYun.flag.transform.parent.parent);
         Assert.Null(GameObject.Find("FightingManager/" + zhaoYun.name + "/rankerLeader")); // the squad's own leader, no bare duplicate
+        Assert.Empty(Client.Find("UIRoot/LeadTalkPop").GetComponentsInChildren<UIWidget>()); // gate 1002 has no dialogue: no bar, line, hand or story
+        // a portrait's two ghost copies; no skill name before a skill plays
+        Assert.DoesNotContain(battle.heroTexManager.GetComponentsInChildren<UIWidget>(), w => w.name == "ghostTex_2" || w.name.EndsWith("SkillName"));
 
         Assert.Equal(1002, Client.BattleResult(Opcodes.GATE_WIN).ReadInt32());
         Assert.NotEmpty(battle.heroTexManager.selfHeroTexShow.Concat(battle.heroTexManager.enemyHeroTexShow).SelectMany(s => s.mutiTexManager.heroTexList));

@@ -93,15 +93,19 @@ public class CampaignTests
         Assert.DoesNotContain(GateManager.Instance.chapterListManger.GetComponentsInChildren<Transform>(), t => t.name == "chapterPrefab"); // the chapters' buttons only
         Assert.DoesNotContain(gates.grid.GetComponentsInChildren<Transform>(), t => t.name == "itemPrefab"); // no reward icon template in a row
         Assert.True(Gate(gates, 1001).passSprite.gameObject.activeSelf);
+        Assert.Equal("Sweep", Gate(gates, 1001).eliteLabel.text); // the sweep button's caption
         GateBtn gate = Gate(gates, 1002);
         Assert.Equal("Mountain Pass", gate.titleLabel.text);
         Assert.False(gate.passSprite.gameObject.activeSelf);
+        Assert.False(gate.eliteLabel.gameObject.activeInHierarchy); // no sweep, no caption
 
         Click(gate);
         Assert.Equal("Chapter 1: The Rebellion", Label(FightPop + "chapterLabel"));
         Assert.Equal("Mountain Pass", Label(FightPop + "gateLabel"));
         Assert.Equal("5", Label(FightPop + "muscleNumLabel"));
         Assert.Null(GameObject.Find(FightPop + "rewardShow/itemPrefab")); // the rewards' items only, no template
+        Assert.Null(GameObject.Find(FightPop + "comeIntimeLabel")); // the team boss's countdown only
+        Assert.Null(GameObject.Find(FightPop + "tweenScale"));
         Client.Click(FightPop + "ensureFightingBtn");
         Assert.Equal(1002, Client.Request(Opcodes.GATE_START_BATTLE).ReadInt32());
 
@@ -161,8 +165,10 @@ public class CampaignTests
 
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
         Assert.Equal(2, Data.mRewardDataManager.mSweepRewardDataList.Count);
+        Assert.Null(GameObject.Find("UIRoot/SweepResultPanel/closeBtn")); // until the last card is out
         // the fight's card, then the total block with its reward: no card, block or reward template
         Engine.Run(2);
+        Client.Find("UIRoot/SweepResultPanel/closeBtn");
         Assert.Equal("x50", Label("UIRoot/SweepResultPanel/parent/SweepOver(Clone)/list/parent/RewardItem(Clone)/numLabel"));
         Assert.Equal("No items.", Label("UIRoot/SweepResultPanel/parent/SweepItem(Clone)/list/textLabel")); // the fight gave silver only
         Assert.DoesNotContain(Client.Find("UIRoot/SweepResultPanel").GetComponentsInChildren<Transform>(), t => t.name == "sweepPrefab" || t.name == "sweepOverPrefab" || t.name == "prefab");
