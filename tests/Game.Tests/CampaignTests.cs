@@ -239,6 +239,7 @@ public class CampaignTests
         Engine.Run(1);
         Assert.Equal(Vector3.one, sweep.transform.localScale);
         Assert.False(sweep.sweep1Btn.activeSelf);
+        Assert.DoesNotContain(new[] { sweep.sweep1CostLabel, sweep.sweep1YuanbaoLabel, sweep.btnDescLabel }, l => l.gameObject.activeInHierarchy); // in the hidden button
         Click(sweep.sweep10Btn.transform);
         Assert.Equal(3001, Client.Request(Opcodes.ELITE_SWEEP).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
