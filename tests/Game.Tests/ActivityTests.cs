@@ -103,6 +103,7 @@ public class ActivityTests
         Assert.Equal("LV:1", demon.LVLab.text);
         Assert.Null(GameObject.Find("UIRoot/EnterDemonPanel"));
         Assert.Equal("Energy: 40/100", Label("UIRoot/PlotPanel/energyInfo/countLabel"));
+        Assert.False(PlotManager.Instance.buyMuscleBtn.gameObject.activeInHierarchy); // hidden with the stamina count
         Client.Click("UIRoot/PlotPanel/energyInfo/addCountBtn");
         Assert.Equal("Spend 100 gold for 10 energy?", Label("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
