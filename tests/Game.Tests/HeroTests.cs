@@ -502,6 +502,12 @@ public class HeroTests
         Assert.Equal("Xiahou Dun", destiny.heroName.text);
         Assert.Equal("50/200", destiny.powerLabel.text);
         Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab", "illustrationHero" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates, no bare hero card
+        // the rules' and the reward's popups and a roll's result keep their parts until shown; none that no code reads
+        Assert.All(new[] { "explainLabel", "explainClose", "rewardGrid", "getRewardBtn", "heroPanel", "destinyGamePart/blackSprite", "destinyGamePart/winTween1", "destinyGamePart/lostAnimator2", "destinyGamePart/winPart", "destinyGamePart/bigTween" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t)));
+        Assert.Equal("1", Client.Find("UIRoot/Destiny/rewardPoint/rewardPointLabel").GetComponent<UILabel>().text); // the badge's count
+        Click(destiny.explainBtn.transform);
+        Client.Click("UIRoot/Destiny/explain/explainClose");
+        Assert.False(destiny.explainLabel.gameObject.activeInHierarchy);
 
         DestinyGift wine = Assert.Single(destiny.giftGrid.GetComponentsInChildren<DestinyGift>());
         Assert.Equal("Wine Jar", wine.name.text);
@@ -528,6 +534,7 @@ public class HeroTests
         Assert.True(Data.mIllustrationsDataManager.mFateDiceBackMsg.mIsWin);
         Assert.Equal("2", destiny.levelLabel.text);
         Assert.Equal("Rolls left: 4", game.gameNumLabel.text);
+        Assert.False(game.winTween1.gameObject.activeInHierarchy); // the win's effect went with the result
     }
 
     /// <summary>B11 rules: without a gift the row offers the shop instead; nothing is sent.</summary>

@@ -85,12 +85,17 @@ public class ItemTests
         Client.Click("LobbyManager/LuckyBox");
         Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/LuckyBoxPanel/chestPrefab")); // the chests, no chest template
+        Assert.All(new[] { "popTween", "AddBtn", "gift", "ExplanationLab" }, t => Assert.Null(GameObject.Find("UIRoot/LuckyBoxPanel/" + t))); // nor bare placeholders
         LuckyBoxManager box = Client.Find("UIRoot/LuckyBoxPanel").GetComponent<LuckyBoxManager>();
         LuckGame wheel = box.mLuckGame;
         Assert.False(wheel.gameObject.activeSelf); // the wheel shows once a chest is entered
         Client.Click("UIRoot/LuckyBoxPanel/mOutBox/chestGrid/ChestBtnScript(Clone)/enterBtn");
         Assert.False(box.chestGrid.gameObject.activeInHierarchy); // in place of the chest list
         Assert.Equal("Bronze Chest", wheel.chestName.text);
+        Assert.Equal(16, wheel.GetComponentsInChildren<LuckGoodsSprote>().Length); // a slot for each of the box's rewards
+        Assert.Null(GameObject.Find("UIRoot/LuckyBoxPanel/mLuckGame/root"));
+        Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/AddBtn"); // the key's buy
+        Client.Click("UIRoot/BuyEnsurePanel/GrayBagd");
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 
         Assert.Equal(1, Client.Request(Opcodes.ITEM_BOX_OPEN).ReadInt32());

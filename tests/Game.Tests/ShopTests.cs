@@ -160,7 +160,7 @@ public class ShopTests
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
         BoxIntScript hero = Tiles<BoxIntScript>("UIRoot/BoxIntPanel/grids_1").Single();
         Assert.Equal("Guan Yu", hero.nameLab.text);
-        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj") ?? GameObject.Find("UIRoot/BoxIntPanel/countryBtn_4")); // the heroes and the four countries' tabs, no template
+        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj") ?? GameObject.Find("UIRoot/BoxIntPanel/countryBtn_4") ?? GameObject.Find("UIRoot/BoxIntPanel/popTween")); // the heroes and the four countries' tabs, no template, no bare tween
         Click(hero.gameObject);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
@@ -178,6 +178,7 @@ public class ShopTests
         Engine.Run(0.5f);
         GoldPointManager panel = Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>();
         Assert.Equal("10", panel.needGold.text);
+        Assert.Null(GameObject.Find("UIRoot/GoldPointPanel/typeSprite")); // no bare icon (the name's holder is the title's icon)
         Client.Click("UIRoot/GoldPointPanel/useBtn");
         Assert.Equal("x10", panel.ensureGoldPoint.costCountLabel.text);
         Client.Click("UIRoot/GoldPointPanel/ensureGoldPoint/ensureBtn");
@@ -272,6 +273,7 @@ public class ShopTests
         Client.Until(() => result.BtnObj.activeInHierarchy, "the drawn goods shown and the buttons back");
         Assert.Equal("Stamina PotionX2", Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Single().name.text);
         Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript/goods")); // the chest shows no goods template
+        Assert.All(new[] { "objP", "objA", "objS", "moveObj", "chostTweenS", "ChostStarS", "closeBtn" }, t => Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript/" + t))); // nor the flight's or bare tweens
         Assert.Equal("10000", result.Price.text);
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
 
@@ -378,10 +380,15 @@ public class ShopTests
         RechargeManager recharge = OpenRecharge();
         Client.Click("UIRoot/RechargePanel/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
+        // the other views, their grids and labels wait for their tabs; the pay list shows, the event list and its button's template don't
+        Assert.All(new[] { "danObj", "leiObj", "meiObj", "exObj", "NewActivityObj", "goldProgress", "dGrid", "goldNum", "activityTitleLab", "activityBtnGrid", "activityBtn", "payNumTips" }, t => Assert.Null(GameObject.Find("UIRoot/RechargePanel/" + t)));
         Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
         Assert.Equal("1", recharge.firstLab.text);
         Assert.Equal(new[] { "X1", "X10000", "X10", "X1" }, first.num.Select(l => l.text)); // the table's four rewards, no empty slot
+        Assert.Null(GameObject.Find("UIRoot/RechargePanel/firstPay/tips") ?? GameObject.Find("UIRoot/RechargePanel/firstPay/tipsBtn")); // the claimed tip waits for the claim
         Client.Click("UIRoot/RechargePanel/firstPay/buyBtn");
+        Client.Click("UIRoot/RechargePanel/firstPay/tips/tipsBtn"); // shown by the claim, closed by its button
+        Assert.False(first.tips.activeSelf);
 
         Client.Request(Opcodes.PAY_FIRST_GET_REWARD);
         Assert.NotNull(GameObject.Find("UIRoot/ShowPanel"));
@@ -404,7 +411,7 @@ public class ShopTests
         Assert.Equal("1", recharge.singleLab.text);
         Assert.False(recharge.missionTip.gameObject.activeSelf); // the claim popup waits for a row's click
         Client.Click("UIRoot/RechargePanel/dToggle");
-        DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/dGrid").Single();
+        DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/danObj/dGrid").Single();
         Assert.Equal("Recharge 6 once", single.nameLab.text);
         Assert.Equal("X1000", single.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
         Assert.False(single.GoBtn.activeSelf);
