@@ -35,6 +35,6 @@ public class LobbyTests
         Client.ClickBuilding(floor, type);
         Client.Until(() => GameObject.Find("UIRoot/" + label) != null, label); // the secret shop's goods come with its reply
         Assert.Equal(text, Client.Find("UIRoot/" + label).GetComponent<UILabel>().text);
-        Assert.Null(GameObject.Find("UIRoot/StorePanel/goods")); // the secret shop shows no goods template
+        Assert.Null(GameObject.Find("UIRoot/StorePanel/goods") ?? GameObject.Find("UIRoot/StorePanel/buyTips")); // the secret shop shows no goods template, nor its buy popup before a good's click
     }
 }

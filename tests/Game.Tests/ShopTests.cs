@@ -16,7 +16,7 @@ public class ShopTests
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
         Assert.Null(GameObject.Find("UIRoot/MallPanel/propsCom")); // the tiles, no tile template
-        Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
+        Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsObj/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         Click(tile.buyBtn);
         Assert.Equal("Price:20", Client.Find("UIRoot/BuyEnsurePanel/priceLab").GetComponent<UILabel>().text);
         Client.Click("UIRoot/BuyEnsurePanel/AddBtn");
@@ -44,7 +44,7 @@ public class ShopTests
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
-        Commodity[] tiles = Tiles<Commodity>("UIRoot/MallPanel/propsGrid");
+        Commodity[] tiles = Tiles<Commodity>("UIRoot/MallPanel/propsObj/propsGrid");
 
         Click(tiles.First(c => c.mShopShowData.mShopPro.tId == 2).buyBtn);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
@@ -98,6 +98,7 @@ public class ShopTests
         Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 2, "the goods grid");
         Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/MallPanel/StorePanel/goods")); // the goods, no goods template
+        Assert.Null(GameObject.Find("UIRoot/MallPanel/StorePanel/buyTips") ?? GameObject.Find("UIRoot/MallPanel/giftObj") ?? GameObject.Find("UIRoot/MallPanel/propsObj") ?? GameObject.Find("UIRoot/MallPanel/propsGrid")); // nor the buy popup, nor the other tabs' views
         Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/MallPanel/StorePanel/timeLab").GetComponent<UILabel>().text);
 
         StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").First(g => g.priceLab.text == "2000");
