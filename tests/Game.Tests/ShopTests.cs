@@ -320,6 +320,7 @@ public class ShopTests
         Assert.Empty(vip.GetComponentsInChildren<VipScript>()); // the recharge page shows no VIP level's page
         Assert.Null(GameObject.Find("UIRoot/VipPanel/payBuyBtn")); // nor the rows' templates
         Assert.Null(GameObject.Find("UIRoot/VipPanel/VipInstructions"));
+        Assert.Equal("Gold to the next VIP level: 60", Client.Find("UIRoot/VipPanel/guides/kengDieLab").GetComponent<UILabel>().text); // in the hint the code hides at the top level
         GemManager row = Tiles<GemManager>("UIRoot/VipPanel/addFloor/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
         Click(row.gameObject);
 
@@ -363,6 +364,8 @@ public class ShopTests
         Client.Click("UIRoot/RechargePanel/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_BuyMounthCard"), card.buyBtnLab.text);
+        Assert.Equal("Today's gold:0", Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/myGoldObj/myGold").GetComponent<UILabel>().text); // in its object
+        Assert.Null(GameObject.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/tipsBtn")); // the reward tips' close waits with them
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
 
@@ -379,10 +382,10 @@ public class ShopTests
         Client.EnterLobby("on 2005\n2005 0\n");
         Client.Push("104 0 i:1 i:9 i:60");
         RechargeManager recharge = OpenRecharge();
+        // the other views, their grids and labels wait for their tabs; the pay list shows, the event list and its button's template don't
+        Assert.All(new[] { "danObj", "leiObj", "meiObj", "exObj", "NewActivityObj", "rightBackGroundB", "goldProgress", "dGrid", "goldNum", "activityTitleLab", "activityBtnGrid", "activityBtn", "payNumTips" }, t => Assert.Null(GameObject.Find("UIRoot/RechargePanel/" + t)));
         Client.Click("UIRoot/RechargePanel/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
-        // the other views, their grids and labels wait for their tabs; the pay list shows, the event list and its button's template don't
-        Assert.All(new[] { "danObj", "leiObj", "meiObj", "exObj", "NewActivityObj", "goldProgress", "dGrid", "goldNum", "activityTitleLab", "activityBtnGrid", "activityBtn", "payNumTips" }, t => Assert.Null(GameObject.Find("UIRoot/RechargePanel/" + t)));
         Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
         Assert.Equal("1", recharge.firstLab.text);
         Assert.Equal(new[] { "X1", "X10000", "X10", "X1" }, first.num.Select(l => l.text)); // the table's four rewards, no empty slot
@@ -428,6 +431,8 @@ public class ShopTests
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Request(Opcodes.MONTH_CARD_GET_REWARD);
         Client.Until(() => card.tipsPanel.activeSelf, "the reward tips");
+        Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/tipsPanel/tipsBtn");
+        Assert.False(card.tipsPanel.activeSelf);
         Assert.Equal(LabelDescManager.GetStr("MonthScript_GetedReward"), card.buyBtnLab.text);
         Assert.False(card.buyBtn.GetComponent<UIButton>().isEnabled);
     }
