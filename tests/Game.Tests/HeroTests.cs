@@ -503,7 +503,7 @@ public class HeroTests
         Assert.Equal("50/200", destiny.powerLabel.text);
         Assert.All(new[] { "giftPrefab", "rewardPrefab", "lovePrefab", "levelUpPrefab", "illustrationManage/prefab", "illustrationHero" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t))); // no templates, no bare hero card
         // the rules' and the reward's popups and a roll's result keep their parts until shown; none that no code reads
-        Assert.All(new[] { "explainLabel", "explainClose", "rewardGrid", "getRewardBtn", "heroPanel", "destinyGamePart/blackSprite", "destinyGamePart/winTween1", "destinyGamePart/lostAnimator2", "destinyGamePart/winPart", "destinyGamePart/bigTween" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t)));
+        Assert.All(new[] { "explainLabel", "explainClose", "rewardGrid", "getRewardBtn", "heroPanel", "destinyGamePart/blackSprite", "destinyGamePart/winTween1", "destinyGamePart/lostAnimator2", "destinyGamePart/winPart", "destinyGamePart/bigTween", "destinyGamePart/startTween" }, t => Assert.Null(GameObject.Find("UIRoot/Destiny/" + t)));
         Assert.Equal("1", Client.Find("UIRoot/Destiny/rewardPoint/rewardPointLabel").GetComponent<UILabel>().text); // the badge's count
         Click(destiny.explainBtn.transform);
         Client.Click("UIRoot/Destiny/explain/explainClose");
