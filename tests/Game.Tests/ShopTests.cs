@@ -16,7 +16,7 @@ public class ShopTests
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
         Assert.Null(GameObject.Find("UIRoot/MallPanel/propsCom")); // the tiles, no tile template
-        Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
+        Commodity tile = Tiles<Commodity>("UIRoot/MallPanel/propsObj/propsGrid").First(c => c.mShopShowData.mShopPro.tId == 1);
         Click(tile.buyBtn);
         Assert.Equal("Price:20", Client.Find("UIRoot/BuyEnsurePanel/priceLab").GetComponent<UILabel>().text);
         Assert.Equal("1", Client.Find("UIRoot/BuyEnsurePanel/numInput/label").GetComponent<UILabel>().text); // the count shows
@@ -46,7 +46,7 @@ public class ShopTests
         Client.Click("LobbyManager/troopSettingsBtn");
         Client.Click("UIRoot/MallPanel/PropsBtn");
         Engine.Run(0.5f);
-        Commodity[] tiles = Tiles<Commodity>("UIRoot/MallPanel/propsGrid");
+        Commodity[] tiles = Tiles<Commodity>("UIRoot/MallPanel/propsObj/propsGrid");
 
         Click(tiles.First(c => c.mShopShowData.mShopPro.tId == 2).buyBtn);
         Client.Click("UIRoot/BuyEnsurePanel/buyBtn");
@@ -100,6 +100,7 @@ public class ShopTests
         Client.Until(() => Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").Length == 2, "the goods grid");
         Engine.Frame();
         Assert.Null(GameObject.Find("UIRoot/MallPanel/StorePanel/goods")); // the goods, no goods template
+        Assert.Null(GameObject.Find("UIRoot/MallPanel/StorePanel/buyTips") ?? GameObject.Find("UIRoot/MallPanel/giftObj") ?? GameObject.Find("UIRoot/MallPanel/propsObj") ?? GameObject.Find("UIRoot/MallPanel/propsGrid")); // nor the buy popup, nor the other tabs' views
         Assert.Equal(string.Format(LabelDescManager.GetStr("StoreManager_RefreshTime"), "21:00"), Client.Find("UIRoot/MallPanel/StorePanel/timeLab").GetComponent<UILabel>().text);
 
         StoreGoodsScript soul = Tiles<StoreGoodsScript>("UIRoot/MallPanel/StorePanel/grid").First(g => g.priceLab.text == "2000");
@@ -163,7 +164,7 @@ public class ShopTests
         BoxIntManager scoreShop = Client.Find("UIRoot/BoxIntPanel").GetComponent<BoxIntManager>();
         BoxIntScript hero = Tiles<BoxIntScript>("UIRoot/BoxIntPanel/grids_1").Single();
         Assert.Equal("Guan Yu", hero.nameLab.text);
-        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj") ?? GameObject.Find("UIRoot/BoxIntPanel/countryBtn_4")); // the heroes and the four countries' tabs, no template
+        Assert.Null(GameObject.Find("UIRoot/BoxIntPanel/scorBoxObj") ?? GameObject.Find("UIRoot/BoxIntPanel/countryBtn_4") ?? GameObject.Find("UIRoot/BoxIntPanel/popTween")); // the heroes and the four countries' tabs, no template, no bare tween
         Click(hero.gameObject);
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Assert.Equal(1, Client.Request(Opcodes.SCORE_BOX_EXCHANGE).ReadInt32());
@@ -181,6 +182,7 @@ public class ShopTests
         Engine.Run(0.5f);
         GoldPointManager panel = Client.Find("UIRoot/GoldPointPanel").GetComponent<GoldPointManager>();
         Assert.Equal("10", panel.needGold.text);
+        Assert.Null(GameObject.Find("UIRoot/GoldPointPanel/typeSprite")); // no bare icon (the name's holder is the title's icon)
         Client.Click("UIRoot/GoldPointPanel/useBtn");
         Assert.Equal("x10", panel.ensureGoldPoint.costCountLabel.text);
         Client.Click("UIRoot/GoldPointPanel/ensureGoldPoint/ensureBtn");
@@ -275,6 +277,7 @@ public class ShopTests
         Client.Until(() => result.BtnObj.activeInHierarchy, "the drawn goods shown and the buttons back");
         Assert.Equal("Stamina PotionX2", Tiles<WineGoodsScrpit>("UIRoot/WinePanel/chostPanel/grid").Single().name.text);
         Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript/goods")); // the chest shows no goods template
+        Assert.All(new[] { "objP", "objA", "objS", "moveObj", "chostTweenS", "ChostStarS", "closeBtn" }, t => Assert.Null(GameObject.Find("UIRoot/WinePanel/chostScript/" + t))); // nor the flight's or bare tweens
         Assert.Equal("10000", result.Price.text);
         Assert.Equal("1", LobbyManager.Instance.lobbyBtnTipsLabel.text);
 
@@ -320,6 +323,7 @@ public class ShopTests
         Assert.Empty(vip.GetComponentsInChildren<VipScript>()); // the recharge page shows no VIP level's page
         Assert.Null(GameObject.Find("UIRoot/VipPanel/payBuyBtn")); // nor the rows' templates
         Assert.Null(GameObject.Find("UIRoot/VipPanel/VipInstructions"));
+        Assert.Equal("Gold to the next VIP level: 60", Client.Find("UIRoot/VipPanel/guides/kengDieLab").GetComponent<UILabel>().text); // in the hint the code hides at the top level
         GemManager row = Tiles<GemManager>("UIRoot/VipPanel/addFloor/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
         Click(row.gameObject);
 
@@ -363,6 +367,8 @@ public class ShopTests
         Client.Click("UIRoot/RechargePanel/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_BuyMounthCard"), card.buyBtnLab.text);
+        Assert.Equal("Today's gold:0", Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/myGoldObj/myGold").GetComponent<UILabel>().text); // in its object
+        Assert.Null(GameObject.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/tipsBtn")); // the reward tips' close waits with them
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
 
@@ -379,12 +385,17 @@ public class ShopTests
         Client.EnterLobby("on 2005\n2005 0\n");
         Client.Push("104 0 i:1 i:9 i:60");
         RechargeManager recharge = OpenRecharge();
+        // the other views, their grids and labels wait for their tabs; the pay list shows, the event list and its button's template don't
+        Assert.All(new[] { "danObj", "leiObj", "meiObj", "exObj", "NewActivityObj", "rightBackGroundB", "goldProgress", "dGrid", "goldNum", "activityTitleLab", "activityBtnGrid", "activityBtn", "payNumTips" }, t => Assert.Null(GameObject.Find("UIRoot/RechargePanel/" + t)));
         Client.Click("UIRoot/RechargePanel/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
         Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
         Assert.Equal("1", recharge.firstLab.text);
         Assert.Equal(new[] { "X1", "X10000", "X10", "X1" }, first.num.Select(l => l.text)); // the table's four rewards, no empty slot
+        Assert.Null(GameObject.Find("UIRoot/RechargePanel/firstPay/tips") ?? GameObject.Find("UIRoot/RechargePanel/firstPay/tipsBtn")); // the claimed tip waits for the claim
         Client.Click("UIRoot/RechargePanel/firstPay/buyBtn");
+        Client.Click("UIRoot/RechargePanel/firstPay/tips/tipsBtn"); // shown by the claim, closed by its button
+        Assert.False(first.tips.activeSelf);
 
         Client.Request(Opcodes.PAY_FIRST_GET_REWARD);
         Assert.NotNull(GameObject.Find("UIRoot/ShowPanel"));
@@ -407,7 +418,7 @@ public class ShopTests
         Assert.Equal("1", recharge.singleLab.text);
         Assert.False(recharge.missionTip.gameObject.activeSelf); // the claim popup waits for a row's click
         Client.Click("UIRoot/RechargePanel/dToggle");
-        DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/dGrid").Single();
+        DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/danObj/dGrid").Single();
         Assert.Equal("Recharge 6 once", single.nameLab.text);
         Assert.Equal("X1000", single.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
         Assert.False(single.GoBtn.activeSelf);
@@ -423,6 +434,8 @@ public class ShopTests
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Request(Opcodes.MONTH_CARD_GET_REWARD);
         Client.Until(() => card.tipsPanel.activeSelf, "the reward tips");
+        Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/tipsPanel/tipsBtn");
+        Assert.False(card.tipsPanel.activeSelf);
         Assert.Equal(LabelDescManager.GetStr("MonthScript_GetedReward"), card.buyBtnLab.text);
         Assert.False(card.buyBtn.GetComponent<UIButton>().isEnabled);
     }
