@@ -205,6 +205,6 @@ class FailOnException : StringWriter
     public override void WriteLine(string value)
     {
         inner.WriteLine(value);
-        if (value != null && (value.StartsWith("Exception: ") || Regex.IsMatch(value, @"^Error: [\w.]+Exception\b"))) throw new Xunit.Sdk.XunitException("the engine logged " + value);
+        if (value != null && (value.StartsWith("Exception: ") || value.StartsWith("Error: views.txt: ") || Regex.IsMatch(value, @"^Error: [\w.]+Exception\b"))) throw new Xunit.Sdk.XunitException("the engine logged " + value);
     }
 }

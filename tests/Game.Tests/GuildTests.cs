@@ -480,6 +480,22 @@ public class GuildTests
         Assert.DoesNotContain(Client.Find("UIRoot/TigerRune").GetComponentsInChildren<UILabel>(), l => l.text == "120");
     }
 
+    /// <summary>C7 rule: a rune draw with too little contribution (5 of 10) sends nothing and offers the donation popup,
+    /// whose silver input keeps to what the player owns.</summary>
+    [Fact]
+    public void ARuneDrawShortOfContributionOffersTheDonation()
+    {
+        OpenGuild("", "4801 0 " + Me.Replace("i:300 i:900", "i:5 i:900") + " i:40");
+        Client.Click("UIRoot/guildManager/hufuguan");
+        Engine.Run(1);
+        Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        string donations = "UIRoot/TigerRune/runeGamePanel/donations/";
+        Client.Type(donations + "SilverLabel", "99999");
+        Assert.Equal("5000", Client.Find(donations + "SilverLabel").GetComponent<UIInput>().value);
+        Assert.DoesNotContain((short)Opcodes.RUNES_EXCHANGE, Client.Sent());
+    }
+
     /// <summary>Refused before anything is sent: the guild button below the guild level shows the level needed; in the
     /// create form a blocked name shows the naming tip, and too little silver offers more silver.</summary>
     [Fact]
