@@ -126,6 +126,7 @@ public class MultiPlayerRoom : MonoBehaviour {
 
                 mult.button.SetActive(true);
                 mult.buttonType = MultiPlayerRoom.BUTTON_TYPE.KICK;
+                mult.SetButtonString();
                 mult.readyState.text = teamRoomSeat.tTeamRoomStatus == TeamRoomStatus.TeamRoomStatusReady ? LabelDescManager.GetStr("MultiPlayerRoom_zb") : string.Empty;
                 // The leader's own card gets no button and shows the leader text instead of the
                 // ready text.

@@ -411,6 +411,7 @@ public class ActivityTests
         Assert.Equal("Leader", myRoom.playerPrefabList[0].readyState.text);
         Assert.False(myRoom.playerPrefabList[0].buttonLabel.gameObject.activeInHierarchy);
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
+        Assert.Equal("Kick", myRoom.playerPrefabList[1].buttonLabel.text);
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
         Click(myRoom.lockToggle.transform);
