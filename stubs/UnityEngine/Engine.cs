@@ -557,6 +557,8 @@ namespace UnityEngine
         /// </summary>
         static Object MakeChild(GameObject parent, string name, Type type)
         {
+            // An atlas is an asset the prefab refers to, not an object of the screen: a blank one outside the scene.
+            if (type.Name == "UIAtlas") return As(new GameObject(name, false) { engPlaceholder = true, engDepth = parent.engDepth }, type);
             GameObject holder = new GameObject(name, false) { engPlaceholder = true, engHolder = true, engDepth = parent.engDepth };
             holder.transform.SetParent(parent.transform, false);
             GameObject child = new GameObject(name, false) { engPlaceholder = true, engDepth = parent.engDepth + 1 };

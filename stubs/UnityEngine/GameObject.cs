@@ -68,9 +68,10 @@ namespace UnityEngine
             return null;
         }
 
-        public T AddComponent<T>() where T : Component { return (T)EngAdd(typeof(T)); }
+        /// <summary>A component added at run time: its fields keep their initial values (no placeholders; that is the table's wiring).</summary>
+        public T AddComponent<T>() where T : Component { return (T)EngAdd(typeof(T), false); }
 
-        internal Component EngAdd(Type type)
+        internal Component EngAdd(Type type, bool fill = true)
         {
             if (type == typeof(Transform)) return mTransform;
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -78,7 +79,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.engGo = this;
             engComponents.Add(c);
-            if (engPlaceholder) Engine.Fill(c);
+            if (fill && engPlaceholder) Engine.Fill(c);
             if (engLive && c is MonoBehaviour mb) Engine.AddLive(mb, activeInHierarchy);
             return c;
         }

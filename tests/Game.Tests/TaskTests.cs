@@ -99,6 +99,8 @@ public class TaskTests
         DailyBtnScript exchange = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 3);
         Assert.Equal("Exchange gold once.(0/1)", exchange.explanLab.text);
         Assert.True(exchange.GoBtn.activeSelf);
+        // the row shows its own parts only: no atlas (an asset), no wiring on the Go button's door, which the code adds at run time
+        Assert.DoesNotContain(exchange.GetComponentsInChildren<Transform>(), t => t.GetComponents<UIAtlas>().Length > 0 || t.name == "DailyTip" || t.name == "mButton");
         DailyBtnScript daily = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 1);
         Click(daily.gameObject);
         Client.Click("UIRoot/MissionPanel/missionTip/confirmBtn");
