@@ -98,7 +98,7 @@ public class Equipment_Gem : MonoBehaviour
     /// <summary>
     /// The server has changed the gear (KIT_BAG_EQUIP_CHANGE) before it answers the removal: the
     /// emptied socket lets go of its gem, the sockets and the inlay part are read again, and so is
-    /// the hero's detail.
+    /// the hero's detail. After an inlay (the inlay part refreshes itself) the sockets are read again.
     /// </summary>
     void OnReceive(Opcodes opCode)
     {
@@ -108,6 +108,10 @@ public class Equipment_Gem : MonoBehaviour
             Init(equipData);
             GetComponentInParent<EquipmentManager>().gemPart.Init(equipData);
             HeroShowManger.instance.InitHeroDetail();
+        }
+        else if (opCode == Opcodes.EQUIP_ADD_GEM)
+        {
+            Init(equipData);
         }
     }
 }

@@ -216,6 +216,7 @@ public class EquipmentTests
         Assert.Equal(5001, req.ReadInt32());
         Assert.Equal(1, req.ReadInt32());
         Client.Until(() => Client.Find("UIRoot/EquipLevelUp/gemPart/GemPosition_0/Gem1Level").GetComponent<UILabel>().text == "LV.1", "the socket showing the ruby");
+        Assert.Equal("1/2", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>().text); // the sockets show it too
 
         Assert.Equal(1001, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].mEquipSlotDataList[0].mGemData.tGemProId);
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList.ContainsKey(1001));
