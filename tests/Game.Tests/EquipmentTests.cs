@@ -192,6 +192,7 @@ public class EquipmentTests
         Client.Until(() => GameObject.Find("UIRoot/EquipEvolveSuccess") != null, "the evolve success popup");
 
         Assert.Equal("Steel Sword", Client.Find("UIRoot/EquipEvolveSuccess/equipName").GetComponent<UILabel>().text);
+        Assert.Null(GameObject.Find("UIRoot/EquipEvolveSuccess/GemColor")); // no empty gem colour label
         Assert.Equal(305, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tEquipProId);
 
         Client.Click("UIRoot/EquipEvolveSuccess/back");
