@@ -554,6 +554,7 @@ public class HeroTests
         Assert.Equal("2", destiny.levelLabel.text);
         Assert.Equal("Rolls left: 4", game.gameNumLabel.text);
         Assert.False(game.winTween1.gameObject.activeInHierarchy); // the win's effect went with the result
+        Assert.Empty(destiny.GetComponentsInChildren<DestinyLove>()); // the gift's and the roll's affinity gains faded and went
     }
 
     /// <summary>B11 rules: without a gift the row offers the shop instead; nothing is sent.</summary>
