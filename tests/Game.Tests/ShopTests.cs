@@ -323,6 +323,7 @@ public class ShopTests
         Assert.Empty(vip.GetComponentsInChildren<VipScript>()); // the recharge page shows no VIP level's page
         Assert.Null(GameObject.Find("UIRoot/VipPanel/payBuyBtn")); // nor the rows' templates
         Assert.Null(GameObject.Find("UIRoot/VipPanel/VipInstructions"));
+        Assert.Equal("VIP", Client.Find("UIRoot/VipPanel/addBtnLab").GetComponent<UILabel>().text); // the page button names the privileges page
         Assert.Equal("Gold to the next VIP level: 60", Client.Find("UIRoot/VipPanel/guides/kengDieLab").GetComponent<UILabel>().text); // in the hint the code hides at the top level
         GemManager row = Tiles<GemManager>("UIRoot/VipPanel/addFloor/payGrid").First(g => g.mPaymentShowData.mPaymentPro.tId == 1);
         Click(row.gameObject);
