@@ -90,8 +90,8 @@ public class HeroTests
         Assert.Equal("5/" + Data.heroDataManager.heroDataList[1].GetUpStartCostExp(), show.chipLaber.text);
         // the cards (laid out by the seat and reserve rows, the grids), the stars and the bag's rows are copies of their prefabs: no bare template shows
         Assert.All(new[] { "SelectHeroPop/HeroPerfab", "SelectHeroPop/grid_0", "HeroPop/xingxing", "HeroPop/prefab", "HeroPop/mMagicPrefab" }, t => Assert.Null(GameObject.Find("UIRoot/" + t)));
-        // no duplicate tween manager, no unused label or medal detail, no arena player name, no slot glow (no gear in the bag); the lists wait for their buttons
-        Assert.All(new[] { "bagTweenManager", "heroExprience", "heroHead", "FriendChipBtn", "mMagicGoodsDetail", "playerNameLabel", "SKillList", "HeroDetailList", "slot_0/Laber", "slot_0/light", "mSlotMagic_0/light", "mSlotMagic_0/CanFillNumber" },
+        // no duplicate tween manager, no unused label or medal detail, no arena player name, no slot glow (no gear in the bag); the lists, the bag and the bonds wait for their buttons
+        Assert.All(new[] { "bagTweenManager", "heroExprience", "heroHead", "FriendChipBtn", "mMagicGoodsDetail", "playerNameLabel", "SKillList", "HeroDetailList", "slot_0/Laber", "slot_0/light", "mSlotMagic_0/light", "mSlotMagic_0/CanFillNumber", "Package", "Bag", "scrollView", "FriendChip" },
             t => Assert.Null(GameObject.Find("UIRoot/HeroPop/" + t)));
         Assert.NotNull(GameObject.Find("UIRoot/HeroPop/NextBtn")); // a seated hero's way to the next seat
         Client.Click("UIRoot/HeroPop/DetailBtn");
@@ -337,7 +337,8 @@ public class HeroTests
         Assert.Equal(2201, item);
         Assert.True(Data.heroDataManager.heroDataList.ContainsKey(4));
         Assert.Equal(5, Data.mKitBagDataManager.mItemDataList[2201].tNum);
-        Assert.Equal("Zhao Yun", Client.Find("UIRoot/GetHeroPop").GetComponent<GetHeroManager>().heroName.text);
+        GetHeroManager got = Client.Find("UIRoot/GetHeroPop").GetComponent<GetHeroManager>();
+        Assert.Equal(new[] { "Zhao Yun", "New hero!" }, new[] { got.heroName.text, got.title.text });
         Assert.Null(GameObject.Find("UIRoot/NewHeroCompose"));
     }
 
@@ -615,6 +616,7 @@ public class HeroTests
         Assert.Equal(1, Data.mStarSoulDataManager.mStarSoulData.mSoulIsCompose[1]);
         Assert.False(star.tip.gameObject.activeSelf);
         Assert.Equal("Star of Valor", Client.Find("UIRoot/StarComposeSuccess").GetComponent<StarComposeSuccess>().name.text);
+        Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/lineSprite_6") ?? GameObject.Find("UIRoot/StarSoulPanel/NumLab")); // a layer's six lines, no unused count
     }
 
     /// <summary>B12 rules: before the opening gate is cleared the star-soul button only names that gate.</summary>
