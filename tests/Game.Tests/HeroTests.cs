@@ -83,6 +83,7 @@ public class HeroTests
         Assert.All(new[] { "1/CheckSprite", "1/shangZhengBtn", "1/fenjieBtn", "zb3/light" }, t => Assert.Null(GameObject.Find("UIRoot/SelectHeroPop/dianJiangTai/" + t)));
         Assert.All(select.wuJiangDic.Values, p => Assert.False(p.shangZhengBtn.gameObject.activeSelf || p.fenjieBtn.activeSelf || p.light.activeSelf));
         Assert.True(Client.Find("UIRoot/SelectHeroPop/dianJiangTai/2").GetComponent<HeroPosition>().light.activeSelf);
+        Assert.Null(GameObject.Find("UIRoot/SelectHeroPop/NoUseBtn")); // the take-off button waits for a seated hero's change
 
         HeroShowManger show = OpenHero(1);
         Assert.EndsWith("Zhao Yun", show.heroName.text);
