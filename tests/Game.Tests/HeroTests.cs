@@ -599,6 +599,7 @@ public class HeroTests
         Click(star.position[1]);
         Assert.Equal("Star of Valor", star.tip.SoulName.text);
         Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/tip/prefab")); // the sources' stages, no row template
+        Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/tip/grid") ?? GameObject.Find("UIRoot/StarSoulPanel/tip/chapterName")); // they and their chapter wait in the chooser
         Assert.Equal("Attack+50", star.tip.EffectLabel[0].text);
         Click(star.tip.SoulEffect[1]); // the Soul Pills' drop stage, swept ten times (60 stamina)
         StarGate stage = Row<StarGate>(star.tip.grid);
