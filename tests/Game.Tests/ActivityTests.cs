@@ -412,6 +412,7 @@ public class ActivityTests
         Assert.False(myRoom.playerPrefabList[0].buttonLabel.gameObject.activeInHierarchy);
         Assert.Equal(MultiPlayerRoom.BUTTON_TYPE.KICK, myRoom.playerPrefabList[1].buttonType);
         Assert.Equal("Kick", myRoom.playerPrefabList[1].buttonLabel.text);
+        Assert.DoesNotContain(myRoom.GetComponentsInChildren<Transform>(), t => t.name == "tweenScale" || t.name == "countDownTween"); // the button and the countdown pulse, no bare tweens
         Click(myRoom.playerPrefabList[1].button.transform);
         Assert.Equal(2, Client.Request((Opcodes)5507).ReadInt32());
         Click(myRoom.lockToggle.transform);
