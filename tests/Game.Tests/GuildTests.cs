@@ -395,6 +395,7 @@ public class GuildTests
         Assert.Equal("+5", Text(enemy + "scoreLabel"));
         // one row a pair, and no row template beside the grid
         Assert.Single(Client.Find("UIRoot/GuildWar").GetComponentsInChildren<GuildWarCityPair>());
+        Assert.Null(GameObject.Find("UIRoot/GuildWar/tweenScale")); // no bare tween
         // the war log and its close button show once the log button is on
         Assert.Null(GameObject.Find("UIRoot/GuildWar/battleLogLabel") ?? GameObject.Find("UIRoot/GuildWar/CloseInfoBtn"));
         Client.Click("UIRoot/GuildWar/battleLogBtn");
