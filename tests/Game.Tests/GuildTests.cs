@@ -329,7 +329,7 @@ public class GuildTests
         Assert.Equal("Warlord Lu Bu", Text(boss + "page0/bossNameLabel"));
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choosed_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
         Assert.False(Client.Find(boss + "startFightingBtn").GetComponent<UIButton>().isEnabled);
-        Assert.Null(GameObject.Find(boss + "unOpenInfo/rewardPrefab")); // no reward template
+        Assert.Null(GameObject.Find(boss + "unOpenInfo/rewardPrefab") ?? GameObject.Find(boss + "heroTex")); // no reward template, no bare picture beside the pages
         Client.Click(boss + "rightBtn");
         Assert.Equal("Yellow Turban Chief", Text(boss + "page1/bossNameLabel"));
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choose_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
@@ -395,6 +395,7 @@ public class GuildTests
         Assert.Equal("+5", Text(enemy + "scoreLabel"));
         // one row a pair, and no row template beside the grid
         Assert.Single(Client.Find("UIRoot/GuildWar").GetComponentsInChildren<GuildWarCityPair>());
+        Assert.Null(GameObject.Find("UIRoot/GuildWar/tweenScale")); // no bare tween
         // the war log and its close button show once the log button is on
         Assert.Null(GameObject.Find("UIRoot/GuildWar/battleLogLabel") ?? GameObject.Find("UIRoot/GuildWar/CloseInfoBtn"));
         Client.Click("UIRoot/GuildWar/battleLogBtn");
