@@ -40,7 +40,9 @@ public class TaskTests
         Engine.Run(0.5f);
         RegisterManager panel = Client.Find("UIRoot/RegisterPanel").GetComponent<RegisterManager>();
         Assert.Equal("1", panel.VipSignNum.text);
+        Assert.True(panel.normalRegistBtn.GetComponent<UIToggle>().value);
         Client.Click("UIRoot/RegisterPanel/vipRegistBtn");
+        Assert.False(panel.normalRegistBtn.GetComponent<UIToggle>().value); // the tabs are one group: the VIP tab alone is lit
         RewardBtnScript today = Tiles<RewardBtnScript>("UIRoot/RegisterPanel/grid").First(b => b.RotationSprite.activeSelf);
         Click(today.gameObject);
 
