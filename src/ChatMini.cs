@@ -61,7 +61,7 @@ public class ChatMini : MonoBehaviour
     }
 
     /// <summary>
-    /// Orders by ascending mMsgId; equal or larger ids return 0.
+    /// Orders by ascending mMsgId.
     /// </summary>
     private int SortByMsgId(ChatMsg c1, ChatMsg c2)
     {
@@ -69,7 +69,7 @@ public class ChatMini : MonoBehaviour
         {
             return -1;
         }
-        return 0;
+        return c1.mMsgId > c2.mMsgId ? 1 : 0;
     }
 
     void OnEnable()

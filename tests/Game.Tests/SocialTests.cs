@@ -155,12 +155,13 @@ public class SocialTests
         LobbyManager lobby = LobbyManager.Instance;
         Assert.Contains("Hello all", lobby.chatMiniLab.text);
         Assert.Contains("Shu rises", lobby.chatMiniLab.text);
+        Assert.Contains("Hello all", lobby.chatMiniLab.text.Split('\n')[0]); // the oldest on top
 
         Click(lobby.openChatMini);
         Client.Push("1701 0 " + ChatMsg(3, ChannelTypeEnum.CHANNEL_TYPE_WORLD, "Sunquan", "Anyone here?"));
         Assert.Equal("1", lobby.chatNumLab.text);
         Assert.Contains("Anyone here?", lobby.chatMiniLab.text);
-        Assert.DoesNotContain("Hello all", lobby.chatMiniLab.text.Split('\n').Last());
+        Assert.Contains("Anyone here?", lobby.chatMiniLab.text.Split('\n').Last());
 
         Click(lobby.openChatMini);
         ChatManager chat = OpenChatWindow();
