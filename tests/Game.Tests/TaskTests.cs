@@ -75,7 +75,7 @@ public class TaskTests
         Client.EnterLobby("on 3102\n3101 0 i:1 i:1 i:1 i:1 i:1\n3102 0 i:1\non 3202\n3201 0 i:1 i:1 i:1 i:1\n3202 0\n");
         Client.Push("3101 0 i:1 i:1 i:1 i:1 i:0");
         Client.Push("4200 0 i:0");
-        Client.Push("3201 0 i:2 i:1 i:1 i:0 i:3 i:0 i:0");
+        Client.Push("3201 0 i:2 i:3 i:0 i:0 i:1 i:1 i:0");
         Assert.Equal("2", LobbyManager.Instance.lobbyBtnTipsLabel.text);
         Client.Click("LobbyManager/MissionBtn");
         Engine.Run(0.5f);
@@ -98,6 +98,7 @@ public class TaskTests
         Assert.Equal(1, Client.Request(Opcodes.TASK_MAIN_GET_REWARD).ReadInt32());
         Client.Until(() => !main.gameObject.activeSelf, "the claimed row hidden");
 
+        Assert.Equal(new[] { 1, 3 }, Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").Select(d => d.data2.mTaskDailyPro.tId)); // the finished quest first
         DailyBtnScript exchange = Tiles<DailyBtnScript>("UIRoot/MissionPanel/dGrid").First(d => d.data2.mTaskDailyPro.tId == 3);
         Assert.Equal("Exchange gold once.(0/1)", exchange.explanLab.text);
         Assert.True(exchange.GoBtn.activeSelf);
