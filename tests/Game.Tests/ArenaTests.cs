@@ -305,6 +305,7 @@ public class ArenaTests
 
         Assert.Equal(": + 500", Text("UIRoot/WinOfLosePanel/plunder/sliverLabel"));
         Assert.Equal(": + 70", Text("UIRoot/WinOfLosePanel/plunder/exploitsLabel"));
+        Assert.Null(GameObject.Find("UIRoot/WinOfLosePanel/plunder/forageLabel")); // no forage gain: no label
         Assert.Equal(5500, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
     }
 
