@@ -60,6 +60,8 @@ public class ActivityTests
         Assert.Equal("Activities", Label("UIRoot/PlotPanel/titleLabel"));
         Assert.DoesNotContain(Client.Find("UIRoot/PlotPanel").GetComponentsInChildren<Transform>(), t => new[] { "plotBtn", "plotBtn2", "titleLab", "currentObj" }.Contains(t.name)); // the activities' buttons, no template
         Click(advance.enterBtn.transform);
+        Engine.Run(1);
+        Assert.Equal(-1140, advance.transform.position.x, 0); // the list slides out with its panel (activity)
         PlotBtn2Script stage = Client.Find("UIRoot/PlotPanel/AdvancePanel").GetComponentsInChildren<PlotBtn2Script>().Single();
         Assert.Equal("Advance: Hulao", stage.nameLab.text);
         Assert.EndsWith("2/3", stage.timeLab.text);
