@@ -329,7 +329,7 @@ public class GuildTests
         Assert.Equal("Warlord Lu Bu", Text(boss + "page0/bossNameLabel"));
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choosed_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
         Assert.False(Client.Find(boss + "startFightingBtn").GetComponent<UIButton>().isEnabled);
-        Assert.Null(GameObject.Find(boss + "unOpenInfo/rewardPrefab")); // no reward template
+        Assert.Null(GameObject.Find(boss + "unOpenInfo/rewardPrefab") ?? GameObject.Find(boss + "heroTex")); // no reward template; the pages' boss pictures only
         Client.Click(boss + "rightBtn");
         Assert.Equal("Yellow Turban Chief", Text(boss + "page1/bossNameLabel"));
         Assert.Equal(LabelDescManager.GetStr("GuildBossPanel_UnOpenTips_Choose_Challenge"), Text(boss + "unOpenInfo/openBossLabel"));
