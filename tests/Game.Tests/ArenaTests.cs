@@ -83,7 +83,7 @@ public class ArenaTests
         Assert.Equal("20", Text("UIRoot/ArenaInPanel/ArenaPop/currentRanklistLabel"));
         Assert.EndsWith("5/5", Text("UIRoot/ArenaInPanel/ArenaPop/challengeTimeLabel"));
         Assert.Equal(20, Data.mArenaDataManager.mSelfArenaRankId);
-        // full attempts: the screen asks their recovery once, and the unanswered request is not repeated
+        // full attempts: the screen asks their recovery once; the answer, which recovers nothing, does not make it ask again
         Engine.Run(1);
         Assert.Single(Client.Sent(), o => o == (short)Opcodes.ARENA_ATK_NUM_RECOVER);
         Assert.Equal("Gate", Client.Find("UIRoot/ArenaInPanel/ArenaPop/grid/000").GetComponent<ArenaPlayerItem>().fightingBtn.tag); // the guide's mark on the row's button
@@ -192,6 +192,8 @@ public class ArenaTests
             + "on 2300\n2301 0 s:Caocao i:12 i:500 i:2 i:300 i:200 i:40 i:30\n2300 0\n", "4500 0 i:13 i:1 i:0" + string.Concat(Enumerable.Range(2, 12).Select(f => " i:" + f + " i:1"))); // the arena not entered yet: its door's new mark
         ArenaInManager arena = OpenArenaIn();
         Assert.True(Shows(arena.arenaNewSprite));
+        Engine.Run(1);
+        Assert.Null(GameObject.Find("UIRoot/loading")); // the full attempts' recovery (709) is answered, which closes the loading mark
         foreach (string door in new[] { "RankingBtn ArenaRankingPop", "centerPanel/PlunderBtn PlunderPop", "centerPanel/ChipPlunderBtn RobPanel" })
         {
             Client.Click("UIRoot/ArenaInPanel/" + door.Split(' ')[0]);
