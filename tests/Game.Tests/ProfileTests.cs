@@ -282,8 +282,8 @@ public class ProfileTests
         Assert.Equal("10", Client.Find("UIRoot/EnsureUpgradePop").GetComponent<UpgradeOrBuildingPop>().costLabel.text);
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
         Assert.Equal(502, Client.Request((Opcodes)501).ReadInt32());
-        // The reply: the builder's cooldown (ending in an hour), the silver paid, the cooldown id.
-        Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 3600));
+        // The reply: the builder's cooldown (ending in an hour and 30 s: its price, 61, holds while the test runs), the silver paid, the cooldown id.
+        Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 3630));
         Client.Push("104 0 i:1 i:3 i:4990");
         Client.Push("501 0 i:1");
         Assert.NotNull(Building(502).floorCd);
