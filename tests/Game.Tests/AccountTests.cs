@@ -281,6 +281,10 @@ public class AccountTests
         Client.Click("RoleSelectionManager/200ShuToggle");
         Assert.Equal("di201", role.backgroundSprite.spriteName);
         Assert.True(role.selectInitHeroTexList[1].isShow);
+        // the new hero's name and sprite in the name tween that slides in (name1), the first hero's in the one that slides out
+        Assert.Equal("Zhao Yun", Client.Find("RoleSelectionManager/name1/nameLabel").GetComponents<UILabel>()[0].text);
+        Assert.Equal("201", Client.Find("RoleSelectionManager/name1/nameSprite").GetComponents<UISprite>()[0].spriteName);
+        Assert.Equal("Xiahou Dun", Client.Find("RoleSelectionManager/name0/nameLabel").GetComponents<UILabel>()[0].text);
         Client.Click("RoleSelectionManager/randomNameBtn");
         BinaryReader nick = Client.Request((Opcodes)124);
         Assert.Equal(2, nick.ReadInt32());

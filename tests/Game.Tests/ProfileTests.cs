@@ -390,6 +390,8 @@ public class ProfileTests
         NoviceLead lead = NoviceLead.instance;
         Assert.Same(LobbyManager.Instance.gateSelectBtn.transform, lead.transform.parent);
         Assert.Equal("Tap here to begin the campaign.", lead.laber2.text);
+        Assert.Equal("laber2", lead.GetComponentsInChildren<UILabel>().Single().name); // the shown bubble's text only, none of the hidden one
+        Client.Find("LobbyManager/gateSelectBtn/NoviceLeadPop/Right/laber2");
 
         Client.Click("LobbyManager/gateSelectBtn");
         Assert.Equal(1002, Client.Request((Opcodes)3501).ReadInt32());
