@@ -84,6 +84,11 @@ public class HeroTests
         Assert.All(select.wuJiangDic.Values, p => Assert.False(p.shangZhengBtn.gameObject.activeSelf || p.fenjieBtn.activeSelf || p.light.activeSelf));
         Assert.True(Client.Find("UIRoot/SelectHeroPop/dianJiangTai/2").GetComponent<HeroPosition>().light.activeSelf);
         Assert.Null(GameObject.Find("UIRoot/SelectHeroPop/NoUseBtn")); // the take-off button waits for a seated hero's change
+        // the reserve tab is on at open, its page shown; the seat tab turns it off (one group)
+        Assert.Equal("1/1", Client.Find("UIRoot/SelectHeroPop/PageNum").GetComponent<UILabel>().text);
+        Assert.True(select.wuJiangfuBtn.value && !select.dianJiangTaiBtn.value);
+        Client.Click("UIRoot/SelectHeroPop/dianJiangTaiBtn");
+        Assert.True(select.dianJiangTaiBtn.value && !select.wuJiangfuBtn.value);
 
         HeroShowManger show = OpenHero(1);
         Assert.EndsWith("Zhao Yun", show.heroName.text);
