@@ -235,9 +235,10 @@ public class ActivityTests
     public void F4_TrialTower()
     {
         // PRACTICE_TOWER_USER_INFO: best stars, free resets, stars now, layer, gate, status
-        // (5 not entered, 1 climbing), layer reward, resets bought.
+        // (5 not entered, 1 climbing), layer reward, resets bought. The win brings floor 1's record
+        // (PRACTICE_TOWER_TODAY_CHANGE: count, then (PracticeTowerPro 4: floor 1, 2 stars; 3 unused)) and floor 2.
         EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:5 i:0 i:0",
-            "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7608 0");
+            "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7603 0 i:1 i:4 i:0 i:0 i:0\n7604 0 i:2 i:1 i:2 i:1 i:2 i:1 i:0 i:0\n7608 0");
 
         OpenActivity(4);
         Client.Request(Opcodes.PRACTICE_TOWER_ENTER);
@@ -247,7 +248,7 @@ public class ActivityTests
         Assert.Equal("Defeat all enemies.", tower.conditionsLabel.text);
         Assert.Equal("Floor 2", tower.practiceGateInfoList[1].gateLabel.text);
         Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
-        Assert.Equal(3, tower.practiceGateInfoList[1].stars.Count(s => s.activeInHierarchy)); // a floor's three stars
+        Assert.All(tower.practiceGateInfoList, g => Assert.DoesNotContain(g.stars, s => s.activeInHierarchy)); // no floor's record yet: no stars
 
         Click(tower.practiceGateInfoList[0]);
         Assert.Equal("Floor 1", Label("UIRoot/SelectPracticeLevelPanel/levelShowLabel"));
@@ -263,6 +264,18 @@ public class ActivityTests
         Client.SetUpBattle();
         Assert.Equal(1, Client.BattleResult(Opcodes.PRACTICE_TOWER_BATTLE_OVER).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
+
+        // Back in the tower, floor 1's record (2 stars) lights two of its stars; floor 2, now current, has none.
+        Engine.Frame();
+        Client.Click("UIRoot/WinOfLosePanel/backBtn");
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel") != null, "the activity list");
+        Engine.Frame();
+        OpenActivity(4);
+        Client.Until(() => GameObject.Find("UIRoot/PlotPanel/PracticeTowerPanel") != null, "the tower");
+        Engine.Frame();
+        tower = Client.Find("UIRoot/PlotPanel/PracticeTowerPanel").GetComponent<PracticeTowerManager>();
+        Assert.Equal(new[] { true, true, false }, tower.practiceGateInfoList[0].stars.Select(s => s.activeInHierarchy));
+        Assert.DoesNotContain(tower.practiceGateInfoList[1].stars, s => s.activeInHierarchy);
     }
 
     /// <summary>F4 reset: after a lost climb the tower shows its end and offers the day's free reset (PRACTICE_TOWER_REFRESH), then climbs again.</summary>
