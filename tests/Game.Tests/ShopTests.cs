@@ -210,7 +210,7 @@ public class ShopTests
         Client.Push("104 0 i:1 i:8 i:1");
         OpenRecharge();
 
-        Client.Click("UIRoot/RechargePanel/mrToggle");
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/mrToggle");
         DailyDiscountManager deal = Client.Find("UIRoot/RechargePanel/meiObj").GetComponent<DailyDiscountManager>();
         Assert.Equal("0/1", deal.buyNumlab.text);
         Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
@@ -219,7 +219,7 @@ public class ShopTests
         Client.Until(() => deal.buyNumlab.text == "1/1", "the bought count");
         Assert.Equal(LabelDescManager.GetStr("DailyDiscount_ShowTip_BuySuccess"), TextTip());
 
-        Client.Click("UIRoot/RechargePanel/exToggle");
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/exToggle");
         GoodsExchangeList row = Tiles<GoodsExchangeList>("UIRoot/RechargePanel/exObj/exGrid")[0];
         Assert.Null(GameObject.Find("UIRoot/RechargePanel/exObj/exListPrefab")); // no row template
         string attempts = LabelDescManager.GetStr("RobManager_InitGrid_robChance");
@@ -237,7 +237,7 @@ public class ShopTests
         Client.EnterLobby();
         Client.Push("7201 0 i:0 i:1");
         OpenRecharge();
-        Client.Click("UIRoot/RechargePanel/mrToggle");
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/mrToggle");
         Assert.Equal("Needs a VIP level above 0", Client.Find("UIRoot/RechargePanel/meiObj").GetComponent<DailyDiscountManager>().vipLimitLab.text);
         Client.Click("UIRoot/RechargePanel/meiObj/buyBtn");
         Assert.Equal(LabelDescManager.GetStr("DailyDiscount_ShowTip_VipNotConform"), TextTip());
@@ -365,7 +365,7 @@ public class ShopTests
     {
         Client.EnterLobby("on 2007\n104 0 i:1 i:5 i:175\n4100 0 i:1767591000 i:0\n2007 0\n");
         OpenRecharge();
-        Client.Click("UIRoot/RechargePanel/mToggle");
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_BuyMounthCard"), card.buyBtnLab.text);
         Assert.Equal("Today's gold:0", Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/myGoldObj/myGold").GetComponent<UILabel>().text); // in its object
@@ -388,7 +388,8 @@ public class ShopTests
         RechargeManager recharge = OpenRecharge();
         // the other views, their grids and labels wait for their tabs; the pay list shows, the event list and its button's template don't
         Assert.All(new[] { "danObj", "leiObj", "meiObj", "exObj", "NewActivityObj", "rightBackGroundB", "goldProgress", "dGrid", "goldNum", "activityTitleLab", "activityBtnGrid", "activityBtn", "payNumTips" }, t => Assert.Null(GameObject.Find("UIRoot/RechargePanel/" + t)));
-        Client.Click("UIRoot/RechargePanel/fToggle");
+        Assert.All(new[] { "fToggle", "mToggle", "dToggle", "aToggle", "mrToggle", "exToggle" }, t => Client.Find("UIRoot/RechargePanel/payBtnGrid/" + t)); // the pay tabs' buttons, in the pay list's grid (hidden with it)
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
         Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
         Assert.Equal("1", recharge.firstLab.text);
@@ -418,7 +419,7 @@ public class ShopTests
         RechargeManager recharge = OpenRecharge();
         Assert.Equal("1", recharge.singleLab.text);
         Assert.False(recharge.missionTip.gameObject.activeSelf); // the claim popup waits for a row's click
-        Client.Click("UIRoot/RechargePanel/dToggle");
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/dToggle");
         DailyBtnScript single = Tiles<DailyBtnScript>("UIRoot/RechargePanel/danObj/dGrid").Single();
         Assert.Equal("Recharge 6 once", single.nameLab.text);
         Assert.Equal("X1000", single.GetComponentsInChildren<GoodsScript>().Single().numLab.text); // its reward, no empty tile
@@ -429,7 +430,7 @@ public class ShopTests
         Client.Until(() => !recharge.singleLab.transform.parent.gameObject.activeSelf, "the single-recharge badge hidden");
         Assert.Equal(0, Singleton<UserDataManager>.Instance.mPayOneRewardDataManager.GetOnePay);
 
-        Client.Click("UIRoot/RechargePanel/mToggle");
+        Client.Click("UIRoot/RechargePanel/payBtnGrid/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_GetReward"), card.buyBtnLab.text);
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
