@@ -3,11 +3,11 @@ using UnityEngine;
 /// <summary>
 /// Base of the item icons: while the icon is pressed, the item's tooltip (Ini/ItemInfoPanel) shows
 /// its sprite, name and description next to mBaseSprite (the icon itself when none is set), and it
-/// hides on release.
+/// hides on release. Only code sets mBaseSprite (MagicChipItem); a prefab leaves it empty.
 /// </summary>
 public class ItemBase : MonoBehaviour
 {
-    public UISprite mBaseSprite;
+    [System.NonSerialized] public UISprite mBaseSprite;
 
     /// <summary>
     /// One tooltip is shared by all icons of the scene.

@@ -19,6 +19,7 @@ public class TaskTests
         Assert.Equal("x1000", today.NumLab.text);
         Assert.Null(GameObject.Find("UIRoot/RegisterPanel/RewardBtn")); // the days' rows, no row template
         Assert.DoesNotContain(today.GetComponentsInChildren<UILabel>(), l => l.text == ""); // no VIP multiplier text on a normal day
+        Assert.Null(GameObject.Find("UIRoot/RegisterPanel/grid/RewardBtn(Clone)/GoodsSprite/mBaseSprite")); // the day's item icon, no stray sprite under it
         Click(today.gameObject);
 
         Client.Request(Opcodes.SIGN_IN_GET_REWARD);
