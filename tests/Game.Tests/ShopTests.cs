@@ -383,12 +383,16 @@ public class ShopTests
     [Fact]
     public void I10_ClaimsTheFirstRechargeReward()
     {
-        Client.EnterLobby("on 2005\n2005 0\n");
+        Client.EnterLobby("on 2005\n2005 0\n", "1600 0 i:1 i:3 i:0 i:0 i:0"); // and the spring event's notice (system mail 3)
         Client.Push("104 0 i:1 i:9 i:60");
         RechargeManager recharge = OpenRecharge();
         // the other views, their grids and labels wait for their tabs; the pay list shows, the event list and its button's template don't
         Assert.All(new[] { "danObj", "leiObj", "meiObj", "exObj", "NewActivityObj", "rightBackGroundB", "goldProgress", "dGrid", "goldNum", "activityTitleLab", "activityBtnGrid", "activityBtn", "payNumTips" }, t => Assert.Null(GameObject.Find("UIRoot/RechargePanel/" + t)));
         Assert.All(new[] { "fToggle", "mToggle", "dToggle", "aToggle", "mrToggle", "exToggle" }, t => Client.Find("UIRoot/RechargePanel/payBtnGrid/" + t)); // the pay tabs' buttons, in the pay list's grid (hidden with it)
+        Client.Click("UIRoot/RechargePanel/activityToggle");
+        Assert.Equal("Spring Event", Client.Find("UIRoot/RechargePanel/activityBtnGrid/RechargeScript(Clone)/nameLab").GetComponent<UILabel>().text);
+        Assert.False(recharge.fToggle.gameObject.activeInHierarchy || recharge.exToggle.gameObject.activeInHierarchy); // hidden with the pay list's grid
+        Client.Click("UIRoot/RechargePanel/payToggel");
         Client.Click("UIRoot/RechargePanel/payBtnGrid/fToggle");
         FirstPayManager first = Client.Find("UIRoot/RechargePanel/firstPay").GetComponent<FirstPayManager>();
         Assert.Equal(LabelDescManager.GetStr("FirstPayManager_Init_lingqu"), first.buyLab.text);
