@@ -157,6 +157,8 @@ public class CampaignTests
         Assert.Equal(Vector3.one, gates.sweepPop.transform.localScale);
         Assert.Equal("Yellow Turbans", gates.sweepPop.gateLabel.text);
         Assert.Equal("5", gates.sweepPop.sweep1CostLabel.text);
+        SweepPop pop = gates.sweepPop; // the buttons' captions: sweep counts, and no gold for a gate
+        Assert.Equal(new[] { "Sweep 1", "0 gold", "Sweep 10", "50", "0 gold" }, new[] { pop.btnDescLabel, pop.sweep1YuanbaoLabel, pop.btn10DescLabel, pop.sweep10CostLabel, pop.sweep10YuanbaoLabel }.Select(l => l.text));
         Click(gates.sweepPop.sweep1Btn.transform);
         BinaryReader sweep = Client.Request(Opcodes.GATE_SWEEP);
         Assert.Equal(1001, sweep.ReadInt32());

@@ -335,6 +335,7 @@ public class EquipmentTests
         // The three equal orbs burst, shrink, fly together and merge; the tip shows once the merged orbs have shrunk,
         // and a tap on the background collects them.
         Client.Until(() => runes.runeGamePanel.runesTips.gameObject.activeInHierarchy, "the tip after the merge");
+        Assert.Equal("Tap to collect the runes.", runes.runeGamePanel.runesTips.text);
         Client.Click("UIRoot/TigerRune/runeGamePanel/runesAnima/bgClip");
         Client.Until(() => !orbs.PrefabList.Any(o => o.gameObject.activeSelf), "the orbs collected");
         Assert.False(runes.runeGamePanel.runesTips.gameObject.activeInHierarchy);
