@@ -105,7 +105,7 @@ public class ProfileTests
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "admin");
         Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
         Engine.Frame();
-        Assert.Equal("The account may use only letters and digits.", Tip());
+        Assert.Equal("The name contains a word that is not allowed.", Tip());
         Assert.Equal("", setup.reNamePanel.GetComponent<ReNameManager>().nameInput.value);
         Assert.DoesNotContain((short)3009, Client.Sent());
     }
