@@ -126,6 +126,31 @@ public class CampaignTests
         Assert.Equal(1002, Data.mGateDataManager.mGateData.tGateId);
     }
 
+    /// <summary>
+    /// E1 With chapter 5001 won, its gate list notes it; the next chapter's first gate (1004) has a
+    /// dialogue: its lines play over the battle, one a tap, each speaker's bar in the backdrop;
+    /// after the last line nothing of it stays.
+    /// </summary>
+    [Fact]
+    public void E1_ClearedChapterAndGateDialogue()
+    {
+        Client.EnterLobby("on 402\n402 0", "400 0 i:4 i:1001 i:1 i:1 i:3 i:1002 i:1 i:1 i:3 i:1003 i:1 i:1 i:3 i:1004 i:0 i:0 i:0\n" + Troop);
+        LevelListManager gates = OpenChapter();
+        Assert.Equal("Chapter cleared!", Label(GateIn + "GatePanel/levelListManager/passTipsLabel"));
+        Client.Click(GateIn + "GatePanel/chapterListManger/grid/5002");
+        Assert.False(gates.passTipsLabel.gameObject.activeSelf);
+        Client.Click(GateIn + "GatePanel/levelListManager/grid/000");
+        Client.Click(FightPop + "ensureFightingBtn");
+        Client.Until(() => GameObject.Find("UIRoot/LeadTalkPop/back/LeftBar") != null, "the first line");
+        Assert.Equal("Zhao Yun", Label("UIRoot/LeadTalkPop/back/LeftBar/LeftName"));
+        Assert.Null(GameObject.Find("UIRoot/LeadTalkPop/back/RightBar"));
+        Client.Click("UIRoot/LeadTalkPop/Mycollider");
+        Assert.Equal("Lu Bu", Label("UIRoot/LeadTalkPop/back/RightBar/RightName"));
+        Assert.Null(GameObject.Find("UIRoot/LeadTalkPop/back/LeftBar"));
+        Client.Click("UIRoot/LeadTalkPop/Mycollider");
+        Assert.Empty(Client.Find("UIRoot/LeadTalkPop").GetComponentsInChildren<UILabel>());
+    }
+
     /// <summary>The fight popup checks stamina: short of it, it offers to buy stamina and sends nothing.</summary>
     [Fact]
     public void FightWithoutStaminaOffersToBuyIt()
