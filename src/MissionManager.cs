@@ -211,7 +211,7 @@ public class MissionManager : MonoBehaviour
             return -1;
 
         }
-        return p2.GetIsCanGetRewardInt() > p1.GetIsCanGetRewardInt() || (p2.mTaskDailyPro.tSort > p1.mTaskDailyPro.tSort && p1.GetIsCanGetRewardInt() == p2.GetIsCanGetRewardInt()) ? 1 : 0;
+        return p2.GetIsCanGetRewardInt() > p1.GetIsCanGetRewardInt() || p2.mTaskDailyPro.tSort > p1.mTaskDailyPro.tSort ? 1 : 0;
     }
 	private int SortLeagueTask(LeagueTaskData p1,LeagueTaskData p2)
     {
