@@ -8,6 +8,7 @@ using UnityEngine;
 /// <summary>
 /// A callback kept in an NGUI event list (UIButton.onClick, UIToggle.onChange, UITweener.onFinished...).
 /// </summary>
+[System.Serializable]
 public class EventDelegate
 {
     public delegate void Callback();
@@ -196,8 +197,8 @@ public class UIButton : UIButtonColor
     /// <summary>
     /// Stands in for the collider NGUI switches off to disable a button.
     /// </summary>
-    internal bool mEnabled = true;
-    string mNormalSprite;
+    [SerializeField] internal bool mEnabled = true;
+    [SerializeField] string mNormalSprite;
 
     /// <summary>
     /// False while the component is disabled, isEnabled was set false, or a collider on the object is disabled.
@@ -262,7 +263,7 @@ public class UIToggle : MonoBehaviour
     public bool optionCanBeNone;
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    bool mStartsActive;
+    [SerializeField] bool mStartsActive;
     bool mIsActive;
     bool mStarted;
 
@@ -373,9 +374,9 @@ public class UIInput : MonoBehaviour
     public UILabel label;
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    public string defaultText { get; set; } = "";
+    [field: SerializeField] public string defaultText { get; set; } = "";
 
-    string mValue = "";
+    [SerializeField] string mValue = "";
 
     public string value
     {
@@ -423,7 +424,7 @@ public class UIPopupList : MonoBehaviour
 
     public List<string> items = new List<string>();
     public List<EventDelegate> onChange = new List<EventDelegate>();
-    string mValue;
+    [SerializeField] string mValue;
 
     /// <summary>
     /// Choosing another item runs onChange.
@@ -461,8 +462,8 @@ public class UIPopupList : MonoBehaviour
 public class UIProgressBar : MonoBehaviour
 {
     [SerializeField] protected UIWidget mFG;
-    float mValue = 1f;
-    float mAlpha = 1f;
+    [SerializeField] float mValue = 1f;
+    [SerializeField] float mAlpha = 1f;
 
     public UIWidget foregroundWidget { get { return mFG; } set { mFG = value; ForceUpdate(); } }
 

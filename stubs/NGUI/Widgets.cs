@@ -53,15 +53,15 @@ public class UIWidget : UIRect
 /// </summary>
 public class UIBasicSprite : UIWidget
 {
-    float mFillAmount = 1f;
+    [SerializeField] float mFillAmount = 1f;
     public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 }
 
 public class UISprite : UIBasicSprite
 {
     public UIAtlas atlas { get; set; }
-    public string spriteName { get; set; } = "";
-    public Vector4 border { get; set; }
+    [field: SerializeField] public string spriteName { get; set; } = "";
+    [field: SerializeField] public Vector4 border { get; set; }
 
     /// <summary>
     /// NGUI sizes the widget to the sprite's pixels; there are no pixels here, so the size stays.
@@ -71,13 +71,13 @@ public class UISprite : UIBasicSprite
 
 public class UITexture : UIBasicSprite
 {
-    public Texture mainTexture { get; set; }
+    [field: SerializeField] public Texture mainTexture { get; set; }
     public Rect uvRect = new Rect(0f, 0f, 1f, 1f);
 }
 
 public class UI2DSprite : UIBasicSprite
 {
-    public Sprite sprite2D { get; set; }
+    [field: SerializeField] public Sprite sprite2D { get; set; }
 
     /// <summary>
     /// The size stays: there are no pixels to match.
@@ -87,7 +87,7 @@ public class UI2DSprite : UIBasicSprite
 
 public class UILabel : UIWidget
 {
-    string mText = "";
+    [SerializeField] string mText = "";
     public int fontSize = 16;
 
     /// <summary>
@@ -111,8 +111,8 @@ public class UIPanel : UIRect
     /// <summary>
     /// How far the view has been scrolled: SpringPanel moves the panel and shifts this the other way.
     /// </summary>
-    internal Vector2 clipOffset;
-    float mAlpha = 1f;
+    [SerializeField] internal Vector2 clipOffset;
+    [SerializeField] float mAlpha = 1f;
 
     public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 
@@ -182,6 +182,7 @@ public class UIPanel : UIRect
     void OnDisable() { list.Remove(this); }
 }
 
+[Serializable]
 public class UISpriteData
 {
     public string name;
@@ -209,7 +210,7 @@ public class UISpriteAnimation : MonoBehaviour
     public Action playEndDelegate;
     public UISprite mSprite { get; protected set; }
 
-    string mPrefix = "";
+    [SerializeField] string mPrefix = "";
     readonly List<string> mSpriteNames = new List<string>();
     float mDelta;
     int mIndex;

@@ -614,11 +614,23 @@ namespace UnityEngine
             return c;
         }
 
+        /// <summary>
+        /// Copies the fields the host serializes (public or [SerializeField], not [NonSerialized], of a type it can
+        /// serialize); every other field of the clone keeps what its own initializer gave it.
+        /// </summary>
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             for (Type t = from.GetType(); t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Declared))
-                    if (!typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(to, Remap(f.GetValue(from), map));
+                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false)
+                        && !f.IsInitOnly && Serializable(ElementType(f.FieldType) ?? f.FieldType)) f.SetValue(to, Remap(f.GetValue(from), map));
+        }
+
+        /// <summary>A value the host serializes (alone or as an array's or list's element): a primitive, enum, string, engine object or value, or a [Serializable] type of the game's.</summary>
+        static bool Serializable(Type t)
+        {
+            return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Namespace == "UnityEngine" && t.IsValueType
+                || (t.Attributes & TypeAttributes.Serializable) != 0 && t.Assembly == typeof(Object).Assembly && !typeof(Delegate).IsAssignableFrom(t);
         }
 
         /// <summary>References into the cloned hierarchy point at the clones; arrays and lists are copied.</summary>

@@ -80,6 +80,10 @@ public class TaskTests
         Assert.Equal("2", LobbyManager.Instance.lobbyBtnTipsLabel.text);
         Client.Click("LobbyManager/MissionBtn");
         Engine.Run(0.5f);
+        Client.Click("UIRoot/MissionPanel/closeBtn"); // reopened, the panel starts with rows of its own
+        Engine.Run(1);
+        Client.Click("LobbyManager/MissionBtn");
+        Engine.Run(0.5f);
         MissionManager panel = Client.Find("UIRoot/MissionPanel").GetComponent<MissionManager>();
         Assert.Equal("1", panel.mainTaskNumLabel.text);
 
