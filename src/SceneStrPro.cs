@@ -1,6 +1,6 @@
 /// <summary>
-/// A translated scene text. Row layout: key, text. Both are trimmed, so a Windows line end does
-/// not stay on the text.
+/// A translated scene text. Row layout: key, text. The key is trimmed; the text loses only a line end,
+/// since callers join it to a value and its own spaces stay.
 /// </summary>
 public class SceneStrPro
 {
@@ -12,6 +12,6 @@ public class SceneStrPro
         string[] split = text.Split('\t');
         int idx = 0;
         tStrName = split[idx++].Trim();
-        tValue = split[idx++].Trim();
+        tValue = split[idx++].TrimEnd('\r', '\n');
     }
 }

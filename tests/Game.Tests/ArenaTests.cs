@@ -154,7 +154,7 @@ public class ArenaTests
 
         Assert.Equal("500", Text("UIRoot/ArenaInPanel/ArenaPop/arenaGetReward/silverLabel"));
         Assert.Equal("30", Text("UIRoot/ArenaInPanel/ArenaPop/arenaGetReward/prestigeLabel"));
-        Assert.EndsWith("130", Text("UIRoot/ArenaInPanel/ArenaPop/currentPrestigeLabel"));
+        Assert.Equal("Prestige: 130", Text("UIRoot/ArenaInPanel/ArenaPop/currentPrestigeLabel")); // the text keeps its own space
         Assert.Equal(1765086400, Data.mArenaDataManager.selfArenaShowData.mRewardCd);
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001/GetRewardBtn"));
     }
@@ -348,8 +348,8 @@ public class ArenaTests
         ArenaInManager arena = OpenArenaIn();
         Client.Click("UIRoot/ArenaInPanel/centerPanel/ChipPlunderBtn");
         Shown("UIRoot/ArenaInPanel/RobPanel");
-        Assert.Equal("Attempts:5/5", Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel"));
-        Assert.Equal("Protected:00:00:00", Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel"));
+        Assert.Equal("Attempts: 5/5", Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel"));
+        Assert.Equal("Protected: 00:00:00", Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel"));
 
         RobManager rob = Client.Find("UIRoot/ArenaInPanel/RobPanel").GetComponent<RobManager>();
         RobHeroScript zhaoYun = rob.GetComponentsInChildren<RobHeroScript>().Single(h => h.mRobManager == rob && h.name.text == "Zhao Yun");
@@ -407,7 +407,7 @@ public class ArenaTests
         Assert.Equal(string.Format(LabelDescManager.GetStr("RobManager_BuyPlunderCountEnsure"), 10), Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request(Opcodes.CHIP_PLUNDER_BUY_ATK_NUM);
-        Client.Until(() => Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel") == "Attempts:5/5", "the attempts");
+        Client.Until(() => Text("UIRoot/ArenaInPanel/RobPanel/chipPlunderInfo/countLabel") == "Attempts: 5/5", "the attempts");
         Assert.DoesNotContain((short)Opcodes.CHIP_PLUNDER_GET_LIST, Client.Sent());
 
         Click(zhaoYun.gameObject);
@@ -424,7 +424,7 @@ public class ArenaTests
         Assert.Equal("Spend 10 gold for shard protection?", Text("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
         Client.Request((Opcodes)7104); // CHIP_PLUNDER_BUY_CD (no Opcodes member)
-        Client.Until(() => Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel") == "Protected:" + TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765003600), "HH:mm:ss"), "the protection time");
+        Client.Until(() => Text("UIRoot/ArenaInPanel/RobPanel/chipProtectInfo/timeLabel") == "Protected: " + TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765003600), "HH:mm:ss"), "the protection time");
     }
 
     /// <summary>

@@ -595,7 +595,7 @@ public class HeroTests
         EnterLobby(souls + "\n400 0 i:1 i:1002 i:1 i:1 i:3\n804 0 i:2 i:3001 i:1 i:0 i:105 i:1 i:0",
             "on 403\n404 0 i:2 i:1 i:5 i:3 i:50 i:1 i:5 i:3 i:50\n403 0\non 3601\n" + souls.Replace("i:1 i:1 i:0", "i:1 i:1 i:1") + "\n807 0 i:2 i:3001 i:105\n804 0 i:1 i:101 i:9 i:0\n3601 0");
         StarSoulManager star = OpenStarSouls();
-        Assert.StartsWith("1/1", star.layLabel.text);
+        Assert.Equal("1/1 layers", star.layLabel.text);
         Assert.True(star.position[0].isOpen);
         Assert.True(star.position[1].light.activeSelf);
         Assert.False(star.tip.gameObject.activeSelf || star.tip2.gameObject.activeSelf); // the tips wait for a click

@@ -50,7 +50,7 @@ public class ProfileTests
         EnterLobby();
         SetupManager setup = ClickSettings();
         Assert.Equal("Liubei", setup.nameLab.text);
-        Assert.Equal("ID:10001", setup.IDLab.text);
+        Assert.Equal("ID: 10001", setup.IDLab.text);
         Assert.Equal("Stamina: 69/69", setup.muscleLab.text);
         Assert.Equal("hero_101", setup.ImgReturn());
 
@@ -122,15 +122,15 @@ public class ProfileTests
         Client.Click("UIRoot/SetupPanel/systemBtn");
         Engine.Frame();
         SoundScript sound = setup.soundPanel.GetComponent<SoundScript>();
-        Assert.Equal("Music:on", sound.musicLab.text);
-        Assert.Equal("Skill effects:on", sound.effectLab.text);
+        Assert.Equal("Music: on", sound.musicLab.text);
+        Assert.Equal("Skill effects: on", sound.effectLab.text);
 
         Client.Click("UIRoot/SetupPanel/soundPanel/musicBtn");
         Client.Click("UIRoot/SetupPanel/soundPanel/soundBtn");
         Client.Click("UIRoot/SetupPanel/soundPanel/speakBtn");
-        Assert.Equal("Music:off", sound.musicLab.text);
-        Assert.Equal("Sound:off", sound.soundLab.text);
-        Assert.Equal("Voice:off", sound.speakLab.text);
+        Assert.Equal("Music: off", sound.musicLab.text);
+        Assert.Equal("Sound: off", sound.soundLab.text);
+        Assert.Equal("Voice: off", sound.speakLab.text);
         Assert.False(AudioManager.Instance.BackGroudMusicSwitch);
         Assert.False(AudioManager.Instance.SoundSwitch);
         Assert.False(AudioManager.Instance.HeroSpeakSwitch);
@@ -147,7 +147,7 @@ public class ProfileTests
         BinaryReader req = Client.Request((Opcodes)3008);
         Assert.Equal((int)AttrType.ATTR_IS_CLOSS_SKILL_EFFECT, req.ReadInt32());
         Assert.Equal(1, req.ReadInt32());
-        Assert.Equal("Skill effects:off", sound.effectLab.text);
+        Assert.Equal("Skill effects: off", sound.effectLab.text);
         Assert.Equal(1, Data.mUserAttr.GetAttr(AttrType.ATTR_IS_CLOSS_SKILL_EFFECT));
 
         Client.Click("UIRoot/SetupPanel/soundPanel/grayBagd");

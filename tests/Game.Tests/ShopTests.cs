@@ -368,7 +368,7 @@ public class ShopTests
         Client.Click("UIRoot/RechargePanel/payBtnGrid/mToggle");
         MonthScript card = Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard").GetComponent<MonthScript>();
         Assert.Equal(LabelDescManager.GetStr("MonthScript_BuyMounthCard"), card.buyBtnLab.text);
-        Assert.Equal("Today's gold:0", Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/myGoldObj/myGold").GetComponent<UILabel>().text); // in its object
+        Assert.Equal("Today's gold: 0", Client.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/myGoldObj/myGold").GetComponent<UILabel>().text); // in its object
         Assert.Null(GameObject.Find("UIRoot/RechargePanel/rechPanelObj/MonthCard/tipsBtn")); // the reward tips' close waits with them
         Client.Click("UIRoot/RechargePanel/rechPanelObj/MonthCard/buyBtn");
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
