@@ -236,9 +236,10 @@ public class ActivityTests
     {
         // PRACTICE_TOWER_USER_INFO: best stars, free resets, stars now, layer, gate, status
         // (5 not entered, 1 climbing), layer reward, resets bought. The win brings floor 1's record
-        // (PRACTICE_TOWER_TODAY_CHANGE: count, then (PracticeTowerPro 4: floor 1, 2 stars; 3 unused)) and floor 2.
-        EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:5 i:0 i:0",
-            "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7603 0 i:1 i:4 i:0 i:0 i:0\n7604 0 i:2 i:1 i:2 i:1 i:2 i:1 i:0 i:0\n7608 0");
+        // (PRACTICE_TOWER_TODAY_CHANGE: count, then (PracticeTowerPro 2: floor 1, 2 stars; 3 unused)) and floor 2.
+        // The history (PRACTICE_TOWER_HISTORY_INIT) holds floors 1 and 2 cleared at three stars (PracticeTowerPro 3 and 6).
+        EnterLobby("7604 0 i:0 i:1 i:0 i:1 i:1 i:5 i:0 i:0\n7600 0 i:2 i:3 i:0 i:0 i:0 i:6 i:0 i:0 i:0",
+            "on 7607\n7604 0 i:0 i:1 i:0 i:1 i:1 i:1 i:0 i:0\n7607 0\non 7606\n7606 0\non 7608\n907 0 i:1 i:5 i:14 i:30\n7603 0 i:1 i:2 i:0 i:0 i:0\n7604 0 i:2 i:1 i:2 i:1 i:2 i:1 i:0 i:0\n7608 0");
 
         OpenActivity(4);
         Client.Request(Opcodes.PRACTICE_TOWER_ENTER);
@@ -249,6 +250,10 @@ public class ActivityTests
         Assert.Equal("Floor 2", tower.practiceGateInfoList[1].gateLabel.text);
         Assert.True(tower.practiceGateInfoList[0].currentTips.activeSelf);
         Assert.All(tower.practiceGateInfoList, g => Assert.DoesNotContain(g.stars, s => s.activeInHierarchy)); // no floor's record yet: no stars
+        Assert.Equal("Sweep", tower.resetOrSweepLabel.text); // on floor 1, the climb may sweep past the floors of the history
+        Click(tower.reSetOrSweepBtn.transform);
+        Assert.Equal("Sweep to floor 2", Label("UIRoot/PlotPanel/PracticeTowerPanel/PracticeSweepPanel/infoLabel"));
+        Client.Click("UIRoot/PlotPanel/PracticeTowerPanel/PracticeSweepPanel/returnBtn");
 
         Click(tower.practiceGateInfoList[0]);
         Assert.Equal("Floor 1", Label("UIRoot/SelectPracticeLevelPanel/levelShowLabel"));
@@ -259,7 +264,7 @@ public class ActivityTests
         Engine.Frame();
         Assert.Equal("Hard", Label("UIRoot/EnsureFightingPop/gateLabel"));
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
-        Assert.Equal(5, Client.Request(Opcodes.PRACTICE_TOWER_START_BATTLE).ReadInt32());
+        Assert.Equal(3, Client.Request(Opcodes.PRACTICE_TOWER_START_BATTLE).ReadInt32());
 
         Client.SetUpBattle();
         Assert.Equal(1, Client.BattleResult(Opcodes.PRACTICE_TOWER_BATTLE_OVER).ReadInt32());
