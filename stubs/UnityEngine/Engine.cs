@@ -467,9 +467,14 @@ namespace UnityEngine
             List<FieldInfo> list = new List<FieldInfo>();
             for (Type t = type; t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Declared))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly
-                        && (Fillable(f.FieldType) || ElementType(f.FieldType) != null)) list.Add(f);
+                    if (Serialized(f) && (Fillable(f.FieldType) || ElementType(f.FieldType) != null)) list.Add(f);
             return fillFields[type] = list.ToArray();
+        }
+
+        /// <summary>A field the host serializes by its declaration: public or [SerializeField], not [NonSerialized], not readonly.</summary>
+        static bool Serialized(FieldInfo f)
+        {
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
         }
 
         /// <summary>Components added while a table row is built; they are filled once the row's lines are applied.</summary>
@@ -622,8 +627,7 @@ namespace UnityEngine
         {
             for (Type t = from.GetType(); t != null && t.Namespace != "UnityEngine"; t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Declared))
-                    if ((f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false)
-                        && !f.IsInitOnly && Serializable(ElementType(f.FieldType) ?? f.FieldType)) f.SetValue(to, Remap(f.GetValue(from), map));
+                    if (Serialized(f) && Serializable(ElementType(f.FieldType) ?? f.FieldType)) f.SetValue(to, Remap(f.GetValue(from), map));
         }
 
         /// <summary>A value the host serializes (alone or as an array's or list's element): a primitive, enum, string, engine object or value, or a [Serializable] type of the game's.</summary>
