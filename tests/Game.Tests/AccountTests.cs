@@ -247,6 +247,7 @@ public class AccountTests
         Assert.Null(GameObject.Find("LoginManager/serverListPop/ServerBtn")); // no button templates
         Assert.Null(GameObject.Find("LoginManager/serverListPop/classListBtn"));
 
+        Assert.Equal("1--10", Client.Find("LoginManager/serverListPop/classListGrid/0001Server").GetComponent<ClassListBtnScript>().numLab.text);
         Client.Click("LoginManager/serverListPop/classListGrid/0001Server");
         Assert.Equal("Servers 1 - 10", list.areaLab.text);
         Assert.Equal("Server 2", Client.Find("LoginManager/serverListPop/serversGrid/0001").GetComponent<ServerInfo>().serverName.text);
