@@ -454,6 +454,7 @@ public class ArenaInManager : MonoBehaviour
     public void RefreshBaseInfo()
     {
         // Uses the string form so OnReceive and the else branch can stop it by the same name.
+        StopCoroutine("UpdateTimeCount");
         StartCoroutine("UpdateTimeCount");
     }
 
