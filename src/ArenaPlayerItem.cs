@@ -179,6 +179,7 @@ public class ArenaPlayerItem : MonoBehaviour {
                 // re-enters Fighting.
                 if (isWaitingEnter)
                 {
+                    isWaitingEnter = false;
                     Fighting(gameObject);
                 }
                 break;
