@@ -140,13 +140,21 @@ public class ChatManager : MonoBehaviour
         {
             case Opcodes.CHAT_MSG_ADD_ONE:
                 ChatMsg chatMsg = Singleton<UserDataManager>.Instance.mChatDataManager.mAddOneMsg.chatMsg;
-                // A new message is shown when it belongs to the current channel, or on every
-                // message while ALL is shown.
+                // A new message is shown when it belongs to the current channel, when it is a
+                // country, guild or team message while world is shown, or on every message while
+                // ALL is shown.
                 if (chatMsg.mChannelTypeEnum == mCurShow)
                 {
                     mChatInput.AddChatMsg(chatMsg);
                 }
                 else if (mCurShow == ChannelTypeEnum.CHANNEL_TYPE_ALL)
+                {
+                    mChatInput.AddChatMsg(chatMsg);
+                }
+                else if (mCurShow == ChannelTypeEnum.CHANNEL_TYPE_WORLD
+                    && (chatMsg.mChannelTypeEnum == ChannelTypeEnum.CHANNEL_TYPE_COUNTRY
+                        || chatMsg.mChannelTypeEnum == ChannelTypeEnum.CHANNEL_TYPE_LEAGUE
+                        || chatMsg.mChannelTypeEnum == ChannelTypeEnum.CHANNEL_TYPE_TEAM))
                 {
                     mChatInput.AddChatMsg(chatMsg);
                 }
