@@ -50,6 +50,9 @@ public class Combo3Manager : MonoBehaviour {
         if (null == heroTween) {
             heroTween = heroTex.GetComponent<TweenPosition>();
         }
+        if (null == m_Panel) {
+            m_Panel = GetComponent<UIPanel>();
+        }
         // The hero slides in from x -1000 (self) or 1000 (enemy), mirrored for self and tilted
         // ±18.4°. The whole group is tilted the opposite way by 4.6°.
         heroTween.from = new Vector3(isSelf ? -1000 : 1000, -156, 3);
