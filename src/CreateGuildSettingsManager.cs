@@ -80,10 +80,11 @@ public class CreateGuildSettingsManager : MonoBehaviour
         int needNum =
                 Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(
                     IntProEnum.INT_LEAGUE_CREATE_NEED_SLIVER);
-        if (GlobalModule.Instance.IsRequestEnough(AttrType.ATTR_SILVER, needNum))
+        int lv;
+        // lvInput must hold an integer; on empty or other text nothing is sent.
+        if (GlobalModule.Instance.IsRequestEnough(AttrType.ATTR_SILVER, needNum) && int.TryParse(lvInput.value, out lv))
         {
-            // lvInput must hold an integer; int.Parse throws on empty or other text.
-            Singleton<SendPacket>.Instance.LEAGUE_CREATE(LeagueCreateModeEnum.LeagueCreateModeEnumSliver, guildNameInput.value, guildNewsInput.value, (LeagueEnterConditionEnum)selectTp, int.Parse(lvInput.value));
+            Singleton<SendPacket>.Instance.LEAGUE_CREATE(LeagueCreateModeEnum.LeagueCreateModeEnumSliver, guildNameInput.value, guildNewsInput.value, (LeagueEnterConditionEnum)selectTp, lv);
         }
     }
     private void CreateByGold(GameObject sender)
@@ -96,9 +97,10 @@ public class CreateGuildSettingsManager : MonoBehaviour
         int needNum =
                 Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(
                     IntProEnum.INT_LEAGUE_CREATE_NEED_GOLD);
-        if (GlobalModule.Instance.IsGoldEnough(needNum))
+        int lv;
+        if (GlobalModule.Instance.IsGoldEnough(needNum) && int.TryParse(lvInput.value, out lv))
         {
-            Singleton<SendPacket>.Instance.LEAGUE_CREATE(LeagueCreateModeEnum.LeagueCreateModeEnumGold, guildNameInput.value, guildNewsInput.value, (LeagueEnterConditionEnum)selectTp, int.Parse(lvInput.value));
+            Singleton<SendPacket>.Instance.LEAGUE_CREATE(LeagueCreateModeEnum.LeagueCreateModeEnumGold, guildNameInput.value, guildNewsInput.value, (LeagueEnterConditionEnum)selectTp, lv);
         }
     }
 
