@@ -449,6 +449,7 @@ public class DailyBtnScript : MonoBehaviour {
 		img.spriteName = payOneReward.mPayOneRewardPro.mRuleRewardPro.mRewardGoodProList[0].mCard.GetImg();
 		if (payOneReward.mPayOneRewardPro.mRuleRewardPro.mRewardGoodProList[0].mCard.GetTableType() == TableType.TABLE_TYPE_HERO) {
 			mHeroPro = payOneReward.mPayOneRewardPro.mRuleRewardPro.mRewardGoodProList[0].mCard as HeroPro;
+			mRewardGoodPro = payOneReward.mPayOneRewardPro.mRuleRewardPro.mRewardGoodProList[0];
 		}
 		foreach (Transform item in grid.transform) {
 			Destroy(item.gameObject);
