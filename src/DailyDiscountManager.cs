@@ -20,6 +20,10 @@ public class DailyDiscountManager : MonoBehaviour
     public void Init()
     {
         DailyGoodsDiscountPro tDailyGoodsDiscountPro = Singleton<UserDataManager>.Instance.mDailyDiscountDataManager.GetDailyGoodsDiscountPro();
+        if (tDailyGoodsDiscountPro == null)
+        {
+            return;
+        }
         // Prices, the daily count and the limit are read fresh on each call, so re-running Init
         // after a purchase refreshes every label.
         nowPriceLab.text = tDailyGoodsDiscountPro.tNowCostGold.ToString();
@@ -70,6 +74,10 @@ public class DailyDiscountManager : MonoBehaviour
     void EnsureBuyClick(GameObject aSender)
     {
         DailyGoodsDiscountPro tDailyGoodsDiscountPro = Singleton<UserDataManager>.Instance.mDailyDiscountDataManager.GetDailyGoodsDiscountPro();
+        if (tDailyGoodsDiscountPro == null)
+        {
+            return;
+        }
         int tNowPrice = tDailyGoodsDiscountPro.tNowCostGold;
         int tVipLimit = tDailyGoodsDiscountPro.tVipLimit;
         // Blocks when the VIP level is at or below tVipLimit, so buying needs a level strictly
