@@ -21,10 +21,21 @@ public class DebrisChangeManager : MonoBehaviour
         int useTimes = Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_DAILY_CHIP_EXCHANGE_NUM);
 
         // Price tiers are keyed by the next exchange number (uses so far + 1). When no tier exists
-        // for it, numPro keeps the tier from the previous call.
+        // for it, numPro keeps the tier from the previous call, or on the first call takes the
+        // nearest lower tier.
         if (Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic.ContainsKey(useTimes + 1))
         {
             numPro = Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic[useTimes + 1];
+        }
+        else if (numPro == null)
+        {
+            for (int n = useTimes; n > 0 && numPro == null; n--)
+            {
+                if (Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic.ContainsKey(n))
+                {
+                    numPro = Singleton<UserDataManager>.Instance.downLoadDataManager.mChipExchangeNumProDic[n];
+                }
+            }
         }
         priceLab.text = LabelDescManager.GetStr("DebrisChangeManager_Init_priceLab") + " " + numPro.tCostContribution.ToString();
         myContributionLab.text = LabelDescManager.GetStr("DebrisChangeManager_Init_myContributionLab") + " " + Singleton<UserDataManager>.Instance.mLeagueDataManager.GetSelfLeagueUser().tContribute.ToString();
