@@ -141,11 +141,13 @@ public class DestinyGamePart : MonoBehaviour
     /// </summary>
     void OnBigBtn(GameObject btn)
     {
+        UnBigSmallBtn(false);
         bigGou.SetActive(true);    
         Singleton<SendPacket>.Instance.FATE_DICE(DestinyManager.Instance.heroPro.tId, true);
     }
     void OnSmallBtn(GameObject btn)
     {
+        UnBigSmallBtn(false);
         smallGou.SetActive(true);
         Singleton<SendPacket>.Instance.FATE_DICE(DestinyManager.Instance.heroPro.tId, false);
     }
