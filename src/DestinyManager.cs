@@ -374,6 +374,7 @@ public class DestinyManager : MonoBehaviour
             if (powNowText > powNow)
             {
                 powNowText = powNow;
+                SetBar();
             }
             else
             {
