@@ -88,7 +88,7 @@ public class Donations : MonoBehaviour {
         if (Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_LEAGUE_CONTRIBUTE) != middleContribute)
         {
             // The gap is split into 20 steps; e.g. going from 100 to 300 adds 10 per step.
-            int add = (Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_LEAGUE_CONTRIBUTE) - middleContribute) / 20;
+            int add = Mathf.Max(1, (Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_LEAGUE_CONTRIBUTE) - middleContribute) / 20);
             // Stopping by name only affects coroutines that were started by name.
             StopCoroutine("ContributeAddSlow");
             StartCoroutine(ContributeAddSlow(add));
