@@ -329,7 +329,7 @@ public class EnsurePopManager : MonoBehaviour
 		muscleNumLabel.text = gatePro.tCostMuscle.ToString();
 		rewardShow.Init(gatePro);
 		timeLabel.text = TimeManager.GetTimeString(0,"HH:mm:ss");
-		if (gateData.tCd < TimeManager.GetEpochSyn())
+		if (gateData.tCd <= TimeManager.GetEpochSyn())
 		{
 		}
 		else
