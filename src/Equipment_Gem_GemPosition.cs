@@ -130,6 +130,7 @@ public class Equipment_Gem_GemPosition : MonoBehaviour {
     void GetChange()
     {
         
+        GemData oldGem = gemData;
         gemData = data;
         Icon.spriteName = data.mGemPro.tImg;
 
@@ -139,9 +140,10 @@ public class Equipment_Gem_GemPosition : MonoBehaviour {
         {
             foreach (var item in equipment_Gem.gemDict)
             {
-                if (item.Value == gemData)
+                if (item.Value == oldGem)
                 {
                     equipment_Gem.gemDict[item.Key] = gemData;
+                    break;
                 }
             }
         }
