@@ -148,7 +148,7 @@ public class FairArenaDataManager
             return true;
         }
         //今天结算时间还未到 无法领取
-        if ((tNowTime > tFairArenaProEndTime) && (tNowTime < tFairArenaProBeginTime))
+        if ((tNowTime > tFairArenaProBeginTime) && (tNowTime < tFairArenaProEndTime))
         {
             return false;
         }
@@ -289,12 +289,13 @@ public class FairArenaDataManager
 		}
 
         Debug.LogError(curFairArenaTroopSeatList.Count);
-        // The logging reads the hero and the first two skills of every seat and throws if any seat
-        // has a null hero or fewer than two skills.
+        // The logging reads the hero and the first two skills of every seat, printing a placeholder
+        // when a seat has a null hero or fewer than two skills.
         foreach (var item in curFairArenaTroopSeatList)
         {
-            Debug.LogError(item.tId + " " + item.tSeatId + " " + item.mHeroNamePro.tId + " " + item.mFairSkillList[0].mSkillPro.tId
-                + " " + item.mFairSkillList[1].mSkillPro.tId);
+            Debug.LogError(item.tId + " " + item.tSeatId + " " + (item.mHeroNamePro != null ? item.mHeroNamePro.tId.ToString() : "-")
+                + " " + (item.mFairSkillList.Count > 0 ? item.mFairSkillList[0].mSkillPro.tId.ToString() : "-")
+                + " " + (item.mFairSkillList.Count > 1 ? item.mFairSkillList[1].mSkillPro.tId.ToString() : "-"));
         }
 	}
 
