@@ -43,9 +43,19 @@ public class FairArenaPro
 
         tId = int.Parse(strArray[i++].Trim());
 
-        // Only the id and the play description are read. The thirteen columns in between are
-        // skipped, so the other fields stay 0.
-        i += 13;
+        tWeekDay = int.Parse(strArray[i++].Trim());
+        tStartTime1 = int.Parse(strArray[i++].Trim());
+        tEndTime1 = int.Parse(strArray[i++].Trim());
+        tStartTime2 = int.Parse(strArray[i++].Trim());
+        tEndTime2 = int.Parse(strArray[i++].Trim());
+        tType = int.Parse(strArray[i++].Trim());
+        tEnterRank = int.Parse(strArray[i++].Trim());
+        tRandomRankMin = int.Parse(strArray[i++].Trim());
+        tRankomRankMax = int.Parse(strArray[i++].Trim());
+        tRandomAddUser = int.Parse(strArray[i++].Trim());
+        tEnterLv = int.Parse(strArray[i++].Trim());
+        tIsOpen = int.Parse(strArray[i++].Trim());
+        tAutoOpenTime = int.Parse(strArray[i++].Trim());
 
         //玩法介绍
         tPlayDesc = (strArray[i++].Trim()).ToString();
