@@ -260,9 +260,9 @@ public class FightingManager : MonoBehaviour
         StartCoroutine(StartFighting());
 
         Resources.UnloadUnusedAssets();
-        // isAutoFighting is forced to true here, overriding the level check above, after the first
-        // turn's coroutine has been started.
-        isAutoFighting = true;
+        // isAutoFighting is set again here from the level check and saved setting above, after the
+        // first turn's coroutine has been started.
+        isAutoFighting = currentLv >= autoOpenLv && Singleton<UserDataManager>.Instance.mUserAttr.tIsOpenAutoBattle == 1;
 
         // A fair arena battle opened outside the fight view sends a win right away.
         if (GlobalModule.Instance.playerFightingWith == FightingWith.FairArena && Singleton<UserDataManager>.Instance.mFairArenaDataManager.mFairArenaViewStatusEnum != FairArenaViewStatusEnum.FairArenaViewStatusEnumFight)
@@ -951,6 +951,11 @@ public class FightingManager : MonoBehaviour
 
         //多波刷新延迟1秒
         yield return new WaitForSeconds(1);
+
+        if (isShowWinOrLosePanel)
+        {
+            yield break;
+        }
 
         // A quit prompt still open when the battle ends is closed, so it cannot act on a finished
         // battle.
