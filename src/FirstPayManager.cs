@@ -158,8 +158,9 @@ public class FirstPayManager : MonoBehaviour
 		if(mHeroPro != null)
 		{
 			GameObject showSkill = PopViewManager.CreatePopPanel("Lobby/ShowHeroSkill");
-			// The star level comes from the hero reward entry kept in Init.
-			showSkill.GetComponent<ShowHeroSkillManager>().Init(mHeroPro,mRewardGoodPro.tStarLv);
+			// The star level comes from the hero reward entry kept in Init; a chip alone keeps none
+			// and shows star 0.
+			showSkill.GetComponent<ShowHeroSkillManager>().Init(mHeroPro,mRewardGoodPro != null ? mRewardGoodPro.tStarLv : 0);
 		}
 		else
 		{
