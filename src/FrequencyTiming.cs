@@ -35,7 +35,7 @@ public class FrequencyTiming : MonoBehaviour
 
     /// <summary>
     /// Each pass starts a fresh coroutine and ends, so ticking continues until StopAllCoroutines in
-    /// OnDisable. Extra StartCoroutine calls from OnReceive add further parallel chains.
+    /// OnDisable.
     /// </summary>
     IEnumerator TimeCountDown()
     {
@@ -45,8 +45,8 @@ public class FrequencyTiming : MonoBehaviour
         // current at that moment.
         int remainTime = GetRemainTime ();
         StartCoroutine (TimeCountDown ());
-        // currentCount and maxCount are only set for DevilEnergy in RefreshLabel; for other types
-        // both stay 0 and no refill request is sent from here.
+        // currentCount and maxCount are only set for DevilEnergy and ArenaChallengeCount in
+        // RefreshLabel; for other types both stay 0 and no refill request is sent from here.
         if (remainTime <= 0 && currentCount < maxCount) {
             SenderToServer ();
         }
@@ -114,6 +114,8 @@ public class FrequencyTiming : MonoBehaviour
             break;
         case FrequcencyType.ArenaChallengeCount:
             string currentNum =Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_ARENA_ATK_NUM) + "/" + Singleton<UserDataManager>.Instance.downLoadDataManager.mIntProList[IntProEnum.INT_ARENA_INIT_ATK_NUM].tValue;
+            currentCount = Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_ARENA_ATK_NUM);
+            maxCount = Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.INT_ARENA_INIT_ATK_NUM);
             string strTime = TimeManager.GetTimeString(GetRemainTime(), "HH:mm:ss");
             this.timeLabel.text = string.Format(LabelDescManager.GetStr ("ArenaInManager_UpdateTimeCount_timeLabel"), currentNum, strTime);
             // Once the cooldown has run out, the countdown text is replaced by the plain count.
@@ -253,17 +255,17 @@ public class FrequencyTiming : MonoBehaviour
     void OnReceive(Opcodes opCode) {
         switch (opCode) {
         case Opcodes.USER_ENERGY_RECOVER:
-        // Recovering or buying energy restarts the countdown so the label updates at once instead
+        // Recovering or buying energy refreshes the label so it updates at once instead
         // of waiting for the next tick.
         case Opcodes.DEVIL_BUY_ENERGY:
             if (frequcencyType == FrequcencyType.DevilEnergy) {
-                StartCoroutine (TimeCountDown ());
+                RefreshLabel ();
             }
             break;
         case Opcodes.ARENA_BUY_ATK_NUM:
         case Opcodes.ARENA_ATK_NUM_RECOVER:
                 if(frequcencyType == FrequcencyType.ArenaChallengeCount) {
-                    StartCoroutine(TimeCountDown());
+                    RefreshLabel();
                 }
             break;
         case Opcodes.CHIP_PLUNDER_BUY_ATK_NUM:
@@ -275,7 +277,7 @@ public class FrequencyTiming : MonoBehaviour
             break;
         case Opcodes.KIT_BAG_MAGIC_CHIP_PLUNDER_BUG_CD:
             if(frequcencyType == FrequcencyType.MagicChipProtect) {
-                StartCoroutine(TimeCountDown());
+                RefreshLabel();
             }
             Debuger.LogError(Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_MAGIC_CHIP_PLUNDER_CD));
             break;
