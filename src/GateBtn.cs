@@ -419,7 +419,7 @@ public class GateBtn : MonoBehaviour {
 
 	/// <summary>
 	/// Every enabled button gets the reply; only ones with a waiting flag set act on it, and the
-	/// flags are not cleared here.
+	/// flag is cleared as it is handled.
 	/// </summary>
 	private void OnReceive(Opcodes protocolID)
 	{
@@ -429,10 +429,12 @@ public class GateBtn : MonoBehaviour {
         {
 				if(isWaitingElite)
 				{
+					isWaitingElite = false;
 					EnterElite();
 				}
 				if(isWaitingSweep)
 				{
+					isWaitingSweep = false;
                     NewEliteManager.Instance.sweepPanel.Init(eliteData);
 				}
 				break;
