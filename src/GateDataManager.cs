@@ -198,7 +198,7 @@ public class GateDataManager
             GateChapterReward gateChapterReward = null;
             // A chapter's tiers are created and linked when its first gate arrives, without claim
             // flags. InitGateChapterReward fills those in.
-            if (!mGateChapterRewardDic.ContainsKey(gateData.mGatePro.tChapterId))
+            if (gateData.mGatePro != null && !mGateChapterRewardDic.ContainsKey(gateData.mGatePro.tChapterId))
             {
                 gateChapterReward = new GateChapterReward();
                 gateChapterReward.mGateChapterPro = Singleton<UserDataManager>.Instance.downLoadDataManager.gateChapterProList[gateData.mGatePro.tChapterId];
