@@ -137,7 +137,7 @@ public class GemCompose : MonoBehaviour {
         yield return null;
 
         ComposeDes.center.Recenter();
-        Transform ts = instance.ComposeDes.center.transform.GetChild(mGemPro.tLevel - 1);
+        Transform ts = instance.ComposeDes.center.transform.GetChild(Mathf.Min(mGemPro.tLevel - 1, instance.ComposeDes.center.transform.childCount - 1));
         ComposeDes.center.CenterOn(ts);
     }
 
@@ -211,7 +211,7 @@ public class GemCompose : MonoBehaviour {
             else
             {
                 GameObject go = mBagItemPool[index];
-                NGUITools.AddChild(bagGrid.gameObject, go);
+                go.transform.SetParent(bagGrid.transform, false);
                 go.SetActive(true);
                 go.GetComponent<GemIcon>().Init(item);
             }
