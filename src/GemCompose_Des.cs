@@ -66,8 +66,7 @@ public class GemCompose_Des : MonoBehaviour {
     }
 
     /// <summary>
-    /// A null gem hides the pane and shows the max-level tip; GemInit still reads data, so null
-    /// throws there.
+    /// A null gem hides the pane and shows the max-level tip; GemInit is skipped for null.
     /// </summary>
     public void Init(GemPro data)
     {
@@ -82,7 +81,8 @@ public class GemCompose_Des : MonoBehaviour {
             maxLvTips.gameObject.SetActive(false);
         }
         gemData = data;
-        GemInit(data);
+        if (data != null)
+            GemInit(data);
     }
 
     public void Refesh()
