@@ -80,10 +80,15 @@ public class Gem_Position : MonoBehaviour {
 
 		if(equipSlotData.mGemData != null)
 		{
-			// Finds the same gem type one level up. The rest of Init assumes that level exists in
-			// the table.
+			// Finds the same gem type one level up. When that level is missing from the table the
+			// slot has no next gem and nothing more is shown.
 			nextGemPro = gemList.Find(a=> a.tGemTypeId == equipSlotData.mGemData.mGemPro.tGemTypeId 
 			                          && a.tLevel == equipSlotData.mGemData.mGemPro.tLevel + 1); 
+			if(nextGemPro == null)
+			{
+				this.AddGem = null;
+				return;
+			}
 
 			Gem1Level.text = "LV." + equipSlotData.mGemData.mGemPro.tLevel;
 			Gem2Level.text = "LV." + (equipSlotData.mGemData.mGemPro.tLevel + 1);
