@@ -86,12 +86,13 @@ public class GetReward : MonoBehaviour {
     void Ensure(GameObject sender)
     {
         // When the silver reward exceeds storage, the callback claims and closes after the player
-        // agrees; otherwise the claim goes out directly and the panel stays open.
+        // agrees; otherwise the claim goes out directly and the panel closes.
         if (!GlobalModule.Instance.IsRewardMoreThanStorage (AttrType.ATTR_SILVER, activityTreasureData.tSliver, () => {
             Singleton<SendPacket>.Instance.TREASURE_GET_REWARD(activityTreasureData.tTreasureProId);
             Cancel (this.gameObject);
         })) {
             Singleton<SendPacket>.Instance.TREASURE_GET_REWARD(activityTreasureData.tTreasureProId);
+            Cancel (this.gameObject);
         }
     }
 
