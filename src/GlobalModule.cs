@@ -812,7 +812,7 @@ public class GlobalModule : MonoBehaviour
         }
         if(quickBuyPro.tBuyType == 2)
         {
-            goodNeedGold = ((num - ownNum) / quickBuyPro.tUnitNum + 1) * quickBuyPro.tUnitPrice;
+            goodNeedGold = ((num - ownNum + quickBuyPro.tUnitNum - 1) / quickBuyPro.tUnitNum) * quickBuyPro.tUnitPrice;
         }
         else
         {
@@ -1026,10 +1026,10 @@ public class GlobalModule : MonoBehaviour
         Action action = null;
         if (quickBuyPro.tBuyType == 2)
         {
-            // For this buy type the price is the whole units in the shortfall plus one, times the
-            // unit price. For example, a shortfall of 25, unit 10 and price 5 gives (2 + 1) * 5 =
+            // For this buy type the price is the shortfall rounded up to whole units, times the
+            // unit price. For example, a shortfall of 25, unit 10 and price 5 gives 3 * 5 =
             // 15.
-            goodNeedGold = ((num - ownNum) / quickBuyPro.tUnitNum + 1) * quickBuyPro.tUnitPrice;
+            goodNeedGold = ((num - ownNum + quickBuyPro.tUnitNum - 1) / quickBuyPro.tUnitNum) * quickBuyPro.tUnitPrice;
             // The same round-up as the attribute path: a shortfall of 25 with unit size 10 buys 3
             // units. The dialog then shows buyNum * tUnitNum, which is 30 here, rather than the
             // raw shortfall.
@@ -1048,7 +1048,7 @@ public class GlobalModule : MonoBehaviour
             // Other buy types sell single items at the shop price, so buyNum equals the exact
             // shortfall.
             buyNum = num - ownNum;
-            goodNeedGold = (num - ownNum) * quickBuyPro.mShopPro.tPrice;
+            goodNeedGold = quickBuyPro.mShopPro != null ? (num - ownNum) * quickBuyPro.mShopPro.tPrice : 0;
             if (quickBuyPro.mShopPro != null && quickBuyPro.mShopPro.tPriceType == PriceType.PRICE_TYPE_GOLD)
             {
                 mStr = LabelDescManager.GetStr("GlobalModule_IsRequestEnough_quickBuyPro_formatStr");
@@ -1086,9 +1086,10 @@ public class GlobalModule : MonoBehaviour
             // goodNeedGold holds the silver price on this path. Reusing IsRequestEnough means a
             // silver shortfall opens its own prompt, and that prompt overwrites the shared
             // quick-buy fields.
+            QuickBuyPro pendingPro = quickBuyPro;
             if (IsRequestEnough(AttrType.ATTR_SILVER, goodNeedGold))
             {
-                SendPacket.Instance.SHOP_QUICK_BUY(quickBuyPro.tId, buyNum);
+                SendPacket.Instance.SHOP_QUICK_BUY(pendingPro.tId, buyNum);
             }
         }
     }
