@@ -144,9 +144,9 @@ public class GodWeaponForfingManager : MonoBehaviour {
     }
     void ButtenDown(GameObject sender)
     {
-        if(sender==mForgingBtn)
+        if(sender==mForgingBtn && mRuleRelicForgePro != null)
         {
-            // Sends the currently selected rune; nothing is checked first.
+            // Sends the currently selected rune, if one is selected.
             Singleton<SendPacket>.Instance.RELIC_FORGE(mRuleRelicForgePro.tId, mEquipData.tEquipId);
         }
         if (sender == InstructionBtn)
@@ -158,7 +158,7 @@ public class GodWeaponForfingManager : MonoBehaviour {
         {
             PopViewManager.ClosePopPanel(gameObject);
         }
-        if (sender == mWeaponItemBtn)
+        if (sender == mWeaponItemBtn && mRuleRelicForgePro != null)
         {
             GameObject _go = PopViewManager.CreatePopPanel(PopViewEnum.Lobby_GodWeaponDetailsPanel);
             _go.GetComponent<GodWeaponDetailsManager>().Init(true, mRuleRelicForgePro);
