@@ -117,8 +117,8 @@ public class GuildBossManager : MonoBehaviour {
 			this.log.gameObject.SetActive(true);
 			this.log.Init();
 
-			// Later checks may disable this again; the last assignment in Init wins.
-			this.startFightingBtn.isEnabled = true;
+			// Later checks may enable this again; the last assignment in Init wins.
+			this.startFightingBtn.isEnabled = false;
 
 		}
 		else
