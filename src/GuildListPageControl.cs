@@ -281,7 +281,9 @@ public class GuildListPageControl : MonoBehaviour {
 			// the alliance screen. Any other reply only refreshes the counts.
 			if(Singleton<UserDataManager>.Instance.mLeagueDataManager.mLeagueReqEnterMsg.mIsEnterLeague==1)
 			{
-				PopViewManager.ClosePopPanel( GuildCreateManager.Instance.gameObject);
+				if(GuildCreateManager.Instance!=null){
+					PopViewManager.ClosePopPanel( GuildCreateManager.Instance.gameObject);
+				}
 				PopViewManager.CreatePopPanel("Lobby/guildManager");
 				GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("GuildListPageControl_EnterSuccess"));
 			}
