@@ -76,14 +76,16 @@ public class GuildManager : MonoBehaviour {
     /// <summary>
     /// Redraws the countdown each second by starting itself again after the wait rather than
     /// looping. Once the start time has passed it shows the open text and the enemy guild name;
-    /// that name read assumes mEnemyWarData is set.
+    /// the name is shown only when mEnemyWarData is set.
     /// </summary>
     IEnumerator LeagueWarTimeOut() {
         DateActionData data = Singleton<UserDataManager>.Instance.mLeagueDataManager.GetDateActionData(DateActionProIdEnum.DateActionProIdEnumLeagueWarStartTime);
         int timeCount = TimeManager.GetFitureSyn(data.mStartTime);
         if (timeCount <= 0) {
             leagueWarTimeOutLabel.text = LabelDescManager.GetStr("HeroSkill_select_nameText1") + "!!";
-            enemyLeagueLabel.text = Singleton<UserDataManager>.Instance.mLeagueWarDataManager.mEnemyWarData.tLeagueName;
+            if (Singleton<UserDataManager>.Instance.mLeagueWarDataManager.mEnemyWarData != null) {
+                enemyLeagueLabel.text = Singleton<UserDataManager>.Instance.mLeagueWarDataManager.mEnemyWarData.tLeagueName;
+            }
             StopCoroutine("LeagueWarTimeOut");
         } else {
             string str = TimeManager.GetTimeString(timeCount, "HH:mm:ss");
