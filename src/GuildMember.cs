@@ -157,6 +157,7 @@ public class GuildMember : MonoBehaviour {
 
 
         btn.GetComponent<UIButton>().isEnabled = false;
+        StopCoroutine("Init");
         LeagueUser user = Singleton<UserDataManager>.Instance.mLeagueDataManager.GetSelfLeagueUser();
         foreach (Transform tran in grid.transform) {
             Destroy(tran.gameObject);
