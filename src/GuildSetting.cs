@@ -22,16 +22,21 @@ public class GuildSetting : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The panel hides before the request is sent. Int32.Parse throws on an empty or non-numeric
-	/// level field, so nothing is sent in that case, yet the panel is already hidden.
+	/// The panel hides before the request is sent. An empty or non-numeric level field sends
+	/// nothing and leaves the panel open with its edits.
 	/// </summary>
 	void Click()
 	{
+		int level;
+		if (!System.Int32.TryParse(lv.value, out level))
+		{
+			return;
+		}
 		gameObject.SetActive(false);
 		Debuger.Log (
 			(object) GetIndex());
 		Singleton<SendPacket>.Instance.LEAGUE_SET_CHANGE(Annoucement.value,
-            (LeagueEnterConditionEnum)GetIndex(), System.Int32.Parse(lv.value));
+            (LeagueEnterConditionEnum)GetIndex(), level);
 	}
 
 	/// <summary>
