@@ -229,12 +229,12 @@ public class GuildWarManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Puts the higher tBattleEffect first; equal or lower values return 0.
+    /// Puts the higher tBattleEffect first; lower values return 1 and equal values return 0.
     /// </summary>
     int GuildSort(LeagueWarUserData a, LeagueWarUserData b) {
         if (a.tBattleEffect > b.tBattleEffect) {
             return -1;
         }
-        return 0;
+        return a.tBattleEffect < b.tBattleEffect ? 1 : 0;
     }
 }
