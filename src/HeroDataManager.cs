@@ -238,7 +238,7 @@ public class HeroDataManager
 			heroData.heroPro = null;
 			Debuger.LogError("InitHeroData heroPro is null, heroProid = " + heroData.tHeroProId);
 		}
-		heroData.mRankerPro = heroData.heroPro.mRankerPro;
+		heroData.mRankerPro = (heroData.heroPro != null) ? heroData.heroPro.mRankerPro : null;
 		// If the exact ranker id is missing, the ranker data with the same ranker type is used. If
 		// several match, the last one wins.
 		if (rankerDataList.ContainsKey(heroData.tRankerId))
