@@ -220,6 +220,11 @@ public class HeroEvolveManager : MonoBehaviour {
             Singleton<PacketManager>.Instance.ShowErrCode(Errcode.ERR_HERO_LV_NOT_FULL);
             return;
         }
+        if (data == null)
+        {
+            GlobalModule.Instance.ShowTextTips(LabelDescManager.GetStr("HeroEvolveManager_ShowFormulaPanel_ShowTextTips"));
+            return;
+        }
         for (int i = 0; i < data.mHeroOfferShowDataList.Count; i++)
         {
             // The first material in short supply ends the call after its name is logged.
