@@ -1274,9 +1274,9 @@ public class HeroFighting : MonoBehaviour
 
         int tmpAttackValue = attackInfo.AttackValue;
         // Damage formula: atk * (1 - def/(def+atk)) - minHurt. Example: atk 100, def 100 gives 100
-        // * 0.5 = 50, minus minHurt. The result is not clamped here, so a large minHurt can make
-        // it negative, and a negative value then heals through CostBlood.
-        int tmpHitValue = (int)((1 - ((float)FinalDefend / (float)(FinalDefend + tmpAttackValue))) * tmpAttackValue) - heroAdditionData.minHurt;
+        // * 0.5 = 50, minus minHurt. The result is clamped at 0, so a large minHurt cannot turn
+        // the hit into healing through CostBlood.
+        int tmpHitValue = Mathf.Max(0, (int)((1 - ((float)FinalDefend / (float)(FinalDefend + tmpAttackValue))) * tmpAttackValue) - heroAdditionData.minHurt);
         bool isBlockRate = IsBlockRate();
         if (isBlockRate)
         {
@@ -1286,10 +1286,10 @@ public class HeroFighting : MonoBehaviour
         if (protectAddition != null)
         {
             // The shield absorbs damage first. Value drops by the hit, and the remaining damage is
-            // hit minus the leftover shield, clamped to [0, hit]. Example: shield 30, hit 50 gives
-            // Value -20 and damage clamp(70, 0, 50) = 50.
+            // the part the shield could not cover, clamped to [0, hit]. Example: shield 30, hit 50
+            // gives Value -20 and damage clamp(20, 0, 50) = 20.
             protectAddition.Value -= tmpHitValue;
-            tmpHitValue = Mathf.Clamp(tmpHitValue - (int)protectAddition.Value, 0, tmpHitValue);
+            tmpHitValue = Mathf.Clamp(-(int)protectAddition.Value, 0, tmpHitValue);
             if (protectAddition.Value <= 0)
             {
                 buffAdditionList.Remove(protectAddition);
@@ -1603,17 +1603,15 @@ public class HeroFighting : MonoBehaviour
         {
             case SkillEffectTypeEnum.SKILL_EFFECT_ADD_ATK:
                 {
-                    // Looks up the attack info in fightTargetInfoList by shenYongTuJiIndex2
-                    // instead of in tmp. The two lists only line up while the enemy attack entries
-                    // come first.
-                    tmp[shenYongTuJiIndex2].heroFighting.BeAttacked(fightTargetInfoList[shenYongTuJiIndex2].attackInfo);
+                    // Uses the attack info of the same enemy attack entry in tmp.
+                    tmp[shenYongTuJiIndex2].heroFighting.BeAttacked(tmp[shenYongTuJiIndex2].attackInfo);
                 }
                 break;
         }
         shenYongTuJiIndex2++;
-        // The counter is compared with the full list count, not the count of enemy entries. The
-        // list and counter are only cleared once the counter reaches that count.
-        if (shenYongTuJiIndex2 >= fightTargetInfoList.Count)
+        // The counter is compared with the count of enemy entries. The list and counter are
+        // cleared once the counter reaches that count.
+        if (shenYongTuJiIndex2 >= tmp.Count)
         {
             fightTargetInfoList.Clear();
             shenYongTuJiIndex2 = 0;
@@ -2407,9 +2405,9 @@ public class HeroFighting : MonoBehaviour
     {
         foreach (FightTargetInfo tmpInfo in fightTargetInfoList)
         {
-            // Only skips heroes in the Self camp by name, so when an enemy hero casts this, its
-            // bonus goes to its own side's entries and not the player's.
-            if (tmpInfo.heroFighting.heroCamps == Camps.Self)
+            // Skips heroes on the caster's own side, so the bonus only goes to the opposing
+            // side's entries.
+            if (tmpInfo.heroFighting.heroCamps == heroCamps)
             {
                 continue;
             }
@@ -2735,7 +2733,11 @@ public class HeroFighting : MonoBehaviour
             foreach (FightTargetInfo fightTarget in fightTargetInfoList)
             {
                 // Grants immunity if any current target would die from its entry's damage. Entries
-                // without attackInfo cause a null error here.
+                // without attackInfo are skipped.
+                if (fightTarget.attackInfo == null)
+                {
+                    continue;
+                }
                 int tmpAttackValue = fightTarget.attackInfo.AttackValue;
                 int tmpAttackHp = (int)((1 - (((float)fightTarget.heroFighting.FinalDefend / (float)(fightTarget.heroFighting.FinalDefend + tmpAttackValue)))) * tmpAttackValue) - fightTarget.heroFighting.heroAdditionData.minHurt;
                 if (fightTarget.heroFighting.HeroHp - tmpAttackHp <= 0)
