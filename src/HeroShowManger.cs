@@ -320,6 +320,7 @@ public class HeroShowManger : MonoBehaviour
         // This sets IsNotUsed to true and blanks every slot and the rank label. UpdateEquip,
         // UpdateGuanjue and UpdateMagic below then restore them for the seated hero.
         UpdateHero(date.mHeroData);
+        IsNotUsed=false;
         UpdateEquip(date);
         UpdateGuanjue();
         ShowNextPrevious(date);
