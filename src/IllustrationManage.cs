@@ -129,6 +129,8 @@ public class IllustrationManage : MonoBehaviour
         if (heroInf != null)
         {
             heroInf.Init(pro);
+            heroInf.heroPic.color = isOpen ? Color.white : Color.black;
+            heroInf.isNotOpen = !isOpen;
             heroInf.gameObject.SetActive(true);
         }
         else
@@ -139,8 +141,8 @@ public class IllustrationManage : MonoBehaviour
             heroInf = panel.GetComponent<heroInformation>();
             heroInf.Init(pro);
             heroInf.manager = this;
-            // The locked look is only applied when the panel is first created; later reuse keeps
-            // whatever state the first hero set.
+            // The locked look is applied here when the panel is first created; later reuse sets
+            // it again for each hero.
             if(!isOpen)
             {
                 heroInf.heroPic.color = Color.black;
