@@ -78,9 +78,8 @@ public class IllustrationsDataManager
                 else
                 {
                     Debuger.LogError("InitIllustrationsData countryId not found, proId = " + heroNamePro.tId);
-                    // A name with no hero pro falls back to this country so that it is still
-                    // listed.
-                    countryType = CountryTypeEnum.COUNTRY_TYPE_WEI;
+                    // A name with no hero pro is not listed, as in ChangeIllustrationsData.
+                    continue;
                 }
 
                 IllustrationsDataByCountry illustrationsByCountry = null;
