@@ -98,8 +98,7 @@ public class ItemBoxDataManager
         {
             if (hasGetRewardList[i] != string.Empty)
             {
-                mHasGetRewardList[mItemBoxOpenMsg.mItemBoxId] += hasGetRewardList[i];
-                mHasGetRewardList[mItemBoxOpenMsg.mItemBoxId] += '\n';
+                mHasGetRewardList[mItemBoxOpenMsg.mItemBoxId] = hasGetRewardList[i] + "\n" + mHasGetRewardList[mItemBoxOpenMsg.mItemBoxId];
                 if ((++gap) >= 7)
                 {
                     break;
