@@ -34,10 +34,10 @@ public class ItemInfo : MonoBehaviour {
 		tweenPos.from = transform.localPosition;
 		tweenPos.to = endPos;
 		if (card.GetTableType () == TableType.TABLE_TYPE_NORMA_ITEM) {
-			// Relies on every card of this table type being an ItemPro; the description then gets
-			// a second line from tGetPath.
+			// A card of this table type that is an ItemPro gets a second description line
+			// from tGetPath.
 			ItemPro item = card as ItemPro;
-			descLabel.text = card.GetDesc ()+"\n"+item.tGetPath;
+			descLabel.text = item != null ? card.GetDesc ()+"\n"+item.tGetPath : card.GetDesc ();
 		} else {
 			descLabel.text = card.GetDesc();
 		}
