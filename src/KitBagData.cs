@@ -253,7 +253,7 @@ public class KitBagDataManager
 			}
 			break;
 		case TableType.TABLE_TYPE_RUNES:
-			Singleton<UserDataManager>.Instance.mRunesDataManager.GetRunesNum(goodsId);
+			num = Singleton<UserDataManager>.Instance.mRunesDataManager.GetRunesNum(goodsId);
 			break;
 		case TableType.TABLE_TYPE_HERO:
 			num = Singleton<UserDataManager>.Instance.heroDataManager.GetHeroNum(goodsId);
