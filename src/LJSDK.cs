@@ -173,7 +173,11 @@ public class LJSDK : MonoBehaviour
                 // returns, so an exception inside it never reaches this caller.
                 jo.Call("runOnUiThread", new AndroidJavaRunnable(() =>
                 {
-                     jo.Call("setExtData", id, roleId, roleName, roleLevel, zoneId, zoneName, balance,vip,partyName);
+                    using (AndroidJavaClass uiJc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                    using (AndroidJavaObject uiJo = uiJc.GetStatic<AndroidJavaObject>("currentActivity"))
+                    {
+                        uiJo.Call("setExtData", id, roleId, roleName, roleLevel, zoneId, zoneName, balance, vip, partyName);
+                    }
                 }));
             }
         }
@@ -256,18 +260,18 @@ public class LJSDK : MonoBehaviour
     {
         Debug.Log("onLoginSuccess" + msg);
 
-        // Every key read below must be present and hold a JSON string. LitJson throws on a missing
-        // key or a non-string cast, which stops this method before xMUser is replaced and before
-        // checkLogin runs.
+        // Every key read below, except productcode and customparams, must be present and hold a
+        // JSON string. LitJson throws on a missing key or a non-string cast, which stops this
+        // method before xMUser is replaced and before checkLogin runs.
         JsonData jsonObj = JsonMapper.ToObject(msg);
 
         string username = (string)jsonObj["username"];
         string uid = (string)jsonObj["uid"];
         string channelid = (string)jsonObj["channelid"];
-        string productcode = (string)jsonObj["productcode"];
+        string productcode = ((IDictionary)jsonObj).Contains("productcode") ? (string)jsonObj["productcode"] : null;
         string token = (string)jsonObj["token"];
         string channeluid = (string)jsonObj["channeluid"];
-        string customparams = (string)jsonObj["customparams"];
+        string customparams = ((IDictionary)jsonObj).Contains("customparams") ? (string)jsonObj["customparams"] : null;
         string channellabel = (string)jsonObj["channellabel"];
 
 
@@ -390,9 +394,9 @@ public class LJSDK : MonoBehaviour
     void afterSuccess(string msg)
     {
         Debug.Log("afterSuccess=" + msg);
-        Instance.setExtData("enterServer", "13524696", "testrole", 24, 1, "mutu1qu", 88, 2, "wujintianya");
-        Instance.setExtData("createRole", "13524696", "testrole", 24, 1, "mutu1qu", 88, 2, "wujintianya");
-        Instance.setExtData("levelUp", "13524696", "testrole", 24, 1, "mutu1qu", 88, 2, "wujintianya");
+        Instance.setExtData(LJExtDataID.enterServer);
+        Instance.setExtData(LJExtDataID.createRole);
+        Instance.setExtData(LJExtDataID.levelUp);
     }
 
     void afterFailed(string msg)
