@@ -105,6 +105,7 @@ public class LeadHelper : MonoBehaviour {
         // Tapping the tip background dismisses it only for non-mandatory dialogue.
         if (!isMandatory)
         {
+            judgeClick = false;
             TipBack.SetActive(false);
         }
     }
@@ -326,6 +327,7 @@ public class LeadHelper : MonoBehaviour {
             LeftLaber.gameObject.SetActive(true);
             LeftLaber.text = talk.Conversation;
             // Reveals the line at 40 characters per second.
+            Destroy(LeftLaber.GetComponent<TypewriterEffect>());
             LeftLaber.gameObject.AddComponent<TypewriterEffect>().charsPerSecond = 40;
             LeftBar.SetActive(true);
             InitRight(null);
@@ -367,6 +369,7 @@ public class LeadHelper : MonoBehaviour {
             tp.PlayForward();
             RightLaber.gameObject.SetActive(true);
             RightLaber.text = talk.Conversation;
+            Destroy(RightLaber.GetComponent<TypewriterEffect>());
             RightLaber.gameObject.AddComponent<TypewriterEffect>().charsPerSecond = 40;
             RightBar.SetActive(true);
             InitLeft(null);
@@ -426,6 +429,7 @@ public class LeadHelper : MonoBehaviour {
         }
         // The leading space pads the first line, and '|' marks line breaks.
         story.text = " " + str.Replace("|", "\n");
+        Destroy(story.GetComponent<TypewriterEffect>());
         TypewriterEffect script = story.gameObject.AddComponent<TypewriterEffect>();
         script.charsPerSecond = pro.mValue[0];
         StartCoroutine(SetFalse(str,id,script.charsPerSecond));
