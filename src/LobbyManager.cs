@@ -335,13 +335,13 @@ public class LobbyManager : MonoBehaviour
     /// </summary>
     private void IsBackToTeamBattleMap()
     {
-        // The flag stays set, so every later lobby Start returns to the team battle map again
-        // until some other code clears it.
+        // The flag is cleared once the team battle map is opened, so a later lobby Start does not
+        // return to it again.
         if (Singleton<UserDataManager>.Instance.mTeamBattleDataManager.mIsNeedBack)
         {
             PopViewManager.CreatePopPanel("Lobby/TeamBattleGame");
             Singleton<UserDataManager>.Instance.isAnounced = true; // 停止弹出公告
-            Singleton<UserDataManager>.Instance.mTeamBattleDataManager.mIsNeedBack = true;
+            Singleton<UserDataManager>.Instance.mTeamBattleDataManager.mIsNeedBack = false;
         }
     }
 
