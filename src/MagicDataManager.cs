@@ -65,11 +65,13 @@ public class MagicDataManager
     {
         int cmp = 0;
 
-        // Entries with a zero id sort after the other argument; when both are zero the comparer
-        // answers 1 both ways, so their order is unspecified.
-        if (a.tMagicId == 0 || a.tMagicProId == 0)
+        // Entries with a zero id or no table entry sort after the other argument; two such
+        // entries compare equal.
+        bool aBad = a.tMagicId == 0 || a.tMagicProId == 0 || a.mMagicEquipPro == null;
+        bool bBad = b.tMagicId == 0 || b.tMagicProId == 0 || b.mMagicEquipPro == null;
+        if (aBad || bBad)
         {
-            return 1;
+            return aBad == bBad ? 0 : (aBad ? 1 : -1);
         }
 
         cmp = b.mMagicEquipPro.tCommonColorType.CompareTo(a.mMagicEquipPro.tCommonColorType);
@@ -219,12 +221,11 @@ public class MagicDataManager
         int count = br.ReadInt32();
         for (int i = 0; i < count; i++)
         {
-            // The count Int32 is read only for known chip ids, so an unknown id leaves its count
-            // unread in the stream.
+            // The count Int32 is read for every record; unknown chip ids are skipped.
             int tMagicChipProId = br.ReadInt32();
+            int tNum = br.ReadInt32(); 
             if (mMagicChipDataList.ContainsKey(tMagicChipProId))
             {
-                int tNum = br.ReadInt32(); 
                 // A subtraction that would go below zero is dropped and the count is left
                 // unchanged.
                 if (mMagicChipDataList[tMagicChipProId].tNum >= tNum)
