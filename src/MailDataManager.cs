@@ -293,8 +293,15 @@ public class MailDataManager
                 mailData.mValue[j] = br.ReadInt32();
             }
 
-            // Throws NullReferenceException when the pro id was not found above, leaving the rest
-            // of the stream unread.
+            if (mailData.mMailPro == null)
+            {
+                PacketManager.Instance.GetString(br);
+                PacketManager.Instance.GetString(br);
+                mMailDataList.Remove(mailData);
+                continue;
+            }
+
+            // Mails whose pro id was not found above have already been read to the end and dropped.
             switch (mailData.mMailPro.tType)
             {
                 case MailTypeEnum.MAIL_TYPE_ARENA_DEFEND_WIN:
