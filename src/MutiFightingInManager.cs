@@ -283,6 +283,7 @@ public class MutiFightingInManager : MonoBehaviour {
         {
             //强制协议
             case Opcodes.PLUNDER_BUY_ATK_NUM:
+                RefeshTimes();
                 break;
             //强制协议
             case Opcodes.PLUNDER_CLEAR_ATK_CD:
