@@ -127,6 +127,7 @@ public class MySlotEquip : DragFunction
             // A null seat entry shows the "hongse" icon, where the EquipData path would use an
             // empty sprite.
             KitBagAtlasManager.Instance.SetSprite(Icon, "hongse");
+            equipData = null;
             levelBack.spriteName = string.Empty;
             levelText.text = string.Empty;
             IsCanLp.SetActive(false);
