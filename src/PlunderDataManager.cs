@@ -191,7 +191,7 @@ public class PlunderDataManager
     public int GetRefreshEnemyCost()
     {
         int tUserLv = Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_LV);
-        // For example, level 40 with a PLUNDER_EXPLOLT_RANDOM_MAX of 10 costs 400.
-        return tUserLv * Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.PLUNDER_EXPLOLT_RANDOM_MAX);
+        // For example, level 40 with a PLUNDER_MATCH_COST_SLIVER of 10 costs 400.
+        return tUserLv * Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.PLUNDER_MATCH_COST_SLIVER);
     }
 }
