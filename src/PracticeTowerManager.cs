@@ -258,6 +258,7 @@ public class PracticeTowerManager : MonoBehaviour
         // re-initialised.
         if (Singleton<UserDataManager>.Instance.mPracticeDataManager.mPracticeTowerStatus == PracticeTowerStatus.PracticeTowerStatusFail)
         {
+            overTips.text = LabelDescManager.GetStr("PracticeTowerLoseTips");
             overTips.gameObject.SetActive(true);
             notLoseTips.gameObject.SetActive(false);
             return;
