@@ -25,7 +25,6 @@ public class RankerAnimManager : MonoBehaviour
     void Awake()
     {
         mUISpriteAnimation = GetComponent<RankerAnimation>();
-        defaultFramesPerSecond = mUISpriteAnimation.framesPerSecond;
         if (mUISpriteAnimation != null)
         {
             isEnable = true;
@@ -33,10 +32,11 @@ public class RankerAnimManager : MonoBehaviour
         }
         else
         {
-            NGUITools.AddMissingComponent<UISpriteAnimation>(gameObject);
+            mUISpriteAnimation = NGUITools.AddMissingComponent<RankerAnimation>(gameObject);
             mUISpriteAnimation.playEndDelegate += OnPlayEnd;
             isEnable = true;
         }
+        defaultFramesPerSecond = mUISpriteAnimation.framesPerSecond;
         tweenAlpha = GetComponent<TweenAlpha>();
        	sprite = GetComponent<UISprite>();
     }
@@ -59,9 +59,9 @@ public class RankerAnimManager : MonoBehaviour
 
     public void Play(string clip, bool loop, bool reverse)
     {
-        // Replaying the current clip is a no-op, so a running loop is not restarted from frame one
-        // on every call.
-        if (mUISpriteAnimation.namePrefix == clip)
+        // Replaying the current clip while it is still playing, or a Die clip at all, is a no-op, so
+        // a running loop is not restarted from frame one on every call and a fallen soldier stays down.
+        if (mUISpriteAnimation.namePrefix == clip && (mUISpriteAnimation.isPlaying || clip.Contains("Die")))
         {
             return;
         }
