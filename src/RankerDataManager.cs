@@ -150,7 +150,7 @@ public class RankerDataManager
             return -1;
         }
 
-        return 0;
+        return (r1.mRankerPro.tRankerType == r2.mRankerPro.tRankerType && r1.mRankerPro.tId == r2.mRankerPro.tId) ? 0 : 1;
     }
     /// <summary>
     /// 获得根据类型排序后的List,方便订制显示
