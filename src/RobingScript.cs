@@ -87,8 +87,8 @@ public class RobingScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Either overload keeps the manager field set by the other, so after both have been used
-    /// ReFresh calls both managers.
+    /// Either overload keeps the manager field set by the other; ReFresh calls only the manager
+    /// named by mType.
     /// </summary>
     public void Init(List<ArenaShowData> proList,MagicManager mMagicManager)
     {
@@ -101,8 +101,8 @@ public class RobingScript : MonoBehaviour
     {
         // Refresh only asks the manager for a new list; the rows change when that manager calls
         // Init again.
-        if (mManager != null) { mManager.instance.RobingEnter(mManager.instance.mHeroNameProId); }  
-        if (mMagicManager != null) { mMagicManager.RefreshPluderList(); }  
+        if (mType == ManagerType.mManager && mManager != null) { mManager.instance.RobingEnter(mManager.instance.mHeroNameProId); }  
+        if (mType == ManagerType.mMagicManager && mMagicManager != null) { mMagicManager.RefreshPluderList(); }  
     }
 
     void ClosePanel(GameObject go)
