@@ -176,6 +176,7 @@ public class RuneGamePanel : MonoBehaviour
         // 1001, e.g. id 1004 stops at 3.
         runesBaseList = Singleton<UserDataManager>.Instance.mRunesDataManager.mRewardRunesBaseProList;
         runesAnima.tweenPositionState = RunesAnima.TweenPositionState.START;
+        isGameOver = false;
         //开始动画
         runesAnima.bgClip.SetActive(true);
         int startId = 1001;
