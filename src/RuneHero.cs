@@ -288,7 +288,7 @@ public class RuneHero : MonoBehaviour
 
             if (i == 9)
             {
-                i = 1;
+                i = 0;
             }
         }
     }
