@@ -87,7 +87,7 @@ public class RuneLeftBag : MonoBehaviour
 
             if (i == 9)
             {
-                i = 1;
+                i = 0;
             }
         }
     }
