@@ -163,7 +163,11 @@ public class ScrollPart : MonoBehaviour {
         if (quickStop)
         {
 
-            if (distance % ((oneRuneHeight * childNum) * 2) == 0)
+            if (distance % ((oneRuneHeight * childNum) * 2) != 0)
+            {
+                StartCoroutine(StartQuickGame(60));
+            }
+            else
             {
                 quickStop = false;
                 distance = 0;
