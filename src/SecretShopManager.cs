@@ -69,6 +69,8 @@ public class SecretShopManager
                 else
                 {
                     Debug.LogError("ChangeSecretShopDataList SecretShopPro mot found, proId = " + proId);
+                    br.ReadInt32();
+                    continue;
                 }
                 mSecretShopDataList[secretShopData.mSecretShopPro.tId] = secretShopData;
             }
