@@ -94,7 +94,7 @@ public class SellManager : MonoBehaviour
         {
             return;
         }
-        NumText.text = --num + "/" + c[1];
+        NumText.text = --num + "/" + maxNum;
         SetMoney();
     }
 
@@ -111,7 +111,7 @@ public class SellManager : MonoBehaviour
         {
             return;
         }
-        NumText.text = ++num + "/" + c[1];
+        NumText.text = ++num + "/" + maxNum;
         SetMoney();
     }
 
@@ -149,6 +149,10 @@ public class SellManager : MonoBehaviour
 		if (num>maxNum)
 		{
 			num=maxNum;
+		}
+		if (num<0)
+		{
+			num=0;
 		}
 		input.value = num +"/" +maxNum;
         SetMoney();
