@@ -313,6 +313,10 @@ public class ShopDataManager
         {
             return -1;
         }
+        if (p1.mShopPro.tSort < p2.mShopPro.tSort)
+        {
+            return 1;
+        }
         return 0;
 
     }
