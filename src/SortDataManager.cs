@@ -126,13 +126,25 @@ public class SortDataManager
             {
                 return -1;
             }
+            if (p1.mBanneretPro.tId < p2.mBanneretPro.tId)
+            {
+                return 1;
+            }
             if (p1.mLv > p2.mLv)
             {
                 return -1;
             }
+            if (p1.mLv < p2.mLv)
+            {
+                return 1;
+            }
             if (p1.mUserId < p2.mUserId)
             {
                 return -1;
+            }
+            if (p1.mUserId > p2.mUserId)
+            {
+                return 1;
             }
         }
         return 0;
@@ -227,6 +239,7 @@ public class SortDataManager
             mSortGateData.Add(gateData);
         }
         // Score ranks are assigned only after sorting, 1 to n in sorted order.
+        List<SortScoreData> tScoreServerOrder = new List<SortScoreData>(mSortScoreDataList);
         mSortScoreDataList.Sort(SortByBanneretProId);
         sortId = 0;
         foreach (SortScoreData p in mSortScoreDataList)
@@ -251,11 +264,11 @@ public class SortDataManager
         }
 
         num = br.ReadInt32();
-        // VIP levels attach by list position. A count larger than the list throws
+        // VIP levels attach by the rows' position as sent. A count larger than the list throws
         // ArgumentOutOfRangeException.
         for (int i = 0; i < num; i++ )
         {
-            mSortScoreDataList[i].tVipLv = br.ReadInt32();
+            tScoreServerOrder[i].tVipLv = br.ReadInt32();
         }
 
         num = br.ReadInt32();
