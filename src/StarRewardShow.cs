@@ -139,6 +139,7 @@ public class StarRewardShow : MonoBehaviour
             if (i < rewardItems.Count)
             {
                 rewardItem = rewardItems[i];
+                rewardItem.gameObject.SetActive(true);
             }
             else
             {
@@ -178,6 +179,11 @@ public class StarRewardShow : MonoBehaviour
             }
             
             rewardItem.Init(rewardGoodProList[i]);
+        }
+
+        for (int i = length; i < rewardItems.Count; ++i)
+        {
+            rewardItems[i].gameObject.SetActive(false);
         }
     }
 
