@@ -98,6 +98,10 @@ public class StarSoulManager : MonoBehaviour
                 position[i1].Init(lay, i1, 1);
             }
 
+            foreach (StarLinePosition line in lineSprite)
+            {
+                line.Reset();
+            }
             List<StarSoulLinePro> StarSoulLineList = Singleton<UserDataManager>.Instance.downLoadDataManager.mStarSoulLineProList;
             StarSoulLineList = StarSoulLineList.FindAll((StarSoulLinePro a) => { return a.tLay == lay; });
             foreach (StarSoulLinePro item in StarSoulLineList)
