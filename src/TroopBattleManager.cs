@@ -575,8 +575,9 @@ public class TroopBattleManager {
             }
 
             troopSeatData.tHeroId = br.ReadInt32();   //编码后的武将ID
+            troopSeatData.mHeroData = null;
             // mHeroData is assigned only when the hero id is found in the matching hero list; a
-            // missing id is only logged.
+            // missing id leaves it empty and is logged.
             if (troopSeatData.tHeroId != 0) {
                 if (dictionary2.ContainsKey(troopSeatData.tHeroId)) {
                     troopSeatData.mHeroData = dictionary2[troopSeatData.tHeroId];
