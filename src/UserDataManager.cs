@@ -863,8 +863,9 @@ public class WordsShielding : Singleton<WordsShielding>
         string[] words = s.Split('\n');
         foreach (string w in words)
         {
-            // The key is the raw first character before trimming, and every line must have at
-            // least one character.
+            // The key is the raw first character before trimming, and blank lines are skipped.
+            if (w.Trim().Length == 0)
+                continue;
             char tem = w[0];
             if (dicList.ContainsKey(tem))
             {
