@@ -719,6 +719,9 @@ public class VipManager : MonoBehaviour
                 vipScriptList[i].ResetPos(i, checkLv);
             }
 
+            mUIDragScrollView.scrollView = vipScriptList[checkLv].mScrollView;
+            CheckLeftAndRightBtn();
+
 
             vipFloor.SetActive(true);
             addFloor.SetActive(false);
