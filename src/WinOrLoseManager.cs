@@ -66,6 +66,9 @@ public class WinOrLoseManager : MonoBehaviour {
                 showShareBtn.gameObject.SetActive(false);
             }         
         }
+        bool hasNonAttrReward = Singleton<UserDataManager>.Instance.mRewardDataManager.mBattleOverRewardList.Find((o) => {
+            return (o.mCard.GetTableType() != TableType.TABLE_TYPE_ATTR);
+        }) != null;
         // Runs before GateBtnControl, so the button state set there is the last word on the
         // next-gate and replay buttons.
         Init();
@@ -79,11 +82,8 @@ public class WinOrLoseManager : MonoBehaviour {
         // Tips show only after a won magic chip plunder with at least one non-attribute reward.
         magicPlunderTips.gameObject.SetActive(false);
         if (GlobalModule.Instance.playerFightingWith == FightingWith.MagicChipPlunder && FightingManager.Instance.IsWin) {
-            // This list is cleared at the end of Init, which Start has already run, so this check
-            // sees it empty.
-            if (Singleton<UserDataManager>.Instance.mRewardDataManager.mBattleOverRewardList.Find((o) => {
-                return (o.mCard.GetTableType() != TableType.TABLE_TYPE_ATTR);
-            }) != null) {
+            // This list is cleared at the end of Init, so it is checked before Init runs.
+            if (hasNonAttrReward) {
                 magicPlunderTips.gameObject.SetActive(true);
             }
         }
