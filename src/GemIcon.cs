@@ -42,7 +42,7 @@ public class GemIcon : MonoBehaviour {
         GemCompose.instance.ComposeDes.center.Recenter();
         // Same level-minus-one mapping as GemCompose.Fresh: child index equals this gem's level,
         // the target one above.
-        Transform ts = GemCompose.instance.ComposeDes.center.transform.GetChild(data.mGemPro.tLevel - 1);
+        Transform ts = GemCompose.instance.ComposeDes.center.transform.GetChild(Mathf.Min(data.mGemPro.tLevel - 1, GemCompose.instance.ComposeDes.center.transform.childCount - 1));
         GemCompose.instance.ComposeDes.center.CenterOn(ts);
     }
 }
