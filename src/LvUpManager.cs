@@ -52,8 +52,8 @@ public class LvUpManager : MonoBehaviour
             Rect rect1 = line.uvRect;
             // Scroll the glow texture by 0.2 UV units per second. Scaling by deltaTime keeps the
             // speed the same at any frame rate.
-            bagdLight.uvRect = new Rect(rect.x, 0.2f * Time.deltaTime + rect.y, rect.height, rect.width);
-            line.uvRect = new Rect(-1.5f * Time.deltaTime + rect1.x, rect1.y, rect1.height, rect1.width);
+            bagdLight.uvRect = new Rect(rect.x, 0.2f * Time.deltaTime + rect.y, rect.width, rect.height);
+            line.uvRect = new Rect(-1.5f * Time.deltaTime + rect1.x, rect1.y, rect1.width, rect1.height);
         }
     }
 
