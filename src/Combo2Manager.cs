@@ -34,6 +34,12 @@ public class Combo2Manager : MonoBehaviour {
             }
         }
         heroTex.mainTexture = heroTexTemp;
+        if (null == heroTween) {
+            heroTween = heroTex.GetComponent<TweenPosition>();
+        }
+        if (null == mPanel) {
+            mPanel = GetComponent<UIPanel>();
+        }
         // StartCoroutine runs StartAnim up to its first yield right away. The tweens are therefore
         // reset before the target position and scale below are set.
         StartCoroutine("StartAnim");
