@@ -225,7 +225,7 @@ public class MissionManager : MonoBehaviour
             return -1;
 
         }
-        return 0;
+        return p2.GetIsCanGetRewardInt() > p1.GetIsCanGetRewardInt() || p2.mLeagueTaskPro.tSort > p1.mLeagueTaskPro.tSort ? 1 : 0;
     }
 
 	/// <summary>
@@ -365,7 +365,7 @@ public class MissionManager : MonoBehaviour
 						return -1;
 				
 				}
-				return 0;
+				return p2.GetIsCanGetRewardInt() > p1.GetIsCanGetRewardInt() || p2.GetTaskMainPro().mTaskMainTypePro.tSort > p1.GetTaskMainPro().mTaskMainTypePro.tSort ? 1 : 0;
 		}
 
 	/// <summary>
