@@ -225,6 +225,7 @@ public class ActivityTests
         Engine.Frame();
         Click(detail.getReward.confirmBtn.transform);
         Assert.Equal(1, Client.Request(Opcodes.TREASURE_GET_REWARD).ReadInt32());
+        Assert.False(detail.getReward.gameObject.activeSelf); // the claim closes the popup, so it cannot be confirmed twice
     }
 
     /// <summary>
@@ -448,6 +449,21 @@ public class ActivityTests
         Client.Request(Opcodes.TEAM_BATTLE_ENTER_BOOS);
         Client.Until(() => GameObject.Find("UIRoot/TeamBattleGame") != null, "the raid board");
         Assert.Null(GameObject.Find("UIRoot/TeamBattle"));
+    }
+
+    /// <summary>F5 raid entry: the plunder attempts, bought there (PLUNDER_BUY_ATK_NUM), show the new count.</summary>
+    [Fact]
+    public void RaidEntryShowsTheBoughtPlunderAttempts()
+    {
+        EnterLobby("", "on 2302\n104 0 i:1 i:34 i:1\n2302 0");
+        Client.Click("LobbyManager/menuScrollView/MutiFightingInPanelBtn");
+        Client.Until(() => GameObject.Find("UIRoot/MutiFightingInPanel") != null, "the raid entry");
+        Engine.Frame();
+        Assert.Equal("0/5", Label("UIRoot/MutiFightingInPanel/countLabel"));
+        Client.Click("UIRoot/MutiFightingInPanel/buyCountBtn");
+        Client.Click("UIRoot/WindowTips/ensureQuitBtn");
+        Client.Request(Opcodes.PLUNDER_BUY_ATK_NUM);
+        Client.Until(() => Label("UIRoot/MutiFightingInPanel/countLabel") == "1/5", "the new count");
     }
 
     /// <summary>

@@ -249,8 +249,8 @@ public class ArenaTests
         Assert.Equal("Caocao", RowText(rank.sGrid, 0, "nameLab"));
         Assert.Null(GameObject.Find("UIRoot/RankingPanel/zGrid")); // the prestige tab's list in its place
         Assert.Equal("Marquis", RowText(rank.sGrid, 0, "postLab"));
-        Assert.Equal("V3", RowText(rank.sGrid, 0, "vipLab"));
-        Assert.Equal("V1", RowText(rank.sGrid, 1, "vipLab"));
+        Assert.Equal("V1", RowText(rank.sGrid, 0, "vipLab")); // the VIP levels follow the rows as sent: Liubei 3, Caocao 1
+        Assert.Equal("V3", RowText(rank.sGrid, 1, "vipLab"));
         Assert.Equal("Caocao", Data.mSortDataManager.mSortGateData[0].mNickName);
     }
 
@@ -296,6 +296,7 @@ public class ArenaTests
         Assert.Equal("Marquis", Text("UIRoot/ArenaInPanel/PlunderPop/banneretLabel"));
         Assert.Equal("300", Text("UIRoot/ArenaInPanel/PlunderPop/robSliverLabel"));
         Assert.Equal("30", Text("UIRoot/ArenaInPanel/PlunderPop/rewardExploitLabel"));
+        Assert.Equal("1000", Text("UIRoot/ArenaInPanel/PlunderPop/refreshCostLabel")); // level times PLUNDER_MATCH_COST_SLIVER, as the refresh charges
 
         Client.Click("UIRoot/ArenaInPanel/PlunderPop/fightBtn");
         Client.Request(Opcodes.PLUNDER_BATTLE_START);

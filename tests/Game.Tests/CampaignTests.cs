@@ -344,6 +344,7 @@ public class CampaignTests
         FightGate(1002);
         Engine.Run(2);
         FightingManager battle = FightingManager.Instance;
+        Assert.False(battle.isAutoFighting || battle.autoFightingBtn.value); // auto battle saved off: the battle starts by hand, as its toggle shows
 
         Client.Click("FightingManager/autoFightingBtn");
         Client.Request((Opcodes)909);

@@ -298,6 +298,21 @@ public class EquipmentTests
         Assert.Equal(311, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5003].tEquipProId);
     }
 
+    /// <summary>C6 rule: a weapon that no forge rune fits (the Steel Sword): the forge button and the weapon icon send and open nothing.</summary>
+    [Fact]
+    public void ForgesNothingWithoutARune()
+    {
+        Client.EnterLobby();
+        Client.Push(Equip(803, 305, 5004, 1));
+        Client.Click("LobbyManager/menuScrollView/MagicGodSelectPanelBtn");
+        Engine.Run(1);
+        Client.Click("UIRoot/MagicGodSelectPanel/mGrid/mWaiSelectItem(Clone)/mForgingBtn");
+        Client.Click("UIRoot/GodWeaponForfingPanel/mForgingBtn");
+        Client.Click("UIRoot/GodWeaponForfingPanel/mWeaponItemBtn");
+        Assert.DoesNotContain((short)Opcodes.RELIC_FORGE, Client.Sent());
+        Assert.Null(GameObject.Find("UIRoot/GodWeaponDetailsPanel"));
+    }
+
     /// <summary>C6 Advance a relic weapon: the god-weapon list's break button, then the breach button, turns Dragon Blade into Dragon Blade II.</summary>
     [Fact]
     public void AdvancesARelicWeapon()
@@ -328,6 +343,9 @@ public class EquipmentTests
         Assert.All(new[] { "scrollPart1/runesPrefab", "quickRunesPrefab", "quickRunesStopBtn", "popLabel1" }, t => Assert.Null(GameObject.Find("UIRoot/TigerRune/runeGamePanel/" + t)));
         Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn");
         Client.Request(Opcodes.RUNES_EXCHANGE);
+        Client.Until(() => runes.runeGamePanel.scrollPart1.isPlaying, "the reels spinning");
+        Client.Click("UIRoot/TigerRune/runeGamePanel/startRuneGameBtn"); // a tap while the reels spin draws nothing more
+        Assert.Single(Client.Sent(), o => o == (short)Opcodes.RUNES_EXCHANGE);
         RunesAnima orbs = runes.runeGamePanel.runesAnima;
         Client.Until(() => orbs.PrefabList[2].runesNameLabel.text == "Red Orb", "the drawn orbs");
         Client.Until(() => Singleton<UserDataManager>.Instance.mRunesDataManager.mRunesDataList.Count == 1, "the drawn rune");

@@ -578,6 +578,13 @@ public class GuildTests
         Client.Click(swap + "exchangeBtn");
         Assert.Equal("The chip exchange is at its limit.", Client.TextTip());
         Assert.Single(System.Array.FindAll(Client.Sent(), o => o == (short)Opcodes.CHIP_EXCHANGE));
+
+        // Opened again with all three used, it shows the last tier's cost.
+        Client.Click(swap + "closeBtn");
+        Engine.Run(1);
+        Client.Click("UIRoot/guildManager/suipianjitan");
+        Engine.Run(1);
+        Assert.Equal("Cost: 40", Text(swap + "debrisChangeManager/priceLab"));
     }
 
     /// <summary>The guild war button: before the war starts it tells the start time, and with no opponent matched it

@@ -74,6 +74,13 @@ public class ItemTests
         Assert.DoesNotContain((short)Opcodes.KIT_BAG_SEND, Client.Sent());
         Assert.NotNull(TextTip());
         Assert.Equal("0/5", Client.Find("UIRoot/SellPop/NumText").GetComponent<UILabel>().text);
+
+        Client.Type("UIRoot/SellPop/NumText", "-2"); // a typed amount below nothing counts as nothing
+        Assert.Equal("0/5", Client.Find("UIRoot/SellPop/NumText").GetComponent<UILabel>().text);
+        Assert.Equal("0", Client.Find("UIRoot/SellPop/money").GetComponent<UILabel>().text);
+        Client.Click("UIRoot/SellPop/confirmBtn");
+        Engine.Run(0.5f);
+        Assert.DoesNotContain((short)Opcodes.KIT_BAG_SEND, Client.Sent());
     }
 
     /// <summary>D3 Open a chest on the lucky wheel: a Bronze Key opens the Bronze Chest and the wheel stops on the server's reward.</summary>

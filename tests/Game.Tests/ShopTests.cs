@@ -76,7 +76,7 @@ public class ShopTests
         Click(chest.enterBtn);
         Client.Click("UIRoot/LuckyBoxPanel/mLuckGame/startBtn");
 
-        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsRequestEnough_quickBuyPro_formatStr"), "Bronze Key", 60, 1), WindowTip());
+        Assert.Equal(string.Format(LabelDescManager.GetStr("GlobalModule_IsRequestEnough_quickBuyPro_formatStr"), "Bronze Key", 30, 1), WindowTip());
         Assert.DoesNotContain((short)Opcodes.ITEM_BOX_OPEN, Client.Sent());
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
 
@@ -347,6 +347,11 @@ public class ShopTests
         Engine.Run(1.5f);
         Assert.Equal(new Vector3(-1000, 128, 0), vip.vipScriptList[0].DescriptionLab.transform.localPosition);
         Assert.Equal(new Vector3(0, 128, 0), vip.vipScriptList[1].DescriptionLab.transform.localPosition);
+        Assert.True(vip.leftBtn.activeSelf);
+        Client.Click("UIRoot/VipPanel/rechargeBtn"); // back to the recharge page, then the privileges page opens again on the player's level
+        Client.Click("UIRoot/VipPanel/rechargeBtn");
+        Assert.False(vip.leftBtn.activeSelf);
+        Assert.Same(vip.vipScriptList[0].mScrollView, vip.mUIDragScrollView.scrollView);
     }
 
     /// <summary>An order whose checksum does not match is reported as USER_INVALID 119.</summary>

@@ -73,6 +73,17 @@ public class SocialTests
         Assert.False(mailInfo.receiveLab.gameObject.activeInHierarchy); // the claim label goes with its button
     }
 
+    /// <summary>J1 with a mail whose kind is missing from the mail table (MAIL_INIT): it is left out, and the mail after it still lists.</summary>
+    [Fact]
+    public void LeavesOutAMailOfAnUnknownKind()
+    {
+        EnterLobby("3300 0 i:2 i:6 i:99 i:20002 s:Caocao i:1764990000 i:0 i:0 i:0 i:0 i:0 i:0 s:\"\" s:\"\""
+            + " i:7 i:2 i:20002 s:Caocao i:1764990000 i:0 i:19 i:20 i:0 i:0 i:0 s:\"\" s:\"\"");
+        OpenMailBox();
+        Assert.Equal(7, Data.mMailDataManager.mMailDataList.Single().tMailId);
+        Assert.Equal("Caocao defeated you in the arena.", Tiles<MailBtnBScript>("UIRoot/MailBoxPanel/grid").Single().mailLab[0].text.Trim());
+    }
+
     /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail and its row gone when the server takes it.</summary>
     [Fact]
     public void RepliesToAGmMail()
@@ -169,6 +180,8 @@ public class SocialTests
         string world = chat.mChatInput.chatLabel.text;
         Assert.Equal(3, world.Split('\n').Length);
         Assert.Contains("Caocao", world);
+        Client.Push("1701 0 " + ChatMsg(5, ChannelTypeEnum.CHANNEL_TYPE_COUNTRY, "Zhaoyun", "Guard the ford")); // the world view merges the country channel
+        Assert.EndsWith("Guard the ford", chat.mChatInput.chatLabel.text);
         Click("UIRoot/ChatWindowPanel/countryTab");
         Assert.Contains("Shu rises", chat.mChatInput.chatLabel.text);
         Assert.DoesNotContain("Hello all", chat.mChatInput.chatLabel.text);
