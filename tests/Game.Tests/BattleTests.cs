@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 7: a gate battle as FightingManager and HeroFighting run it — buffs, crit and block in the
+/// A gate battle as FightingManager and HeroFighting run it — buffs, crit and block in the
 /// damage, and the end of the battle.
 /// </summary>
 public class BattleTests

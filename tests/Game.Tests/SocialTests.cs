@@ -147,7 +147,7 @@ public class SocialTests
         return "i:" + id + " i:" + (int)channel + " i:2 i:1 i:20002 s:" + name + " s:\"" + text + "\" i:0 i:0 i:0 i:0 i:0 i:0 s:\"\" s:\"\"";
     }
 
-    /// <summary>Opens the chat window from the Lobby's mini chat window (ChatMini, the Lobby issue).</summary>
+    /// <summary>Opens the chat window from the Lobby's mini chat window (ChatMini).</summary>
     static ChatManager OpenChatWindow()
     {
         Click("LobbyManager/openChatWindow");
