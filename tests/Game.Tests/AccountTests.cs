@@ -41,7 +41,7 @@ public class AccountTests
         return Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text;
     }
 
-    /// <summary>A2 Play as guest: the quick-register button sends the device id, the reply logs in as a guest.</summary>
+    /// <summary>Play as guest: the quick-register button sends the device id, the reply logs in as a guest.</summary>
     [Fact]
     public void GuestLogin()
     {
@@ -58,7 +58,7 @@ public class AccountTests
         Assert.Equal("guest7", PlayerPrefs.GetString("AccountAlias"));
     }
 
-    /// <summary>A3 Register a new account: the register popup sends alias, password and mail, the reply logs in.</summary>
+    /// <summary>Register a new account: the register popup sends alias, password and mail, the reply logs in.</summary>
     [Fact]
     public void RegisterNewAccount()
     {
@@ -81,7 +81,7 @@ public class AccountTests
         Assert.True(Singleton<UserDataManager>.Instance.mLoginDataManager.tIsBind);
     }
 
-    /// <summary>A3 Bind the guest account: once logged in as a guest, the account button opens the bind popup, which sends the old and the new alias.</summary>
+    /// <summary>Bind the guest account: once logged in as a guest, the account button opens the bind popup, which sends the old and the new alias.</summary>
     [Fact]
     public void BindGuestAccount()
     {
@@ -135,7 +135,7 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A4 Switch to / forget a remembered account: the history toggle shows the remembered account
+    /// Switch to / forget a remembered account: the history toggle shows the remembered account
     /// under "Other account"; choosing it logs in with its alias and password, deleting the last one
     /// forgets everything and hides the list.
     /// </summary>
@@ -164,7 +164,7 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A5 Log in through a channel SDK (1SDK): not signed in, the login screen asks the SDK for its
+    /// Log in through a channel SDK (1SDK): not signed in, the login screen asks the SDK for its
     /// sign-in and sends nothing; once the SDK reports a user, entering sends LOGIN_PLAT_BY_TYPE
     /// with the channel user id.
     /// </summary>
@@ -196,7 +196,7 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A5 through a channel SDK (Mi, TorreTor and Wandoujia by the Android bridge; 91, Baidu, UC, Oppo),
+    /// Through a channel SDK (Mi, TorreTor and Wandoujia by the Android bridge; 91, Baidu, UC, Oppo),
     /// not signed in: the start of those that init their SDK first goes on when the SDK reports its init;
     /// the login screen and Enter ask the SDK for its sign-in (Oppo: by account) and send nothing.
     /// </summary>
@@ -224,7 +224,7 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A6 Pick a server from the server list: the server button asks for the list; it opens on the
+    /// Pick a server from the server list: the server button asks for the list; it opens on the
     /// recent servers with the next server's opening countdown; a page button shows that page;
     /// choosing a server sets the name and status and remembers it.
     /// </summary>
@@ -259,7 +259,7 @@ public class AccountTests
     }
 
     /// <summary>
-    /// A8 Create a role: a new account gets USER_NEED_CREATE_ROLE and the role screen with the
+    /// Create a role: a new account gets USER_NEED_CREATE_ROLE and the role screen with the
     /// recommended name; picking Shu asks for a name of its sex, creating sends the name and Shu's
     /// hero, and the server's USER_ENTER_LOBBY opens the Lobby.
     /// </summary>
@@ -301,7 +301,7 @@ public class AccountTests
         Assert.Equal("Guanyu", Singleton<UserDataManager>.Instance.mUserAttr.tNickName);
     }
 
-    /// <summary>A9 Log out: the settings panel's login button goes back to the login screen, which logs the remembered account in again.</summary>
+    /// <summary>Log out: the settings panel's login button goes back to the login screen, which logs the remembered account in again.</summary>
     [Fact]
     public void LogOutToLoginScreen()
     {
