@@ -44,9 +44,9 @@ public class ActivityTests
         Click(button.enterBtn.transform);
     }
 
-    /// <summary>F1 Advance trial: the lobby's activity button, the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
+    /// <summary>Advance trial: the lobby's activity button, the trial's stages, ADVANCE_START_BATTLE, the battle, ADVACNE_BATTLE_OVER.</summary>
     [Fact]
-    public void F1_AdvanceActivity()
+    public void AdvanceActivity()
     {
         // Activity 1 (advance 1) is open; stage 1 of advance 1 was fought once.
         EnterLobby("4400 0 i:1 i:1\n2700 0 i:1 i:1 i:1 i:1",
@@ -84,9 +84,9 @@ public class ActivityTests
         Assert.Equal(2, Data.mActivityDataManager.mActivityAdvanceDataList.Single().tAtkNum);
     }
 
-    /// <summary>F2 Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen with its energy (bought: DEVIL_BUY_ENERGY), DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
+    /// <summary>Demon boss: the key pop-up (keys counted), DEVIL_ENTER, the demon screen with its energy (bought: DEVIL_BUY_ENERGY), DEVIL_START_BATTLE (devil, single), the battle, DEVIL_BATTLE_OVER.</summary>
     [Fact]
-    public void F2_DemonBoss()
+    public void DemonBoss()
     {
         // Activity 2 (devil 1) is open; two demon keys (item 414) in the bag, 40 energy (13), the next energy in an
         // hour (USER_ENERGY_RECOVER). DEVIL_CHANGE is (devil, level, attack cd, won, nine hero HPs).
@@ -155,9 +155,9 @@ public class ActivityTests
         Client.Until(() => !detail.backGroundTweenS.gameObject.activeSelf, "the search intro");
     }
 
-    /// <summary>F3 Treasure hunt: pick the silver tier (TREASURE_SELECT_SLIVER), search (TREASURE_SEARCH) and meet a monster, fight it (TREASURE_START_BATTLE, the battle, TREASURE_BATTLE_OVER).</summary>
+    /// <summary>Treasure hunt: pick the silver tier (TREASURE_SELECT_SLIVER), search (TREASURE_SEARCH) and meet a monster, fight it (TREASURE_START_BATTLE, the battle, TREASURE_BATTLE_OVER).</summary>
     [Fact]
-    public void F3_TreasureHunt()
+    public void TreasureHunt()
     {
         // Activity 3 (treasure 1) is open, no tier picked yet, 3 searches (attribute 31). The search
         // meets a monster (event 2) guarding the treasure: elite 3201.
@@ -193,7 +193,7 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F3, the rest of the hunt: with no searches left a search offers to buy more
+    /// The rest of the hunt: with no searches left a search offers to buy more
     /// (TREASURE_BUY_SEARCH_NUM); a search that finds silver and ends the hunt (ten searches)
     /// turns the button to collect, and the reward is collected (TREASURE_GET_REWARD).
     /// </summary>
@@ -229,11 +229,11 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F4 Trial tower: first entry (PRACTICE_TOWER_ENTER, then the tower opens for the full troop),
+    /// Trial tower: first entry (PRACTICE_TOWER_ENTER, then the tower opens for the full troop),
     /// the floors, a floor's difficulty, PRACTICE_TOWER_START_BATTLE, the battle, PRACTICE_TOWER_BATTLE_OVER.
     /// </summary>
     [Fact]
-    public void F4_TrialTower()
+    public void TrialTower()
     {
         // PRACTICE_TOWER_USER_INFO: best stars, free resets, stars now, layer, gate, status
         // (5 not entered, 1 climbing), layer reward, resets bought. The win brings floor 1's record
@@ -284,7 +284,7 @@ public class ActivityTests
         Assert.DoesNotContain(tower.practiceGateInfoList[1].stars, s => s.activeInHierarchy);
     }
 
-    /// <summary>F4 reset: after a lost climb the tower shows its end and offers the day's free reset (PRACTICE_TOWER_REFRESH), then climbs again.</summary>
+    /// <summary>Reset: after a lost climb the tower shows its end and offers the day's free reset (PRACTICE_TOWER_REFRESH), then climbs again.</summary>
     [Fact]
     public void TrialTowerIsResetAfterALostClimb()
     {
@@ -306,7 +306,7 @@ public class ActivityTests
         Assert.Equal(0, Data.mPracticeDataManager.tRefreshNum);
     }
 
-    /// <summary>F4 floor reward: a cleared floor's reward box pops on entering the tower; its back button closes it unclaimed.</summary>
+    /// <summary>Floor reward: a cleared floor's reward box pops on entering the tower; its back button closes it unclaimed.</summary>
     [Fact]
     public void TrialTowerFloorRewardBoxCloses()
     {
@@ -323,7 +323,7 @@ public class ActivityTests
         Assert.DoesNotContain((short)Opcodes.PRACTICE_TOWER_GET_LAYER_REWARD, Client.Sent());
     }
 
-    /// <summary>G6 The trial tower ranking: the tower's rank button (PRACTICE_TOWER_RANK), the rows in rank order and the tip.</summary>
+    /// <summary>The trial tower ranking: the tower's rank button (PRACTICE_TOWER_RANK), the rows in rank order and the tip.</summary>
     [Fact]
     public void ShowsTheTowerRanking()
     {
@@ -396,14 +396,14 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F5 Team raid lobby and room: the raid door, TEAM_BATTLE_ENTER_LOBBY, the rooms and stages,
+    /// Team raid lobby and room: the raid door, TEAM_BATTLE_ENTER_LOBBY, the rooms and stages,
     /// buy an attempt (TEAM_BATTLE_BUY_ATK_NUM), create a room (TEAM_BATTLE_CREATE_ROOM), its seats;
     /// the leader kicks a member (TEAM_BATTLE_KICK), locks the room only with a typed password
     /// (TEAM_BATTLE_SET_PWD) and starts with fewer than three ready after a
     /// confirm (TEAM_BATTLE_ENTER_BOOS, the board opens).
     /// </summary>
     [Fact]
-    public void F5_TeamRaidLobbyAndRoom()
+    public void TeamRaidLobbyAndRoom()
     {
         EnterLobby("", "on 5500\n" + RaidRooms + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1");
         TeamBattle raid = RaidLobby();
@@ -467,7 +467,7 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F5 as a member: a locked room asks for its password on joining (TEAM_BATTLE_JOIN with it),
+    /// As a member: a locked room asks for its password on joining (TEAM_BATTLE_JOIN with it),
     /// then the member readies (TEAM_BATTLE_CHANGE_READY_STATUS) and leaves (TEAM_BATTLE_EXIT, back
     /// to the lobby).
     /// </summary>
@@ -505,7 +505,7 @@ public class ActivityTests
     }
 
     /// <summary>
-    /// F6 Team raid board: entered from a room (TEAM_BATTLE_ENTER_BOOS); the board's events as the
+    /// Team raid board: entered from a room (TEAM_BATTLE_ENTER_BOOS); the board's events as the
     /// server sends them open their panels: a question (TEAM_BATTLE_ANSWER with the 1-based pick,
     /// then the result tip), a lucky box (TEAM_BATTLE_FINISH_LUCKY_BOX, one pick only, its reward)
     /// and a monster, fought to TEAM_BATTLE_MONSTER_BATTLE_OVER and the result screen; back on the
@@ -513,7 +513,7 @@ public class ActivityTests
     /// question's yes (TEAM_BATTLE_EXIT) closes it and the raid's rooms show.
     /// </summary>
     [Fact]
-    public void F6_TeamRaidBoardEvents()
+    public void TeamRaidBoardEvents()
     {
         EnterLobby("", "on 5500\n" + RaidRooms + "\non 5503\n" + MyRoom + "\n5503 0\non 5515\n5515 0 i:1\n"
             + "on 5522\n5522 0 i:0 i:2\non 5532\n5532 0");
