@@ -69,7 +69,7 @@ public class ArenaTests
         Engine.Frame();
     }
 
-    /// <summary>G1 Arena challenge: the rank list, a challenge, the battle confirm, the battle and its result (ARENA_BATTLE_OVER).</summary>
+    /// <summary>Arena challenge: the rank list, a challenge, the battle confirm, the battle and its result (ARENA_BATTLE_OVER).</summary>
     [Fact]
     public void ChallengesAPlayerInTheArena()
     {
@@ -113,7 +113,7 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G1 buying attempts: with none left a challenge offers to buy (10 gold); short of gold the buy
+    /// Buying attempts: with none left a challenge offers to buy (10 gold); short of gold the buy
     /// sends nothing and shows the gold tip; with gold it buys and the challenge goes on.
     /// </summary>
     [Fact]
@@ -141,7 +141,7 @@ public class ArenaTests
         Assert.Equal(5, Data.mUserAttr.GetAttr(AttrType.ATTR_ARENA_ATK_NUM));
     }
 
-    /// <summary>G2 Claim the arena daily rank reward: the own row's reward button, the reward shown, the next countdown.</summary>
+    /// <summary>Claim the arena daily rank reward: the own row's reward button, the reward shown, the next countdown.</summary>
     [Fact]
     public void ClaimsTheArenaDailyRankReward()
     {
@@ -159,7 +159,7 @@ public class ArenaTests
         Assert.Null(GameObject.Find("UIRoot/ArenaInPanel/ArenaPop/grid/001/GetRewardBtn"));
     }
 
-    /// <summary>G3 Inspect another player's lineup: a hero of an arena row asks for the player's troop and shows it read-only.</summary>
+    /// <summary>Inspect another player's lineup: a hero of an arena row asks for the player's troop and shows it read-only.</summary>
     [Fact]
     public void ShowsAnArenaPlayersLineup()
     {
@@ -182,7 +182,7 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G6 The arena ranking: its door lists the ranked players (ARENA_ENTER's ranked rows); the back
+    /// The arena ranking: its door lists the ranked players (ARENA_ENTER's ranked rows); the back
     /// button fades each door's screen out (ranking, plunder, shard raid) and shows the menu again.
     /// </summary>
     [Fact]
@@ -224,7 +224,7 @@ public class ArenaTests
         return grid.transform.GetChild(row).Find(label).GetComponent<UILabel>().text;
     }
 
-    /// <summary>G6 View leaderboards: the lobby's rank button, the power list first, the prestige list on its tab.</summary>
+    /// <summary>View leaderboards: the lobby's rank button, the power list first, the prestige list on its tab.</summary>
     [Fact]
     public void ShowsTheLeaderboards()
     {
@@ -254,7 +254,7 @@ public class ArenaTests
         Assert.Equal("Caocao", Data.mSortDataManager.mSortGateData[0].mNickName);
     }
 
-    /// <summary>G3 Inspect another player's lineup from a leaderboard row: the guild troop request and the troop card.</summary>
+    /// <summary>Inspect another player's lineup from a leaderboard row: the guild troop request and the troop card.</summary>
     [Fact]
     public void ShowsALeaderboardPlayersLineup()
     {
@@ -277,7 +277,7 @@ public class ArenaTests
         Assert.Null(GameObject.Find("UIRoot/RankingPanel/TroopScript/prefab")); // no head template
     }
 
-    /// <summary>G4 Plunder another player: the match with its loot, the battle, the result with the gains.</summary>
+    /// <summary>Plunder another player: the match with its loot, the battle, the result with the gains.</summary>
     [Fact]
     public void PlundersAPlayer()
     {
@@ -313,7 +313,7 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G4 plunder rules: under war protection entering asks first; with no attempts left it offers
+    /// Plunder rules: under war protection entering asks first; with no attempts left it offers
     /// to buy them (sends nothing else); buying protection costs gold and restarts its countdown.
     /// </summary>
     [Fact]
@@ -337,7 +337,7 @@ public class ArenaTests
         Client.Until(() => arena.plunderProtectTimeLabel.text.EndsWith(TimeManager.GetTimeString(TimeManager.GetFitureSyn(1765007200), "HH:mm:ss")), "the new protection time");
     }
 
-    /// <summary>G5 Rob hero shards: a hero of the player's book, the players who hold its shards, the battle confirm, the battle and its result.</summary>
+    /// <summary>Rob hero shards: a hero of the player's book, the players who hold its shards, the battle confirm, the battle and its result.</summary>
     [Fact]
     public void RobsHeroShardsFromAPlayer()
     {
@@ -367,7 +367,7 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G7 Fair arena: its screens are not in the client (no screen starts its battle); what runs is
+    /// Fair arena: its screens are not in the client (no screen starts its battle); what runs is
     /// the server's state packets (open and view status, the day's data, the matched enemy) and the
     /// battle troop built on "ready".
     /// </summary>
@@ -389,7 +389,7 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G5 buying shard-plunder attempts: with none left, a hero of the book and a row's rob button
+    /// Buying shard-plunder attempts: with none left, a hero of the book and a row's rob button
     /// both offer to buy (10 gold) and send nothing else; the row's buy goes on to the fight. The
     /// screen's protection is bought too (an hour: CHIP_PLUNDER_BUY_CD, attribute 38).
     /// </summary>
@@ -439,7 +439,7 @@ public class ArenaTests
     }
 
     /// <summary>
-    /// G5 Rob medal fragments: a fragment of the medal screen asks for the players who hold it
+    /// Rob medal fragments: a fragment of the medal screen asks for the players who hold it
     /// (KIT_BAG_MAGIC_CHIP_PLUNDER_LIST) and lists them; robbing one asks for the player's troop,
     /// then the battle confirm (KIT_BAG_MAGIC_CHIP_PLUNDER_START_BATTLE), the battle and its result.
     /// </summary>
