@@ -78,7 +78,7 @@ public class CampaignTests
     // three stars, GATE_WIN (gate, won, highest gate before, won).
     const string GateWon = "on 402\n402 0\non 401\n907 0 i:1 i:5 i:3 i:100\n405 0 i:1 i:1002 i:1 i:1 i:3\n401 0 i:1002 i:1 i:1002 i:0";
 
-    /// <summary>E1 Fight a campaign gate: gate list, fight popup, GATE_START_BATTLE, the battle, GATE_WIN, result screen.</summary>
+    /// <summary>Fight a campaign gate: gate list, fight popup, GATE_START_BATTLE, the battle, GATE_WIN, result screen.</summary>
     [Fact]
     public void E1_FightACampaignGate()
     {
@@ -127,7 +127,7 @@ public class CampaignTests
     }
 
     /// <summary>
-    /// E1 With chapter 5001 won, its gate list notes it; the next chapter's first gate (1004) has a
+    /// With chapter 5001 won, its gate list notes it; the next chapter's first gate (1004) has a
     /// dialogue: its lines play over the battle, one a tap, each speaker's bar in the backdrop;
     /// after the last line nothing of it stays.
     /// </summary>
@@ -166,7 +166,7 @@ public class CampaignTests
         Client.Request(Opcodes.USER_MUSCLE_BUY);
     }
 
-    /// <summary>E2 Sweep a cleared gate: the gate's sweep popup, GATE_SWEEP (gate, 1), the sweep results.</summary>
+    /// <summary>Sweep a cleared gate: the gate's sweep popup, GATE_SWEEP (gate, 1), the sweep results.</summary>
     [Fact]
     public void E2_SweepAClearedGate()
     {
@@ -202,7 +202,7 @@ public class CampaignTests
         Assert.Equal(55, Data.mUserAttr.GetAttr(AttrType.ATTR_MUSCLE));
     }
 
-    /// <summary>E3 Claim a chapter star chest: three stars open the first chest; GATE_STAR_REWARD (chapter, tier), then the chest is empty and shows what it gave.</summary>
+    /// <summary>Claim a chapter star chest: three stars open the first chest; GATE_STAR_REWARD (chapter, tier), then the chest is empty and shows what it gave.</summary>
     [Fact]
     public void E3_ClaimAChapterStarChest()
     {
@@ -247,7 +247,7 @@ public class CampaignTests
         return NewEliteManager.Instance.eliteListManager.grid.GetComponentsInChildren<GateBtn>().First(b => b.name == "3001");
     }
 
-    /// <summary>E4 Elite stages: fight (ELITE_START_BATTLE, the battle, ELITE_BATTLE_OVER) and sweep (ELITE_SWEEP, the results).</summary>
+    /// <summary>Elite stages: fight (ELITE_START_BATTLE, the battle, ELITE_BATTLE_OVER) and sweep (ELITE_SWEEP, the results).</summary>
     [Fact]
     public void E4_FightAndSweepAnEliteStage()
     {
@@ -283,7 +283,7 @@ public class CampaignTests
     }
 
     /// <summary>
-    /// E4 buy attempts: with no elite attempts left, a stage offers to restore them; ELITE_BUY_ATK_NUM,
+    /// Buy attempts: with no elite attempts left, a stage offers to restore them; ELITE_BUY_ATK_NUM,
     /// then its reply opens the stage's fight popup. Free attempts used up, a gold attempt is offered instead.
     /// </summary>
     [Fact]
@@ -305,7 +305,7 @@ public class CampaignTests
         Assert.Equal("Spend 20 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
     }
 
-    /// <summary>E5 Buy stamina: the lobby's + button, the confirm tip, USER_MUSCLE_BUY, the new stamina; the 1 s timer asks USER_MUSCLE_RECOVER.</summary>
+    /// <summary>Buy stamina: the lobby's + button, the confirm tip, USER_MUSCLE_BUY, the new stamina; the 1 s timer asks USER_MUSCLE_RECOVER.</summary>
     [Fact]
     public void E5_BuyStamina()
     {
@@ -336,7 +336,7 @@ public class CampaignTests
         Assert.DoesNotContain((short)Opcodes.USER_MUSCLE_BUY, Client.Sent());
     }
 
-    /// <summary>E6 Control a running battle: auto (BATTLE_CHANGE_AUTO), speed 2 (BATTLE_CHANGE_SPEED), skill effects (SET_OPEN_CHANGE), quit (a lost GATE_WIN).</summary>
+    /// <summary>Control a running battle: auto (BATTLE_CHANGE_AUTO), speed 2 (BATTLE_CHANGE_SPEED), skill effects (SET_OPEN_CHANGE), quit (a lost GATE_WIN).</summary>
     [Fact]
     public void E6_ControlARunningBattle()
     {
@@ -370,7 +370,7 @@ public class CampaignTests
         Assert.Equal("shibai01", ResultScreen().titleSprite.spriteName);
     }
 
-    /// <summary>E7 The result screen: fight the gate again (its fight popup), or back to the chapter's gate list in the Lobby. Sharing is off (no WeChat).</summary>
+    /// <summary>The result screen: fight the gate again (its fight popup), or back to the chapter's gate list in the Lobby. Sharing is off (no WeChat).</summary>
     [Fact]
     public void E7_LeaveOrRetryFromTheResultScreen()
     {
@@ -391,7 +391,7 @@ public class CampaignTests
         Assert.True(Gate(GateManager.Instance.levelListManager, 1002).passSprite.gameObject.activeSelf);
     }
 
-    /// <summary>E7 after a loss: a way to grow the team (here experience) goes back to the Lobby and opens the hero house.</summary>
+    /// <summary>After a loss: a way to grow the team (here experience) goes back to the Lobby and opens the hero house.</summary>
     [Fact]
     public void E7_LostBattleJumpsToTheHeroHouse()
     {
