@@ -67,7 +67,7 @@ public class EquipmentTests
         return Client.Find("UIRoot/TigerRune").GetComponent<RuneGame>();
     }
 
-    /// <summary>C1 Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot, then take it off in its popup.</summary>
+    /// <summary>Equip gear on a seat: drag a weapon from the bag onto the empty weapon slot, then take it off in its popup.</summary>
     [Fact]
     public void EquipsAndUnequipsAWeapon()
     {
@@ -103,7 +103,7 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/EquipShow/mySlotEquip"));
     }
 
-    /// <summary>C1 rules: a weapon dropped on the armour slot is refused and nothing is sent; the Leather Armor goes on it and raises the shown defence.</summary>
+    /// <summary>Rules: a weapon dropped on the armour slot is refused and nothing is sent; the Leather Armor goes on it and raises the shown defence.</summary>
     [Fact]
     public void AWeaponOnTheArmourSlotIsRefused()
     {
@@ -127,7 +127,7 @@ public class EquipmentTests
         Assert.Equal("118", hero.heroDetai.HeroDef.text);
     }
 
-    /// <summary>C2 Level up gear: the equipped weapon's popup, one level for silver.</summary>
+    /// <summary>Level up gear: the equipped weapon's popup, one level for silver.</summary>
     [Fact]
     public void LevelsUpTheEquippedWeapon()
     {
@@ -179,7 +179,7 @@ public class EquipmentTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5001].tLv);
     }
 
-    /// <summary>C3 Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills; the hero, opened again, wears it.</summary>
+    /// <summary>Evolve gear: the weapon's popup turns the Iron Sword into the Steel Sword for silver and two Soul Pills; the hero, opened again, wears it.</summary>
     [Fact]
     public void EvolvesTheEquippedWeapon()
     {
@@ -203,7 +203,7 @@ public class EquipmentTests
         Assert.Equal("equip_305", Client.Find("UIRoot/HeroPop/slot_0/Icon").GetComponent<UISprite>().spriteName);
     }
 
-    /// <summary>C4 Socket a gem: the weapon's first socket takes the Ruby Lv1 from the bag.</summary>
+    /// <summary>Socket a gem: the weapon's first socket takes the Ruby Lv1 from the bag.</summary>
     [Fact]
     public void SocketsARubyIntoTheWeapon()
     {
@@ -223,7 +223,7 @@ public class EquipmentTests
         Assert.False(Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList.ContainsKey(1001));
     }
 
-    /// <summary>C4 Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM; the server's answer empties the socket and lowers the hero's attack.</summary>
+    /// <summary>Take a gem off: the weapon's first socket shows its Ruby Lv1, whose button sends EQUIP_REMOVE_GEM; the server's answer empties the socket and lowers the hero's attack.</summary>
     [Fact]
     public void TakesTheRubyOffTheWeapon()
     {
@@ -246,7 +246,7 @@ public class EquipmentTests
         Assert.Equal("1/1", Client.Find("UIRoot/EquipLevelUp/gemPart/GemPosition_0/gemNum").GetComponent<UILabel>().text);
     }
 
-    /// <summary>C5 Compose gems: the compose screen opened from the bag's sapphire; the ruby picked in its own list,
+    /// <summary>Compose gems: the compose screen opened from the bag's sapphire; the ruby picked in its own list,
     /// three Ruby Lv1 and a Polish Scroll become a Ruby Lv2.</summary>
     [Fact]
     public void ComposesRubiesFromTheBag()
@@ -273,7 +273,7 @@ public class EquipmentTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mGemDataList[1002].mNum);
     }
 
-    /// <summary>C6 Forge a relic weapon: the god-weapon list's forge button, then the forge button, turns the Tiger Sword and five Forge Stones into Dragon Blade.</summary>
+    /// <summary>Forge a relic weapon: the god-weapon list's forge button, then the forge button, turns the Tiger Sword and five Forge Stones into Dragon Blade.</summary>
     [Fact]
     public void ForgesARelicWeapon()
     {
@@ -298,7 +298,7 @@ public class EquipmentTests
         Assert.Equal(311, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5003].tEquipProId);
     }
 
-    /// <summary>C6 rule: a weapon that no forge rune fits (the Steel Sword): the forge button and the weapon icon send and open nothing.</summary>
+    /// <summary>Rule: a weapon that no forge rune fits (the Steel Sword): the forge button and the weapon icon send and open nothing.</summary>
     [Fact]
     public void ForgesNothingWithoutARune()
     {
@@ -313,7 +313,7 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/GodWeaponDetailsPanel"));
     }
 
-    /// <summary>C6 Advance a relic weapon: the god-weapon list's break button, then the breach button, turns Dragon Blade into Dragon Blade II.</summary>
+    /// <summary>Advance a relic weapon: the god-weapon list's break button, then the breach button, turns Dragon Blade into Dragon Blade II.</summary>
     [Fact]
     public void AdvancesARelicWeapon()
     {
@@ -330,7 +330,7 @@ public class EquipmentTests
         Assert.Equal(312, Singleton<UserDataManager>.Instance.mKitBagDataManager.mEquipDataList[5002].tEquipProId);
     }
 
-    /// <summary>C7 Tiger runes: a draw brings the Tiger Tally of Might into the rune bag, where it is levelled up with rune
+    /// <summary>Tiger runes: a draw brings the Tiger Tally of Might into the rune bag, where it is levelled up with rune
     /// experience and worn on the hero's first rune seat.</summary>
     [Fact]
     public void DrawsARuneAndLevelsItUp()
@@ -401,7 +401,7 @@ public class EquipmentTests
         Assert.DoesNotContain((short)Opcodes.RUNES_UP_LV, Client.Sent());
     }
 
-    /// <summary>C7 The hero screen's rune button shows the runes the hero wears on its eight seats, those above the player's level locked.</summary>
+    /// <summary>The hero screen's rune button shows the runes the hero wears on its eight seats, those above the player's level locked.</summary>
     [Fact]
     public void ShowsTheRunesAHeroWears()
     {
@@ -418,7 +418,7 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroRunesTips/RunesIntroduce/bagRunes")); // the detail holds the seat's own tile
     }
 
-    /// <summary>C8 Medals: wear the Tiger Medal from the bag on the hero's attack slot, then take it off in its detail popup.</summary>
+    /// <summary>Medals: wear the Tiger Medal from the bag on the hero's attack slot, then take it off in its detail popup.</summary>
     [Fact]
     public void WearsAndRemovesAMedal()
     {
@@ -440,7 +440,7 @@ public class EquipmentTests
         Assert.Equal(new[] { 1, 1, 6001 }, new[] { unwear.ReadInt32(), unwear.ReadInt32(), unwear.ReadInt32() });
     }
 
-    /// <summary>C8 Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag, then close the strengthen panel.</summary>
+    /// <summary>Medals: strengthen the worn Tiger Medal by feeding it a second one from the bag, then close the strengthen panel.</summary>
     [Fact]
     public void StrengthensTheWornMedal()
     {
@@ -472,7 +472,7 @@ public class EquipmentTests
         Assert.Null(GameObject.Find("UIRoot/MagicStrengthenPanel"));
     }
 
-    /// <summary>C8 Medals: the medal screen composes the Tiger Medal from its three shards; the fusion lays them out in the first three of its five slots.</summary>
+    /// <summary>Medals: the medal screen composes the Tiger Medal from its three shards; the fusion lays them out in the first three of its five slots.</summary>
     [Fact]
     public void ComposesAMedalFromItsShards()
     {
