@@ -72,7 +72,7 @@ public class GuildTests
         Engine.Frame();
     }
 
-    /// <summary>H1 Enter the guild, or create one: a player in no guild opens the create popup from the lobby button,
+    /// <summary>Enter the guild, or create one: a player in no guild opens the create popup from the lobby button,
     /// fills the form and pays in gold; the guild panel opens with the new guild.</summary>
     [Fact]
     public void CreatesAGuild()
@@ -101,7 +101,7 @@ public class GuildTests
         Assert.Equal(7, Leagues.GetSelfLeagueUser().tLeagueId);
     }
 
-    /// <summary>H2 Find and apply to a guild: the join list, a guild's details, then the request; the guild takes
+    /// <summary>Find and apply to a guild: the join list, a guild's details, then the request; the guild takes
     /// the player at once and its panel opens.</summary>
     [Fact]
     public void FindsAndJoinsAGuild()
@@ -145,7 +145,7 @@ public class GuildTests
         Engine.Run(1);
     }
 
-    /// <summary>H3 Manage members, applications: the request count shows on the tab; agreeing with nobody ticked only
+    /// <summary>Manage members, applications: the request count shows on the tab; agreeing with nobody ticked only
     /// tells to tick someone; the ticked player is taken in.</summary>
     [Fact]
     public void ApprovesAnApplication()
@@ -175,7 +175,7 @@ public class GuildTests
         Assert.Null(GameObject.Find("UIRoot/guildManager/members/requestCountLabel"));
     }
 
-    /// <summary>H3 Manage members: the leader opens a member's details, promotes him, kicks him, then leaves the guild.</summary>
+    /// <summary>Manage members: the leader opens a member's details, promotes him, kicks him, then leaves the guild.</summary>
     [Fact]
     public void PromotesKicksAndLeaves()
     {
@@ -209,7 +209,7 @@ public class GuildTests
         Assert.Null(GameObject.Find("UIRoot/guildManager"));
     }
 
-    /// <summary>H4 Edit guild settings: the settings panel shows the guild's notice, join rule and level limit; the
+    /// <summary>Edit guild settings: the settings panel shows the guild's notice, join rule and level limit; the
     /// edited ones are sent and the guild panel shows the new notice.</summary>
     [Fact]
     public void EditsTheSettings()
@@ -233,7 +233,7 @@ public class GuildTests
         Assert.Equal("Meet at dawn", Text("UIRoot/guildManager/Announcement"));
     }
 
-    /// <summary>H5 Donate to the guild: the silver input keeps to what the player owns (5000 of 99999 typed), that is
+    /// <summary>Donate to the guild: the silver input keeps to what the player owns (5000 of 99999 typed), that is
     /// sent; the contribution and funds shown grow.</summary>
     [Fact]
     public void Donates()
@@ -279,7 +279,7 @@ public class GuildTests
         Assert.Equal(200, donate.ReadInt32());
     }
 
-    /// <summary>H6 Claim guild task rewards: the claimable task's row opens the claim window; confirming sends the
+    /// <summary>Claim guild task rewards: the claimable task's row opens the claim window; confirming sends the
     /// claim and the claimed row goes.</summary>
     [Fact]
     public void ClaimsAGuildTask()
@@ -316,7 +316,7 @@ public class GuildTests
         Engine.Run(1);
     }
 
-    /// <summary>H7 Guild boss, choose: before the battle opens the leader turns to the next boss and picks it; the
+    /// <summary>Guild boss, choose: before the battle opens the leader turns to the next boss and picks it; the
     /// panel shows it chosen.</summary>
     [Fact]
     public void ChoosesTheGuildBoss()
@@ -341,7 +341,7 @@ public class GuildTests
         Assert.False(Client.Find(boss + "unOpenInfo/openBossBtn").GetComponent<UIButton>().isEnabled);
     }
 
-    /// <summary>H7 Guild boss, fight: in the battle window with no attempts left the player buys one, then starts the
+    /// <summary>Guild boss, fight: in the battle window with no attempts left the player buys one, then starts the
     /// fight against the chosen boss; the battle reports the damage dealt to each seat.</summary>
     [Fact]
     public void FightsTheGuildBoss()
@@ -372,7 +372,7 @@ public class GuildTests
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
-    /// <summary>H8 Guild war: the war map pairs the two guilds' members; the player picks an enemy, sees the preview
+    /// <summary>Guild war: the war map pairs the two guilds' members; the player picks an enemy, sees the preview
     /// and starts the fight; the battle reports its outcome.</summary>
     [Fact]
     public void AttacksInTheGuildWar()
@@ -419,7 +419,7 @@ public class GuildTests
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
     }
 
-    /// <summary>H9 Exchange hero shards: the player chooses the third hero on offer, feeds enough shards and exchanges them, then
+    /// <summary>Exchange hero shards: the player chooses the third hero on offer, feeds enough shards and exchanges them, then
     /// refreshes the heroes on offer for gold.</summary>
     [Fact]
     public void ExchangesShards()
@@ -455,7 +455,7 @@ public class GuildTests
         Assert.Equal(3, Data.mChipExchangeDataManager.mChipExchangeDataList[0].mSecretShopPro.tId);
     }
 
-    /// <summary>H10 Buy runes in the guild rune shop: the shop lists the runes the guild sells; buying one sends it
+    /// <summary>Buy runes in the guild rune shop: the shop lists the runes the guild sells; buying one sends it
     /// and the rune shards shown drop.</summary>
     [Fact]
     public void BuysARune()
@@ -481,7 +481,7 @@ public class GuildTests
         Assert.DoesNotContain(Client.Find("UIRoot/TigerRune").GetComponentsInChildren<UILabel>(), l => l.text == "120");
     }
 
-    /// <summary>C7 rule: a rune draw with too little contribution (5 of 10) sends nothing and offers the donation popup,
+    /// <summary>Rule: a rune draw with too little contribution (5 of 10) sends nothing and offers the donation popup,
     /// whose silver input keeps to what the player owns.</summary>
     [Fact]
     public void ARuneDrawShortOfContributionOffersTheDonation()
