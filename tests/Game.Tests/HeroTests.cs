@@ -67,9 +67,9 @@ public class HeroTests
 
     static string Tip { get { return PopViewManager.Instance.textTips.gameObject.activeSelf ? PopViewManager.Instance.textTips.text : null; } }
 
-    /// <summary>B1 View the hero roster and hero details.</summary>
+    /// <summary>View the hero roster and hero details.</summary>
     [Fact]
-    public void B1_RosterAndHeroDetails()
+    public void RosterAndHeroDetails()
     {
         EnterLobby();
         SelectHeroManager select = OpenHeroHouse();
@@ -105,10 +105,10 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/HeroPop/HeroDetailList/heroDetai/mFriendChipShowManager/friengList")); // the bonds' rows, no row template
     }
 
-    /// <summary>B2 Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
+    /// <summary>Set up the formation: deploy a hero on an empty seat (the team power shown grows), then swap two seats
     /// by dragging and close the formation.</summary>
     [Fact]
-    public void B2_DeployHeroAndSwapSeats()
+    public void DeployHeroAndSwapSeats()
     {
         EnterLobby(extra: "on 303\n303 0 i:2 i:1 i:2 i:0 i:0 i:0 i:0 i:0 i:2 i:1 i:0 i:0 i:0 i:0 i:100");
         SelectHeroManager select = OpenHeroHouse();
@@ -143,11 +143,11 @@ public class HeroTests
     }
 
     /// <summary>
-    /// B2 rules: the last hero can't leave the troop, and a hero can't join it next to one of the
+    /// Rules: the last hero can't leave the troop, and a hero can't join it next to one of the
     /// same name; both are refused locally with the ErrCodePro text, and nothing is sent.
     /// </summary>
     [Fact]
-    public void B2_FormationRefusals()
+    public void FormationRefusals()
     {
         // Hero 4: a second Zhao Yun.
         EnterLobby("201 0 i:1 " + ZhaoYun.Replace("i:1 i:201", "i:4 i:201"));
@@ -164,9 +164,9 @@ public class HeroTests
         Assert.DoesNotContain((short)Opcodes.TROOP_HERO_CHANGE, Client.Sent());
     }
 
-    /// <summary>B3 Level up a hero: the exploit cost is paid, the labels follow the reply, the level-up effect plays.</summary>
+    /// <summary>Level up a hero: the exploit cost is paid, the labels follow the reply, the level-up effect plays.</summary>
     [Fact]
-    public void B3_LevelUpHero()
+    public void LevelUpHero()
     {
         EnterLobby(extra: "on 202\n201 0 i:1 " + ZhaoYun.Replace("i:201 i:8", "i:201 i:9") + "\n104 0 i:1 i:6 i:720\n202 0 i:1");
         OpenHero(1);
@@ -201,9 +201,9 @@ public class HeroTests
         Assert.Equal("LV 5", Client.Find("UIRoot/HeroPop").GetComponent<HeroShowManger>().heroLevel.text);
     }
 
-    /// <summary>B3 rules: with too little exploit the level-up sends nothing and offers to buy it (GoldPointPanel).</summary>
+    /// <summary>Rules: with too little exploit the level-up sends nothing and offers to buy it (GoldPointPanel).</summary>
     [Fact]
-    public void B3_LevelUpShortOfExploit()
+    public void LevelUpShortOfExploit()
     {
         EnterLobby("104 0 i:1 i:6 i:50");
         OpenHero(1);
@@ -215,9 +215,9 @@ public class HeroTests
         Assert.DoesNotContain((short)Opcodes.HERO_UP_LV, Client.Sent());
     }
 
-    /// <summary>B4 Evolve a hero: items and silver are paid, the success popup shows the stats before and after.</summary>
+    /// <summary>Evolve a hero: items and silver are paid, the success popup shows the stats before and after.</summary>
     [Fact]
-    public void B4_EvolveHero()
+    public void EvolveHero()
     {
         string lv60 = XiahouDun.Replace("i:101 i:5", "i:101 i:60");
         EnterLobby("201 0 i:1 " + lv60,
@@ -245,9 +245,9 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/HeroEvolveSuccess/xingxing") ?? GameObject.Find("UIRoot/HeroEvolveSuccess/SkillEnable")); // no bare star template, no unused label
     }
 
-    /// <summary>B4 rules: a hero below its top level can't evolve: the ErrCodePro text, nothing sent.</summary>
+    /// <summary>Rules: a hero below its top level can't evolve: the ErrCodePro text, nothing sent.</summary>
     [Fact]
-    public void B4_EvolveNeedsTopLevel()
+    public void EvolveNeedsTopLevel()
     {
         EnterLobby();
         OpenHero(2);
@@ -320,9 +320,9 @@ public class HeroTests
         Assert.Equal(6, chipUp.GetComponentsInChildren<UISprite>().Count(s => s.name.StartsWith("star_"))); // a star a level, up to six
     }
 
-    /// <summary>B6 Summon a hero from shards: the bag's compose button, the colour picked, the new hero shown.</summary>
+    /// <summary>Summon a hero from shards: the bag's compose button, the colour picked, the new hero shown.</summary>
     [Fact]
-    public void B6_SummonHeroFromShards()
+    public void SummonHeroFromShards()
     {
         EnterLobby(extra: "on 812\n201 0 i:1 " + ZhaoYun.Replace("i:1 i:201 i:8", "i:4 i:201 i:1") + "\n804 0 i:1 i:2201 i:5 i:0\n812 0 i:4");
         BagManager bag = Client.OpenBag();
@@ -348,9 +348,9 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/NewHeroCompose"));
     }
 
-    /// <summary>B7 Decompose a hero into shards from the hero house: the tip lists what comes back.</summary>
+    /// <summary>Decompose a hero into shards from the hero house: the tip lists what comes back.</summary>
     [Fact]
-    public void B7_DecomposeHero()
+    public void DecomposeHero()
     {
         EnterLobby(extra: "on 205\n204 0 i:1 i:3\n804 0 i:1 i:2102 i:5 i:0\n205 0");
         SelectHeroManager select = OpenHeroHouse();
@@ -367,9 +367,9 @@ public class HeroTests
         Assert.Equal(new[] { 2 }, select.wuJiangDic.Keys.ToArray());
     }
 
-    /// <summary>B7 Dismiss a hero from its details: the popup shows its four skills (main and three slots), the confirm sends HERO_SEND.</summary>
+    /// <summary>Dismiss a hero from its details: the popup shows its four skills (main and three slots), the confirm sends HERO_SEND.</summary>
     [Fact]
-    public void B7_DismissFromDetails()
+    public void DismissFromDetails()
     {
         EnterLobby(extra: "on 205\n204 0 i:1 i:3\n205 0");
         OpenHero(3);
@@ -387,9 +387,9 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/SellHeroPop"));
     }
 
-    /// <summary>B7 rules: a hero whose skill is lent to another can't be sold: the tip, no sell popup, nothing sent.</summary>
+    /// <summary>Rules: a hero whose skill is lent to another can't be sold: the tip, no sell popup, nothing sent.</summary>
     [Fact]
-    public void B7_LentSkillHeroCantBeSold()
+    public void LentSkillHeroCantBeSold()
     {
         EnterLobby("201 0 i:1 " + ZhangLiao.Substring(0, ZhangLiao.Length - 3) + "i:1");
         OpenHero(3);
@@ -400,9 +400,9 @@ public class HeroTests
         Assert.DoesNotContain((short)Opcodes.HERO_SEND, Client.Sent());
     }
 
-    /// <summary>B8 Change a hero's skills: a red hero outside the lineup gives its skill to a slot of a seated hero.</summary>
+    /// <summary>Change a hero's skills: a red hero outside the lineup gives its skill to a slot of a seated hero.</summary>
     [Fact]
-    public void B8_ChangeSkill()
+    public void ChangeSkill()
     {
         // Hero 5: a red Lu Bu (Whirlwind) in reserve.
         string luBu = "i:5 i:1111 i:20 i:2002 i:3 i:760 i:1000 i:1000 i:120 i:0 i:0 i:0 i:0 i:0 i:1500 i:0 i:0 i:0 i:0";
@@ -439,9 +439,9 @@ public class HeroTests
         Assert.False(givers.gameObject.activeSelf);
     }
 
-    /// <summary>B8 A giver that already lends its skill is moved over after the EnsureReplaceSkill confirmation (1502).</summary>
+    /// <summary>A giver that already lends its skill is moved over after the EnsureReplaceSkill confirmation (1502).</summary>
     [Fact]
-    public void B8_MoveALentSkill()
+    public void MoveALentSkill()
     {
         EnterLobby("201 0 i:1 i:5 i:1111 i:20 i:2002 i:3 i:760 i:1000 i:1000 i:120 i:0 i:0 i:0 i:0 i:0 i:1500 i:0 i:0 i:0 i:2");
         OpenHero(1);
@@ -461,12 +461,12 @@ public class HeroTests
     }
 
     /// <summary>
-    /// B9 Refill the troops before a battle. Blocked: nothing calls EnsurePopManager.EnsureAddRanker
+    /// Refill the troops before a battle. Blocked: nothing calls EnsurePopManager.EnsureAddRanker
     /// or TroopBattleManager.EnsureAddRanker, so no screen sends RANKER_INC_HAND. What runs: the
     /// server's refill replies update the rankers and the seats' soldier counts.
     /// </summary>
     [Fact]
-    public void B9_RefillRepliesUpdateRankersAndSeats()
+    public void RefillRepliesUpdateRankersAndSeats()
     {
         EnterLobby();
         Client.Push("1101 0 i:3 i:2");
@@ -478,9 +478,9 @@ public class HeroTests
         Assert.Same(Data.heroDataManager.heroDataList[1], Data.troopDataManager.mTroopSeatDataList[1].mHeroData);
     }
 
-    /// <summary>B10 Browse the hero handbook: the cards by country, a card opens the hero's details.</summary>
+    /// <summary>Browse the hero handbook: the cards by country, a card opens the hero's details.</summary>
     [Fact]
-    public void B10_BrowseHandbook()
+    public void BrowseHandbook()
     {
         EnterLobby("3700 0 i:1 i:201");
         Client.Click("LobbyManager/menuScrollView/IllustrationsBtn");
@@ -518,9 +518,9 @@ public class HeroTests
         return DestinyManager.Instance;
     }
 
-    /// <summary>B11 Raise hero affinity: a gift, then the dice game.</summary>
+    /// <summary>Raise hero affinity: a gift, then the dice game.</summary>
     [Fact]
-    public void B11_AffinityGiftAndDice()
+    public void AffinityGiftAndDice()
     {
         EnterLobby(Fate, "on 6104\n3702 0 i:1 i:101 i:1 i:250 i:0 i:0 i:0 i:0 i:5 i:0\n804 0 i:1 i:106 i:1 i:0\n6104 0 i:100\n"
             + "on 6102\n3702 0 i:1 i:101 i:2 i:400 i:0 i:1 i:1 i:50 i:5 i:0\n6100 0 i:4 i:0 i:0\n6102 0 i:5 i:1");
@@ -564,9 +564,9 @@ public class HeroTests
         Assert.Empty(destiny.GetComponentsInChildren<DestinyLove>()); // the gift's and the roll's affinity gains faded and went
     }
 
-    /// <summary>B11 rules: without a gift the row offers the shop instead; nothing is sent.</summary>
+    /// <summary>Rules: without a gift the row offers the shop instead; nothing is sent.</summary>
     [Fact]
-    public void B11_NoGiftSendsNothing()
+    public void NoGiftSendsNothing()
     {
         EnterLobby(Fate.Substring(0, Fate.LastIndexOf('\n')));
         DestinyManager destiny = OpenDestiny();
@@ -585,9 +585,9 @@ public class HeroTests
         return StarSoulManager.instace;
     }
 
-    /// <summary>B12 Compose star souls: a composed soul's effects; a need's drop stage swept; a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
+    /// <summary>Compose star souls: a composed soul's effects; a need's drop stage swept; a soul whose items are in the bag is composed; the success popup and the redrawn seat.</summary>
     [Fact]
-    public void B12_ComposeStarSoul()
+    public void ComposeStarSoul()
     {
         // Layer 1, seat 1 composed; one Star Scroll and one Polish Scroll (with the Soul Pills: the cost of a soul).
         string souls = "3600 0 i:1 i:1 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0 i:0";
@@ -627,9 +627,9 @@ public class HeroTests
         Assert.Null(GameObject.Find("UIRoot/StarSoulPanel/lineSprite_6") ?? GameObject.Find("UIRoot/StarSoulPanel/NumLab")); // a layer's six lines, no unused count
     }
 
-    /// <summary>B12 rules: before the opening gate is cleared the star-soul button only names that gate.</summary>
+    /// <summary>Rules: before the opening gate is cleared the star-soul button only names that gate.</summary>
     [Fact]
-    public void B12_StarSoulsLockedBeforeTheGate()
+    public void StarSoulsLockedBeforeTheGate()
     {
         EnterLobby();
         Client.Click("LobbyManager/menuScrollView/StarSoulPanelBtn");
