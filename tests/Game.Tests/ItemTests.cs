@@ -9,7 +9,7 @@ public class ItemTests
     /// <summary>Five Silver Pouches (item 104) in the bag.</summary>
     const string Pouches = "801 0 i:1 i:104 i:5 i:0";
 
-    /// <summary>D1 Use an item: a Silver Pouch from the bag turns into 1000 silver.</summary>
+    /// <summary>Use an item: a Silver Pouch from the bag turns into 1000 silver.</summary>
     [Fact]
     public void UsesASilverPouch()
     {
@@ -34,7 +34,7 @@ public class ItemTests
         Assert.Equal(6000, Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
     }
 
-    /// <summary>D2 Sell items: all five pouches, through the sell popup's max button.</summary>
+    /// <summary>Sell items: all five pouches, through the sell popup's max button.</summary>
     [Fact]
     public void SellsAllPouches()
     {
@@ -83,7 +83,7 @@ public class ItemTests
         Assert.DoesNotContain((short)Opcodes.KIT_BAG_SEND, Client.Sent());
     }
 
-    /// <summary>D3 Open a chest on the lucky wheel: a Bronze Key opens the Bronze Chest and the wheel stops on the server's reward.</summary>
+    /// <summary>Open a chest on the lucky wheel: a Bronze Key opens the Bronze Chest and the wheel stops on the server's reward.</summary>
     [Fact]
     public void OpensAChestOnTheLuckyWheel()
     {
