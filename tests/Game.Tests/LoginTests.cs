@@ -5,7 +5,7 @@ using Xunit;
 /// <summary>A. Account and login: the start, the login popup, entering the game.</summary>
 public class LoginTests
 {
-    /// <summary>A1 + A7: account and password, tables downloaded and loaded, then the Lobby with the player's data.</summary>
+    /// <summary>Account and password, tables downloaded and loaded, then the Lobby with the player's data.</summary>
     [Fact]
     public void LogsInDownloadsTablesAndEntersTheLobby()
     {
