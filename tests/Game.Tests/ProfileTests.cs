@@ -41,7 +41,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L1 Profile: the settings panel shows the lord's stats; the avatar picker offers the owned
+    /// Profile: the settings panel shows the lord's stats; the avatar picker offers the owned
     /// heroes but the current one, and choosing Zhao Yun sends his id and shows him.
     /// </summary>
     [Fact]
@@ -68,7 +68,7 @@ public class ProfileTests
         Assert.False(setup.headPhotoPanel.activeSelf);
     }
 
-    /// <summary>L1 Nickname: the first rename is free; the new name comes back and shows in the panel and the lobby.</summary>
+    /// <summary>Nickname: the first rename is free; the new name comes back and shows in the panel and the lobby.</summary>
     [Fact]
     public void RenameLord()
     {
@@ -111,7 +111,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L2 Settings: music, sound and voice are local switches (kept over a restart); the skill-effect
+    /// Settings: music, sound and voice are local switches (kept over a restart); the skill-effect
     /// switch goes to the server.
     /// </summary>
     [Fact]
@@ -155,7 +155,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L3 Bug report: an empty report is not sent and asks for a description; a written one goes
+    /// Bug report: an empty report is not sent and asks for a description; a written one goes
     /// out with the device details, closes the panel and thanks the player.
     /// </summary>
     [Fact]
@@ -180,7 +180,7 @@ public class ProfileTests
         Assert.Equal("Thank you, your report was sent.", TextTip());
     }
 
-    /// <summary>K5 Redeem a gift code: the settings' exchange box sends the code; the card's text shows and the box clears.</summary>
+    /// <summary>Redeem a gift code: the settings' exchange box sends the code; the card's text shows and the box clears.</summary>
     [Fact]
     public void RedeemGiftCode()
     {
@@ -210,7 +210,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// K6 Reopen the notices: the lobby shows them once at entry; closing them with a VIP sign-in due
+    /// Reopen the notices: the lobby shows them once at entry; closing them with a VIP sign-in due
     /// opens the VIP sign-in; the settings' notice button shows them again.
     /// </summary>
     [Fact]
@@ -239,7 +239,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L4 Collect building output: the barracks collect through FLOOR_BUILD_GAIN, the mine field
+    /// Collect building output: the barracks collect through FLOOR_BUILD_GAIN, the mine field
     /// through FIELD_MINE_GAIN; each shows the gain over the building and the lobby's resources.
     /// </summary>
     [Fact]
@@ -267,7 +267,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L5 Upgrade, speed up and build: upgrading the barracks costs 10 silver and takes a builder;
+    /// Upgrade, speed up and build: upgrading the barracks costs 10 silver and takes a builder;
     /// speeding it up for gold finishes it; an empty plot (510, emptied by a FLOOR_CHANGE) offers its
     /// building. Removing a building and collecting the main city have no button in src: their
     /// replies still refresh the city.
@@ -356,7 +356,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L6 Tavern: no screen of src sends the tavern requests (the wine panel hosts the lucky-box
+    /// Tavern: no screen of src sends the tavern requests (the wine panel hosts the lucky-box
     /// draws); the server's tavern packets still fill the tavern's seats (src reads nothing of
     /// WINE_INIT; the refresh packet carries the seats).
     /// </summary>
@@ -379,7 +379,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L7 Follow the tutorial: with guide 1002 still to do, the guide points a hand and its text at
+    /// Follow the tutorial: with guide 1002 still to do, the guide points a hand and its text at
     /// the campaign button (tagged Gate); tapping it finishes the guide (GUIDE_FINISH with its id) and hides the guide.
     /// </summary>
     [Fact]
@@ -400,7 +400,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L7 The tutorial's first battle: a new lord (guide 1001) goes from the login straight into
+    /// The tutorial's first battle: a new lord (guide 1001) goes from the login straight into
     /// the battle of gate 400001, built from the tables without asking the server.
     /// </summary>
     [Fact]
@@ -416,7 +416,7 @@ public class ProfileTests
         Assert.DoesNotContain((short)Opcodes.GATE_WIN, Client.Sent());
     }
 
-    /// <summary>L7 Skip the tutorial: the skip button clears the guide (GUIDE_CLEAR) and removes it.</summary>
+    /// <summary>Skip the tutorial: the skip button clears the guide (GUIDE_CLEAR) and removes it.</summary>
     [Fact]
     public void SkipTheTutorial()
     {
@@ -432,7 +432,7 @@ public class ProfileTests
     }
 
     /// <summary>
-    /// L7 "New" markers: the lobby menu's star-up door, its feature (4) not entered yet, shows its
+    /// "New" markers: the lobby menu's star-up door, its feature (4) not entered yet, shows its
     /// marker; the first entry reports it (FEATURE_ENTER_FINISH) and hides the marker, a second
     /// entry reports nothing.
     /// </summary>
@@ -452,7 +452,7 @@ public class ProfileTests
         Assert.Single(Client.Sent(), o => o == 4502);
     }
 
-    /// <summary>L8 Quit: the Back key asks for confirmation; confirming quits the application.</summary>
+    /// <summary>Quit: the Back key asks for confirmation; confirming quits the application.</summary>
     [Fact]
     public void QuitTheGame()
     {
