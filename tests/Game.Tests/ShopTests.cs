@@ -7,9 +7,9 @@ using static Client;
 /// <summary>I. Shops and payment.</summary>
 public class ShopTests
 {
-    /// <summary>I1 Buy in the mall: the props tab, a tile's buy button, the quantity dialog, SHOP_BUY 1001.</summary>
+    /// <summary>Buy in the mall: the props tab, a tile's buy button, the quantity dialog, SHOP_BUY 1001.</summary>
     [Fact]
-    public void I1_BuysInTheMall()
+    public void BuysInTheMall()
     {
         Client.EnterLobby("on 1001\n1002 0 i:1 i:1 i:2\n104 0 i:1 i:5 i:160\n1001 0 i:1\n");
         Client.Click("LobbyManager/troopSettingsBtn");
@@ -64,11 +64,11 @@ public class ShopTests
     }
 
     /// <summary>
-    /// I2 Quick-buy a missing material: the chest wheel needs a key the player lacks; the tip's
+    /// Quick-buy a missing material: the chest wheel needs a key the player lacks; the tip's
     /// confirm sends SHOP_QUICK_BUY 1003, and its reply re-runs the spin, which then sends ITEM_BOX_OPEN.
     /// </summary>
     [Fact]
-    public void I2_QuickBuysAMissingKeyAndRetries()
+    public void QuickBuysAMissingKeyAndRetries()
     {
         Client.EnterLobby("on 1003\n804 0 i:1 i:102 i:1 i:0\n104 0 i:1 i:5 i:140\n1003 0 i:4\non 1800\n"); // the box opening is not answered
         Client.Click("LobbyManager/LuckyBox");
@@ -88,9 +88,9 @@ public class ShopTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mKitBagDataManager.mItemDataList[102].tNum);
     }
 
-    /// <summary>I3 Secret shop: the mall's MysteryShop tab enters (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
+    /// <summary>Secret shop: the mall's MysteryShop tab enters (3400), buy one good (3404), refresh by hand for gold (3403).</summary>
     [Fact]
-    public void I3_BrowsesBuysAndRefreshesTheSecretShop()
+    public void BrowsesBuysAndRefreshesTheSecretShop()
     {
         Client.EnterLobby("on 3400\n3401 0 i:2 i:1 i:0 i:2 i:0\n3400 0 i:2 i:0\n"
             + "on 3404\n104 0 i:1 i:3 i:3000\n3404 0 i:1\n"
@@ -120,9 +120,9 @@ public class ShopTests
         Assert.Equal(new[] { 3 }, Singleton<UserDataManager>.Instance.mSecretShopManager.mSecretShopDataList.Keys.ToArray());
     }
 
-    /// <summary>I4 Spend prestige in the arena's prestige shop: a good's button, the quantity dialog, PRESTIGE_SHOP_BUY 3802, the bought tip.</summary>
+    /// <summary>Spend prestige in the arena's prestige shop: a good's button, the quantity dialog, PRESTIGE_SHOP_BUY 3802, the bought tip.</summary>
     [Fact]
-    public void I4_BuysWithPrestige()
+    public void BuysWithPrestige()
     {
         Client.EnterLobby("on 3802\n3801 0 i:1 i:1 i:1\n104 0 i:1 i:7 i:150\n3802 0 i:1\n");
         Client.Push("104 0 i:1 i:7 i:250");
@@ -152,9 +152,9 @@ public class ShopTests
         Assert.Equal("150", Client.Find("UIRoot/ArenaInPanel/HonorPop/prestigeLabel").GetComponent<UILabel>().text);
     }
 
-    /// <summary>I4 Spend score in the wine bar's score shop: a hero for score (SCORE_BOX_EXCHANGE 5600).</summary>
+    /// <summary>Spend score in the wine bar's score shop: a hero for score (SCORE_BOX_EXCHANGE 5600).</summary>
     [Fact]
-    public void I4_ExchangesScoreForAHero()
+    public void ExchangesScoreForAHero()
     {
         Client.EnterLobby("on 5600\n104 0 i:1 i:18 i:20\n5600 0\n");
         Client.Push("104 0 i:1 i:18 i:120");
@@ -172,9 +172,9 @@ public class ShopTests
         Assert.Equal(LabelDescManager.GetStr("BoxIntPanel_Background_TitleSprite_ScoreLab") + "20", scoreShop.scoreLab.text);
     }
 
-    /// <summary>I5 Buy silver with gold: the lobby's silver button, the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
+    /// <summary>Buy silver with gold: the lobby's silver button, the exchange popup, its confirm, GOLD_EXCHANGE_BUY 4202, the history row.</summary>
     [Fact]
-    public void I5_ExchangesGoldForSilver()
+    public void ExchangesGoldForSilver()
     {
         Client.EnterLobby("on 4202\n4201 0 i:1 i:3 i:1\n104 0 i:2 i:5 i:190 i:3 i:6000\n4202 0\n");
         Client.Push("4200 0 i:0");
@@ -198,11 +198,11 @@ public class ShopTests
     }
 
     /// <summary>
-    /// I6 Daily deals in the recharge panel: the discount pack (DAILY_GOODS_DISCOUNT_BUY 7200) and a
+    /// Daily deals in the recharge panel: the discount pack (DAILY_GOODS_DISCOUNT_BUY 7200) and a
     /// daily goods exchange (FORGING_STONE_GOODS_EXCHANGE 7300), each with its count refreshed.
     /// </summary>
     [Fact]
-    public void I6_BuysTheDailyDealAndExchangesGoods()
+    public void BuysTheDailyDealAndExchangesGoods()
     {
         Client.EnterLobby("on 7200\n7201 0 i:1 i:1\n104 0 i:1 i:5 i:150\n7200 0\non 7300\n7302 0 i:1 i:1\n7300 0\n");
         Client.Push("7201 0 i:0 i:1");
@@ -251,11 +251,11 @@ public class ShopTests
         Assert.DoesNotContain((short)Opcodes.DAILY_GOODS_DISCOUNT_BUY, Client.Sent());
     }
 
-    /// <summary>I7 Draw from a lucky box: the wine bar's free single draw (LUCKY_BOX_GET_REWARD_ONE 4302), the result panel with the drawn
+    /// <summary>Draw from a lucky box: the wine bar's free single draw (LUCKY_BOX_GET_REWARD_ONE 4302), the result panel with the drawn
     /// goods revealed by the chest animation's events, the next draw's price, the badge; then ten draws (LUCKY_BOX_GET_REWARD_TEN 4303)
     /// whose second good is a hero: its card shows, and the other goods follow once it is closed.</summary>
     [Fact]
-    public void I7_DrawsFromALuckyBox()
+    public void DrawsFromALuckyBox()
     {
         Client.EnterLobby("on 4302\n4301 0 i:1 i:1 i:1 i:1765000000\n4304 0 i:1 i:1 i:103 i:2 i:1\n4302 0\n"
             + "on 4303\n4304 0 i:10 i:1 i:103 i:2 i:1 i:4 i:101 i:1 i:3" + string.Concat(Enumerable.Repeat(" i:1 i:103 i:1 i:1", 8)) + "\n4303 0\n");
@@ -310,12 +310,12 @@ public class ShopTests
     }
 
     /// <summary>
-    /// I8 Recharge: a pay row of the VIP panel asks for an order (PAY_GET_ORDER_ID 2003); an order
+    /// Recharge: a pay row of the VIP panel asks for an order (PAY_GET_ORDER_ID 2003); an order
     /// that passes the integrity check sends nothing more; the credit arriving later (PAY_BUY) shows its tip. The recharge page shows
     /// no VIP level's page, the privileges page only the player's level's page and no pay row.
     /// </summary>
     [Fact]
-    public void I8_RechargeAsksForAnOrderAndShowsTheCredit()
+    public void RechargeAsksForAnOrderAndShowsTheCredit()
     {
         Client.EnterLobby("on 2003\n2003 0 i:5001 i:1 i:6 s:500116 s:" + Md5.GetMd5Str("500116") + "\n");
         Client.Click("LobbyManager/payAndVipPanel");
@@ -364,9 +364,9 @@ public class ShopTests
         Client.Request((Opcodes)119);
     }
 
-    /// <summary>I9 Buy a month card: the recharge panel's month card tab, the confirm, PAY_BUY_MONSCARD 2007, MONTH_CARD_INIT.</summary>
+    /// <summary>Buy a month card: the recharge panel's month card tab, the confirm, PAY_BUY_MONSCARD 2007, MONTH_CARD_INIT.</summary>
     [Fact]
-    public void I9_BuysAMonthCard()
+    public void BuysAMonthCard()
     {
         Client.EnterLobby("on 2007\n104 0 i:1 i:5 i:175\n4100 0 i:1767591000 i:0\n2007 0\n");
         OpenRecharge();
@@ -384,9 +384,9 @@ public class ShopTests
         Assert.Equal(string.Format(LabelDescManager.GetStr("MonthScript_Validity"), 30), card.timeLabel.text);
     }
 
-    /// <summary>I10 Claim the first-recharge reward (PAY_FIRST_GET_REWARD 2005) once the player has paid.</summary>
+    /// <summary>Claim the first-recharge reward (PAY_FIRST_GET_REWARD 2005) once the player has paid.</summary>
     [Fact]
-    public void I10_ClaimsTheFirstRechargeReward()
+    public void ClaimsTheFirstRechargeReward()
     {
         Client.EnterLobby("on 2005\n2005 0\n", "1600 0 i:1 i:3 i:0 i:0 i:0"); // and the spring event's notice (system mail 3)
         Client.Push("104 0 i:1 i:9 i:60");
@@ -416,11 +416,11 @@ public class ShopTests
     }
 
     /// <summary>
-    /// I10 Claim the other recharge-linked rewards: a single-recharge reward through the claim popup
+    /// Claim the other recharge-linked rewards: a single-recharge reward through the claim popup
     /// (PAY_ONE_REWARD_GET 5002) and the month card's daily gold (MONTH_CARD_GET_REWARD 4101).
     /// </summary>
     [Fact]
-    public void I10_ClaimsSingleRechargeAndMonthCardRewards()
+    public void ClaimsSingleRechargeAndMonthCardRewards()
     {
         Client.EnterLobby("on 5002\n5001 0 i:1 i:1 i:0\n5002 0\non 4101\n4100 0 i:1767591000 i:1\n104 0 i:1 i:5 i:300\n4101 0\n");
         Client.Push("5000 0 i:1 i:1 i:1");
