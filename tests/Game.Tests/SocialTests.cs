@@ -27,7 +27,7 @@ public class SocialTests
     }
 
     /// <summary>
-    /// J1 Read mail and take its attachments: the lobby badge counts a system mail and an arena
+    /// Read mail and take its attachments: the lobby badge counts a system mail and an arena
     /// defence mail, the box lists both; the system mail opens, shows its detail and is claimed (its row
     /// and detail go); the arena mail shows its own detail (no claim).
     /// </summary>
@@ -84,7 +84,7 @@ public class SocialTests
         Assert.Equal("Caocao defeated you in the arena.", Tiles<MailBtnBScript>("UIRoot/MailBoxPanel/grid").Single().mailLab[0].text.Trim());
     }
 
-    /// <summary>J2 Reply to a GM mail: the reply button, the text, the request, and the mail and its row gone when the server takes it.</summary>
+    /// <summary>Reply to a GM mail: the reply button, the text, the request, and the mail and its row gone when the server takes it.</summary>
     [Fact]
     public void RepliesToAGmMail()
     {
@@ -111,7 +111,7 @@ public class SocialTests
     }
 
     /// <summary>
-    /// J2 rules: an empty reply is refused with a tip and sends nothing; a customer-service mail
+    /// Rules: an empty reply is refused with a tip and sends nothing; a customer-service mail
     /// without goods is answered through its own request.
     /// </summary>
     [Fact]
@@ -156,7 +156,7 @@ public class SocialTests
     }
 
     /// <summary>
-    /// J3 Read chat: the messages of the login (CHAT_ENTER 1700) in the lobby's mini chat, a new
+    /// Read chat: the messages of the login (CHAT_ENTER 1700) in the lobby's mini chat, a new
     /// message counted while the chat is folded, the window's world and country tabs.
     /// </summary>
     [Fact]
@@ -190,7 +190,7 @@ public class SocialTests
         Assert.EndsWith("For Shu!", chat.mChatInput.chatLabel.text);
     }
 
-    /// <summary>J4 Send a chat message: typed in the chat window on the channel picked in its list, sent, and the input
+    /// <summary>Send a chat message: typed in the chat window on the channel picked in its list, sent, and the input
     /// emptied; an empty text sends nothing.</summary>
     [Fact]
     public void SendsAChatMessage()
@@ -209,7 +209,7 @@ public class SocialTests
     }
 
     /// <summary>
-    /// J5 Mentor and apprentice: the settings' friend button opens the panel; an apprentice row with
+    /// Mentor and apprentice: the settings' friend button opens the panel; an apprentice row with
     /// its reward box claimed and the next tier's box shown; a mentor looked up by id and confirmed; an
     /// apprentice let go.
     /// </summary>
