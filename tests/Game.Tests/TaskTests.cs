@@ -6,9 +6,9 @@ using static Client;
 /// <summary>K. Daily tasks and rewards.</summary>
 public class TaskTests
 {
-    /// <summary>K1 Daily sign-in: the lobby's sign-in button, today's slot, SIGN_IN_GET_REWARD 2100.</summary>
+    /// <summary>Daily sign-in: the lobby's sign-in button, today's slot, SIGN_IN_GET_REWARD 2100.</summary>
     [Fact]
-    public void K1_SignsInForTheDay()
+    public void SignsInForTheDay()
     {
         Client.EnterLobby("on 2100\n104 0 i:2 i:27 i:1 i:3 i:6000\n2100 0 i:1\n");
         Client.Click("LobbyManager/registerBtn");
@@ -30,9 +30,9 @@ public class TaskTests
         Assert.Equal(1, Singleton<UserDataManager>.Instance.mSignInDataManager.mSignInGetRewardMsg.mSignInPro.tId);
     }
 
-    /// <summary>K1 VIP sign-in: the sign-in panel's VIP tab, today's VIP slot, SIGN_IN_GET_REWARD_VIP 2101.</summary>
+    /// <summary>VIP sign-in: the sign-in panel's VIP tab, today's VIP slot, SIGN_IN_GET_REWARD_VIP 2101.</summary>
     [Fact]
-    public void K1_SignsInForTheVipDay()
+    public void SignsInForTheVipDay()
     {
         Client.EnterLobby("on 2101\n2102 0 i:2\n104 0 i:1 i:5 i:400\n2101 0\n");
         Client.Push("104 0 i:1 i:8 i:1");
@@ -67,11 +67,11 @@ public class TaskTests
     }
 
     /// <summary>
-    /// K2 Claim quest rewards: the lobby's mission button, a finished main quest's row, the claim
+    /// Claim quest rewards: the lobby's mission button, a finished main quest's row, the claim
     /// popup's confirm (TASK_MAIN_GET_REWARD 3102), then a finished daily quest (TASK_DAILY_GET_REWARD 3202).
     /// </summary>
     [Fact]
-    public void K2_ClaimsMainAndDailyQuestRewards()
+    public void ClaimsMainAndDailyQuestRewards()
     {
         Client.EnterLobby("on 3102\n3101 0 i:1 i:1 i:1 i:1 i:1\n3102 0 i:1\non 3202\n3201 0 i:1 i:1 i:1 i:1\n3202 0\n");
         Client.Push("3101 0 i:1 i:1 i:1 i:1 i:0");
@@ -133,11 +133,11 @@ public class TaskTests
     }
 
     /// <summary>
-    /// K3 Claim online-time and newcomer rewards (OnLineRewardPanel): a due online reward
+    /// Claim online-time and newcomer rewards (OnLineRewardPanel): a due online reward
     /// (ONLINE_REWARD_GET 3902), then the newcomer reward (NEW_REWARD_GET 4001).
     /// </summary>
     [Fact]
-    public void K3_ClaimsOnlineAndNewcomerRewards()
+    public void ClaimsOnlineAndNewcomerRewards()
     {
         Client.EnterLobby("on 3902\n3901 0 i:1 i:1 i:1 i:1764999000\n3902 0\non 4001\n4000 0 i:1 i:1\n4001 0\n");
         Client.Push("3900 0 i:2 i:1 i:0 i:1764999000 i:2 i:0 i:1900000000");
@@ -169,12 +169,12 @@ public class TaskTests
     }
 
     /// <summary>
-    /// K4 Rate the game for a reward (the sign-in panel's five-star view): the go button reports the
+    /// Rate the game for a reward (the sign-in panel's five-star view): the go button reports the
     /// click (FIVE_STAR_CLICK 5701, answered with the reward time, here already past), then claims
     /// (FIVE_STAR_REWARD 5700).
     /// </summary>
     [Fact]
-    public void K4_RatesTheGameAndClaimsTheReward()
+    public void RatesTheGameAndClaimsTheReward()
     {
         Client.EnterLobby("on 5701\n5702 0 i:1764999000\n5701 0\non 5700\n5700 0 i:-1\n");
         Client.Click("LobbyManager/registerBtn");
