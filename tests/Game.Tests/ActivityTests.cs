@@ -77,7 +77,7 @@ public class ActivityTests
         Assert.Equal(1, start.ReadInt32());
 
         Client.SetUpBattle();
-        BinaryReader over = Client.BattleResult((Opcodes)2703);
+        BinaryReader over = Client.BattleResult(Opcodes.ADVACNE_BATTLE_OVER);
         Assert.Equal(1, over.ReadInt32());
         Assert.Equal(1, over.ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/WinOfLosePanel") != null, "the result screen");
@@ -419,7 +419,7 @@ public class ActivityTests
         Click(lobby.addChallengeNum.transform);
         Assert.Equal("Spend 10 gold for one more attempt?", Label("UIRoot/WindowTips/tipsLabel"));
         Client.Click("UIRoot/WindowTips/ensureQuitBtn");
-        Client.Request((Opcodes)5514);
+        Client.Request(Opcodes.TEAM_BATTLE_BUY_ATK_NUM);
 
         MultiPlayerRoom myRoom = CreateRoom(raid);
         BinaryReader create = Client.Request(Opcodes.TEAM_BATTLE_CREATE_ROOM);

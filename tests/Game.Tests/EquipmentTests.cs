@@ -238,7 +238,7 @@ public class EquipmentTests
         Assert.Equal("Ruby Lv1", Client.Find("UIRoot/EquipLevelUp/gemSockets/gemDetail/gemNameLabel").GetComponent<UILabel>().text);
         Client.Click("UIRoot/EquipLevelUp/gemSockets/gemDetail/removeBtn");
 
-        BinaryReader req = Client.Request((Opcodes)1403);
+        BinaryReader req = Client.Request(Opcodes.EQUIP_REMOVE_GEM);
         Assert.Equal(new[] { 5001, 1 }, new[] { req.ReadInt32(), req.ReadInt32() });
         UILabel gems = Client.Find("UIRoot/EquipLevelUp/gemSockets/gemNumLabel").GetComponent<UILabel>();
         Client.Until(() => gems.text == "0/2", "the emptied socket");

@@ -79,7 +79,7 @@ public class ProfileTests
         Client.Type("UIRoot/SetupPanel/reNamePanel/nameInput", "Kongming");
         Client.Click("UIRoot/SetupPanel/reNamePanel/ensureBtn");
 
-        Assert.Equal("Kongming", Singleton<PacketManager>.Instance.GetString(Client.Request((Opcodes)3009)));
+        Assert.Equal("Kongming", Singleton<PacketManager>.Instance.GetString(Client.Request(Opcodes.SET_CHANGE_NICKNAME)));
         Client.Until(() => setup.nameLab.text == "Kongming", "the new name");
         Assert.False(setup.reNamePanel.activeSelf);
         Assert.Equal("Kongming", LobbyManager.Instance.nameLabel.text);
@@ -107,7 +107,7 @@ public class ProfileTests
         Engine.Frame();
         Assert.Equal("The name contains a word that is not allowed.", Tip());
         Assert.Equal("", setup.reNamePanel.GetComponent<ReNameManager>().nameInput.value);
-        Assert.DoesNotContain((short)3009, Client.Sent());
+        Assert.DoesNotContain((short)Opcodes.SET_CHANGE_NICKNAME, Client.Sent());
     }
 
     /// <summary>
@@ -190,7 +190,7 @@ public class ProfileTests
         Client.Type("UIRoot/SetupPanel/ExchangePanel/exchangeIn", "GIFT-2026");
         Client.Click("UIRoot/SetupPanel/ExchangePanel/confirmBtn");
 
-        Assert.Equal("GIFT-2026", Singleton<PacketManager>.Instance.GetString(Client.Request((Opcodes)3007)));
+        Assert.Equal("GIFT-2026", Singleton<PacketManager>.Instance.GetString(Client.Request(Opcodes.SET_EXCHANGE_CARD_USE_CMD)));
         Client.Until(() => TextTip() == "Gift code: 50 gold.", "the card's text");
         Assert.Equal("", Client.Find("UIRoot/SetupPanel/ExchangePanel/exchangeIn").GetComponent<UIInput>().value);
     }
@@ -251,7 +251,7 @@ public class ProfileTests
         Client.ClickBuilding(502, BuildingTipsType.Collect);
         Assert.Equal("Barracks(Lv1)", Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<LobbyTipsManager>().tipsName.text);
         Assert.Null(GameObject.Find("GameSceneManager/switchMenu/tips0/tipsBtn")); // the menu's buttons, no button template
-        Assert.Equal(502, Client.Request((Opcodes)511).ReadInt32());
+        Assert.Equal(502, Client.Request(Opcodes.FLOOR_BUILD_GAIN).ReadInt32());
         Client.Until(() => Building(502).gainLabel.text == "+150", "the barracks' gain");
         Assert.Equal(3150, Data.mUserAttr.GetAttr(AttrType.ATTR_FORAGE));
         Assert.False(Building(502).IsCanHarvest());
@@ -259,7 +259,7 @@ public class ProfileTests
         Assert.False(Building(509).gainLabel.gameObject.activeSelf || Building(509).levelUpEffect.activeSelf); // neither shows before a gain or level-up
         Client.ClickBuilding(509, BuildingTipsType.Collect, 1);
         Assert.Equal(0, Client.Find("GameSceneManager/switchMenu/tips0").GetComponent<UIPanel>().alpha); // the barracks' menu faded out
-        Assert.Equal(509, Client.Request((Opcodes)1200).ReadInt32());
+        Assert.Equal(509, Client.Request(Opcodes.FIELD_MINE_GAIN).ReadInt32());
         Client.Until(() => Building(509).gainLabel.text == "+80", "the mine's gain");
         Assert.True(Building(509).gainLabel.gameObject.activeSelf);
         Assert.Equal(5080, Data.mUserAttr.GetAttr(AttrType.ATTR_SILVER));
@@ -281,7 +281,7 @@ public class ProfileTests
         Client.ClickBuilding(502, BuildingTipsType.Upgrade);
         Assert.Equal("10", Client.Find("UIRoot/EnsureUpgradePop").GetComponent<UpgradeOrBuildingPop>().costLabel.text);
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
-        Assert.Equal(502, Client.Request((Opcodes)501).ReadInt32());
+        Assert.Equal(502, Client.Request(Opcodes.FLOOR_BUILD_UP_LV).ReadInt32());
         // The reply: the builder's cooldown (ending in an hour and 30 s: its price, 61, holds while the test runs), the silver paid, the cooldown id.
         Client.Push("504 0 i:1 i:502 i:" + (TimeManager.GetEpochSyn() + 3630));
         Client.Push("104 0 i:1 i:3 i:4990");
@@ -296,14 +296,14 @@ public class ProfileTests
         Engine.Frame();
         Assert.Equal("61", Client.Find("UIRoot/EnsureSpeedUpPop").GetComponent<EnsureSpeedUpPop>().priceLabel.text);
         Client.Click("UIRoot/EnsureSpeedUpPop/ensureBtn");
-        Assert.Equal(1, Client.Request((Opcodes)510).ReadInt32());
+        Assert.Equal(1, Client.Request(Opcodes.FLOOR_BUILD_GOLD_SPEED).ReadInt32());
         Client.Until(() => Building(502).nameLabel.text == "Barracks Lv2", "the finished upgrade");
         Assert.Null(Building(502).floorCd);
 
         Client.Click("GameSceneManager/Building510");
         Engine.Frame();
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
-        BinaryReader build = Client.Request((Opcodes)506);
+        BinaryReader build = Client.Request(Opcodes.FLOOR_BUILD_CREATE);
         Assert.Equal(510, build.ReadInt32());
         Assert.Equal(202, build.ReadInt32());
         Client.Until(() => Building(510).nameLabel.text == "Rice Field Lv1", "the new building");
@@ -328,8 +328,8 @@ public class ProfileTests
         Client.Push("501 0 i:1");
         Assert.NotEqual("", Building(502).buildingCDTime);
 
-        Client.Until(() => Client.Sent().Contains((short)503), "the finish request", 300);
-        Assert.Equal(502, Client.Request((Opcodes)503).ReadInt32());
+        Client.Until(() => Client.Sent().Contains((short)Opcodes.FLOOR_FIHISH_UP_LV), "the finish request", 300);
+        Assert.Equal(502, Client.Request(Opcodes.FLOOR_FIHISH_UP_LV).ReadInt32());
         Client.Until(() => Building(502).nameLabel.text == "Barracks Lv2", "the new level");
         Assert.True(Building(502).levelUpEffect.activeSelf);
     }
@@ -352,7 +352,7 @@ public class ProfileTests
         Client.Push("104 0 i:1 i:3 i:5");
         Client.Click("UIRoot/EnsureUpgradePop/ensureBtn");
         Assert.Equal("Not enough Silver. Get more silver?", Tip());
-        Assert.DoesNotContain((short)501, Client.Sent());
+        Assert.DoesNotContain((short)Opcodes.FLOOR_BUILD_UP_LV, Client.Sent());
     }
 
     /// <summary>

@@ -125,7 +125,7 @@ public class SocialTests
         Click(mailInfo.receiveBtn);
         Click("UIRoot/MailBoxPanel/CenterObj/playerInputPanel/confirmBtn");
         Engine.Run(0.5f);
-        Assert.DoesNotContain((short)1611, Client.Sent());
+        Assert.DoesNotContain((short)Opcodes.SYSTEM_MAIL_CUSTOM_RESPONSE, Client.Sent());
         Assert.Equal(LabelDescManager.GetStr("MailInfo_UserInput_Invalid"), PopViewManager.Instance.textTips.text);
         Click("UIRoot/MailBoxPanel/CenterObj/playerInputPanel/inputPanelClose");
         Assert.False(mailInfo.playerInput.gameObject.activeInHierarchy);
