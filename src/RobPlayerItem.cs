@@ -117,9 +117,9 @@ public class RobPlayerItem : MonoBehaviour
 
         Singleton<SendPacket>.Instance.ARENA_BATTLE_ENEMY(mArenaShowData.tUserId);
 
-        // Compares the raw enum value: 0 stores the pending data in ArenaInManager, and any other
+        // mManager stores the pending data in ArenaInManager, and any other
         // value stores it in troopDataManager.
-        if ((int)mType == 0)
+        if (mType == RobingScript.ManagerType.mManager)
         {
             ArenaInManager.Instance.waitShowArenaShowData = mArenaShowData;
             ArenaInManager.Instance.isWaitBeginChipPlunder = true;
