@@ -191,7 +191,7 @@ public class RunesAnimationPrefab : MonoBehaviour
     {
         // COMMON_COLOR_BASE turns refinement off; otherwise an orb whose color type is at or below the chosen
         // one is refined.
-        if (runesAnima.resolveValue != CommonColorTypeEnum.COMMON_COLOR_BASE && (CommonColorTypeEnum)runes.tCommonColorType <= runesAnima.resolveValue)
+        if (runesAnima.resolveValue != CommonColorTypeEnum.COMMON_COLOR_BASE && runes.tCommonColorType <= runesAnima.resolveValue)
         {
             return true;
         }

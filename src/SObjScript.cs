@@ -64,6 +64,6 @@ public class SObjScript : MonoBehaviour
     private void OnClick()
     {
         Singleton<SendPacket>.Instance.LEAGUE_USER_TROOP(mSortScoreData.mUserId);
-        RankManager.instance.TroopScript.Init(mSortScoreData, (int)mSortScoreData.mUserId);
+        RankManager.instance.TroopScript.Init(mSortScoreData, mSortScoreData.mUserId);
     }
 }

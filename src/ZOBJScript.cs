@@ -59,6 +59,6 @@ public class ZOBJScript : MonoBehaviour {
     private void OnClick()
     {
         Singleton<SendPacket>.Instance.LEAGUE_USER_TROOP(mSortBattleEffect.mUserId);
-        RankManager.instance.TroopScript.Init(mSortBattleEffect, (int)mSortBattleEffect.mUserId);
+        RankManager.instance.TroopScript.Init(mSortBattleEffect, mSortBattleEffect.mUserId);
     }
 }
