@@ -13,7 +13,7 @@ public static class NGUITools
     /// </summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
     {
-        GameObject go = Object.Instantiate(prefab) as GameObject;
+        GameObject go = Object.Instantiate(prefab);
         if (go != null && parent != null) Attach(go, parent);
         return go;
     }

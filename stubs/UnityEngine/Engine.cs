@@ -231,8 +231,7 @@ namespace UnityEngine
 
         internal static object CallNamed(MonoBehaviour mb, string name, object value)
         {
-            bool found;
-            return CallNamed(mb, name, value, out found);
+            return CallNamed(mb, name, value, out _);
         }
 
         /// <summary>Calls the named method with no argument or with value, as SendMessage does.</summary>
