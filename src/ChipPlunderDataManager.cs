@@ -41,9 +41,9 @@ public class ChipPlunderDataManager
             {
                 tArenaShowData.mRewardGoodList.Add(r);
             }
-            // The gold-style reward uses attribute id 3 with the packet count, while the item
+            // The silver reward uses attribute ATTR_SILVER with the packet count, while the item
             // reward above always uses a count of 1.
-            RewardGoodPro r1 = Singleton<UserDataManager>.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, 3, tRewardGoodNum, true);
+            RewardGoodPro r1 = Singleton<UserDataManager>.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, (int)AttrType.ATTR_SILVER, tRewardGoodNum, true);
             if (r1 != null)
             {
                 tArenaShowData.mRewardGoodList.Add(r1);
