@@ -451,7 +451,7 @@ public class ActivityTests
         Assert.Null(GameObject.Find("UIRoot/TeamBattle"));
     }
 
-    /// <summary>F5 raid entry: the plunder attempts, bought there (PLUNDER_BUY_ATK_NUM), show the new count.</summary>
+    /// <summary>The raid entry: the plunder attempts, bought there (PLUNDER_BUY_ATK_NUM), show the new count.</summary>
     [Fact]
     public void RaidEntryShowsTheBoughtPlunderAttempts()
     {

@@ -73,7 +73,7 @@ public class SocialTests
         Assert.False(mailInfo.receiveLab.gameObject.activeInHierarchy); // the claim label goes with its button
     }
 
-    /// <summary>J1 with a mail whose kind is missing from the mail table (MAIL_INIT): it is left out, and the mail after it still lists.</summary>
+    /// <summary>The mail box with a mail whose kind is missing from the mail table (MAIL_INIT): it is left out, and the mail after it still lists.</summary>
     [Fact]
     public void LeavesOutAMailOfAnUnknownKind()
     {
