@@ -270,6 +270,8 @@ public class CampaignTests
         Click(sweep.sweep10Btn.transform);
         Assert.Equal(3001, Client.Request(Opcodes.ELITE_SWEEP).ReadInt32());
         Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel") != null, "the sweep results");
+        Client.Until(() => GameObject.Find("UIRoot/SweepResultPanel/closeBtn") != null, "the sweep's last card");
+        Client.Click("UIRoot/SweepResultPanel/closeBtn");
 
         Click(stage);
         Assert.Equal("Elite: Tiger Gate", Label(FightPop + "gateLabel"));
