@@ -80,7 +80,7 @@ public class CampaignTests
 
     /// <summary>Fight a campaign gate: gate list, fight popup, GATE_START_BATTLE, the battle, GATE_WIN, result screen.</summary>
     [Fact]
-    public void E1_FightACampaignGate()
+    public void FightACampaignGate()
     {
         EnterLobby(extra: GateWon);
         OpenGateIn("MainLineBtn");
@@ -132,7 +132,7 @@ public class CampaignTests
     /// after the last line nothing of it stays.
     /// </summary>
     [Fact]
-    public void E1_ClearedChapterAndGateDialogue()
+    public void ClearedChapterAndGateDialogue()
     {
         Client.EnterLobby("on 402\n402 0", "400 0 i:4 i:1001 i:1 i:1 i:3 i:1002 i:1 i:1 i:3 i:1003 i:1 i:1 i:3 i:1004 i:0 i:0 i:0\n" + Troop);
         LevelListManager gates = OpenChapter();
@@ -168,7 +168,7 @@ public class CampaignTests
 
     /// <summary>Sweep a cleared gate: the gate's sweep popup, GATE_SWEEP (gate, 1), the sweep results.</summary>
     [Fact]
-    public void E2_SweepAClearedGate()
+    public void SweepAClearedGate()
     {
         EnterLobby(extra: "on 403\n404 0 i:2 i:1 i:5 i:3 i:50 i:1 i:5 i:3 i:50\n104 0 i:1 i:11 i:55\n403 0");
         LevelListManager gates = OpenChapter();
@@ -204,7 +204,7 @@ public class CampaignTests
 
     /// <summary>Claim a chapter star chest: three stars open the first chest; GATE_STAR_REWARD (chapter, tier), then the chest is empty and shows what it gave.</summary>
     [Fact]
-    public void E3_ClaimAChapterStarChest()
+    public void ClaimAChapterStarChest()
     {
         EnterLobby(extra: "on 406\n407 0 i:1 i:5001 i:1 i:0 i:0\n907 0 i:1 i:5 i:3 i:1000\n406 0");
         LevelListManager gates = OpenChapter();
@@ -249,7 +249,7 @@ public class CampaignTests
 
     /// <summary>Elite stages: fight (ELITE_START_BATTLE, the battle, ELITE_BATTLE_OVER) and sweep (ELITE_SWEEP, the results).</summary>
     [Fact]
-    public void E4_FightAndSweepAnEliteStage()
+    public void FightAndSweepAnEliteStage()
     {
         EnterLobby(EliteOpen + "\n104 0 i:1 i:33 i:3\n2200 0 i:1 i:3001 i:1 i:0 i:0 i:1",
             "on 2203\n2203 0\non 2204\n2201 0 i:1 i:3001 i:2 i:0 i:0 i:2\n2204 0 i:3001 i:1\n"
@@ -309,7 +309,7 @@ public class CampaignTests
 
     /// <summary>Buy stamina: the lobby's + button, the confirm tip, USER_MUSCLE_BUY, the new stamina; the 1 s timer asks USER_MUSCLE_RECOVER.</summary>
     [Fact]
-    public void E5_BuyStamina()
+    public void BuyStamina()
     {
         EnterLobby("104 0 i:1 i:11 i:60", "on 113\n104 0 i:3 i:11 i:120 i:12 i:1 i:5 i:190\n113 0\non 112\n112 0 i:1765000300");
         Client.Request(Opcodes.USER_MUSCLE_RECOVER);
@@ -340,7 +340,7 @@ public class CampaignTests
 
     /// <summary>Control a running battle: auto (BATTLE_CHANGE_AUTO), speed 2 (BATTLE_CHANGE_SPEED), skill effects (SET_OPEN_CHANGE), quit (a lost GATE_WIN).</summary>
     [Fact]
-    public void E6_ControlARunningBattle()
+    public void ControlARunningBattle()
     {
         EnterLobby(extra: "on 402\n402 0\non 401\n401 0 i:1002 i:0 i:1002 i:0");
         FightGate(1002);
@@ -374,7 +374,7 @@ public class CampaignTests
 
     /// <summary>The result screen: fight the gate again (its fight popup), or back to the chapter's gate list in the Lobby. Sharing is off (no WeChat).</summary>
     [Fact]
-    public void E7_LeaveOrRetryFromTheResultScreen()
+    public void LeaveOrRetryFromTheResultScreen()
     {
         EnterLobby(extra: GateWon);
         FightGate(1002);
@@ -395,7 +395,7 @@ public class CampaignTests
 
     /// <summary>After a loss: a way to grow the team (here experience) goes back to the Lobby and opens the hero house.</summary>
     [Fact]
-    public void E7_LostBattleJumpsToTheHeroHouse()
+    public void LostBattleJumpsToTheHeroHouse()
     {
         EnterLobby(extra: "on 402\n402 0\non 401\n401 0 i:1002 i:0 i:1002 i:0");
         FightGate(1002);
