@@ -104,7 +104,7 @@ public class GlobalModule : MonoBehaviour
             // component, or GetComponent runs on null.
             if (mInstance == null)
             {
-                GameObject obj = GameObject.Find("GlobalModule") as GameObject;
+                GameObject obj = GameObject.Find("GlobalModule");
                 mInstance = obj.GetComponent<GlobalModule>();
             }
             return mInstance;

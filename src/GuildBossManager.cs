@@ -211,7 +211,7 @@ public class GuildBossManager : MonoBehaviour {
         }
         GameObject pop = PopViewManager.CreatePopPanel("Lobby/EnsureFightingPop");
 
-        EnsurePopManager ensurePopManager = pop.GetComponent<EnsurePopManager>() as EnsurePopManager;
+        EnsurePopManager ensurePopManager = pop.GetComponent<EnsurePopManager>();
         
         ensurePopManager.InitLeagueBoss();
 

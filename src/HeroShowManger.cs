@@ -483,9 +483,7 @@ public class HeroShowManger : MonoBehaviour
 
         foreach (MySlotMagic magic in mSlotMagic)
         {
-            // The cast picks the TroopSeatData overload of Init, since a bare null would be
-            // ambiguous.
-            magic.Init((TroopSeatData)null);
+            magic.Init(null);
         }
 		guanJueLaber.text = string.Empty;
 
@@ -675,7 +673,7 @@ public class HeroShowManger : MonoBehaviour
            Destroy(go.gameObject);
        }
 
-       List<MagicData> mMagicDataList = Singleton<UserDataManager>.Instance.mMagicDataManager.GetUnUsedMagicDataList((MagicType)type);
+       List<MagicData> mMagicDataList = Singleton<UserDataManager>.Instance.mMagicDataManager.GetUnUsedMagicDataList(type);
        
        StartCoroutine(RefreshEquip(mMagicDataList, type));
    }
@@ -722,7 +720,7 @@ public class HeroShowManger : MonoBehaviour
            {
                // Indexing this way assumes every seat has an entry for this magic type. A seat
                // missing the key throws.
-               if (mTroopSeatData.mTroopMagicData[(MagicType)type].tMagicId == item.tMagicId)
+               if (mTroopSeatData.mTroopMagicData[type].tMagicId == item.tMagicId)
                {
                    isExitSameMagicData = false;
                }
@@ -735,7 +733,7 @@ public class HeroShowManger : MonoBehaviour
                    }
                    isExitSameMagicData = false;
                }
-               else if (Singleton<UserDataManager>.Instance.downLoadDataManager.mMagicEquipProList[item.tMagicProId].tType != (MagicType)type)
+               else if (Singleton<UserDataManager>.Instance.downLoadDataManager.mMagicEquipProList[item.tMagicProId].tType != type)
                {
                    isExitSameMagicData = false;
                }

@@ -473,8 +473,7 @@ public class LJSDK : MonoBehaviour
     }
 
     /// <summary>
-    /// id should be one of the LJExtDataID values. The zone comes from MyPlayerPrefs, and level,
-    /// gold and VIP level are cast to int before sending.
+    /// id should be one of the LJExtDataID values. The zone comes from MyPlayerPrefs.
     /// </summary>
     public void setExtData(string id)
     {
@@ -483,11 +482,11 @@ public class LJSDK : MonoBehaviour
         Instance.setExtData(id,
             Singleton<UserDataManager>.Instance.mUserAttr.tUserId.ToString(),
             Singleton<UserDataManager>.Instance.mUserAttr.tNickName,
-            (int)Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_LV),
+            Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_LV),
             serverId,
             serverName,
-            (int)Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_GOLD),
-            (int)Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_VIP_LV),
+            Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_GOLD),
+            Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_VIP_LV),
             "无帮派");
 
     }

@@ -215,7 +215,7 @@ public class MutiFightingInManager : MonoBehaviour {
     private void RefeshTimes()
     {
         int nowTimes = Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_PLUNDER_ATK_NUM);
-        int maxTimes = (int)Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.PLUNDER_ATK_NUM_MAX);
+        int maxTimes = Singleton<UserDataManager>.Instance.downLoadDataManager.GetIntProValue(IntProEnum.PLUNDER_ATK_NUM_MAX);
         // Shown as current over maximum, e.g. "3/5".
         countLabel.text = nowTimes.ToString() + "/" + maxTimes;
     }

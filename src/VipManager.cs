@@ -158,7 +158,7 @@ public class UserAttrInfo : MonoBehaviour
             AudioManager.Instance.PlayAudio(AudioEnum.sound_ui_186);
         }
 
-        int ds = (int)Mathf.Abs(changeToNum - this.currentNum);
+        int ds = Mathf.Abs(changeToNum - this.currentNum);
 
         // Gaps under 1000 count at a fixed 300 per second, so a gap of 900 takes three seconds.
         // Larger gaps move half the signed gap per second and take about two seconds.
