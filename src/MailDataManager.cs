@@ -178,10 +178,10 @@ public class MailData
                 int tMedal = mValue[3];
 
                 //攻夺
-                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, 3, (int)(-mChangeSliver), true));
-                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, 4, (int)(-mChangeForage), true));
-                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, 6, (int)(-mChangeExploit), true));
-                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, 7, (int)(mChangePrestige), true));
+                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, (int)AttrType.ATTR_SILVER, -mChangeSliver, true));
+                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, (int)AttrType.ATTR_FORAGE, -mChangeForage, true));
+                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, (int)AttrType.ATTR_EXPLOLT, -mChangeExploit, true));
+                mRewardGoodProList.Add(UserDataManager.Instance.downLoadDataManager.CreateRewardPro(TableType.TABLE_TYPE_ATTR, (int)AttrType.ATTR_PRESTIGE, mChangePrestige, true));
                 break;
             }
             case MailTypeEnum.MAIL_TYPE_LEAGUE_BOSS_WIN:
