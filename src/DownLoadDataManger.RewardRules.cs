@@ -430,11 +430,16 @@ public partial class DownLoadDataManger:MonoBehaviour
             RuleMuliToOnePro mTempRuleMuliToOnePro = new RuleMuliToOnePro();
             mTempRuleMuliToOnePro.tId = int.Parse(s2[colIndex++].Trim());
             // Twenty slots are read. CreateRewardPro advances colIndex past each reward's own
-            // columns, and one rate column follows each reward.
+            // columns, and one rate column follows each reward. Empty slots give no reward and
+            // are not kept.
             for (int i = 0; i < 20; i++)
             {
                 RewardGoodPro mTempRewardGood = CreateRewardPro(s2, ref colIndex, false);
                 int mTempRate = int.Parse(s2[colIndex++].Trim());
+                if (mTempRewardGood != null)
+                {
+                    mTempRuleMuliToOnePro.mRewardGoodProList.Add(mTempRewardGood);
+                }
             }
             // A repeated id is logged, and the later row still replaces the earlier one.
             if (mRuleMuliToOneProDic.ContainsKey(mTempRuleMuliToOnePro.tId))

@@ -71,6 +71,7 @@ public class ActivityTests
         Click(stage.enterBtn.transform);
         Assert.Equal("Advance Trial", Label("UIRoot/EnsureFightingPop/chapterLabel"));
         Assert.Equal("Advance: Hulao", Label("UIRoot/EnsureFightingPop/gateLabel"));
+        Assert.Equal(new[] { "Xiahou Dun Shard", "Zhao Yun Shard" }, Client.Find("UIRoot/EnsureFightingPop/rewardShow").GetComponentsInChildren<RewardItem>().Select(r => r.nameLabel.text)); // the stage's many-to-one rule
         Client.Click("UIRoot/EnsureFightingPop/ensureFightingBtn");
         BinaryReader start = Client.Request(Opcodes.ADVANCE_START_BATTLE);
         Assert.Equal(1, start.ReadInt32());
