@@ -29,12 +29,14 @@ public class HeroPhotoScript : MonoBehaviour
 
     /// <summary>
     /// Sends the chosen head id, then swaps images: this cell takes SetupManager's current image
-    /// and SetupManager gets this hero's. heroReImg follows the swap, so a later click hands over
-    /// the swapped image. The picker is then hidden.
+    /// and SetupManager gets this hero's. heroReImg and headID follow the swap, so a later click
+    /// hands over the swapped image and sends its id. The picker is then hidden.
     /// </summary>
     public void GetClick(GameObject sender)
     {
+        int lastHeadID = Singleton<UserDataManager>.Instance.mUserAttr.GetAttr(AttrType.ATTR_HEAD_IMG_ID);
         SendPacket.Instance.SET_HEAD_IMG(headID);
+        headID = lastHeadID;
         heroImg.spriteName = mObj.GetComponent<SetupManager>().ImgReturn();
         mObj.GetComponent<SetupManager>().GetChange(heroReImg);
         heroReImg = heroImg.spriteName;

@@ -66,6 +66,13 @@ public class ProfileTests
         Assert.Equal("hero_201", setup.ImgReturn());
         Assert.Equal("hero_101", cells[0].heroImg.spriteName);
         Assert.False(setup.headPhotoPanel.activeSelf);
+
+        // The cell now shows Liu Bei, and choosing it sends his id.
+        Client.Click("UIRoot/SetupPanel/replaceBtn");
+        Client.Click(cells[0].gameObject);
+        Client.Until(() => Client.Sent().Count(o => o == 3000) == 2, "the second avatar request");
+        Assert.Equal(101, Client.Request((Opcodes)3000).ReadInt32());
+        Assert.Equal("hero_101", setup.ImgReturn());
     }
 
     /// <summary>Nickname: the first rename is free; the new name comes back and shows in the panel and the lobby.</summary>
