@@ -104,10 +104,10 @@ public class TeamBattleCell : MonoBehaviour
         if (teamBattleEventPro.tImg == "zhandou" || teamBattleEventPro.tImg == "baoxiang" || teamBattleEventPro.tImg == "suiji")
         {
           sprite.gameObject.SetActive(true);
+          StartCoroutine(Timer());
         }
 
 
-        StartCoroutine(Timer());
 
 
     
