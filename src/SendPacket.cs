@@ -207,7 +207,7 @@ public class SendPacket:Singleton<SendPacket>
     public void QUICK_REGISTER()
     {
         string accountName = UserDeviceInfo.DeviceId;
-        string pwd = "temp";
+        string pwd = Guid.NewGuid().ToString("N");
         PlatEnum platEnum = GlobalModule.Instance.mPlatDataManager.CurrentPlatEnum;
         PlatVersionCode code = GlobalModule.Instance.mPlatDataManager.mPlatVersionCodeManager.GetPlatVersionCode();
         if (platEnum == PlatEnum.PlatEnumBase)

@@ -41,7 +41,7 @@ public class AccountTests
         return Client.Find("UIRoot/WindowTips").GetComponent<TipsManager>().tipsLabel.text;
     }
 
-    /// <summary>Play as guest: the quick-register button sends the device id, the reply logs in as a guest.</summary>
+    /// <summary>Play as guest: the quick-register button sends the device id and a new password, kept for the next login; the reply logs in as a guest.</summary>
     [Fact]
     public void GuestLogin()
     {
@@ -50,7 +50,9 @@ public class AccountTests
 
         BinaryReader req = Client.Request((Opcodes)19);
         Assert.Equal(UserDeviceInfo.DeviceId, Str(req));
-        Assert.Equal("temp", Str(req));
+        string pwd = Str(req);
+        Assert.NotEqual("temp", pwd); // the install's own password, not one shared by every guest
+        Assert.Equal(pwd, MyPlayerPrefs.GetPwd());
         Client.Until(() => GameObject.Find("UIRoot/LoginPop") == null, "the popup to close");
         Assert.Equal("Guest", LoginManager.Instance.accountLabel.text);
         Assert.Equal("Server 1", LoginManager.Instance.serverNameLabel.text);
