@@ -67,7 +67,7 @@ public class ProfileTests
         Assert.Equal("hero_101", cells[0].heroImg.spriteName);
         Assert.False(setup.headPhotoPanel.activeSelf);
 
-        // The cell now shows Liu Bei, and choosing it sends his id.
+        // The cell now shows Xiahou Dun (hero 101), and choosing it sends his id.
         Client.Click("UIRoot/SetupPanel/replaceBtn");
         Client.Click(cells[0].gameObject);
         Client.Until(() => Client.Sent().Count(o => o == 3000) == 2, "the second avatar request");
